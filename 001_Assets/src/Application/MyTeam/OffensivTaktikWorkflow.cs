@@ -1,0 +1,14 @@
+using Evmefen.Prilaza.Domain.Entities;
+
+namespace Evmefen.Prilaza.Application.MyTeam
+{
+    public class OffensivTaktikWorkflow : BaseTaktikWorkflow
+    {
+        public OffensivTaktikWorkflow()
+        {
+        }
+
+        public override bool IsOffensiv()
+            => true;
+    }
+}

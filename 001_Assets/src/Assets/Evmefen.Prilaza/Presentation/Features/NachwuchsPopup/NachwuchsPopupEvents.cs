@@ -1,0 +1,17 @@
+namespace Evmefen.Prilaza.Presentation.Features.NachwuchsPopup
+{
+    public enum NachwuchsPopupEvents
+    {
+        ShowFussballspielerPromotionCard
+    }
+
+    public class NachwuchsPopupEventsPayload
+    {
+        public NachwuchsPopupEventsPayload(NachwuchsPopupEvents ev)
+        {
+            Event = ev;
+        }
+
+        public NachwuchsPopupEvents Event { get; private set; }
+    }
+}

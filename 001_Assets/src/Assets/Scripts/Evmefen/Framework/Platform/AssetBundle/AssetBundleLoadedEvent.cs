@@ -1,0 +1,7 @@
+namespace Evmefen.Framework.Platform
+{
+    public class AssetBundleLoadedEvent
+    {
+        public string AssetBundleName { get; set; }
+    }
+}

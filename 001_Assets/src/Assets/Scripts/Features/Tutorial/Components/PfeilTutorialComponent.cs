@@ -1,0 +1,33 @@
+using System.Collections.Generic;
+using Evmefen.Shared.Entities.Tutorial;
+using Evmefen.Shared.InversionOfControl;
+using UnityEngine;
+
+namespace Evmefen.Prilaza.Presentation.Features.TutorialInfo
+{
+    public class PfeilTutorialComponent : BaseTutorialComponent
+    {
+        public TutorialArrowType ArrowType;
+
+        private bool requested = false;
+        public override void Evaluate(List<TutorialSchritt> schritte)
+        {
+
+        }
+
+        protected override void BuildComponentInternal(System.Action<GameObject> callback)
+        {
+            if (callback == null || requested == true) return;
+
+            requested = true;
+
+            IoC.Get<ITutorialArrowProvider>()
+               .Get(ArrowType, TutorialArrowColor.Red,
+               (go) =>
+               {
+                   go.transform.SetParent(TutorialGameObject.transform, false);
+                   callback(go);
+               });
+        }
+    }
+}

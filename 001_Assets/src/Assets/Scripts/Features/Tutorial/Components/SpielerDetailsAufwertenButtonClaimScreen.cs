@@ -1,0 +1,62 @@
+using Evmefen.Prilaza.Platform;
+using Evmefen.Shared.Entities.Tutorial;
+using Evmefen.Shared.InversionOfControl;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Evmefen.Prilaza.Presentation.Features.TutorialInfo
+{
+    [AddComponentMenu("Prilaza/Tutorial/SpielerDetailsAufwertenButtonClaimScreen")]
+    public class SpielerDetailsAufwertenButtonClaimScreen : PfeilTutorialComponent
+    {
+        public override void Evaluate(List<TutorialSchritt> schritte)
+        {
+            var step = schritte.Find(m => m.FocusOnUiElement == ButtonType);
+            Button button = OwnTransform.GetComponent<Button>();
+            if (step == null || button == null)
+            {
+                ResetComponent();
+                return;
+            }
+
+            if (button.IsInteractable() && HasMyTeamUIOpen())
+            {
+                BuildComponent(step);
+            }
+            else
+            {
+                ResetComponent();
+            }
+        }
+
+        public override void SetupComponent()
+        {
+            Button button = OwnTransform.GetComponent<Button>();
+            button.onClick.AddListener(
+                    OnClaimButtonClicked
+                    );
+        }
+
+        public override void ResetComponent()
+        {
+            Button button = OwnTransform.GetComponent<Button>();
+            button.onClick.RemoveListener(
+                 OnClaimButtonClicked
+                 );
+            base.ResetComponent();
+        }
+
+        private bool HasMyTeamUIOpen()
+        {
+            var provider = IoC.Get<IScreenTypToSceneProvider>();
+            var scene = provider.GetScreen(Shared.Entities.ScreenTyp.Detail);
+            return scene != null;
+        }
+
+        private void OnClaimButtonClicked()
+        {
+            ResetComponent();
+        }
+    }
+}

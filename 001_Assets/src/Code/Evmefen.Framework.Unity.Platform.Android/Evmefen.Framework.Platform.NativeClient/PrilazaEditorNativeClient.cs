@@ -1,0 +1,14 @@
+namespace Evmefen.Framework.Platform.NativeClient
+{
+	public class PrilazaEditorNativeClient : IPrilazaNativeClient
+	{
+		public PrilazaEditorNativeClient()
+		{
+		}
+
+		public string GetNetworkStatus()
+		{
+			return "EDITOR";
+		}
+	}
+}

@@ -1,0 +1,11 @@
+using Evmefen.Framework.Presentation;
+using TMPro;
+using UnityEngine;
+
+namespace Evmefen.Prilaza.Presentation.Features.TutorialInfo
+{
+    public class TutorialInfoView : BaseView
+    {
+        public TutorialInfoView() : base() { }
+    }
+}

@@ -1,0 +1,17 @@
+using System;
+using System.Collections.Generic;
+using Evmefen.Prilaza.Domain.Entities;
+using Evmefen.Shared.Entities;
+using Evmefen.Shared.Entities.Gamification;
+
+namespace Evmefen.Prilaza.Domain.Repositories.Contracts
+{
+    public interface IKarriereEndeRepository
+    {
+        void SetCache(Dictionary<long, TrainingsablaufGebaeude> newCache);
+
+        FussballspielerCandidate EnsurePlayer(Guid playerId);
+
+        void StoreKarriereEndePlayerLocally(List<FussballspielerCandidate> spieler);
+    }
+}

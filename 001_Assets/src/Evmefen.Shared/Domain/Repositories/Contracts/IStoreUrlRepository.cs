@@ -1,0 +1,7 @@
+namespace Evmefen.Prilaza.Domain.Repositories.Contracts
+{
+    public interface IStoreUrlRepository
+    {
+        string Get();
+    }
+}

@@ -1,0 +1,9 @@
+using Evmefen.Shared.Entities;
+
+namespace Evmefen.Prilaza.Domain.Repositories.Contracts
+{
+    public interface IWeltpokalMatchplanRepository
+    {
+        void Refresh();
+    }
+}

@@ -1,0 +1,11 @@
+namespace Evmefen.Prilaza.Domain.Repositories.Features
+{
+    public enum LootboxRepositoryEvents
+    {
+        LootboxAufladungFinished,
+        LootboxClaimed,
+        LootboxAdded,
+        IncreaseOeffnungsBedingungen,
+        AllLootboxesCollectedInOneGo
+    }
+}

@@ -1,0 +1,8 @@
+namespace Evmefen.Prilaza.Domain.Repositories.Features
+{
+    public enum NotificationType
+    {
+        None,
+        GratisLootbox
+    }
+}

@@ -1,0 +1,7 @@
+namespace Evmefen.Prilaza.Domain.Repositories.Features
+{
+    public enum SpielberichtRepositoryEvents
+    {
+        MatchStarted
+    }
+}

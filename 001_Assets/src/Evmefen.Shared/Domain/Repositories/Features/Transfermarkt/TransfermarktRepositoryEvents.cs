@@ -1,0 +1,8 @@
+namespace Evmefen.Prilaza.Domain.Repositories.Features.Transfermarkt
+{
+    public enum TransfermarktRepositoryEvents
+    {
+        NewAngeboteAbgeholt,
+        NewAngeboteAvailable
+    }
+}

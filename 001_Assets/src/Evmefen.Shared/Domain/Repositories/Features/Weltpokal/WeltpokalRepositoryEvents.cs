@@ -1,0 +1,9 @@
+namespace Evmefen.Prilaza.Domain.Repositories.Features.Weltpokal
+{
+    public enum WeltpokalRepositoryEvents
+    {
+        SaisonAbgeschlossen,
+        BelohnungAbgeholt,
+        ZusatzSpielgekauft
+    }
+}

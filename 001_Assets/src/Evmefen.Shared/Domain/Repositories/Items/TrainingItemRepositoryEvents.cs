@@ -1,0 +1,10 @@
+namespace Evmefen.Prilaza.Domain.Repositories.Items
+{
+    public enum TrainingItemRepositoryEvents
+    {
+        TrainingEnded,
+        AbschlussAnimationDone,
+
+        TrainingStarted
+    }
+}

@@ -1,0 +1,7 @@
+namespace Evmefen.Prilaza.Domain.Repositories.Team
+{
+    public enum FussballspielerAufstellungRepositoryEvents
+    {
+        CacheUpdated
+    }
+}

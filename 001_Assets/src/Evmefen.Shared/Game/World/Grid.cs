@@ -1,0 +1,11 @@
+using Evmefen.Shared.Entities;
+
+namespace Evmefen.Prilaza.Game.World
+{
+    public enum GridTileType
+    {
+        Building,
+        Tree,
+        Tile
+    }
+}

@@ -1,0 +1,81 @@
+using System;
+// ReSharper disable once RedundantUsingDirective
+using Assets.Evmefen.Prilaza.Platform.Loca;
+using Coffee.UIEffects;
+using Evmefen.Prilaza.Domain;
+using Evmefen.Prilaza.Domain.Entities;
+using Evmefen.Prilaza.Domain.Repositories;
+using Evmefen.Prilaza.Domain.Repositories.Contracts;
+using Evmefen.Prilaza.Platform.Json;
+using Evmefen.Prilaza.Platform.PlayerData;
+using Evmefen.Database;
+using Evmefen.Shared.Enums.Enumerables;
+using Evmefen.Shared.Enums.Interfaces;
+using Evmefen.Shared.Utils;
+using Evmefen.Prilaza.Platform.Json.HashableJsonHelper;
+using Evmefen.Application;
+using Evmefen.Framework.Platform;
+using Evmefen.Framework.Platform.AssetBundles;
+using Evmefen.Framework.Platform.Logger;
+using Evmefen.Resources;
+using Evmefen.Shared.Entities;
+using Evmefen.Shared.Enums;
+using Evmefen.Shared.InversionOfControl;
+using Evmefen.Shared.File;
+using Evmefen.Shared.Helper;
+using Evmefen.Shared.PublishSubscribe;
+using Evmefen.Shared.Save;
+using Evmefen.Shared.RestEntity;
+
+
+namespace Evmefen.Prilaza.Platform
+{
+    public class LoginQueueManager : ILoginQueueManager
+    {
+        private int queueCounter;
+        private Action onAllQueuesComplete;
+
+        /// <summary>
+        /// Use to Wait bevore next action after login is done
+        /// </summary>
+        public LoginQueueManager()
+        {
+        }
+
+        // ############ Functions ############
+        /// <summary>
+        /// Use to Wait until login is done until next action will be triggered
+        /// </summary>
+        /// <param name="enqueue">The action that triggers until login is done</param>
+        public void Enqueue(Action<Action> enqueue)
+        {
+            #region Add Queue Action
+            queueCounter++;
+            enqueue.Invoke(OnDequeueing);
+
+            #endregion
+        }
+
+        public void SetAllQueuesCompletedTrigger(Action onCompleted)
+        {
+            onAllQueuesComplete = onCompleted;
+            HasFinishedAllQueues();
+        }
+
+        private void HasFinishedAllQueues()
+        {
+            if (queueCounter <= 0)
+            {
+                queueCounter = 0;
+                onAllQueuesComplete?.Invoke();
+            }
+        }
+
+        private void OnDequeueing()
+        {
+            queueCounter--;
+            HasFinishedAllQueues();
+        }
+
+    }
+}

@@ -1,0 +1,7 @@
+namespace Evmefen.Prilaza.Network.Commands
+{
+    public enum ClubnameRepositoryEvents
+    {
+        ClubnameChanged
+    }
+}

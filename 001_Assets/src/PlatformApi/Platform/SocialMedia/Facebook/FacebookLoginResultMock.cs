@@ -1,0 +1,18 @@
+using Facebook.Unity;
+using System.Collections.Generic;
+
+namespace Evmefen.Framework.Platform.SocialMedia
+{
+    public class FacebookLoginResultMock : ILoginResult
+    {
+        public string Error { get; set; }
+
+        public IDictionary<string, object> ResultDictionary { get; set; }
+
+        public string RawResult { get; set; }
+
+        public bool Cancelled { get; set; }
+
+        public AccessToken AccessToken { get; set; }
+    }
+}

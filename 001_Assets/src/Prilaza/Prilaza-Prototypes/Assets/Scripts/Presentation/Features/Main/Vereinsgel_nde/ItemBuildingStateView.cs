@@ -1,0 +1,6 @@
+namespace Evmefen.Prilaza.Presentation.Features.Main.Vereinsgelaende
+{
+    public class ItemBuildingStateView : BuildingStateView
+    {
+    }
+}

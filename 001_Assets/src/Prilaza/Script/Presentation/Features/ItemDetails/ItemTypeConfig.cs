@@ -1,0 +1,36 @@
+using Evmefen.Prilaza.Presentation.Generic.Configs;
+using Evmefen.Shared.Enums;
+using Evmefen.Shared.Entities.Items;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Evmefen.Prilaza.Presentation.Features.ItemDetails {
+    public class ItemTypeConfig : UnityEngine.MonoBehaviour, ITrainingsitemWrapperConfig {
+
+        public Image TypeIcon;
+
+        public Sprite TypeIconErholung;
+        public Sprite TypeIconFaehigkeit;
+        public Sprite TypeIconKondition;
+        public Sprite TypeIconTraining;
+
+        public void UpdateView(Evmefen.Prilaza.Domain.Entities.TrainingsitemWrapper itemWrapper) {
+            var item = itemWrapper.Entity;
+
+            switch (item.Typ) {
+                case TrainingsitemTyp.Erholung:
+                    this.TypeIcon.sprite = this.TypeIconErholung;
+                    break;
+                case TrainingsitemTyp.Faehigkeit:
+                    this.TypeIcon.sprite = this.TypeIconFaehigkeit;
+                    break;
+                case TrainingsitemTyp.Kondition:
+                    this.TypeIcon.sprite = this.TypeIconKondition;
+                    break;
+                case TrainingsitemTyp.Training:
+                    this.TypeIcon.sprite = this.TypeIconTraining;
+                    break;
+            }
+        }
+    }
+}

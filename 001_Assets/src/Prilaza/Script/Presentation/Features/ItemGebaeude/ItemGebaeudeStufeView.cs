@@ -1,0 +1,19 @@
+using Evmefen.Prilaza.Domain.Entities;
+using Evmefen.Prilaza.Domain.Services;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Evmefen.Prilaza.Presentation.Features.ItemGebaeude {
+    public class ItemGebaeudeStufeView : MonoBehaviour {
+
+        public Transform PrefabParent;
+        public Text Stufe;
+
+        public int StufeValue { get; set; }
+
+        public void UpdateView(int stufe) {
+            this.StufeValue = stufe;
+            this.Stufe.text = stufe.ToString();
+        }
+    }
+}

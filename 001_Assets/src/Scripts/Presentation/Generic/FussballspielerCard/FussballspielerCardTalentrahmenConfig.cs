@@ -1,0 +1,44 @@
+using Evmefen.Shared.Entities;
+using Evmefen.Shared.Enums;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Evmefen.Prilaza.Presentation.Generic.FussballspielerCard
+{
+    public class FussballspielerCardTalentrahmenConfig : MonoBehaviour, IFussballspielerConfig
+    {
+        public Sprite CardFrameCommon;
+        public Sprite CardFrameUncommon;
+
+        public Image CardFrame;
+        public Image CardBackground;
+
+        public void Init(Fussballspieler fussballspieler)
+        {
+            switch(fussballspieler.Talent)
+            {
+                case FussballspielerTalentStufe.Red:
+                case FussballspielerTalentStufe.White:
+                case FussballspielerTalentStufe.Yellow:
+                    CardFrame.sprite = CardFrameCommon;
+                    break;
+                case FussballspielerTalentStufe.Black:
+                case FussballspielerTalentStufe.Gold:
+                    CardFrame.sprite = CardFrameUncommon;
+                    break;
+                default:
+                    Debug.LogError($"The talentstufe: {fussballspieler.Talent} doenst exists for this configuration");
+                    CardFrame.sprite = CardFrameCommon;
+                    break;
+            }
+
+            var talentColor = SingletonMonoBehaviour<ColorProvider>.Instance.GetTalent(fussballspieler.Talent);
+            CardFrame.color = talentColor;
+
+            if (CardBackground != null)
+            {
+                CardBackground.color = talentColor;
+            }
+        }
+    }
+}

@@ -1,0 +1,16 @@
+using IoC = Evmefen.Shared.InversionOfControl.IoC;
+using Evmefen.Framework.Commands;
+using Evmefen.Framework.Platform.EventSystem;
+using Evmefen.Shared.Entities;
+using Evmefen.Shared.Entities.Building;
+using Evmefen.Shared.PublishSubscribe;
+using Evmefen.Shared.Repositories.Contracts;
+using Evmefen.Shared.RestEntity;
+
+namespace Evmefen.Prilaza.Network.Commands
+{
+    public class ClaimBaustelleCommand : BackendCommand<long, bool>
+    {
+        public override BackendEvent BackendEvent { get { return BackendEvent.ClaimBaustelle; } }
+    }
+}

@@ -1,0 +1,16 @@
+using Evmefen.Framework.Commands;
+using Evmefen.Shared.Command;
+using Evmefen.Shared.Entities;
+using Evmefen.Shared.Entities.Tutorial;
+using Evmefen.Shared.InversionOfControl;
+using Evmefen.Shared.Repositories.Contracts;
+using Evmefen.Shared.RestEntity;
+using UnityEngine;
+
+namespace Evmefen.Prilaza.Network.Commands.Training
+{
+    public class ClaimItemFreischaltungCommand : BackendCommand<ClaimItemFreischaltungRequest, bool>
+    {
+        public override BackendEvent BackendEvent { get { return BackendEvent.ClaimItemFreischaltung; } }
+    }
+}

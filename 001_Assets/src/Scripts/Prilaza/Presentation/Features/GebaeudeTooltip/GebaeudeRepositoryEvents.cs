@@ -1,0 +1,10 @@
+namespace Evmefen.Prilaza.Presentation.Features
+{
+	public enum GebaeudeRepositoryEvents
+	{
+		GebaeudeFertiggestelltNichtAbgeholt,
+		GebaeudeSofortFertiggestellt,
+		GebaeudeAbgeholt,
+		GebaeudeRenoviert
+	}
+}

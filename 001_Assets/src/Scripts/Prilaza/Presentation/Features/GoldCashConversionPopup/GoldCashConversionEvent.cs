@@ -1,0 +1,8 @@
+namespace Evmefen.Prilaza.Presentation.Features.GoldCashConversionPopup
+{
+	public enum GoldCashConversionEvent
+	{
+		completed,
+		aborted
+	}
+}

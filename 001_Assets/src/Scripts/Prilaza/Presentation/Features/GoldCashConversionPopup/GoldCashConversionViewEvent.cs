@@ -1,0 +1,8 @@
+namespace Evmefen.Prilaza.Presentation.Features.GoldCashConversionPopup
+{
+	public enum GoldCashConversionViewEvent
+	{
+		submited,
+		aborted
+	}
+}

@@ -1,0 +1,7 @@
+namespace Evmefen.Prilaza.Presentation.Features.IngameShop
+{
+	public enum IngameShopStartPosition
+	{
+		Top, Cash, Coins
+	}
+}

@@ -1,0 +1,9 @@
+namespace Evmefen.Prilaza.Presentation.Features.IngameShop
+{
+	public enum IngameShopUnlockKategorieEvent
+	{
+		UnlockKategorieInteracted,
+		ConfirmedUnlockKategorieInteracted,
+		CancelUnlockKategorieInteracted
+	}
+}

@@ -1,0 +1,8 @@
+namespace Evmefen.Prilaza.Presentation.Features.IngameShopItemDetail
+{
+	public enum IngameShopItemDetailEvents
+	{
+		Buy,
+		BuyButton
+	}
+}

@@ -1,0 +1,9 @@
+namespace Evmefen.Prilaza.Presentation.Features.ItemDetails
+{
+	public enum ItemDetailsEvents
+	{
+	    Next,
+	    Before,
+        Use
+    }
+}

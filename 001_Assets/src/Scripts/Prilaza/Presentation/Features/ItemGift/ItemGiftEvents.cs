@@ -1,0 +1,7 @@
+namespace Evmefen.Prilaza.Presentation.Features.ItemGift
+{
+	public enum ItemGiftEvents
+	{
+		None, Skip
+	}
+}

@@ -1,0 +1,8 @@
+namespace Evmefen.Prilaza.Presentation.Features.LoadScreen
+{
+	public enum LoadScreenEvents
+	{
+		OpenStore,
+		MaintenanceMode
+	}
+}

@@ -1,0 +1,11 @@
+namespace Evmefen.Prilaza.Presentation.Features.Login
+{
+    public enum LoginEvents
+    {
+        GuestLogin, 
+        FaceBookLogin,
+        GoogleLogin,
+        EmailLogin,
+        LoginWorkflowInitialized
+    }
+}

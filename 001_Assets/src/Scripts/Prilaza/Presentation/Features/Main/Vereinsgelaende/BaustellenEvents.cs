@@ -1,0 +1,7 @@
+namespace Evmefen.Prilaza.Presentation.Features.Main.Vereinsgelaende
+{
+	public enum BaustellenEvents
+	{
+		FertigstellenInteracted, HideView
+	}
+}

@@ -1,0 +1,9 @@
+namespace Evmefen.Prilaza.Presentation.Features.NachwuchsPopup
+{
+	public enum NachwuchsPopupEvents
+	{
+		ShowFussballspielerPromotionCard,
+		NachwuchsspielerClaimed,
+		NachwuchsspielerClaimCompleted
+	}
+}

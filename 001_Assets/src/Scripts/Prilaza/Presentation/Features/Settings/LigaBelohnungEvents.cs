@@ -1,0 +1,8 @@
+namespace Evmefen.Prilaza.Presentation.Features.Settings
+{
+	public enum LigaBelohnungEvents
+	{
+		CollectLootBoxAward,
+		LigaBelohnungHasClaimed
+	}
+}

@@ -1,0 +1,9 @@
+namespace Evmefen.Prilaza.Presentation.Features.SpecialOffer
+{
+	public enum SpecialOfferEventType
+	{
+		OnBuyingOfferClicked,
+		OnOfferExpired,
+		LootboxInfoClicked
+	}
+}

@@ -1,0 +1,7 @@
+namespace Evmefen.Prilaza.Presentation.Features.Spielbericht.Intro
+{
+	public enum IntroAnimationStep
+	{
+        None, MoveFussballspieler, HeimBasic, AuswaertsBasic, HeimGeheim, AuswaertsGeheim, ShowAnpfiffButton
+	}
+}

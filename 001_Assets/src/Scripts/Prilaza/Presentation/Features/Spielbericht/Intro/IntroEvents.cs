@@ -1,0 +1,7 @@
+namespace Evmefen.Prilaza.Presentation.Features.Spielbericht.Intro
+{
+	public enum IntroEvents
+	{
+		SetupFussballspielerDone, AnpiffButtonPressed
+	}
+}

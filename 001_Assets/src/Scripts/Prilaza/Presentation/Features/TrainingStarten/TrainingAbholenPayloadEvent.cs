@@ -1,0 +1,7 @@
+namespace Evmefen.Prilaza.Presentation.Features.TrainingStarten
+{
+	public enum TrainingAbholenPayloadEvent
+	{
+		Abholen
+	}
+}

@@ -1,0 +1,8 @@
+namespace Evmefen.Prilaza.Presentation.Features.TrainingStarten
+{
+	public enum TrainingStartenEvents
+	{	
+	    TrainingValid,
+	    TrainingInvalid
+	}
+}

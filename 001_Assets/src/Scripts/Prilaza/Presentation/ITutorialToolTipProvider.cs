@@ -1,0 +1,10 @@
+using System;
+using UnityEngine;
+
+namespace Evmefen.Prilaza.Presentation
+{
+	public interface ITutorialToolTipProvider
+    {
+        void Get(bool anchorUpOrDown, Action<GameObject> callback);
+	}
+}

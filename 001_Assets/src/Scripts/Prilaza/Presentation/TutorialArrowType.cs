@@ -1,0 +1,19 @@
+namespace Evmefen.Prilaza.Presentation
+{
+	public enum TutorialArrowType
+	{
+		ArrowDown,
+		ArrowLeftUp,
+		ArrowLeftMiddle,
+		ArrowLeftDown,
+		ArrowRightUp,
+		ArrowRightMiddle,
+		ArrowRightDown
+	}
+
+	public enum TutorialArrowColor
+	{
+		Blue,
+		Red
+	}
+}

@@ -1,0 +1,8 @@
+namespace Evmefen.Prilaza.Presentation
+{
+	public enum TutorialSwipeType
+	{
+		Drag,
+		LeftToRight
+	}
+}

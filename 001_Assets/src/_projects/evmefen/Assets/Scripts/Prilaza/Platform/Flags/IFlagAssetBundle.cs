@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace Evmefen.Prilaza.Platform.Flags
+{
+    public interface IFlagAssetBundle
+    {
+        Sprite GetIcon(string name);
+    }
+}

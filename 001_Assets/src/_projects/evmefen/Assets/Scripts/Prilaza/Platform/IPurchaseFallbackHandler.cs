@@ -1,0 +1,7 @@
+namespace Evmefen.Prilaza.Platform
+{
+	public interface IPurchaseFallbackHandler
+	{
+		void CompletePurchase(string storeId);
+	}
+}

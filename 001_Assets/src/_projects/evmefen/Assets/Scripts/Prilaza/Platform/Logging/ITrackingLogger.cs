@@ -1,0 +1,7 @@
+namespace Evmefen.Prilaza.Platform.Logging
+{
+    public interface ITrackingLogger
+    {
+        void Init();
+    }
+}

@@ -1,0 +1,8 @@
+namespace Evmefen.Prilaza.Platform.OnResume
+{
+    public interface IOnResume
+    {
+        void OnResume();
+        void OnPause();
+    }
+}

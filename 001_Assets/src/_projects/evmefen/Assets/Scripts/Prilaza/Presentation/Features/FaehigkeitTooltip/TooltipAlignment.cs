@@ -1,0 +1,7 @@
+namespace Evmefen.Prilaza.Presentation.Features.FaehigkeitTooltip
+{
+	public enum TooltipAlignment
+	{
+		Normal, BottomUp
+	}
+}

@@ -1,0 +1,8 @@
+namespace Evmefen.Prilaza.Presentation.Features.Freischaltung
+{
+	public enum FreischaltungEvents
+	{
+		Freischalten,
+		NotEnoughCash
+	}
+}

@@ -1,0 +1,8 @@
+namespace Evmefen.Prilaza.Presentation.Features.Fusssballspieler
+{
+	public enum FussballspielerEvents
+	{
+        FussballspielerRemoved,
+        NachwuchsSpielerAdded
+    }
+}

@@ -1,0 +1,14 @@
+namespace Evmefen.Prilaza.Presentation.Features.FusssballspielerDetails
+{
+	public enum FussballspielerDetailsEvent
+	{
+        FussballspielerAufwerten,
+        FaehigkeitAufwerten,
+        ShowFaehigkeitDetail,
+        PreviousFussballspieler,
+        NextFussballspieler,
+        UpdateFussballspieler,
+        ShowGeburtstagToolTip
+    }
+
+}

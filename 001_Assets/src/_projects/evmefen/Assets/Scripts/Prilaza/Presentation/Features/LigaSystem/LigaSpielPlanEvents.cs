@@ -1,0 +1,7 @@
+namespace Evmefen.Prilaza.Presentation.Features.LigaSystem
+{
+	public enum LigaSpielPlanEvents
+	{
+		ShowSpieltagGruppe, ShowNextSpieltagGruppe, ShowPrevSpieltagGruppe
+	}
+}

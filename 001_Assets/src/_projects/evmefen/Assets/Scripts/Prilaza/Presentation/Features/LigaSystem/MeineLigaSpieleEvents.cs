@@ -1,0 +1,8 @@
+namespace Evmefen.Prilaza.Presentation.Features.LigaSystem
+{
+	public enum MeineLigaSpieleEvents
+	{
+		ShowAnsteheneSpiele,
+		ShowVergangeneSpiele
+	}
+}

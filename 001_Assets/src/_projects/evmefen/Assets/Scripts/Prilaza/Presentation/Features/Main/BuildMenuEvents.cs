@@ -1,0 +1,7 @@
+namespace Evmefen.Prilaza.Presentation.Features.Main
+{
+	public enum BuildMenuEvents
+	{
+		ShowBuildMenu, HideBuildMenu, UnlockBuilding, UpdateBuildMenu, ShowTooltip, EnterDrag
+	}
+}

@@ -1,0 +1,7 @@
+namespace Evmefen.Prilaza.Presentation.Features.Main
+{
+	public enum HoverStateEvent
+	{
+		UpdateTrainingStates, UpdateLootboxStates, UpdateBaustellenStates, UpdateAllStates
+	}
+}

@@ -1,0 +1,7 @@
+namespace Evmefen.Prilaza.Presentation.Features.Settings
+{
+    public enum ReloginFacebookYesNoEvents
+    {
+        ReloginFacebookWithForce
+    }
+}

@@ -1,0 +1,7 @@
+namespace Evmefen.Prilaza.Presentation.Features.Spielbericht.Sponsor
+{
+    public enum SponsorEvents
+    {
+        Skip
+    }
+}

@@ -1,0 +1,16 @@
+using Evmefen.Shared.BaseModules;
+
+namespace Evmefen.Prilaza.Presentation.Features.Spielbericht.Zeitleiste
+{
+    public enum TextSpielberichtEvents
+    {
+        CloseTextspielbericht,
+        MinuteDisplayed,
+        SpielzugFinished,
+        StartSpielzugIsDisplayed,
+        SpielzugCreated,
+        EreignisIsEnded,
+        SkipToNextEvent,
+        SkipSpielZug
+    }
+}

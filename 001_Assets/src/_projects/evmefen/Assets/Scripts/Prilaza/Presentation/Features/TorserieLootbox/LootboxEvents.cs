@@ -1,0 +1,7 @@
+namespace Evmefen.Prilaza.Presentation.Features.TorserieLootbox
+{
+	public enum LootboxEvents
+	{
+		None, SerieClaimButtonPressed, GratisClaimButtonPressed, AufwertenInteracted, UpdateView
+	}
+}

@@ -1,0 +1,9 @@
+namespace Evmefen.Prilaza.Presentation.Features.TrainingStarten
+{
+	public enum SlotConfigType
+	{
+		Beliebig,
+		Mannschaftsteil,
+		Position
+	}
+}

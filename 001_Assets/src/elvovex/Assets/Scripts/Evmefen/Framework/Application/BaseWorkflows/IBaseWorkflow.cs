@@ -1,0 +1,7 @@
+namespace Evmefen.Framework.Application
+{
+	public interface IBaseWorkflow
+	{
+		void Init();
+	}
+}

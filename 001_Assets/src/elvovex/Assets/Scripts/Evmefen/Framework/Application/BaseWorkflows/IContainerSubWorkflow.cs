@@ -1,0 +1,8 @@
+namespace Evmefen.Framework.Application
+{
+	public interface IContainerSubWorkflow : IControllerWorkflow
+	{
+		void OnContainerExit();
+		void ExitSubWorkflow();
+	}
+}

@@ -1,0 +1,7 @@
+namespace Evmefen.Framework.Application.Tabs
+{
+	public interface ITabWorkflow
+	{
+        bool SwitchToTab(int index);
+    }
+}

@@ -1,0 +1,8 @@
+namespace Evmefen.Framework.Core.Device
+{
+	public enum DeviceSize
+	{
+		Phone,
+		Pad
+	}
+}

@@ -1,0 +1,7 @@
+namespace Evmefen.Framework.Platform.EventSystem
+{
+	public interface IListener
+	{
+		bool AutoDeregister { get; }
+	}
+}

@@ -1,0 +1,7 @@
+namespace Evmefen.Framework.Platform.EventSystem
+{
+    public interface IListenerEventPayload<TEventPayload>
+    {
+        bool IsHandled(TEventPayload eventPayload);
+    }
+}

@@ -1,0 +1,7 @@
+namespace Evmefen.Framework.Platform
+{
+	public interface IPritatorSystemInfo
+	{
+		string Get();
+	}
+}

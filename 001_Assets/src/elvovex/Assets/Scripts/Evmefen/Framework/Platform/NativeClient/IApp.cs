@@ -1,0 +1,11 @@
+using Evmefen.Shared.Entities;
+
+namespace Evmefen.Framework.Platform
+{
+	public interface IApp
+	{
+		string GetBundleIdentifier();
+		void OpenUrl(string url);
+		EvmefenVersion GetVersion();
+	}
+}

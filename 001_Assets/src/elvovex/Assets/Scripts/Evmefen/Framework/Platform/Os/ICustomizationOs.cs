@@ -1,0 +1,7 @@
+namespace Evmefen.Framework.Platform.Os
+{
+	public interface ICustomizationOs
+	{
+		string GetStoreUrl(string bundleIdentifier);
+	}
+}

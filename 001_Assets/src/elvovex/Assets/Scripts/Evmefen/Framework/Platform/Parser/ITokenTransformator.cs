@@ -1,0 +1,7 @@
+namespace Evmefen.Framework.Platform.Parser
+{
+    public interface ITokenTransformator
+    {
+        string Transform(string tokenContent);
+    }
+}

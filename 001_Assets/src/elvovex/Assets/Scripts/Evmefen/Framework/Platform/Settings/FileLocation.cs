@@ -1,0 +1,9 @@
+namespace Evmefen.Framework.Platform.Settings
+{
+    public enum FileLocation
+    {
+        Default,
+        UserFolder,
+        Internet
+    }
+}

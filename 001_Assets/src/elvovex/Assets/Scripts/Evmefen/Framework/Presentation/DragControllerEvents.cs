@@ -1,0 +1,7 @@
+namespace Evmefen.Framework.Presentation
+{
+	public enum DragControllerEvents
+	{
+		EndDrag
+	}
+}

@@ -1,0 +1,8 @@
+namespace Evmefen.Framework.Application
+{
+	public interface IPresentationActivatable 
+	{
+		void DeactivatePresentation();
+		void ActivatePresentation();
+	}
+}

@@ -1,0 +1,8 @@
+namespace Evmefen.Framework.Presentation
+{
+    public interface ITransitionCallback
+    {
+        void OnHideEnded();
+        void OnShowEnded();
+    }
+}

@@ -1,0 +1,8 @@
+namespace Evmefen.Framework.Presentation
+{
+	public enum OverlayEvents
+	{
+		Interacted,
+		Close
+	}
+}

@@ -1,0 +1,10 @@
+namespace Evmefen.Framework.Presentation
+{
+    public enum PresentationEvents
+    {
+        Interacted,
+        Initialized,
+		Closed,
+		ShowEnded
+    }
+}

@@ -1,0 +1,9 @@
+using Evmefen.Framework.Platform;
+
+namespace Evmefen.Framework.Presentation.Tabs
+{
+	public interface ITabController : IController
+	{
+		void UpdateView();
+	}
+}

@@ -1,0 +1,8 @@
+namespace Evmefen.Framework.Presentation.Tabs
+{
+	public enum TabEvents
+	{
+        None,
+		TabButtonPressed
+	}
+}

@@ -1,0 +1,9 @@
+namespace Evmefen.Framework.Presentation
+{
+    public enum TutorialEvents
+    {
+        EvaluateTutorial,
+        CoachClosing,
+        FocusOnComponent
+    }
+}

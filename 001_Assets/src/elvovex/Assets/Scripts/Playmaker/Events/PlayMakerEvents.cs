@@ -1,0 +1,7 @@
+namespace PlayMaker.CustomActions.Event
+{
+	public enum PlaymakerEvent
+	{
+		BallAnimationDone
+	}
+}

@@ -1,0 +1,9 @@
+namespace Evmefen.Prilaza.Presentation.Features.Weltpokal
+{
+	public enum LootboxStates
+	{
+		Lootable,
+		Looted,
+		NotReached
+	}
+}

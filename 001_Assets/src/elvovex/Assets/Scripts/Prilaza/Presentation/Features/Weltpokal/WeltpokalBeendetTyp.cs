@@ -1,0 +1,10 @@
+namespace Evmefen.Prilaza.Presentation.Features.Weltpokal
+{
+	public enum WeltpokalBeendetTyp
+	{
+		Aufstieg,
+		Abstieg,
+		Klassenerhalt,
+		Ligafreischaltung
+	}
+}

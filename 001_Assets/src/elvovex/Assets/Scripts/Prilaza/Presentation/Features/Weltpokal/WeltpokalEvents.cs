@@ -1,0 +1,21 @@
+namespace Evmefen.Prilaza.Presentation.Features.Weltpokal
+{
+	public enum WeltpokalEvents
+	{
+		None,
+	
+		SpielStartenButtonPressed,
+	
+		SaisonAbschliessenConfirmed,
+	
+		SaisonAbschliessenPressedBeendetWorkflow,
+	
+		PlayLootboxAnimation,
+		LootboxButtonPressed,
+		BuyZusatzspielPressed,
+		UpdateWeltpokalButton,
+		AnimationPlayed,
+		ReplayButtonPressed,
+		PlayReplay
+	}
+}

@@ -1,0 +1,9 @@
+using Evmefen.Shared.Entities.Items;
+
+namespace Evmefen.Prilaza.Presentation.Generic.Configs
+{
+	public interface IItemConfig
+	{
+		void UpdateView(Item item);
+	}
+}

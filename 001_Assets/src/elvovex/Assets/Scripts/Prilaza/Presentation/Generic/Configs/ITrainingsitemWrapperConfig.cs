@@ -1,0 +1,9 @@
+using Evmefen.Prilaza.Domain.Entities;
+
+namespace Evmefen.Prilaza.Presentation.Generic.Configs
+{
+	public interface ITrainingsitemWrapperConfig
+	{
+		void UpdateView(TrainingsitemWrapper item);
+	}
+}

@@ -1,0 +1,7 @@
+namespace Evmefen.Prilaza.Presentation.Generic.Configs
+{
+	public interface IUiConfig
+	{
+		void UpdateView(bool isOn);
+	}
+}

@@ -1,0 +1,9 @@
+namespace Evmefen.Prilaza.Presentation.Generic.FussballspielerCard
+{
+	public enum FussballspielerCardEvents
+	{
+		SofortBeendenTraining,
+		TrainingAbholen,
+		FussballspielerCardInteracted
+	}
+}

@@ -1,0 +1,9 @@
+using Evmefen.Shared.Entities;
+
+namespace Evmefen.Prilaza.Presentation.Generic.FussballspielerCard
+{
+	public interface IFussballspielerConfig
+	{
+		void Init(Fussballspieler fussballspieler);
+	}
+}

@@ -1,0 +1,9 @@
+namespace Evmefen.Prilaza.Presentation.Generic.ItemSelection
+{
+	public enum ItemSelectionEvents
+	{
+		Close,
+		Select,
+		Remove
+	}
+}

@@ -1,0 +1,8 @@
+namespace Evmefen.Prilaza.Presentation.Generic.PromptPopup.Maintenance
+{
+	public enum MaintenanceEvents
+	{
+		FacebookClick,
+		ReloadClick
+	}
+}

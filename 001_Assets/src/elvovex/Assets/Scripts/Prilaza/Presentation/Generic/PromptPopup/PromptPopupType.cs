@@ -1,0 +1,10 @@
+namespace Evmefen.Prilaza.Presentation.Generic.PromptPopup
+{
+	public enum PromptPopupType
+	{
+		Ok,
+		OkCancel,
+		YesNo,
+        Custom
+	}
+}

@@ -1,0 +1,8 @@
+namespace Evmefen.Prilaza.Presentation.Generic.Spielzugformation
+{
+	public enum Fussballteam
+	{
+		Heim,
+		Auswaerts
+	}
+}

@@ -1,0 +1,8 @@
+namespace Evmefen.Prilaza.Presentation.Loca
+{
+	public interface IConnectionErrorLocaProvider
+	{
+		string GetVerbindungsfehlerTitel();
+		string GetVerbindungsfehlerText();
+	}
+}

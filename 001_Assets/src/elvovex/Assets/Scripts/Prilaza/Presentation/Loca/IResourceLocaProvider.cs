@@ -1,0 +1,8 @@
+namespace Evmefen.Prilaza.Presentation.Loca
+{
+	public interface IResourceLocaProvider
+	{
+		string GetCashTooltip(int currentCash);
+		string GetCashHeadline();
+	}
+}

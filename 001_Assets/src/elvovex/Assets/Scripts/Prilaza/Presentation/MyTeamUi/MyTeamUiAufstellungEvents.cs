@@ -1,0 +1,16 @@
+namespace Evmefen.Prilaza.Presentation.MyTeamUi
+{
+	public enum MyTeamUiAufstellungEvents
+	{
+		SpielsystemAendernSelected,
+		SpielerWechselnSelected,
+		AufstellungChanged,
+		SpielsystemChanged,
+		SpielsystemSelected,
+		SpielsystemAendernFinished,
+		BackToOverview,
+		SpielerWechseln,
+		ShowSpielerSelect,
+		TaktikitemChanged
+	}
+}

@@ -1,0 +1,7 @@
+namespace Evmefen.Prilaza.Presentation.MyTeamUi
+{
+    public enum MyTeamUiSpielfeldEvent
+    {
+        MannschaftsteilMoved,
+    }
+}

@@ -1,0 +1,10 @@
+namespace Evmefen.Prilaza.Presentation.MyTeamUi
+{
+	public enum MyTeamUiState
+	{
+		Kader,
+		Aufstellung,
+		AufstellungSetSpielsystem,
+		AufstellungSpielerwechsel
+	}
+}

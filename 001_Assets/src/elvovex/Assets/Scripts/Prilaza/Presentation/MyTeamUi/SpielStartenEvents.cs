@@ -1,0 +1,8 @@
+namespace Evmefen.Prilaza.Presentation.MyTeamUi
+{
+    public enum  SpielStartenEvents
+    {
+        StartMatch,
+        GegnerStaerkeSelected
+    }
+}

@@ -1,0 +1,9 @@
+namespace Evmefen.Prilaza.Presentation.MyTeamUi
+{
+	public enum SpielStartenState
+	{
+        Overview,
+        MyTeam,
+        Enemy
+	}
+}

@@ -1,0 +1,10 @@
+namespace Evmefen.Prilaza.Presentation.MyTeamUi
+{
+	public enum TaktikSlotViewState
+	{
+		None,
+		Free,
+		Locked,
+        Filled
+	}
+}

@@ -1,0 +1,7 @@
+namespace Evmefen.Framework.Platform.NativeClient
+{
+    public interface IPrilazaNativeClient
+    {
+        string GetNetworkStatus();
+    }
+}

@@ -1,0 +1,10 @@
+namespace Evmefen.Shared.Command {
+
+    public interface ICommand {
+        bool IsAllowedToExecute { get; }
+        bool IsBlocking { get; }
+
+        void Execute();
+        void AddedToPipeline();
+    }
+}

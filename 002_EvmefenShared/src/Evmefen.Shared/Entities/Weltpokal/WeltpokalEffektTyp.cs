@@ -1,0 +1,8 @@
+namespace Evmefen.Shared.Entities.Weltpokal {
+    public enum WeltpokelEffektTyp {
+        Klassenerhalt,
+        Aufstieg,
+        Meister,
+        LigaFreischaltung
+    }
+}

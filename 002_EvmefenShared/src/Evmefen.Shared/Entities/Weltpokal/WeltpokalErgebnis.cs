@@ -1,0 +1,7 @@
+namespace Evmefen.Shared.Entities.Weltpokal {
+    public enum WeltpokalErgebnis {
+        Sieg,
+        Niederlage,
+        Unentschieden
+    }
+}

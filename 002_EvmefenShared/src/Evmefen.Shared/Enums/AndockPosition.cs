@@ -1,0 +1,13 @@
+namespace Evmefen.Shared.Enums {
+
+    public enum AndockPosition {
+        Nord,
+        Sued,
+        Ost,
+        West,
+        NordWest,
+        NordOst,
+        SuedWest,
+        SuedOst
+    }
+}

@@ -1,0 +1,9 @@
+namespace Evmefen.Shared.Enums {
+    public enum BelohnungsTyp {
+        None,
+        LigaAufstieg,
+        LigaAbstieg,
+        LigaKlassenerhalt
+
+    }
+}

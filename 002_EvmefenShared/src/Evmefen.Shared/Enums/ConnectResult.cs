@@ -1,0 +1,9 @@
+namespace Evmefen.Shared.Enums {
+
+    public enum ConnectResult {
+        Connected,
+        Disconnected,
+        Failure
+    }
+
+}

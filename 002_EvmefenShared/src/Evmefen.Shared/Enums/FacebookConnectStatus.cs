@@ -1,0 +1,8 @@
+namespace Evmefen.Shared.Enums {
+
+    public enum FacebookConnectStatus {
+        NoConnection,
+        ConnectionLogedIn,
+        ConnectionLogedOut
+    }
+}

@@ -1,0 +1,8 @@
+namespace Evmefen.Shared.Enums {
+    public enum LigaSpielErgebnis {
+        Ungespielt,
+        Unentschieden,
+        HeimSieg,
+        AuswaertsSieg
+    }
+}

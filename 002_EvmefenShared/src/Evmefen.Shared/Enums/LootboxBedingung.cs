@@ -1,0 +1,8 @@
+namespace Evmefen.Shared.Enums {
+    public enum LootboxBedingung {
+        Keine,
+        Tore,
+        Spiele,
+        Training
+    }
+}

@@ -1,0 +1,8 @@
+namespace Evmefen.Shared.Enums {
+    public enum Mannschaftsteil {
+        Tor,
+        Abwehr,
+        Mittelfeld,
+        Sturm
+    }
+}

@@ -1,0 +1,10 @@
+namespace Evmefen.Shared.Enums {
+    public enum MatchmakingReserveResult
+    {
+        Ok,
+        ErrorAlreadyReserved,
+        ErrorUserIdAreSame,
+        ErrorUserIdIsZero,
+        ErrorPrepareMatch
+    }
+}

@@ -1,0 +1,11 @@
+namespace Evmefen.Shared.Enums {
+    public enum SetClubnameResult {
+        Ok,
+        ErrorExists,
+        ErrorTooShort,
+        ErrorTooLong,
+        ErrorInvalidCharacter,
+        ErrorClublevelTooLow,
+        ErrorNameAlreadySet,
+    }
+}

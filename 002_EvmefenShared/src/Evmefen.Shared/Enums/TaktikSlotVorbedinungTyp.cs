@@ -1,0 +1,6 @@
+namespace Evmefen.Shared.Enums {
+    public enum TaktikSlotVorbedinung {
+        Clublevel = 0,
+        Gebaeude
+    }
+}

@@ -1,0 +1,7 @@
+namespace Evmefen.Shared.Authorization {
+    public enum LoginError {
+        None,
+        Failed
+    }
+
+}

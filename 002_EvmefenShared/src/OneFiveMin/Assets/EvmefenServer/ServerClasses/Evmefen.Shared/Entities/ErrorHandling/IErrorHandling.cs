@@ -1,0 +1,7 @@
+namespace Evmefen.Shared.Entities.ErrorHandling
+{
+	public interface IErrorHandling
+	{
+		string HasError(DatapackageErrorHandling datapackageErrorHandling);
+	}
+}

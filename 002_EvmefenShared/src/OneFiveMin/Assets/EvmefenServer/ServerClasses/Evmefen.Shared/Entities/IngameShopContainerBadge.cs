@@ -1,0 +1,10 @@
+namespace Evmefen.Shared.Entities
+{
+	public enum IngameShopContainerBadge
+	{
+        None,
+		BestValue,
+		MostPopular,
+		New
+	}
+}

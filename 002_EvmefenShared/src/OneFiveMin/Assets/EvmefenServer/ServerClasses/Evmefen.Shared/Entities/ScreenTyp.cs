@@ -1,0 +1,38 @@
+namespace Evmefen.Shared.Entities
+{
+	public enum ScreenTyp
+	{
+		Any,
+		Main,
+		Main_Baumenu,
+		Main_GebaeudePlatzieren,
+		Main_GebaeudeSelektiert,
+		GebaeudeRenovierung,
+		Training,
+		Training_ItemAuswahl,
+		TrainingStarten,
+		TrainingStarten_Angriff,
+		TrainingStarten_Angriff_ItemAuswahl,
+		TrainingStarten_Mittelfeld,
+		TrainingStarten_Mittelfeld_ItemAuswahl,
+		TrainingStarten_Verteidigung,
+		TrainingStarten_Verteidigung_ItemAuswahl,
+		TrainingStarten_Torwart,
+		TrainingStarten_Torwart_ItemAuswahl,
+		TrainingAbholen,
+		MeinTeam,
+		SpielerDetails,
+		SpielStarten,
+		SpielErgebnis,
+		ClaimLootbox,
+		None,
+		ItemAbholen,
+		Coach,
+		SpielBerichtIntro,
+		TextSpielBericht,
+		ItemGebaeude,
+		Weltpokal,
+		Transfermarkt,
+        Aufwerten
+	}
+}

@@ -1,0 +1,9 @@
+namespace Evmefen.Shared.Entities
+{
+	public enum TutorialCoachBubblePosition
+	{
+		CenterCenter,
+		TopCenter,
+		BottomCenter
+	}
+}

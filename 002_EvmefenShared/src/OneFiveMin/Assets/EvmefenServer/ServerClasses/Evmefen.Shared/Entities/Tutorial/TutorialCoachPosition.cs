@@ -1,0 +1,8 @@
+namespace Evmefen.Shared.Entities
+{
+	public enum TutorialCoachPosition
+	{
+		Left,
+		Right
+	}
+}

@@ -1,0 +1,9 @@
+namespace Evmefen.Shared.Entities
+{
+	public enum TutorialPrefabTyp
+	{
+		None,
+		Arrow,
+		SwipeGesture
+	}
+}

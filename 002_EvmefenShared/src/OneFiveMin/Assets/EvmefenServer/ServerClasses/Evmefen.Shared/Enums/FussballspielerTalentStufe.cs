@@ -1,0 +1,9 @@
+namespace Evmefen.Shared.Enums {
+    public enum FussballspielerTalentStufe {
+        Wenig = 0,
+        Mittel,
+        Gross,
+        SehrGross,
+        Riesig
+    }
+}

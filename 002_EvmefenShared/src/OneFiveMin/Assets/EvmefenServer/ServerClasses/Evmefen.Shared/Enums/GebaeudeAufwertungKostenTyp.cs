@@ -1,0 +1,6 @@
+namespace Evmefen.Shared.Enums {
+    public enum GebaeudeAufwertungKostenTyp {
+        Resource = 0,
+        Items
+    }
+}

@@ -1,0 +1,11 @@
+namespace Evmefen.Shared.Enums
+{
+    public enum KartenTyp
+    {
+        KeineKarte,
+        AngreiferGelbeKarte,
+        AngreiferRoteKarte,
+        VerteidigerGelbeKarte,
+        VerteidigerRoteKarte
+    }
+}

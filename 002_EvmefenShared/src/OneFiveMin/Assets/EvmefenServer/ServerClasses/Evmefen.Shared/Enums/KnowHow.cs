@@ -1,0 +1,7 @@
+namespace Evmefen.Shared.Enums {
+    public enum KnowHow {
+        Kraft = 0,
+        Technik,
+        Psychologie
+    }
+}

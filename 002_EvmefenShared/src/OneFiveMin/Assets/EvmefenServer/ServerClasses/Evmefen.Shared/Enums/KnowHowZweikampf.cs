@@ -1,0 +1,10 @@
+namespace Evmefen.Shared.Enums
+{
+    public enum KnowHowZweikampf
+    {
+        Vorteil,
+        Nachteil,
+        Gleich,
+        Leer
+    };
+}

@@ -1,0 +1,7 @@
+namespace Evmefen.Shared.Enums {
+    public enum MatchState {
+        NotStarted,
+        Running,
+        Finished
+    }
+}

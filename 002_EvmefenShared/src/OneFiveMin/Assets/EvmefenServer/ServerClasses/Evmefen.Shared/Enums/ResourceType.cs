@@ -1,0 +1,12 @@
+namespace Evmefen.Shared.Enums
+{
+	public enum ResourceType
+	{
+		Euro,
+        PrilazaCoins,
+        TechnikKnowHow,
+		PsychologieKnowHow,
+		KraftKnowHow,
+        Free
+	}
+}

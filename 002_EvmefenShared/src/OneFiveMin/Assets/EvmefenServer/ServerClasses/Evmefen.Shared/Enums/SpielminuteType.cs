@@ -1,0 +1,10 @@
+namespace Evmefen.Shared.Enums
+{
+	public enum SpielminuteType
+	{
+        Regulaere,
+        Nachspielzeit,
+        Verlaengerung,
+        VerlaengerungNachspielzeit
+	}
+}

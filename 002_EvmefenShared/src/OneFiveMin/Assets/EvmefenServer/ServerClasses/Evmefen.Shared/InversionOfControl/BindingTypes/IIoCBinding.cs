@@ -1,0 +1,8 @@
+namespace Evmefen.Shared.InversionOfControl.BindingTypes
+{
+	public interface IIoCBinding
+	{
+		object GetInstance();
+	}
+	
+}

@@ -1,0 +1,6 @@
+namespace Evmefen.Shared.InversionOfControl {
+    public enum IoCLifespan {
+        Singleton,
+        AlwaysNew
+    }
+}

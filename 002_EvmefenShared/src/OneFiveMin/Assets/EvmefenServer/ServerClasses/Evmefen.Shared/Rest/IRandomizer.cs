@@ -1,0 +1,7 @@
+namespace Evmefen.Shared
+{
+	public interface IRandomizer
+    {
+		int Generate(int min, int max);
+	}
+}

@@ -1,0 +1,6 @@
+namespace Evmefen.Shared.Entities.Weltpokal.Matchmaking {
+    public enum WeltpokalBucketSelectionType {
+        Sequentiell,
+        Random
+    }
+}
