@@ -1,3 +1,4 @@
+#if !NEWTONSOFT_JSON_PACKAGE // the real Newtonsoft.Json package serves these
 namespace Newtonsoft.Json.ObservableSupport
 {
     public delegate void PropertyChangingEventHandler(object sender, PropertyChangingEventArgs e);
@@ -147,6 +148,7 @@ namespace Newtonsoft.Json.Schema
     }
     public delegate void ValidationEventHandler(object sender, Newtonsoft.Json.Schema.ValidationEventArgs e);
 }
+#endif
 namespace Evmefen.Prilaza.Application.AppStart.Commands
 {
     public enum LoginAppStartCommandEvents
