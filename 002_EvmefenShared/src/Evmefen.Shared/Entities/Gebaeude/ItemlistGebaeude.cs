@@ -18,6 +18,12 @@ namespace Evmefen.Shared.Entities
 
         [DataMember]
         public List<LootboxStufe> Stufen { get; set; }
+        [DataMember]
+        public List<string> StandardItemListen { get; set; }
+        [DataMember]
+        public List<string> SelteneItemListen { get; set; }
+        [DataMember]
+        public List<string> EpischeItemListen { get; set; }
         public string HasError(DatapackageErrorHandling datapackageErrorHandling)
         {
             foreach (LootboxStufe stufe in this.Stufen)

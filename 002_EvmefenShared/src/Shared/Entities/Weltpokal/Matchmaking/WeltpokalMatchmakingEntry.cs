@@ -1,7 +1,6 @@
 using System;
 using Evmefen.Shared.Entities.ErrorHandling;
 using Evmefen.Shared.Entities.Weltpokal.MatchmakingCalculation;
-using Evmefen.Shared.Resources;
 using System.Runtime.Serialization;
 
 namespace Evmefen.Shared.Entities.Weltpokal.Matchmaking

@@ -59,6 +59,12 @@ namespace Evmefen.Shared.Entities
         public int RoteKarteSperrzeit { get; set; }
         [DataMember]
         public int Heimvorteil { get; set; }
+        [DataMember]
+        public int FrischeKostenProSpiel { get; set; }
+        [DataMember]
+        public int XpProSpiel { get; set; }
+        [DataMember]
+        public int EuroProSpiel { get; set; }
 
         public string HasError(DatapackageErrorHandling datapackageErrorHandling)
         {

@@ -194,7 +194,7 @@ namespace Evmefen.Shared.Entities.Weltpokal
 
         void SetTeamStrengthTracking(DataPackage dataPackage, Spielbericht bericht)
         {
-            var teamStrength = SpielberechnungHelper.MannschaftStaerkeBerechnung.CalculateMannschaftStaerke(dataPackage, bericht);
+            var teamStrength = Backend.Utility.SpielberechnungHelper.MannschaftStaerkeBerechnung.CalculateMannschaftStaerke(dataPackage, bericht);
 
             if (WeltpokalTracking.MinTeamStrength <= 0)
                 WeltpokalTracking.MinTeamStrength = teamStrength;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
-using Evmefen.Shared.Entities.WetterSystem;
 using Evmefen.Shared.Enums;
 
 namespace Evmefen.Shared.Entities.Ligasystem

@@ -1,0 +1,6 @@
+namespace Evmefen.Shared.Services
+{
+    public interface IAdsProxy
+    {
+    }
+}

@@ -1,0 +1,8 @@
+namespace Evmefen.Shared.Entities.Weltpokal
+{
+    [System.Serializable]
+    [System.Runtime.Serialization.DataContract]
+    public class WeltpokalRangliste
+    {
+    }
+}

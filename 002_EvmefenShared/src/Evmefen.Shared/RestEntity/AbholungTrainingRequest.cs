@@ -1,0 +1,16 @@
+using System;
+using System.Runtime.Serialization;
+
+namespace Evmefen.Shared.RestEntity
+{
+    [Serializable]
+    [DataContract]
+    public class AbholungTrainingRequest
+    {
+        [DataMember]
+        public long GebaeudeInstanceId { get; set; }
+
+        [DataMember]
+        public int SlotIndex { get; set; }
+    }
+}

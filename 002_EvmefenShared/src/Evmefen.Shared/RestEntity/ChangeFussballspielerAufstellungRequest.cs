@@ -1,0 +1,17 @@
+using System;
+using System.Runtime.Serialization;
+using Evmefen.Shared.Enums;
+
+namespace Evmefen.Shared.RestEntity
+{
+    [Serializable]
+    [DataContract]
+    public class ChangeFussballspielerAufstellungRequest
+    {
+        [DataMember]
+        public Guid Fussballspieler { get; set; }
+
+        [DataMember]
+        public Fussballspielerposition Position { get; set; }
+    }
+}
