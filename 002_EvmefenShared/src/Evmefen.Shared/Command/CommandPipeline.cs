@@ -10,14 +10,8 @@ namespace Evmefen.Shared.Command {
     /// <see cref="Process"/> finds it allowed.
     /// </summary>
     public class CommandPipeline : ICommandPipeline {
-        /// <summary>
-        /// Milliseconds after which a running command is given up, if <see cref="CancelCommandByWaitTime"/> is set.
-        /// </summary>
-        public const int MaxWaitTime = 30000;
-
         private readonly Queue<ICommand> commands = new Queue<ICommand>();
         private ICommand currentCommand;
-        private int currentWaitTime;
         private bool isBusy;
 
         public event Action<ICommand> CommandAdded;
@@ -67,18 +61,10 @@ namespace Evmefen.Shared.Command {
         }
 
         /// <summary>
-        /// Called every frame with the milliseconds since the last call.
+        /// Called every frame with the milliseconds since the last call: starts the waiting command once it is allowed to execute.
         /// </summary>
         public void Process(int elapsedTime) {
-            if (currentCommand == null) {
-                ExecuteNext();
-                return;
-            }
-
-            currentWaitTime += elapsedTime;
-            if (CancelCommandByWaitTime && currentWaitTime > MaxWaitTime) {
-                CommandDone();
-            }
+            ExecuteNext();
         }
 
         private void ExecuteNext() {
@@ -87,8 +73,6 @@ namespace Evmefen.Shared.Command {
             }
 
             currentCommand = commands.Dequeue();
-            currentWaitTime = 0;
-            UpdateBusy();
             currentCommand.Execute();
         }
 

@@ -26,13 +26,7 @@ namespace Evmefen.Shared.Tooling
         /// </summary>
         public static int RandomGewichtung(List<int> gewichtungen)
         {
-            var summe = gewichtungen.Sum();
-            if (summe <= 0)
-            {
-                return Generate(0, gewichtungen.Count - 1);
-            }
-
-            var zufall = Generate(1, summe);
+            var zufall = Generate(1, gewichtungen.Sum());
             for (var i = 0; i < gewichtungen.Count; i++)
             {
                 zufall -= gewichtungen[i];
