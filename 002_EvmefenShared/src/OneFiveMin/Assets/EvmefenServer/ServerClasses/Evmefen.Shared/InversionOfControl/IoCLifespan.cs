@@ -1,6 +1,9 @@
 namespace Evmefen.Shared.InversionOfControl {
     public enum IoCLifespan {
         Singleton,
-        AlwaysNew
+        AlwaysNew,
+        AppStart = Singleton,
+        InGame = Singleton,
+        Create = AlwaysNew
     }
 }

@@ -1,0 +1,6 @@
+namespace Evmefen.Framework.Platform.EventSystem
+{
+    public interface ISceneEventSystem : IEventSystem
+    {
+    }
+}

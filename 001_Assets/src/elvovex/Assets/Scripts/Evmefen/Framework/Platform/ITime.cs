@@ -1,0 +1,9 @@
+using System;
+
+namespace Assets.Evmefen.Framework.Platform
+{
+	public interface ITime
+	{
+		DateTime GetNow();
+	}
+}
