@@ -26,6 +26,14 @@ namespace Prilaza.Tests
 
             IoC.Remove<Counter>();
             Assert.Throws<System.ArgumentException>(() => IoC.Get<Counter>());
+
+            // the client's lifespans: AppStart and InGame keep one instance, Create makes a new one each time
+            IoC.Set<Counter>(() => new Counter(), IoCLifespan.InGame);
+            Assert.Same(IoC.Get<Counter>(), IoC.Get<Counter>());
+            IoC.Set<Counter>(() => new Counter(), IoCLifespan.AppStart);
+            Assert.Same(IoC.Get<Counter>(), IoC.Get<Counter>());
+            IoC.Set<Counter>(() => new Counter(), IoCLifespan.Create);
+            Assert.NotSame(IoC.Get<Counter>(), IoC.Get<Counter>());
         }
 
         [Fact]
