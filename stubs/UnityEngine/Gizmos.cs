@@ -1,0 +1,8 @@
+// Stand-in for Unity's Gizmos: editor drawing, which does nothing here.
+namespace UnityEngine
+{
+    public static class Gizmos
+    {
+        public static Color color { get; set; }
+    }
+}

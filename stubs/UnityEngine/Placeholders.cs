@@ -1,0 +1,135 @@
+// Stand-in-only: the blank placeholder objects that play the part of scene contents, prefabs and art.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Reflection;
+using UnityEngine.Events;
+using UnityEngine.SceneManagement;
+
+namespace UnityEngine
+{
+    internal static class Placeholders
+    {
+        internal const int MaxDepth = 3;
+
+        internal static bool CanMake(Type type)
+        {
+            return typeof(Component).IsAssignableFrom(type) && !type.IsAbstract && !type.ContainsGenericParameters && type != typeof(Transform);
+        }
+
+        internal static Object MakeInLoadedScene(Type type)
+        {
+            var scene = SceneManager.lastLoaded;
+            if (scene == null || !scene.loaded || scene.placeholderRoot == null || !CanMake(type))
+            {
+                return null;
+            }
+            return scene.placeholderRoot.MakeIfPlaceholder(type);
+        }
+
+        internal static Object Asset(Type type, string name)
+        {
+            if (type == typeof(GameObject) || type == typeof(Object))
+            {
+                return new GameObject(name, null, true, true);
+            }
+            if (typeof(Component).IsAssignableFrom(type))
+            {
+                return CanMake(type) ? new GameObject(name, null, true, true).GetComponent(type) : null;
+            }
+            if (type.IsAbstract || type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) == null)
+            {
+                return null;
+            }
+            var asset = typeof(ScriptableObject).IsAssignableFrom(type) ? ScriptableObject.CreateInstance(type) : (Object)Activator.CreateInstance(type, true);
+            asset.name = name;
+            return asset;
+        }
+
+        internal static bool IsSerialized(FieldInfo field)
+        {
+            return !field.IsStatic && !field.IsInitOnly && !field.IsDefined(typeof(NonSerializedAttribute), false)
+                && (field.IsPublic || field.IsDefined(typeof(SerializeField), false));
+        }
+
+        internal static bool IsEngineType(Type type)
+        {
+            return type.Assembly == typeof(Object).Assembly;
+        }
+
+        internal static void Fill(Component c, int depth)
+        {
+            if (depth <= MaxDepth)
+            {
+                for (var t = c.GetType(); !IsEngineType(t); t = t.BaseType)
+                {
+                    foreach (var field in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    {
+                        if (IsSerialized(field) && field.GetValue(c) == null)
+                        {
+                            var value = Make(field.FieldType, field.Name, c, depth + 1);
+                            if (value != null)
+                            {
+                                field.SetValue(c, value);
+                            }
+                        }
+                    }
+                }
+            }
+            c.PlaceholderMade();
+        }
+
+        private static object Make(Type type, string name, Component owner, int depth)
+        {
+            if (type == typeof(GameObject))
+            {
+                return Child(owner, name);
+            }
+            if (typeof(Transform).IsAssignableFrom(type))
+            {
+                return Child(owner, name).transformComponent;
+            }
+            if (typeof(Component).IsAssignableFrom(type))
+            {
+                if (!IsEngineType(type))
+                {
+                    var ancestor = owner.go.GetComponentsInParent<Component>(true);
+                    foreach (var a in ancestor)
+                    {
+                        if (type.IsInstanceOfType(a))
+                        {
+                            return a;
+                        }
+                    }
+                }
+                var concrete = type == typeof(UI.Graphic) || type == typeof(UI.MaskableGraphic) ? typeof(UI.Image)
+                    : type == typeof(UI.Selectable) ? typeof(UI.Button) : type;
+                return CanMake(concrete) ? Child(owner, name).AddComponent(concrete, depth) : null;
+            }
+            if (typeof(Object).IsAssignableFrom(type))
+            {
+                return Asset(type, name);
+            }
+            if (typeof(UnityEventBase).IsAssignableFrom(type) && !type.IsAbstract)
+            {
+                return Activator.CreateInstance(type);
+            }
+            if (type.IsArray && typeof(Object).IsAssignableFrom(type.GetElementType()))
+            {
+                return Array.CreateInstance(type.GetElementType(), 0);
+            }
+            if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>) && typeof(Object).IsAssignableFrom(type.GetGenericArguments()[0]))
+            {
+                return Activator.CreateInstance(type);
+            }
+            return null;
+        }
+
+        private static GameObject Child(Component owner, string name)
+        {
+            var child = new GameObject(name, owner.go.sceneData, true, true);
+            child.transformComponent.SetParent(owner.go.transformComponent, false);
+            return child;
+        }
+    }
+}

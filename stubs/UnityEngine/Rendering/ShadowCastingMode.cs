@@ -1,0 +1,11 @@
+// Stand-in for Unity's ShadowCastingMode.
+namespace UnityEngine.Rendering
+{
+    public enum ShadowCastingMode
+    {
+        Off,
+        On,
+        TwoSided,
+        ShadowsOnly
+    }
+}
