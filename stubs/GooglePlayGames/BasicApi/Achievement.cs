@@ -1,0 +1,8 @@
+// Stand-in for Google Play Games' Achievement (GooglePlayGames.BasicApi), a plain stand-in.
+namespace GooglePlayGames.BasicApi
+{
+    public class Achievement
+    {
+        public bool IsUnlocked { get; private set; }
+    }
+}
