@@ -97,9 +97,11 @@ namespace Prilaza.Tests
             SceneManager.LoadScene("Shop");
             EngineLoop.Frame(0.1f);
             Assert.Equal("Shop", SceneManager.GetActiveScene().name);
-            var screen = Object.FindObjectOfType<ShopScreen>();
-            Assert.Equal("Shop", screen.gameObject.name);
+            var root = SceneManager.GetActiveScene().GetRootGameObjects()[0];
+            Assert.Equal("Shop", root.name);
+            var screen = root.GetComponent<ShopScreen>();
             Assert.Same(screen, Object.FindObjectOfType<ShopScreen>());
+            Assert.Equal("Shop", Object.FindObjectOfType<Probe>().gameObject.scene.name);
             Assert.Equal("Panel", screen.Panel.name);
             Assert.Same(screen.transform, screen.Title.transform.parent);
             Assert.Equal("okButton", screen.Ok.name);

@@ -98,7 +98,7 @@ namespace UnityEngine
                 bool engine = Placeholders.IsEngineType(t);
                 foreach (var field in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (t == typeof(MonoBehaviour) || !engine && !Placeholders.IsSerialized(field))
+                    if (t == typeof(MonoBehaviour) || field.IsInitOnly || !engine && !Placeholders.IsSerialized(field))
                     {
                         continue;
                     }

@@ -20,11 +20,11 @@ namespace UnityEngine
         internal static Object MakeInLoadedScene(Type type)
         {
             var scene = SceneManager.lastLoaded;
-            if (scene == null || !scene.loaded || scene.placeholderRoot == null || !CanMake(type))
+            if (scene == null || !scene.loaded || !CanMake(type))
             {
                 return null;
             }
-            return scene.placeholderRoot.MakeIfPlaceholder(type);
+            return new GameObject(type.Name, scene, true, true).MakeIfPlaceholder(type);
         }
 
         internal static Object Asset(Type type, string name)

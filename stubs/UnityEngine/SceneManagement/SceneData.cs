@@ -7,7 +7,6 @@ namespace UnityEngine.SceneManagement
         internal readonly int handle = ++lastHandle;
         internal readonly string name;
         internal bool loaded = true;
-        internal GameObject placeholderRoot;
 
         internal SceneData(string name)
         {

@@ -83,7 +83,7 @@ namespace UnityEngine.SceneManagement
             {
                 active = scene;
             }
-            scene.placeholderRoot = new GameObject(sceneName, scene, true, true);
+            new GameObject(sceneName, scene, true, true);
             lastLoaded = scene;
             if (sceneLoaded != null)
             {
