@@ -1,5 +1,4 @@
-// Stand-in for PlayMaker's PlayMakerFSM, a plain stand-in: it holds its template, its variables (made on first ask, as the
-// template asset is not here) and its state name, and records the events sent to it; it runs no state machine.
+// Stand-in for PlayMaker's PlayMakerFSM, a plain stand-in: it holds its template, its variables (made on first ask, the template asset not being here) and its state name, and records the events sent to it; it runs no state machine.
 using System.Collections.Generic;
 using HutongGames.PlayMaker;
 using UnityEngine;

@@ -1,5 +1,4 @@
-// Stand-in for prime31 TouchKit's TKAbstractGestureRecognizer, a plain stand-in: a recognizer with an optional screen area,
-// told by TouchKit's stand-in hooks which part of a touch happens.
+// Stand-in for prime31 TouchKit's TKAbstractGestureRecognizer, a plain stand-in: a recognizer with an optional screen area, told by TouchKit's stand-in hooks which part of a touch happens.
 using UnityEngine;
 
 public abstract class TKAbstractGestureRecognizer

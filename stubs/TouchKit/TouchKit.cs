@@ -1,5 +1,4 @@
-// Stand-in for prime31 TouchKit's TouchKit, a plain stand-in: it keeps the registered recognizers; the player fires them
-// with Tap, LongPress or Pan at a screen point (the game itself finds the touched object from Input.mousePosition).
+// Stand-in for prime31 TouchKit's TouchKit, a plain stand-in: it keeps the registered recognizers, and the player fires them with Tap, LongPress or Pan at a screen point (the game finds the touched object from Input.mousePosition).
 using System;
 using System.Collections.Generic;
 using UnityEngine;

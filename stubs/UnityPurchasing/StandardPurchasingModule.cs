@@ -1,5 +1,4 @@
-// Stand-in for Unity IAP's StandardPurchasingModule (UnityEngine.Purchasing), a plain stand-in: the store answers every purchase unpaid,
-// except one that a test has paid through TestOnlyPayNextPurchase.
+// Stand-in for Unity IAP's StandardPurchasingModule (UnityEngine.Purchasing), a plain stand-in: the store answers every purchase unpaid, except one that a test paid through TestOnlyPayNextPurchase.
 using System.Collections.Generic;
 using UnityEngine.Purchasing.Extension;
 

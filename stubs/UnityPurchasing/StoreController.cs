@@ -1,5 +1,4 @@
-// Stand-in for Unity IAP's store controller (UnityEngine.Purchasing), a plain stand-in: a purchase is answered unpaid
-// (OnPurchaseFailed, PaymentDeclined) unless a test paid it through StandardPurchasingModule.TestOnlyPayNextPurchase.
+// Stand-in for Unity IAP's store controller (UnityEngine.Purchasing), a plain stand-in: a purchase is answered unpaid (PaymentDeclined) unless a test paid it through StandardPurchasingModule.TestOnlyPayNextPurchase.
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,6 +1,4 @@
-// Stand-in for iTween, a plain stand-in: each tween is a component on its target that runs on the engine's frames, moves the
-// value from its start to its end over "time" after "delay", and calls onstart/onupdate/oncomplete (an Action<object>, or a
-// method name sent to the target's components).
+// Stand-in for iTween, a plain stand-in: each tween is a component on its target, run on the engine's frames, taking the value from start to end over "time" after "delay" and calling onstart/onupdate/oncomplete (an Action<object>, or a method name sent to the target's components).
 using System;
 using System.Collections;
 using System.Linq;
