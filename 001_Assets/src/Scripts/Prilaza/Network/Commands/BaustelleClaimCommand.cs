@@ -1,16 +1,20 @@
+using System;
 using IoC = Evmefen.Shared.InversionOfControl.IoC;
 using Evmefen.Framework.Commands;
-using Evmefen.Framework.Platform.EventSystem;
 using Evmefen.Shared.Entities;
-using Evmefen.Shared.Entities.Building;
 using Evmefen.Shared.PublishSubscribe;
-using Evmefen.Shared.Repositories.Contracts;
+using Evmefen.Shared.Services;
 using Evmefen.Shared.RestEntity;
 
 namespace Evmefen.Prilaza.Network.Commands
 {
     public class ClaimBaustelleCommand : BackendCommand<long, bool>
     {
+        public ClaimBaustelleCommand(long gebaeudeInstanceId, Action<bool> callback)
+            : base(gebaeudeInstanceId, IoC.Get<IGebaeudeProxy>().FreischaltenVereinsgelaendeGebaeude, callback)
+        {
+        }
+
         public override BackendEvent BackendEvent { get { return BackendEvent.ClaimBaustelle; } }
     }
 }

@@ -1,16 +1,20 @@
+using System;
 using IoC = Evmefen.Shared.InversionOfControl.IoC;
 using Evmefen.Framework.Commands;
-using Evmefen.Framework.Platform.EventSystem;
 using Evmefen.Shared.Entities;
-using Evmefen.Shared.Entities.Building;
 using Evmefen.Shared.PublishSubscribe;
-using Evmefen.Shared.Repositories.Contracts;
+using Evmefen.Shared.Services;
 using Evmefen.Shared.RestEntity;
 
 namespace Evmefen.Prilaza.Network.Commands
 {
     public class BaustelleSofortFertigstellenCommand : BackendCommand<SofortBeendenBaustelleRequest, bool>
     {
+        public BaustelleSofortFertigstellenCommand(SofortBeendenBaustelleRequest request, Action<bool> callback)
+            : base(request, IoC.Get<IGebaeudeProxy>().SofortFertigstellen, callback)
+        {
+        }
+
         public override BackendEvent BackendEvent { get { return BackendEvent.BaustelleSofortFertigstellen; } }
     }
 }

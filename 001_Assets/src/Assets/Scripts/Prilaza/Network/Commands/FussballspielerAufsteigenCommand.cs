@@ -1,8 +1,7 @@
 using Evmefen.Framework.Commands;
 using Evmefen.Shared.Entities;
 using System;
-using Evmefen.Shared.Entities.Building;
-using Evmefen.Shared.Repositories.Contracts;
+using Evmefen.Shared.Services;
 using Evmefen.Shared.RestEntity;
 using UnityEngine;
 using Evmefen.Shared.InversionOfControl;
@@ -11,6 +10,11 @@ namespace Evmefen.Prilaza.Network.Commands
 {
     public class FussballspielerAufsteigenCommand : BackendCommand<Guid, bool>
     {
+        public FussballspielerAufsteigenCommand(Guid fussballspielerId, Action<bool> callback)
+            : base(fussballspielerId, IoC.Get<IFussballspielerProxy>().Aufsteigen, callback)
+        {
+        }
+
         public override BackendEvent BackendEvent { get { return BackendEvent.FussballspielerAufsteigen; } }
     }
 }

@@ -1,9 +1,10 @@
+using System;
 using Evmefen.Framework.Commands;
 using Evmefen.Shared.Command;
 using Evmefen.Shared.Entities;
 using Evmefen.Shared.Entities.Tutorial;
 using Evmefen.Shared.InversionOfControl;
-using Evmefen.Shared.Repositories.Contracts;
+using Evmefen.Shared.Services;
 using Evmefen.Shared.RestEntity;
 using UnityEngine;
 
@@ -11,6 +12,11 @@ namespace Evmefen.Prilaza.Network.Commands.Training
 {
     public class ClaimItemFreischaltungCommand : BackendCommand<ClaimItemFreischaltungRequest, bool>
     {
-        public override BackendEvent BackendEvent { get { return BackendEvent.ClaimItemFreischaltung; } }
+        public ClaimItemFreischaltungCommand(ClaimItemFreischaltungRequest request, Action<bool> callback)
+            : base(request, IoC.Get<IGebaeudeProxy>().ClaimItemFreischaltung, callback)
+        {
+        }
+
+        public override BackendEvent BackendEvent { get { return BackendEvent.FreischaltenItem; } }
     }
 }
