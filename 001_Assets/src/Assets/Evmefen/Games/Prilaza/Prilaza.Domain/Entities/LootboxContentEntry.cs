@@ -19,11 +19,11 @@ namespace Evmefen.Prilaza.Domain.Entities
 				builder.Trainingsitem = Item as TrainingsItem;
 				TrainingsitemWrapper = TrainingsitemWrapper.CreateInstance(builder);
 			}
-			else if(Item.Type == Shared.Enums.EntityType.DefensiveTacticSlotItem)
+			else if(Item.Type == Shared.Enums.EntityType.TaktikItemDefensiv)
 			{
 				TaktikItemWrapper = IoC.Get<IDefensivTaktikSlotRepository>().GetTaktikItemWrapper(Item.Id);
 			}
-			else if(Item.Type == Shared.Enums.EntityType.OffensiveTacticSlotItem)
+			else if(Item.Type == Shared.Enums.EntityType.TaktikItemOffensiv)
 			{
 				TaktikItemWrapper = IoC.Get<IOffensivTaktikSlotRepository>().GetTaktikItemWrapper(Item.Id);
 			}

@@ -1,0 +1,7 @@
+namespace Evmefen.Prilaza.Domain.Entities
+{
+	public class EntityWrapper<T>
+	{
+		public T Entity{ set; get; }
+	}
+}
