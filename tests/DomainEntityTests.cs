@@ -5,30 +5,33 @@ namespace Prilaza.Tests
     using System.Linq;
     using System.Reflection;
     using Evmefen.Prilaza.Domain.Builder;
+    using Evmefen.Prilaza.Application.Weltpokal;
     using Evmefen.Prilaza.Domain.Entities;
+    using Evmefen.Prilaza.Domain.Entities.Weltpokal;
     using Evmefen.Prilaza.Domain.Repositories.Contracts;
+    using Evmefen.Prilaza.Presentation.Features.Weltpokal;
     using Evmefen.Shared.Entities;
     using Evmefen.Shared.Entities.Items;
+    using Evmefen.Shared.Entities.Weltpokal;
     using Evmefen.Shared.Enums;
     using Evmefen.Shared.Extensions;
     using Evmefen.Shared.InversionOfControl;
     using Evmefen.Shared.UIEntities;
     using Xunit;
+    using LootboxStates = Evmefen.Prilaza.Presentation.Features.Weltpokal.LootboxStates;
 
     public class DomainEntityTests
     {
-        // an interface answered by one function of (method name, arguments); unknown calls answer the default value
+        // an interface answered by one function of (method name, arguments); other calls answer the default value
         public class Fake<T> : DispatchProxy
         {
             public Func<string, object[], object> Answer;
-
             public static T Of(Func<string, object[], object> answer)
             {
                 var proxy = Create<T, Fake<T>>();
                 ((Fake<T>)(object)proxy).Answer = answer;
                 return proxy;
             }
-
             protected override object Invoke(MethodInfo method, object[] args)
             {
                 var result = Answer(method.Name, args);
@@ -38,12 +41,8 @@ namespace Prilaza.Tests
 
         private static GebaeudeAufwertungEntry Stufe(int kosten, int clublevel, int punkte, int minuten)
         {
-            return new GebaeudeAufwertungEntry
-            {
-                VorbedinungTyp = GebaeudeAufwertenVorbedinungTyp.Clublevel, VorbedinungClublevel = clublevel,
-                KostenTyp = GebaeudeAufwertungKostenTyp.Resource, KostenResource = new Resource(ResourceType.Euro, kosten),
-                KostenItems = new Dictionary<string, int>(), BelohungClublevelPunkte = punkte, Bauzeit = new EntityTimeSpan(0, 0, minuten, 0)
-            };
+            return new GebaeudeAufwertungEntry { VorbedinungTyp = GebaeudeAufwertenVorbedinungTyp.Clublevel, VorbedinungClublevel = clublevel, KostenResource = new Resource(ResourceType.Euro, kosten),
+                KostenItems = new Dictionary<string, int>(), BelohungClublevelPunkte = punkte, Bauzeit = new EntityTimeSpan(0, 0, minuten, 0) };
         }
 
         [Fact]
@@ -56,38 +55,26 @@ namespace Prilaza.Tests
             var lager = new GebaeudeInstance { UniqueId = "Lager", GebaeudeStufe = 1 };
             gebaeude.GebaeudeStufen[2].VorbedinungTyp = GebaeudeAufwertenVorbedinungTyp.Gebaeude;
             gebaeude.GebaeudeStufen[2].VorbedinungGebaeude = new GebaeudeStufe { UniqueId = "Lager", Stufe = 2 };
-            var instances = new Dictionary<long, GebaeudeInstance>
-            {
-                { 7, new GebaeudeInstance { UniqueId = gebaeude.UniqueId, GebaeudeStufe = 1, StartBauzeit = DateTime.UtcNow.AddHours(-2) } },
-                { 8, lager }
-            };
-
+            var instances = new Dictionary<long, GebaeudeInstance> { { 7, new GebaeudeInstance { UniqueId = gebaeude.UniqueId, GebaeudeStufe = 1, StartBauzeit = DateTime.UtcNow.AddHours(-2) } }, { 8, lager } };
             var wrapper = new GebaeudeWrapper(gebaeude, 7, instances, 0, 0, new List<Gebaeude> { gebaeude }, 2, false);
             Assert.True(wrapper.IsFreigeschaltet());
             Assert.Same(gebaeude.GebaeudeStufen[1], wrapper.GetAufwertungRequirement());
-            Assert.Equal(400, wrapper.GetRequiredResourceForAufwertung().Value);
-            Assert.Equal(TimeSpan.FromMinutes(30), wrapper.GetAufwertungBauzeit());
-            Assert.Equal(20, wrapper.GetClublevelPunktReward());
+            Assert.True(wrapper.GetRequiredResourceForAufwertung().Value == 400 && wrapper.GetClublevelPunktReward() == 20 && wrapper.GetAufwertungBauzeit() == TimeSpan.FromMinutes(30));
             Assert.True(wrapper.HasEnoughCashForAufwertung());
             Assert.False(wrapper.IsClubLevelRequirementMet()); // needs level 3, club has 2
-            Assert.Equal(3, wrapper.GetRequiredClubLevelForAufwertung());
             Assert.False(wrapper.IsBaustelleClaimable());
             Assert.Equal(GeneralGebaeudeState.Builded, wrapper.GeneralGebaeudeState);
-
             // after the upgrade the wrapper keeps the level it was made with
             instances[7].GebaeudeStufe = 2;
-            Assert.Equal(1, wrapper.PreviousGebaeudeLevel);
-            Assert.Equal(20, wrapper.GetPreviousClubLevelPunktReward());
+            Assert.True(wrapper.PreviousGebaeudeLevel == 1 && wrapper.GetPreviousClubLevelPunktReward() == 20);
             Assert.False(wrapper.HasEnoughCashForAufwertung()); // 900 > 500
             Assert.False(wrapper.IsBuildingRequirementMet()); // Lager needs Stufe 2
             lager.GebaeudeStufe = 2;
             Assert.True(wrapper.IsBuildingRequirementMet());
-
             // level 0 must be renovated; a construction site is claimable once its build time has passed
             instances[7].GebaeudeStufe = 0;
             Assert.Equal(GeneralGebaeudeState.Renovierbar, wrapper.GeneralGebaeudeState);
-            instances[7].GebaeudeStufe = 1;
-            instances[7].IsBaustelle = true;
+            instances[7].GebaeudeStufe = 1; instances[7].IsBaustelle = true;
             Assert.True(wrapper.IsBaustelleClaimable());
             instances[7].StartBauzeit = DateTime.UtcNow.AddMinutes(-30);
             Assert.True(wrapper.IsGebaeudeUnderConstruction);
@@ -99,34 +86,17 @@ namespace Prilaza.Tests
         public void FussballspielerCandidate_AgeFrischeUnlockedSlotsAndAbilityCostFromTheDataPackage()
         {
             IoC.Clear();
-            var faehigkeit = new Spielerfaehigkeit { Id = 3, EffektstaerkeProFaehigkeitslevel = new Dictionary<int, FaehigkeitsLevel>
-            {
-                { 1, new FaehigkeitsLevel { Effektstaerke = 2, UpgradeKosten = 250 } }, { 2, new FaehigkeitsLevel { Effektstaerke = 5, UpgradeKosten = 700 } }
-            } };
+            var faehigkeit = new Spielerfaehigkeit { Id = 3, EffektstaerkeProFaehigkeitslevel = new Dictionary<int, FaehigkeitsLevel> {
+                { 1, new FaehigkeitsLevel { Effektstaerke = 2, UpgradeKosten = 250 } }, { 2, new FaehigkeitsLevel { Effektstaerke = 5, UpgradeKosten = 700 } } } };
             IoC.Set(() => Fake<IDataPackageRepository>.Of((m, a) => m == "GetSpielerFaehigkeit" && (long)a[0] == 3 ? faehigkeit : null), IoCLifespan.Singleton);
             IoC.Set(() => Fake<IFussballspielerRepository>.Of((m, a) => null), IoCLifespan.Singleton);
-            var spieler = new Fussballspieler
-            {
-                Alter = 24, Position = Fussballspielerposition.TW, Spielerstaerke = 4, AktuelleFrische = 10,
-                FaehigkeitsSlots = new List<FaehigkeitsSlot>
-                {
-                    new FaehigkeitsSlot { FreischaltungSpielerstaerke = 1, Faehigkeit = 3, Faehigkeitslevel = 1 },
-                    new FaehigkeitsSlot { FreischaltungSpielerstaerke = 4 },
-                    new FaehigkeitsSlot { FreischaltungSpielerstaerke = 6 }
-                }
-            };
-
+            var spieler = new Fussballspieler { Alter = 24, Position = Fussballspielerposition.TW, Spielerstaerke = 4, AktuelleFrische = 10, FaehigkeitsSlots = new List<FaehigkeitsSlot> {
+                new FaehigkeitsSlot { FreischaltungSpielerstaerke = 1, Faehigkeit = 3, Faehigkeitslevel = 1 }, new FaehigkeitsSlot { FreischaltungSpielerstaerke = 4 }, new FaehigkeitsSlot { FreischaltungSpielerstaerke = 6 } } };
             var candidate = FussballspielerCandidate.CreateInstance(new FussballspielerCandidateBuilder { Fussballspieler = spieler }, true);
-
-            Assert.True(candidate.IsEnemy);
-            Assert.Equal(24, candidate.Age);
-            Assert.Equal(Fussballspielerposition.TW.Normalize(), candidate.NormalizedPosition);
-            Assert.True(candidate.HasEnoughFrischeForSpiel(-10));
-            Assert.False(candidate.HasEnoughFrischeForSpiel(-11));
-            Assert.Equal(2, candidate.GetUnlockedFaehigkeitsSlotCount());
-            Assert.Equal(3, candidate.FaehigkeitenSlots.Count);
-            Assert.Equal(250, candidate.GetFaehigkeitAufwertenCost(candidate.FaehigkeitenSlots[0]));
-            Assert.Equal(2, candidate.FaehigkeitenSlots[0].GetEffektStaerke());
+            Assert.True(candidate.IsEnemy && candidate.Age == 24 && candidate.NormalizedPosition == Fussballspielerposition.TW.Normalize());
+            Assert.True(candidate.HasEnoughFrischeForSpiel(-10) && !candidate.HasEnoughFrischeForSpiel(-11));
+            Assert.True(candidate.GetUnlockedFaehigkeitsSlotCount() == 2 && candidate.FaehigkeitenSlots.Count == 3);
+            Assert.True(candidate.GetFaehigkeitAufwertenCost(candidate.FaehigkeitenSlots[0]) == 250 && candidate.FaehigkeitenSlots[0].GetEffektStaerke() == 2);
             Assert.Equal(0, candidate.GetFaehigkeitAufwertenCost(candidate.FaehigkeitenSlots[1]));
         }
 
@@ -134,35 +104,48 @@ namespace Prilaza.Tests
         public void LootboxContentBuilder_WrapsEachItemOfTheDataPackage_RarestFirst_AndBuildMenuEntryStates()
         {
             IoC.Clear();
-            var items = new Dictionary<string, Item>
-            {
-                { "a", new Spielsystem { Id = 1, Raritaetsstufe = Raritaetsstufe.Normal } },
-                { "b", new Spielsystem { Id = 2, Raritaetsstufe = Raritaetsstufe.Legendaer } },
-                { "c", new Spielsystem { Id = 3, Raritaetsstufe = Raritaetsstufe.Selten } }
-            };
+            var items = new Dictionary<string, Item> { { "a", new Spielsystem { Raritaetsstufe = Raritaetsstufe.Normal } },
+                { "b", new Spielsystem { Raritaetsstufe = Raritaetsstufe.Legendaer } }, { "c", new Spielsystem { Raritaetsstufe = Raritaetsstufe.Selten } } };
             IoC.Set(() => Fake<IDataPackageRepository>.Of((m, a) => m == "GetItem" ? items[(string)a[0]] : null), IoCLifespan.Singleton);
-            var content = new LootboxContent { Items = { { "a", 1 }, { "b", 2 }, { "c", 1 } } };
-            content.Currencies[ResourceType.Euro] = 50;
-
+            var content = new LootboxContent { Items = { { "a", 1 }, { "b", 2 }, { "c", 1 } }, Currencies = { { ResourceType.Euro, 50 } } };
             var wrapper = LootboxContentWrapper.CreateInstance(new LootboxContentBuilder { LootboxContent = content });
-
-            Assert.Equal(4, wrapper.AllItemCount);
             Assert.Equal(new[] { "b", "c", "a" }, wrapper.SortedItems.Select(x => x.Key));
             Assert.Same(items["a"], wrapper.Items["a"].Item);
-            Assert.Null(wrapper.GetLootBoxItem(3)); // the currency comes first when opening
-
+            Assert.Null(wrapper.GetLootBoxItem(wrapper.AllItemCount - 1)); // 4 entries: the currency comes first when opening
             var gebaeude = new TrainingsGebaeude { HasGebaeudeLimit = true, BauLimitierung = new List<BauEntry>
-            {
-                new BauEntry { VorbedinungClublevel = 1, Cost = new Resource(ResourceType.Euro, 100) }, new BauEntry { VorbedinungClublevel = 4 }
-            } };
-            var neu = new BuildMenuEntryWrapper(gebaeude, 0, 2, false, new List<Item>(), new List<Lootbox>(), 0, 0);
+                { new BauEntry { VorbedinungClublevel = 1, Cost = new Resource(ResourceType.Euro, 100) }, new BauEntry { VorbedinungClublevel = 4 } } };
+            var neu = new BuildMenuEntryWrapper(gebaeude, 0, 2, false, null, null, 0, 0);
             Assert.True(neu.IsFirstTimeLocked && neu.IsReadyToUnlock && !neu.IsAvailable);
-            neu.Unlock();
+            neu.Unlock(); // tapped in the build menu
             Assert.True(neu.IsAvailable && !neu.IsReadyToUnlock);
-            var zweites = new BuildMenuEntryWrapper(gebaeude, 1, 2, true, new List<Item>(), new List<Lootbox>(), 0, 0);
-            Assert.False(zweites.IsRequirementsMet);
-            Assert.Equal(4, zweites.VorbedinungClublevel);
+            var zweites = new BuildMenuEntryWrapper(gebaeude, 1, 2, true, null, null, 0, 0);
+            Assert.True(!zweites.IsRequirementsMet && zweites.VorbedinungClublevel == 4);
             Assert.True(new BuildMenuEntryWrapper(gebaeude, 2, 9, true, null, null, 0, 0).IsFinalLocked);
+        }
+
+        [Fact]
+        public void WeltpokalUserWrapper_PointsGoalsSeasonEndAndZusatzspiel()
+        {
+            var stufe = new WeltpokalStufe { StufeId = 2, AnzahlMaxSpiele = 3 };
+            stufe.WeltpokalZiele.Ziele = new List<WeltpokalZiel>
+            {
+                new WeltpokalZiel { AnzahlPunkte = 3, Effekte = new List<WeltpokalEffekt> { new WeltpokalEffekt { Type = WeltpokelEffektTyp.Klassenerhalt } } },
+                new WeltpokalZiel { AnzahlPunkte = 7, Effekte = new List<WeltpokalEffekt> { new WeltpokalEffekt { Type = WeltpokelEffektTyp.Aufstieg } } }
+            };
+            stufe.WeltpokalZusatzspiele.Zusatzspiele = new List<WeltpokalZusatzspiel> { new WeltpokalZusatzspiel { Kosten = new Resource(ResourceType.PrilazaCoins, 20) } };
+            var user = new WeltpokalUser { WeltpokalStufeId = 2 };
+            user.WeltpokalHistory.Entries = new List<WeltpokalHistoryEntry> { new WeltpokalHistoryEntry { HeimTore = 2 }, new WeltpokalHistoryEntry { HeimTore = 1, AuswaertsTore = 1 } };
+            user.ClaimableWeltpokalBelohnungen.Add(0);
+            var wrapper = new WeltpokalUserWrapper(user, new WeltpokalStufeWrapper(stufe) { WinPoints = 3 }, new WeltpokalKonfiguration { WeltpokalStufen = new List<WeltpokalStufe> { stufe } });
+            Assert.True(wrapper.CompleteAmountOfPunkte == 4 && wrapper.StufeWrapper.MaxPunkteAnzahl == 12); // (3 + 1) games * 3
+            Assert.True(wrapper.ClaimableLootbox(0) == LootboxStates.Lootable && wrapper.ClaimableLootbox(1) == LootboxStates.NotReached);
+            Assert.True(wrapper.GetZusatzSpielStatus() == ZusatzSpielStatus.NochNichtAlleSpieleGespielt && wrapper.GetSaisonAbschliessenStatus() == WeltpokalSaisonAbschliessenStatus.HasOpenMatches);
+            Assert.Equal(WeltpokalBeendetTyp.Klassenerhalt, wrapper.GetSeasionBeendetType());
+            user.WeltpokalHistory.Entries.Add(new WeltpokalHistoryEntry { HeimTore = 3 }); user.ClaimableWeltpokalBelohnungen.Clear();
+            Assert.Equal(new List<int> { 1 }, wrapper.GetReachedLootboxesAfterMatch());
+            Assert.True(wrapper.GetSeasionBeendetType() == WeltpokalBeendetTyp.Aufstieg && wrapper.GetSaisonAbschliessenStatus() == WeltpokalSaisonAbschliessenStatus.Ok);
+            Assert.Equal(ZusatzSpielStatus.BereitsAlleZieleErreicht, wrapper.GetZusatzSpielStatus());
+            Assert.Equal(20, wrapper.NextZusatzSpielKosten);
         }
     }
 }

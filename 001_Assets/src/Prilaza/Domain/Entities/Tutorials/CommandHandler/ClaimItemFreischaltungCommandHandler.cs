@@ -21,7 +21,7 @@ namespace Evmefen.Prilaza.Domain.Entities.Tutorials.CommandHandler
             }
 
             var gebaeudeId = command.Id.ItemGebaeudeId;
-            var gebUniqueId = GebaeudeHelper.BuildUniqueId(GebaeudeTyp.Freischaltung, gebaeudeId);
+            var gebUniqueId = GebaeudeHelper.BuildUniqueId(GebaeudeTyp.Item, gebaeudeId);
             var tutorialAbschnitt = tutorialProgress.Entity.GetTutorialAbschnittGebaeude(executedCommand.BackendEvent, gebUniqueId);
             
             return tutorialAbschnitt;

@@ -12,10 +12,10 @@ namespace Evmefen.Prilaza.Domain.Entities.Tutorials.CommandHandler
 			{
 				case BackendEvent.FreischaltenBauMenuGebaeude :
 					return new FreischaltenBauMenuGebaeudeCommandHandler();
-				case BackendEvent.BuildBuildingCommand :
+				case BackendEvent.BuildBuilding :
 					return new BuildBuildingCommandCommandHandler();
-				case BackendEvent.BaustelleSofortFertigStellen :
-				case BackendEvent.BaustelleFertigStellenOnTimer :
+				case BackendEvent.BaustelleSofortFertigstellen :
+				case BackendEvent.BaustelleFertigstellen :
 					return new BaustelleSofortFertigStellenCommandHandler();
 				case BackendEvent.StartTraining :
 					return new StartTrainingCommandHandler();
@@ -27,7 +27,7 @@ namespace Evmefen.Prilaza.Domain.Entities.Tutorials.CommandHandler
 					return new GebaeudeAufwertenHandler();
 				case BackendEvent.SetClubname :
 					return new SetClubnameHandler();
-				case BackendEvent.StartWeltpokalGame :
+				case BackendEvent.WeltpokalSpielStarten :
 					return new StartWeltpokalGameHandler();
 				case BackendEvent.FussballspielerAufsteigen :
 					return new FussballspielerAufsteigenHandler();
@@ -35,7 +35,7 @@ namespace Evmefen.Prilaza.Domain.Entities.Tutorials.CommandHandler
 					return new ClaimLootboxHandler();
 				case BackendEvent.ClaimBaustelle :
 					return new ClaimBaustelleHandler();
-				case BackendEvent.ClaimItemFreischaltung :
+				case BackendEvent.FreischaltenItem :
 					return new ClaimItemFreischaltungCommandHandler();
 			}
 

@@ -229,7 +229,7 @@ namespace Evmefen.Prilaza.Domain.Entities
 				foreach (LigaSpiel spiel in spieltag.Spiele)
 				{
 					if (spiel.NichtAntritt) continue;
-					if (spiel.LigaErgebnis != Shared.Enums.LigaSpielErgebnis.None) continue;
+					if (spiel.LigaErgebnis != Shared.Enums.LigaSpielErgebnis.Ungespielt) continue;
 					if (!this.IsOwnSpiel(spiel)) continue;
 					if (!this.IsHeimSpiel(spiel)) continue;
 
@@ -252,7 +252,7 @@ namespace Evmefen.Prilaza.Domain.Entities
 			{
 				foreach (LigaSpiel spiel in spieltag.Spiele)
 				{
-					if (spiel.LigaErgebnis == Shared.Enums.LigaSpielErgebnis.None) continue;
+					if (spiel.LigaErgebnis == Shared.Enums.LigaSpielErgebnis.Ungespielt) continue;
 					if (!this.IsOwnSpiel(spiel)) continue;
 					if (!this.IsHeimSpiel(spiel)) continue;
 

@@ -7,7 +7,7 @@ using Evmefen.Shared.Enums;
 
 namespace Evmefen.Prilaza.Domain.Entities
 {
-	public class TrainingsitemWrapper : EntityWrapper<TrainingsItem>
+	public class TrainingsitemWrapper : EntityWrapper<TrainingsItem>, IEntityItemWrapper
 	{
 		/// <summary>
 		/// Anzahl des Trainingsitems im Inventar
@@ -28,6 +28,14 @@ namespace Evmefen.Prilaza.Domain.Entities
 		/// Preis um ein Training mit diesem Item sofort zu beenden
 		/// </summary>
 		public Int32 SofortBeendenPrice{ set; get; }
+
+		public Item Item
+		{
+			get
+			{
+				return this.Entity;
+			}
+		}
 
 		public static TrainingsitemWrapper CreateInstance(TrainingsitemWrapperBuilder builder)
 		{
