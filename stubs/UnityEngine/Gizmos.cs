@@ -4,5 +4,9 @@ namespace UnityEngine
     public static class Gizmos
     {
         public static Color color { get; set; }
+
+        public static void DrawLine(Vector3 from, Vector3 to)
+        {
+        }
     }
 }

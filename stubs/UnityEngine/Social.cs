@@ -12,6 +12,15 @@ namespace UnityEngine
             get { return user; }
         }
 
+        public static void ReportProgress(string achievementID, double progress, System.Action<bool> callback)
+        {
+            callback(false);
+        }
+
+        public static void ShowAchievementsUI()
+        {
+        }
+
         private class LocalUser : ILocalUser
         {
             public string id

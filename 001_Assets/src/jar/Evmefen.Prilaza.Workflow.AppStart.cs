@@ -18,9 +18,7 @@ namespace Evmefen.Prilaza.Application.AppStart
 	using Evmefen.Prilaza.Presentation.Generic.PromptPopup;
 	using Evmefen.Framework.Application;
 	using Evmefen.Framework.Platform;
-	using Evmefen.Framework.Platform.AppFlow;
 	using Evmefen.Framework.Platform.EventSystem;
-	using Evmefen.Framework.Platform.Logging;
 	using Evmefen.Framework.Platform.Payment;
 	using Evmefen.Framework.Platform.SocialMedia;
 	using Evmefen.Framework.Platform.Tutorial;

@@ -1,14 +1,11 @@
 using System;
 using Evmefen.Prilaza.Application.IngameShop;
 using Evmefen.Prilaza.Application.LigaSystem;
-using Evmefen.Prilaza.Application.Settings;
-using Evmefen.Prilaza.Application.SpecialOffer;
 using Evmefen.Prilaza.Application.Weltpokal;
 using Evmefen.Prilaza.Domain.Entities;
 using Evmefen.Prilaza.Domain.Repositories;
 using Evmefen.Prilaza.Domain.Repositories.Contracts;
 using Evmefen.Prilaza.Domain.Repositories.Contracts.Clubname;
-using Evmefen.Prilaza.Domain.Repositories.Contracts.SpecialOffer;
 using Evmefen.Prilaza.Domain.Repositories.Features;
 using Evmefen.Prilaza.Network.Commands;
 using Evmefen.Prilaza.Presentation.Features;

@@ -2,7 +2,6 @@ namespace Evmefen.Prilaza.Platform
 {
     using System.Linq;
     using Domain.Repositories.Contracts;
-    using Service.IAP;
     using Shared.InversionOfControl;
     using UnityEngine;
 

@@ -9,7 +9,6 @@ using Evmefen.Prilaza.Domain.Repositories.Contracts;
 using Evmefen.Prilaza.Network.Commands.Lootbox;
 using Evmefen.Prilaza.Platform.Logging.Events;
 using Evmefen.Prilaza.Platform.Logging.TrackingProperties;
-using Evmefen.Prilaza.Platform.Logging.TrackingProperties.Entities;
 using Evmefen.Prilaza.Presentation.Features.Main;
 using Evmefen.Framework.Commands;
 using Evmefen.Framework.Platform;

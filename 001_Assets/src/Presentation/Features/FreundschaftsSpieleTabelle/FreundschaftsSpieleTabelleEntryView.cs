@@ -25,9 +25,9 @@ namespace Evmefen.Prilaza.Presentation.Features.FreundschaftsSpieleTabelle
 		{
 			Panel.color = entry.Position % 2 == 0
 				? Color.white
-				: BaseSingletonMonoBehaviour<ColorProvider>.Instance.FreundschaftsSpieleTabelleEntryBg;
+				: SingletonMonoBehaviour<ColorProvider>.Instance.FreundschaftsSpieleTabelleEntryBg;
 
-			Position.color = BaseSingletonMonoBehaviour<ColorProvider>.Instance.GetFreunfschaftsSpieleTabellePositionColor(entry.Position);
+			Position.color = SingletonMonoBehaviour<ColorProvider>.Instance.GetFreunfschaftsSpieleTabellePositionColor(entry.Position);
 			Position.text = IoC.Get<Prilaza.Platform.Loca.ILoca>().Get("_INTERFACE_CONTENT_FRIENDLYTABELLE_POSITION_", entry.Position.ToIntLocaVar());
 			if (entry.PositionBefore < 0)
 			{

@@ -3,8 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using AssetBundles;
 using Evmefen.Prilaza.Domain.Entities;
-using Evmefen.Prilaza.Domain.Entities.Items.Internals;
-using Evmefen.Prilaza.Platform.Utils;
 using Evmefen.Framework.Platform;
 using Evmefen.Shared.Entities;
 using Evmefen.Shared.Entities.Items;

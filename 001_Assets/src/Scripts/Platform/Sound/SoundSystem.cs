@@ -5,7 +5,6 @@ namespace Evmefen.Prilaza.Platform.Sound
     using Platform.Settings;
     using Presentation;
     using Presentation.SerializableDictionaries;
-    using PublishSubscribe;
     using Shared.InversionOfControl;
     using Shared.PublishSubscribe;
     using UnityEngine;

@@ -2,7 +2,6 @@ namespace Evmefen.Prilaza.Presentation.Features.TutorialInfo
 {
     using System;
     using System.Collections.Generic;
-    using Evmefen.Prilaza.Domain.Entities.Stadion;
     using Evmefen.Prilaza.Domain.Repositories.Contracts;
     using Evmefen.Prilaza.Presentation.Features.Main.Vereinsgelaende;
     using Evmefen.Shared.Entities.Tutorial;

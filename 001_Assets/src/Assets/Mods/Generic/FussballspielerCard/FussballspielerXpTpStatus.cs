@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Models.Spielerdetails;
 using Evmefen.Prilaza.Domain.Entities;
 using Evmefen.Prilaza.Presentation.Loca.Vars;
 using Evmefen.Framework.Ui;

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using Assets.Evmefen.Framework.Network.Commands;
-using Evmefen.Prilaza.Domain.Entities.Clublevels;
 using Evmefen.Prilaza.Domain.Entities.Tutorials;
 using Evmefen.Prilaza.Domain.Entities.Tutorials.CommandHandler;
 using Evmefen.Prilaza.Domain.Repositories;

@@ -5,9 +5,7 @@ using Evmefen.Framework.Platform.Extensions;
 using Evmefen.Framework.Presentation;
 using Evmefen.Shared;
 using Evmefen.Shared.InversionOfControl;
-using Evmefen.Shared.Platform;
 using Evmefen.Shared.PublishSubscribe;
-using Evmefen.Shared.Utils;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using Evmefen.Prilaza.Domain.Data;
 using Evmefen.Prilaza.Presentation.Features.Bootstrap;
 using Evmefen.Framework.Commands;
 using Evmefen.Framework.Platform;

@@ -1,11 +1,6 @@
-using Evmefen.Prilaza.Platform.EventSystem;
 using Evmefen.Prilaza.Platform.Loca;
-using Evmefen.Prilaza.Presentation.Features.AkaChat;
-using Evmefen.Prilaza.Presentation.Friendlist;
-using Evmefen.Prilaza.Presentation.Friendlist.ProfilePage;
 using Evmefen.Shared.Entities;
 using Evmefen.Shared.Entities.Tutorial;
-using Evmefen.Shared.Entities.Weltliga;
 using Evmefen.Shared.InversionOfControl;
 using UnityEngine;
 using UnityEngine.UI;

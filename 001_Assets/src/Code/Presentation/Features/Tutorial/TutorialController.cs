@@ -1,14 +1,6 @@
 using System.Collections.Generic;
 using Evmefen.Prilaza.Platform;
-using Evmefen.Prilaza.Platform.EventSystem;
-using Evmefen.Prilaza.Platform.Helpers;
-using Evmefen.Prilaza.Presentation.Features.AkaChat;
-using Evmefen.Prilaza.Presentation.Features.GuildDetailGrid;
-using Evmefen.Prilaza.Presentation.Features.GuildSearch;
-using Evmefen.Prilaza.Presentation.Features.GuildStadtView;
-using Evmefen.Prilaza.Presentation.Features.Shop;
 using Evmefen.Prilaza.Presentation.Features.StadtView;
-using Evmefen.Prilaza.Presentation.Features.TrophyGrid;
 using Evmefen.Prilaza.Presentation.Features.TutorialInfo;
 using Evmefen.Prilaza.Presentation.Features.Weltpokal;
 using Evmefen.Shared.Entities;

@@ -1,12 +1,7 @@
-using Evmefen.Prilaza.Platform.EventSystem;
 using Evmefen.Prilaza.Platform.Logging.Events;
 using Evmefen.Prilaza.Platform.Logging.TrackingProperties;
-using Evmefen.Prilaza.Presentation.Features.AkaChat;
-using Evmefen.Prilaza.Presentation.Friendlist;
-using Evmefen.Prilaza.Presentation.Friendlist.ProfilePage;
 using Evmefen.Shared.Entities;
 using Evmefen.Shared.Entities.Tutorial;
-using Evmefen.Shared.Entities.Weltliga;
 using Evmefen.Shared.InversionOfControl;
 using Evmefen.Shared.PublishSubscribe;
 using UnityEngine;

@@ -1,16 +1,9 @@
 using Evmefen.Prilaza.Domain.Entities.Weltpokal;
-using Evmefen.Prilaza.Platform.Environment;
-using Evmefen.Prilaza.Platform.EventSystem;
 using Evmefen.Prilaza.Platform.Loca;
-using Evmefen.Prilaza.Presentation.Achievements;
 using Evmefen.Framework.Presentation.Tabs;
 using Evmefen.Shared.Entities;
-using Evmefen.Shared.Entities.Gilden;
-using Evmefen.Shared.Entities.Weltliga;
-using Evmefen.Shared.EventSystem.Events;
 using Evmefen.Shared.Extensions;
 using Evmefen.Shared.InversionOfControl;
-using Evmefen.Shared.Navigation;
 using UnityEngine;
 
 namespace Evmefen.Prilaza.Presentation.Features.Weltpokal

@@ -1,11 +1,9 @@
 using System;
 using System.Collections.Generic;
-using Evmefen.Prilaza.Presentation.Inventar;
 using Evmefen.Shared.Entities;
 using Evmefen.Shared.Entities.Items;
 using Evmefen.Shared.Enums;
 using Evmefen.Shared.RestEntity;
-using Evmefen.Shared.Entities.Gamification;
 
 namespace Evmefen.Prilaza.Domain.Repositories.Contracts
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Evmefen.Prilaza.Domain.Entities;
 using Evmefen.Shared.Entities;
-using Evmefen.Shared.Entities.Gamification;
 
 namespace Evmefen.Prilaza.Domain.Repositories.Contracts
 {

@@ -1,6 +1,5 @@
 using System;
 using GooglePlayGames;
-using GooglePlayGames.BasicApi.SavedGame;
 using GooglePlayGames.BasicApi;
 using UnityEngine;
 using System.Collections.Generic;

@@ -5,7 +5,6 @@ using Evmefen.Prilaza.Platform.OnResume;
 using Evmefen.Prilaza.Presentation.Features;
 using Evmefen.Prilaza.Presentation.Features.NotificationRequestPopup;
 using Evmefen.Prilaza.Presentation.Features.TutorialInfo;
-using Evmefen.Prilaza.Presentation.Presenters;
 using Evmefen.Framework.Application;
 using Evmefen.Framework.Platform.EventSystem;
 using Evmefen.Shared.Entities;

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Evmefen.Prilaza.Platform.Extensions;
 using Evmefen.Framework.Platform.Extensions;
 using UnityEngine;
 using UnityEngine.UI;

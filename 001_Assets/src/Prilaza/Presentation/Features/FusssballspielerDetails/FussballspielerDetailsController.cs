@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Evmefen.Framework.Platform;
 using Evmefen.Shared.InversionOfControl;
 using Evmefen.Framework.Platform.EventSystem;
-using Evmefen.Audio;
 using Evmefen.Prilaza.Domain.Entities;
 
 namespace Evmefen.Prilaza.Presentation.Features.FusssballspielerDetails

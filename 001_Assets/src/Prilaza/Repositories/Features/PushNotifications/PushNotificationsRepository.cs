@@ -7,8 +7,6 @@ using Evmefen.Prilaza.Platform.Logging.Events;
 using Evmefen.Prilaza.Platform.Logging.TrackingProperties;
 using Evmefen.Prilaza.Presentation.Features;
 using Evmefen.Prilaza.Presentation.Features.NotificationRequestPopup;
-using Evmefen.Prilaza.Presentation.Util.Events;
-using Evmefen.Prilaza.Presentation.Util.Network;
 using Evmefen.Framework.Platform;
 using Evmefen.Framework.Platform.EventSystem;
 using Evmefen.Shared.Entities;

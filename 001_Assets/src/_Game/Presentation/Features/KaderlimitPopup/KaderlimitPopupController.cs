@@ -1,6 +1,5 @@
 using Evmefen.Prilaza.Domain.Entities;
 using Evmefen.Prilaza.Domain.Handler.DataHolder;
-using Evmefen.Prilaza.Domain.Interaction;
 using Evmefen.Framework.Presentation;
 using Evmefen.Shared.InversionOfControl;
 using Evmefen.Prilaza.Presentation.Loca;

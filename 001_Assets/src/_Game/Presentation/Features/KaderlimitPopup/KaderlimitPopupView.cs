@@ -3,7 +3,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using Evmefen.Prilaza.Presentation.Loca;
 using Evmefen.Shared.InversionOfControl;
-using Evmefen.Framework.Presentation.Animation.Controller;
 
 namespace Evmefen.Prilaza.Presentation.Features.KaderlimitPopup
 {

@@ -22,7 +22,6 @@ using Evmefen.Prilaza.Presentation.Loca.RichText;
 using Evmefen.Prilaza.Presentation.Music;
 using Evmefen.Prilaza.Presentation.Settings;
 using Assets.Evmefen.Prilaza.Domain;
-using Assets.Evmefen.Prilaza.Domain.Repositories;
 using Assets.Evmefen.Prilaza.Domain.Repositories.Contracts;
 using Assets.Evmefen.Framework.Platform;
 using Evmefen.Framework.Platform;

@@ -12,7 +12,6 @@ namespace Evmefen.Prilaza.Application
     using Evmefen.Prilaza.Domain.Repositories.Features;
     using Evmefen.Prilaza.Platform.OnResume;
     using Evmefen.Prilaza.Presentation;
-    using Evmefen.Prilaza.Presentation.Avatar.Fussballspieler;
     using Evmefen.Prilaza.Presentation.AvatarSystem;
     using Evmefen.Prilaza.Presentation.Features.Main;
     using Evmefen.Prilaza.Presentation.Features.Main.BuildMenu;
@@ -26,7 +25,6 @@ namespace Evmefen.Prilaza.Application
     using Evmefen.Shared.Enums;
     using Evmefen.Shared.InversionOfControl;
     using Evmefen.Shared.PublishSubscribe;
-    using Evmefen.Shared.Virtuals;
 
     public class MainWorkflow : ControllerWorkflow<MainController>,
                                 IListenerEventPayload<MainEvents>,

@@ -10,7 +10,6 @@ using Evmefen.Framework.Platform.Extensions;
 using Evmefen.Shared.Entities;
 using Evmefen.Shared.Entities.Items;
 using Evmefen.Shared.Enums;
-using Evmefen.Shared.Events;
 using Evmefen.Shared.InversionOfControl;
 using Evmefen.Shared.PublishSubscribe;
 using UnityEngine;

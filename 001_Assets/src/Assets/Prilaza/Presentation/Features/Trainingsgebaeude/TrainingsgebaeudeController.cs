@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Evmefen.Prilaza.Domain.Entities;
 using Evmefen.Prilaza.Domain.Repositories;
-using Evmefen.Prilaza.Presentation.EasyItemSelect;
 using Evmefen.Framework.Presentation;
 using Evmefen.Shared.Entities;
 using Evmefen.Shared.Enums;

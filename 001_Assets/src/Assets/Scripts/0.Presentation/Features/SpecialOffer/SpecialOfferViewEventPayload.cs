@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Assets.Scripts._0.Presentation.Entities.SpecialOffer;
 
 namespace Evmefen.Prilaza.Presentation.Features.SpecialOffer
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Evmefen.Prilaza.Domain.Builder;
-using Evmefen.Prilaza.Domain.Constants;
 using Evmefen.Prilaza.Domain.Entities;
 using Evmefen.Prilaza.Domain.Repositories.Contracts;
 using Evmefen.Prilaza.Domain.Repositories.Contracts.Clubname;

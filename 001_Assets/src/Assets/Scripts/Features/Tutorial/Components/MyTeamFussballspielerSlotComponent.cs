@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using Evmefen.Prilaza.Presentation.Features.Navigation;
 using Evmefen.Prilaza.Presentation.Generic.FussballspielerCard;
 using Evmefen.Shared.Entities.Tutorial;
 using Evmefen.Prilaza.Presentation.MyTeamUi;

@@ -2,10 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Evmefen.Shared.Entities.Tutorial;
 using Evmefen.Shared.InversionOfControl;
-using Evmefen.Shared.EventSystem.Entities;
-using Evmefen.Prilaza.Presentation.Units;
 using Evmefen.Prilaza.Presentation.Features.Trainingsgebaeude;
-using Evmefen.Prilaza.Platform.Repositories;
 
 namespace Evmefen.Prilaza.Presentation.Features.TutorialInfo
 {

@@ -1,12 +1,10 @@
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using Evmefen.Shared.Inversion;
 using Evmefen.Shared.Entities;
 using Evmefen.Shared.Entities.Tutorial;
 using Evmefen.Framework.Platform.EventSystem;
 using Evmefen.Shared.InversionOfControl;
-using Evmefen.Shared.EventSystem.Entities;
 using Evmefen.Prilaza.Presentation.Features.Trainingsgebaeude;
 using Evmefen.Prilaza.Domain.Entities;
 using Evmefen.Prilaza.Domain.Repositories;

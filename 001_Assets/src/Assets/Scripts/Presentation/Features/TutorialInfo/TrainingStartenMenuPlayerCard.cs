@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using Evmefen.Shared.Enums;
 using Evmefen.Shared.Entities.Tutorial;
-using Evmefen.Shared.Inversion;
 using Evmefen.Prilaza.Presentation.Features.TrainingStarten;
 using Evmefen.Prilaza.Presentation.Generic.FussballspielerCard;
 

@@ -1,6 +1,5 @@
 using Evmefen.Prilaza.Platform.Loca;
 using Evmefen.Prilaza.Presentation.Generic;
-using Evmefen.Prilaza.Presentation.Generic.Animations;
 using Evmefen.Prilaza.Presentation.Loca.Vars;
 using Evmefen.Framework.Platform;
 using Evmefen.Framework.Platform.EventSystem;

@@ -6,7 +6,6 @@ using Evmefen.Prilaza.Platform.Loca;
 using Evmefen.Prilaza.Presentation.Features.Freischaltung;
 using Evmefen.Prilaza.Presentation.Features.GoldCashConversionPopup;
 using Evmefen.Prilaza.Presentation.Features.Main;
-using Evmefen.Prilaza.Presentation.Features.WartezeitenAktionConfirm;
 using Evmefen.Framework.Application;
 using Evmefen.Framework.Platform.EventSystem;
 using Evmefen.Shared.Entities;

@@ -1,30 +1,15 @@
 using System;
 // ReSharper disable once RedundantUsingDirective
-using Assets.Evmefen.Prilaza.Platform.Loca;
 using Coffee.UIEffects;
 using Evmefen.Prilaza.Domain;
 using Evmefen.Prilaza.Domain.Entities;
 using Evmefen.Prilaza.Domain.Repositories;
 using Evmefen.Prilaza.Domain.Repositories.Contracts;
-using Evmefen.Prilaza.Platform.Json;
-using Evmefen.Prilaza.Platform.PlayerData;
-using Evmefen.Database;
-using Evmefen.Shared.Enums.Enumerables;
-using Evmefen.Shared.Enums.Interfaces;
-using Evmefen.Shared.Utils;
-using Evmefen.Prilaza.Platform.Json.HashableJsonHelper;
-using Evmefen.Application;
 using Evmefen.Framework.Platform;
-using Evmefen.Framework.Platform.AssetBundles;
-using Evmefen.Framework.Platform.Logger;
-using Evmefen.Resources;
 using Evmefen.Shared.Entities;
 using Evmefen.Shared.Enums;
 using Evmefen.Shared.InversionOfControl;
-using Evmefen.Shared.File;
-using Evmefen.Shared.Helper;
 using Evmefen.Shared.PublishSubscribe;
-using Evmefen.Shared.Save;
 using Evmefen.Shared.RestEntity;
 
 

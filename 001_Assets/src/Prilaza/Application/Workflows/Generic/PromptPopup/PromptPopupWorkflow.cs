@@ -2,9 +2,7 @@ using System.Collections.Generic;
 using Evmefen.Framework.Application;
 using Evmefen.Framework.Platform.EventSystem;
 using Evmefen.Prilaza.Presentation.Generic.PromptPopup;
-using Evmefen.Prilaza.Presentation.Presenters;
 using Evmefen.Prilaza.Presentation.Generic.PromptPopup.Maintenance;
-using Evmefen.Prilaza.Presentation.Features.Stadion.Upgrade;
 using Evmefen.Framework.Presentation;
 using System;
 

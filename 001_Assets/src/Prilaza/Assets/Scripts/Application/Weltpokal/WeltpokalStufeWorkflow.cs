@@ -1,4 +1,3 @@
-using Evmefen.Prilaza.Application.Ingameshop;
 using Evmefen.Prilaza.Domain.Builder;
 using Evmefen.Prilaza.Domain.Entities;
 using Evmefen.Prilaza.Domain.Entities.Weltpokal;

@@ -1,11 +1,9 @@
 using Evmefen.Prilaza.Application.MyTeam;
-using Evmefen.Prilaza.Application.Shared;
 using Evmefen.Prilaza.Domain.Entities;
 using Evmefen.Prilaza.Domain.Entities.Weltpokal;
 using Evmefen.Prilaza.Domain.Repositories.Contracts;
 using Evmefen.Prilaza.Presentation.Features.Weltpokal;
 using Evmefen.Prilaza.Presentation.Generic.Configs;
-using Evmefen.Prilaza.Presentation.SwipeNavigation.RootViewController;
 using Evmefen.Framework.Application;
 using Evmefen.Framework.Application.Tabs;
 using Evmefen.Framework.Platform;

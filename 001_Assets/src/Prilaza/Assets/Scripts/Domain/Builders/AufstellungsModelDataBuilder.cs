@@ -1,5 +1,4 @@
 using Evmefen.Prilaza.Domain.Entities;
-using Evmefen.Prilaza.Domain.Entities.Crafting;
 using Evmefen.Prilaza.Domain.Repositories.Contracts;
 using Evmefen.Shared.Enums;
 using Evmefen.Shared.Entities;

@@ -11,8 +11,6 @@ using Evmefen.Prilaza.Presentation.Features.ItemDetails;
 using Evmefen.Shared.Entities.Items;
 using Evmefen.Prilaza.Presentation.Generic.Entities;
 using Evmefen.Prilaza.Presentation.Features.IngameShopItemDetail;
-using Evmefen.Framework.Presentation.Navigation;
-using Evmefen.Prilaza.Presentation.Features.BuyItem;
 
 namespace Evmefen.Prilaza.Presentation.Features.IngameShop {
     public class IngameShopView : BaseView {

@@ -6,7 +6,6 @@ using Evmefen.Prilaza.Network.Commands;
 using Evmefen.Prilaza.Platform;
 using Evmefen.Framework.Platform.EventSystem;
 using Evmefen.Shared.Command;
-using Evmefen.Shared.CommonSettings;
 using Evmefen.Shared.Entities;
 using Evmefen.Shared.Enums;
 using Evmefen.Shared.InversionOfControl;

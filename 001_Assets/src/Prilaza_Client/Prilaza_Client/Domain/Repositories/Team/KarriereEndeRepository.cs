@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Evmefen.Prilaza.Domain.Entities;
-using Evmefen.Prilaza.Domain.Managers.Contracts;
 using Evmefen.Prilaza.Domain.Repositories.Contracts;
 using Evmefen.Prilaza.Platform;
 using Evmefen.Shared.Entities;

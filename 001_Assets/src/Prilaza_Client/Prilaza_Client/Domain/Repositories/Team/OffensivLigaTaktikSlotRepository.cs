@@ -1,7 +1,6 @@
 using Evmefen.Prilaza.Domain.Repositories.Contracts;
 using Evmefen.Prilaza.Framework.Platform.ApplicationSettings;
 using Evmefen.Prilaza.Network.Commands;
-using Evmefen.Prilaza.Persistence;
 using Evmefen.Framework.Platform.EventSystem;
 using Evmefen.Shared;
 using Evmefen.Shared.Command;

@@ -4,7 +4,6 @@ using Evmefen.Prilaza.Domain.Repositories.Contracts;
 using Evmefen.Prilaza.Domain.Repositories.Team;
 using Evmefen.Prilaza.Framework.Platform.ApplicationSettings;
 using Evmefen.Prilaza.Network.Commands;
-using Evmefen.Prilaza.Persistence;
 using Evmefen.Framework.Platform.EventSystem;
 using Evmefen.Shared;
 using Evmefen.Shared.Command;

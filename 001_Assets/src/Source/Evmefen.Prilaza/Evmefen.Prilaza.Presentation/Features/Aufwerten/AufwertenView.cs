@@ -1,5 +1,4 @@
 using Evmefen.Prilaza.Domain.Entities;
-using Evmefen.Prilaza.Domain.Entities.Gebaeude;
 using Evmefen.Prilaza.Platform.Loca;
 using Evmefen.Prilaza.Platform.Loca.Vars;
 using Evmefen.Prilaza.Presentation.Extensions;

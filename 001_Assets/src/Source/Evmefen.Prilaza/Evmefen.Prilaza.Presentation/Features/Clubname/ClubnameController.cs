@@ -1,5 +1,4 @@
 using Evmefen.Prilaza.Domain.Repositories.Contracts.Clubname;
-using Evmefen.Prilaza.Platform.Analytics;
 using Evmefen.Prilaza.Platform.Loca;
 using Evmefen.Prilaza.Presentation.Loca.Vars;
 using Evmefen.Framework.Platform.EventSystem;

@@ -1,17 +1,12 @@
 using Evmefen.Prilaza.Domain.Entities;
-using Evmefen.Prilaza.Domain.UseCases.Features.SpielverlaufUseCase.UseCaseHandler.E06_DashboardUse;
 using Evmefen.Prilaza.Platform.Loca;
 using Evmefen.Prilaza.Presentation.Loca.Vars;
-using Evmefen.Prilaza.Presentation.Vars;
 using Evmefen.Framework.Presentation;
-using Evmefen.Shared.Commands;
 using Evmefen.Shared.Entities.Ligasystem;
 using UnityEngine;
 using UnityEngine.UI;
 using Evmefen.Shared.InversionOfControl;
-using Evmefen.Shared.Platform;
 using Evmefen.Framework.Platform;
-using Evmefen.Framework.Loca;
 using UnityEngine.Events;
 
 namespace Evmefen.Prilaza.Presentation.Features.LigaSystem

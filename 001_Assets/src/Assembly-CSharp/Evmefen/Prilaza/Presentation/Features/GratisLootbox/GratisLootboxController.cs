@@ -1,9 +1,7 @@
 using System;
 using Evmefen.Prilaza.Domain.Entities;
 using Evmefen.Prilaza.Domain.Repositories;
-using Evmefen.Prilaza.Platform.Repositories;
 using Evmefen.Framework.Platform.EventSystem;
-using Evmefen.Framework.Platform.Timing;
 using Evmefen.Framework.Presentation;
 using Evmefen.Shared.Entities;
 using Evmefen.Shared.InversionOfControl;

@@ -2,8 +2,6 @@ using System;
 using Evmefen.Prilaza.Domain.Entities;
 using Evmefen.Prilaza.Domain.Repositories;
 using Evmefen.Prilaza.Platform.Loca;
-using Evmefen.Prilaza.Platform.Repositories;
-using Evmefen.Prilaza.Presentation.Features.TimedLootbox;
 using Evmefen.Prilaza.Presentation.Generic.Configs;
 using Evmefen.Prilaza.Presentation.Loca.Vars;
 using Evmefen.Framework.Platform;

@@ -7,10 +7,8 @@ using Evmefen.Shared.Entities;
 using Evmefen.Shared.Entities.Items;
 using Evmefen.Prilaza.Domain.Builder;
 using Evmefen.Shared.Enums;
-using Evmefen.Prilaza.Domain.Services.Contracts;
 using Evmefen.Prilaza.Domain.Repositories;
 using Evmefen.Prilaza.Domain.Repositories.Contracts;
-using Evmefen.Prilaza.Platform.Entities;
 
 namespace Evmefen.Prilaza.Domain.Entities
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Evmefen.Shared.Authorization;
 using Evmefen.Shared.Entities.Items;
-using Evmefen.Shared.Entities.Items.Stadium;
 using Evmefen.Shared.UIEntities;
 
 namespace Evmefen.Prilaza.Domain.Entities

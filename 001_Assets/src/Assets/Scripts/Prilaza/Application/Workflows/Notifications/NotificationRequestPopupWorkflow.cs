@@ -4,7 +4,6 @@ using Evmefen.Prilaza.Platform;
 using Evmefen.Prilaza.Platform.OnResume;
 using Evmefen.Prilaza.Presentation.Features;
 using Evmefen.Prilaza.Presentation.Features.NotificationRequestPopup;
-using Evmefen.Prilaza.Presentation.Presenters;
 using Evmefen.Framework.Platform.EventSystem;
 using Evmefen.Shared.Entities;
 using Evmefen.Shared.InversionOfControl;

@@ -3,17 +3,9 @@ using Evmefen.Prilaza.Platform.Loca;
 using Evmefen.Prilaza.Presentation.Generic;
 using Evmefen.Prilaza.Presentation.Generic.Notifications.ScreenHeadline;
 using Evmefen.Prilaza.Presentation.Loca.Vars;
-using Evmefen.Prilaza.Presentation.Screens.GameScene.MyTeam;
-using Evmefen.Prilaza.Presentation.Tutorial;
 using Evmefen.Framework.Platform.EventSystem;
 using Evmefen.Framework.Presentation;
-using Evmefen.Shared.Commands;
-using Evmefen.Shared.Helpers;
 using Evmefen.Shared.InversionOfControl;
-using Evmefen.Shared.Loca.Helpers;
-using Evmefen.Shared.Tutorial.Behaviours;
-using Evmefen.Shared.Tutorial.Helpers;
-using Evmefen.Shared.Tutorial.Interfaces;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -13,7 +13,6 @@ using Evmefen.Shared.Entities.Items;
 using Evmefen.Shared.Enums;
 using Evmefen.Shared.InversionOfControl;
 using Evmefen.Shared.RestEntity;
-using Evmefen.Shared.TransferObjects;
 using Evmefen.Shared.UIEntities;
 using Action = System.Action;
 

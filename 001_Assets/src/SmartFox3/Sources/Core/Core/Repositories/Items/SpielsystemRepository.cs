@@ -13,7 +13,6 @@ using Evmefen.Shared.Enums;
 using Evmefen.Shared.InversionOfControl;
 using Action = System.Action;
 using Evmefen.Shared.RestEntity;
-using Evmefen.Shared.TransferObjects;
 using Evmefen.Shared.UIEntities;
 
 namespace Evmefen.Prilaza.Domain.Repositories.Items

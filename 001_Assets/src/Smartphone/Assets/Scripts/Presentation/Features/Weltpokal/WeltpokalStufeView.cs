@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Evmefen.Prilaza.Application.Weltpokal;
 using Evmefen.Prilaza.Domain.Entities.Weltpokal;
-using Evmefen.Prilaza.Infrastructure.Weltpokal;
 using Evmefen.Prilaza.Platform.Loca.Vars;
 using Evmefen.Prilaza.Presentation.Generic;
 using Evmefen.Prilaza.Presentation.Generic.Configs;

@@ -1,12 +1,9 @@
 using System.Collections;
 using System.Collections.Generic;
 using Evmefen.Prilaza.Domain.Entities;
-using Evmefen.Prilaza.Presentation.Features.Scout;
-using Evmefen.Prilaza.Presentation.Features.Training;
 using Evmefen.Prilaza.Presentation.Features.Trainingsgebaeude;
 using Evmefen.Shared.Entities.Tutorial;
 using Evmefen.Shared.InversionOfControl;
-using Evmefen.Shared.Logger;
 using UnityEngine;
 using Evmefen.Prilaza.Presentation.Generic.FussballspielerCard;
 using Evmefen.Prilaza.Presentation.MyTeamUi;

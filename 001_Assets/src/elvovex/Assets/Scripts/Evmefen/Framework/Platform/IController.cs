@@ -1,5 +1,4 @@
 using System;
-using Evmefen.Framework.CoreUnity.Ui;
 using Evmefen.Framework.Presentation;
 using Evmefen.Shared.Entities;
 

@@ -7,7 +7,6 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Evmefen.Shared.PublishSubscribe;
-using Evmefen.Framework.Application.Assets.Ids;
 
 namespace Evmefen.Framework.CoreUnity
 {

@@ -152,13 +152,13 @@ namespace Evmefen.Prilaza.Presentation.Features.Taktikraum.FussballspielerSelect
             if (isDisabled)
             {
                 SetVisualState(maskableGraphics,Color.gray);
-                CardFrame.color.SetRgb(BaseSingletonMonoBehaviour<ColorProvider>.Instance.GetTalent(candidate.Entity.Talent)*0.5f);
+                CardFrame.color.SetRgb(SingletonMonoBehaviour<ColorProvider>.Instance.GetTalent(candidate.Entity.Talent)*0.5f);
             }
             else
             {       
                 SetVisualState(maskableGraphics,Color.white);
             }
-            CardFrame.color = BaseSingletonMonoBehaviour<ColorProvider>.Instance.GetTalent(candidate.Entity.Talent);
+            CardFrame.color = SingletonMonoBehaviour<ColorProvider>.Instance.GetTalent(candidate.Entity.Talent);
             ContextMenuBg.color = CardFrame.color;
             
             
@@ -198,7 +198,7 @@ namespace Evmefen.Prilaza.Presentation.Features.Taktikraum.FussballspielerSelect
                 if (faehigkeit != null)
                 {
                     FaehigkeitenIcons[i].gameObject.SetActive(true);
-                    FaehigkeitenIcons[i].color = BaseSingletonMonoBehaviour<ColorProvider>.Instance.GetRaritaet(
+                    FaehigkeitenIcons[i].color = SingletonMonoBehaviour<ColorProvider>.Instance.GetRaritaet(
                         faehigkeit.Raritaetsstufe);    
                 }
             }

@@ -3,7 +3,6 @@
 using System.Linq;
 using Evmefen.Shared.InversionOfControl;
 using Evmefen.Prilaza.Domain.Entities;
-using Evmefen.Prilaza.Domain.Entities.Vereinsgelaende;
 using Evmefen.Framework.Platform.EventSystem;
 using Evmefen.Framework.Platform.Extensions;
 using Evmefen.Framework.Presentation;

@@ -12,7 +12,6 @@ using Evmefen.Shared.Entities;
 using Evmefen.Shared.Entities.Items;
 using Evmefen.Shared.Enums;
 using Evmefen.Shared.InversionOfControl;
-using Evmefen.Shared.Utils;
 using Evmefen.Shared.RestEntity;
 
 namespace Evmefen.Prilaza.Platform.Logging.TrackingProperties

@@ -8,7 +8,6 @@ using Evmefen.Prilaza.Domain.Repositories.Contracts;
 using Evmefen.Prilaza.Domain.Repositories.Items;
 using Evmefen.Prilaza.Presentation;
 using Evmefen.Prilaza.Presentation.AvatarSystem;
-using Evmefen.Prilaza.Presentation.Features.BaseScene.ContextButtons;
 using Evmefen.Prilaza.Presentation.Features.LigaSystem;
 using Evmefen.Prilaza.Presentation.Features.Main;
 using Evmefen.Framework.Application;

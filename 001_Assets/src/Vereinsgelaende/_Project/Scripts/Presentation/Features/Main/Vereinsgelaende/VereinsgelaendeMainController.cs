@@ -12,7 +12,6 @@ using Evmefen.Prilaza.Presentation.Settings;
 using Evmefen.Framework.Platform.EventSystem;
 using Evmefen.Framework.Platform.Extensions;
 using Evmefen.Framework.Presentation;
-using Evmefen.Shared.Core;
 using Evmefen.Shared.Entities;
 using Evmefen.Shared.Enums;
 using Evmefen.Shared.InversionOfControl;

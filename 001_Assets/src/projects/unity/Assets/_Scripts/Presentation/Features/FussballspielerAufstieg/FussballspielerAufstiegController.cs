@@ -2,12 +2,9 @@ using System;
 using UnityEngine;
 
 using Evmefen.Framework.Presentation;
-using Evmefen.Spielerstaerke.Platform.Colors;
 using Evmefen.Prilaza.Domain.Entities;
 using Evmefen.Prilaza.Presentation.Generic.FussballspielerCard;
 using Evmefen.Shared.InversionOfControl;
-using Evmefen.Audio;
-using Evmefen.Prilaza.Config;
 
 namespace Evmefen.Prilaza.Presentation.Features.FussballspielerAufstieg
 {

@@ -4,7 +4,6 @@ using Evmefen.Framework.Platform;
 using Evmefen.Shared.PublishSubscribe;
 using UnityEngine;
 using Evmefen.Shared.InversionOfControl;
-using Evmefen.Framework.Platform.Model;
 using Evmefen.Prilaza.Platform.Loca;
 
 namespace Evmefen.Framework.Presentation

@@ -1,4 +1,3 @@
-using Foundation.Services.Common;
 using Evmefen.Framework.Application;
 using Evmefen.Framework.Platform;
 using Evmefen.Shared.InversionOfControl;

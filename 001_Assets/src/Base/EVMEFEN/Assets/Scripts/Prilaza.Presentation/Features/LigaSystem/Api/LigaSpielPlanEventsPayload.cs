@@ -1,5 +1,4 @@
 using Evmefen.Prilaza.Domain.Entities;
-using Evmefen.Prilaza.Domain.Entities.Vereinssystem;
 using Evmefen.Framework.Presentation;
 
 namespace Evmefen.Prilaza.Presentation.Features.LigaSystem

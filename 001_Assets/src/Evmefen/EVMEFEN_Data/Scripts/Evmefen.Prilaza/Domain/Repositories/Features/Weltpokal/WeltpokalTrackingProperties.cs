@@ -7,7 +7,6 @@ using Evmefen.Prilaza.Domain.Repositories.Contracts;
 using Evmefen.Prilaza.Platform.Loca;
 using Evmefen.Prilaza.Platform.Loca.Vars;
 using Evmefen.Prilaza.Platform.Logging.TrackingProperties;
-using Evmefen.Prilaza.Platform.PlayerData;
 using Evmefen.Prilaza.Presentation.Features.Weltpokal;
 using Evmefen.Shared;
 using Evmefen.Shared.Entities;

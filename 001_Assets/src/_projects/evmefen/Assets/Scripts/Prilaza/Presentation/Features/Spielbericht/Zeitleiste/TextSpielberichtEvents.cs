@@ -1,4 +1,3 @@
-using Evmefen.Shared.BaseModules;
 
 namespace Evmefen.Prilaza.Presentation.Features.Spielbericht.Zeitleiste
 {

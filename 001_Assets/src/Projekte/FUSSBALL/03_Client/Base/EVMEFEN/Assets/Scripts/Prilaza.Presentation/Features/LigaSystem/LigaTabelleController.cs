@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using Evmefen.Prilaza.Domain.Entities;
-using Evmefen.Prilaza.Domain.UseCases.Features.SpielverlaufUseCase.UseCaseHandler.E04_ZwischenbereichUse;
 using Evmefen.Prilaza.Platform.Loca;
 using Evmefen.Framework.Platform;
 using Evmefen.Shared;

@@ -2,7 +2,7 @@ using UnityEngine;
 
 namespace Evmefen.Prilaza.Presentation
 {
-	public class BaseSingletonMonoBehaviour <TSingleton> : FullInspector.BaseBehavior
+	public class SingletonMonoBehaviour <TSingleton> : FullInspector.BaseBehavior
 		where TSingleton : FullInspector.BaseBehavior
 	{
 

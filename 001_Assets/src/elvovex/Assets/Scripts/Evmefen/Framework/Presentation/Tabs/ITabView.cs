@@ -1,0 +1,8 @@
+namespace Evmefen.Framework.Presentation.Tabs
+{
+    public interface ITabView
+    {
+        void Init();
+        void UpdateView();
+    }
+}

@@ -1,0 +1,44 @@
+using System;
+using Evmefen.Framework.Platform.EventSystem;
+using Evmefen.Shared.InversionOfControl;
+using UnityEngine;
+
+namespace Evmefen.Framework.Presentation
+{
+    /// <summary>
+    /// The view of a screen: shows and hides it and reports to its workflow through the event system.
+    /// </summary>
+    public class BaseView : MonoBehaviour
+    {
+        public IEventSystem EventSystem
+        {
+            get
+            {
+                return IoC.Get<IEventSystem>();
+            }
+        }
+
+        public bool PreventTransition { get; set; }
+
+        public virtual void Show()
+        {
+            this.gameObject.SetActive(true);
+            this.EventSystem.Notify(PresentationEvents.ShowEnded);
+        }
+
+        public virtual void Hide(Action onHideEnded)
+        {
+            this.gameObject.SetActive(false);
+
+            if (onHideEnded != null)
+            {
+                onHideEnded();
+            }
+        }
+
+        public virtual void Close()
+        {
+            this.EventSystem.Notify(PresentationEvents.Closed);
+        }
+    }
+}
