@@ -1,0 +1,92 @@
+// The game server's stand-in: /Login, /Profile, /ServerInfo and /Data.
+namespace Prilaza.Server
+{
+    using System;
+    using Evmefen.Shared.Authorization;
+    using Evmefen.Shared.Entities;
+    using Evmefen.Shared.Enums;
+    using Evmefen.Shared.RestEntity;
+    using Evmefen.Shared.UIEntities;
+    using Newtonsoft.Json;
+
+    public static class LoginHandlers
+    {
+        public static void Register(Routes routes)
+        {
+            routes.Add<LoginInfo>("/Login/Login", Login);
+            routes.Add<string>("/Login/LoginDeviceId", (s, deviceId) => Context(s));
+            routes.Add<AdminLogin>("/Login/LoginAdministrator", (s, login) => false); // the stand-in has no administrators
+            routes.Add<string>("/Profile/ConnectFacebook", ConnectFacebook);
+            routes.Add<SocialAuth>("/Profile/ConnectSocial", ConnectSocial);
+            routes.Add<ServerInfoRequest>("/ServerInfo/GetServerInfo", GetServerInfo);
+            routes.Add("/Data/GetVersion", s => s.DataPackage.DataPackageVersion);
+            routes.Add("/Data/GetPackage", s => JsonConvert.SerializeObject(s.DataPackage)); // a string holding the package's JSON
+        }
+
+        /// <summary>
+        /// Every device logs in to the one club; the guest id is echoed, Facebook and social data are taken as they come.
+        /// </summary>
+        private static object Login(ServerState s, LoginInfo info)
+        {
+            LoginType type = LoginType.Guest;
+            if (info != null && info.FacebookData != null && !string.IsNullOrEmpty(info.FacebookData.AccessToken))
+            {
+                type |= LoginType.Facebook;
+            }
+
+            if (info != null && info.SocialData != null && !string.IsNullOrEmpty(info.SocialData.PlayerId))
+            {
+                type |= LoginType.Social;
+            }
+
+            string guestId = info != null && info.GuestData != null && !string.IsNullOrEmpty(info.GuestData.DeviceId)
+                ? info.GuestData.DeviceId
+                : Guid.NewGuid().ToString();
+            return new LoginResponse(type, LoginError.None, Context(s), guestId);
+        }
+
+        private static LoginContext Context(ServerState s)
+        {
+            s.Club.ServerTimeInUtc = s.Now;
+            return s.Club;
+        }
+
+        private static object ConnectFacebook(ServerState s, string accessToken)
+        {
+            if (string.IsNullOrEmpty(accessToken))
+            {
+                return FacebookConnectResult.Failure;
+            }
+
+            s.FacebookToken = accessToken;
+            return FacebookConnectResult.Connected;
+        }
+
+        private static object ConnectSocial(ServerState s, SocialAuth auth)
+        {
+            if (auth == null || string.IsNullOrEmpty(auth.PlayerId))
+            {
+                return SocialConnectResult.Failure;
+            }
+
+            s.SocialAuth = auth;
+            return SocialConnectResult.Connected;
+        }
+
+        /// <summary>
+        /// The stand-in serves every client version: the package's minimum client version is the asking client's
+        /// Major.Minor (a lower one makes the client redirect to LoginServerSecondaryUrl, a higher one asks for an update).
+        /// </summary>
+        private static object GetServerInfo(ServerState s, ServerInfoRequest request)
+        {
+            ClientMetadataKonfiguration metadata = s.DataPackage.ClientMetadataKonfiguration;
+            if (request != null && request.ClientVersion != null && request.ClientVersion.IsSet())
+            {
+                metadata.MinClientVersion = new EvmefenVersion(request.ClientVersion.Major, request.ClientVersion.Minor, 0);
+                metadata.ClientVersion = request.ClientVersion.ToString();
+            }
+
+            return new ServerInfoResponse { DataPackage = s.DataPackage, MaintenanceInfo = s.Maintenance };
+        }
+    }
+}

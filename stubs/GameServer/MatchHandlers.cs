@@ -1,0 +1,267 @@
+// The game server's stand-in: /Match, /Liga and /Weltpokal (lineups per competition, matches played from the lineups).
+namespace Prilaza.Server
+{
+    using System;
+    using System.Collections.Generic;
+    using System.Linq;
+    using Evmefen.Shared.Entities;
+    using Evmefen.Shared.Entities.Ligasystem;
+    using Evmefen.Shared.Entities.Weltpokal;
+    using Evmefen.Shared.Entities.Weltpokal.Matchmaking;
+    using Evmefen.Shared.Enums;
+    using Evmefen.Shared.RestEntity;
+    using Evmefen.Shared.UIEntities;
+    using Newtonsoft.Json;
+
+    public static class MatchHandlers
+    {
+        public static void Register(Routes routes)
+        {
+            routes.Add<Guid>("/Match/GetSpielbericht", (s, id) =>
+                s.Spielberichte.ContainsKey(id) ? s.Spielberichte[id] : Leer(id));
+
+            routes.Add<Guid>("/Liga/GetLigaUpdate", GetLigaUpdate);
+            routes.Add<GetLigaspieltageRequest>("/Liga/GetLigaSpieltage", (s, r) =>
+                new[] { s.Club.CurrentLiga, s.Club.PreviousLiga }.Where(x => x != null && x.Id == r.LigaId).SelectMany(x => x.Spieltage).Where(x => x.Tag >= r.Spieltag).ToList());
+            routes.Add<int>("/Liga/GetLigaGegenspieler", (s, spieltag) => LigaGegner(s));
+            routes.Add<int>("/Liga/GetLigaMatchplan", (s, spieltag) => LigaMatchplan(s, spieltag));
+            routes.Add<ChangeFussballspielerLigaAufstellungRequest>("/Liga/SetLigaAufstellung", (s, r) =>
+                TeamHandlers.SetAufstellung(s, LigaMatchplan(s, r.Spieltag), r.Fussballspieler, r.Position));
+            routes.Add<ChangeLigaTaktikItemRequest>("/Liga/SetLigaTaktikItem", (s, r) =>
+                TeamHandlers.SetTaktikItem(s, LigaMatchplan(s, r.Spieltag), r.IsOffensiv, r.SlotIndex, r.TaktikItem));
+            routes.Add<ChangeLigaSpielsystemRequest>("/Liga/SetLigaSpielsystem", (s, r) => TeamHandlers.SetSpielsystem(s, LigaMatchplan(s, r.Spieltag), r.SpielsystemId));
+            routes.Add<int>("/Liga/StartLigaGame", (s, spieltag) => Spiel(s, LigaMatchplan(s, spieltag), LigaGegner(s)));
+            routes.Add("/Liga/GetCurrentLiga", s => s.Club.CurrentLiga ?? new Liga());
+            routes.Add("/Liga/GetPreviousLiga", s => s.Club.PreviousLiga ?? new Liga());
+            routes.Add("/Liga/ClaimLigaBelohnung", ClaimLigaBelohnung);
+
+            routes.Add("/Weltpokal/GetWeltpokalGegenspieler", s => s.Club.WeltpokalUser.WeltpokalGegenspieler);
+            routes.Add("/Weltpokal/StartWeltpokalSpiel", StartWeltpokalSpiel);
+            routes.Add("/Weltpokal/BuyZusatzSpiel", BuyZusatzSpiel);
+            routes.Add("/Weltpokal/GetWeltpokalRangliste", s => new WeltpokalRangliste());
+            routes.Add<ClaimWeltpokalZielRequest>("/Weltpokal/ClaimWeltpokalZielBelohnung", ClaimWeltpokalZiel);
+            routes.Add("/Weltpokal/WeltpokalSaisonAbschliessen", s =>
+            {
+                WeltpokalUser user = s.Club.WeltpokalUser;
+                if (user.CanAbschliessen(s.DataPackage.WeltpokalKonfiguration))
+                {
+                    user.SaisonAbschliessen(s.DataPackage.WeltpokalKonfiguration, s.Now);
+                    user.WeltpokalGegenspieler.StufeId = user.WeltpokalStufeId;
+                }
+
+                return user.WeltpokalGegenspieler;
+            });
+            routes.Add("/Weltpokal/GetWeltpokalMatchplan", s => s.Club.WeltpokalMatchplan);
+            routes.Add<ChangeFussballspielerAufstellungRequest>("/Weltpokal/SetWeltpokalAufstellung", (s, r) =>
+                new SetAufstellungResult { IsSuccessful = TeamHandlers.SetAufstellung(s, s.Club.WeltpokalMatchplan, r.Fussballspieler, r.Position) });
+            routes.Add<ChangeTaktikItemRequest>("/Weltpokal/SetWeltpokalTaktikItem", (s, r) =>
+                TeamHandlers.SetTaktikItem(s, s.Club.WeltpokalMatchplan, r.IsOffensiv, r.SlotIndex, r.TaktikItem));
+            routes.Add<ChangeSpielsystemRequest>("/Weltpokal/SetWeltpokalSpielsystem", (s, r) => TeamHandlers.SetSpielsystem(s, s.Club.WeltpokalMatchplan, r.SpielsystemId));
+        }
+
+        /// <summary>
+        /// Plays a match of the lineup against an opponent: each side scores 1, plus one per 5 points of lineup strength
+        /// it has over the other (0..5); the strongest players score. The club's players get the match's statistics,
+        /// XP and fatigue, the club the gate money; the report is kept for /Match/GetSpielbericht.
+        /// </summary>
+        public static Spielbericht Spiel(ServerState s, Matchplan heimplan, Gegenspieler gegner)
+        {
+            List<Fussballspieler> heim = heimplan.Aufstellung.Values.Select(s.Spieler).Where(x => x != null).ToList();
+            List<Fussballspieler> gast = gegner.Matchplan.Aufstellung.Values.Select(id => gegner.Fussballspieler.FirstOrDefault(x => x.Id == id)).Where(x => x != null).ToList();
+            int diff = heim.Sum(x => x.Spielerstaerke) - gast.Sum(x => x.Spielerstaerke);
+            Spielberechnung berechnung = s.DataPackage.Spielberechnung;
+            var bericht = new Spielbericht
+            {
+                Id = Guid.NewGuid(),
+                State = MatchState.Finished,
+                HeimMatchplan = Copy(heimplan),
+                HeimMatchplanEntities = new MatchplanEntities(s.DataPackage, heimplan),
+                AuswaertsMatchplan = Copy(gegner.Matchplan),
+                AuswaertsMatchplanEntities = new MatchplanEntities(s.DataPackage, gegner.Matchplan),
+                HeimTeam = heim.Select(x => new SpielberichtFussballspieler(x)).ToList(),
+                AuswaertsTeam = gast.Select(x => new SpielberichtFussballspieler(x)).ToList(),
+                HeimTeamName = s.Club.TeamName,
+                AuswaertsTeamName = gegner.TeamInfo.TeamName,
+                HeimTore = heim.Count == 0 ? 0 : Math.Max(0, Math.Min(5, 1 + diff / 5)),
+                AuswaertsTore = gast.Count == 0 ? 0 : Math.Max(0, Math.Min(5, 1 - diff / 5)),
+                Events = new List<SpielzugEvent>(),
+                Statistic = new Dictionary<Guid, SpielberichtFussballspielerStatistik>(),
+                Zuschauereinnahmen = berechnung.EuroProSpiel,
+                EarnedTeamXp = berechnung.XpProSpiel * heim.Count
+            };
+            Tore(bericht, heim, bericht.HeimTore, Spielzug.HeimSpielzug, bericht.Statistic);
+            Tore(bericht, gast, bericht.AuswaertsTore, Spielzug.AuswaertsSpielzug, new Dictionary<Guid, SpielberichtFussballspielerStatistik>());
+            bericht.Events = bericht.Events.OrderBy(x => x.Spielminute).ToList();
+
+            foreach (Fussballspieler spieler in heim)
+            {
+                SpielberichtFussballspielerStatistik statistik;
+                spieler.AddSpielberichtFussballspielerStatistik(bericht.Statistic.TryGetValue(spieler.Id, out statistik) ? statistik : new SpielberichtFussballspielerStatistik());
+                spieler.ReduceFrische(-Math.Abs(berechnung.FrischeKostenProSpiel));
+                spieler.AddErfahrungspunkte(berechnung.XpProSpiel, s.DataPackage.GetAufwertungEntry(spieler.Talent, spieler.Spielerstaerke));
+            }
+
+            s.Add(ServerState.Cash, bericht.Zuschauereinnahmen);
+            LootboxHandlers.IncreaseOeffnungsBedingungen(s, LootboxBedingung.Spiele, 1);
+            LootboxHandlers.IncreaseOeffnungsBedingungen(s, LootboxBedingung.Tore, bericht.HeimTore);
+            s.Spielberichte[bericht.Id] = bericht;
+            return bericht;
+        }
+
+        private static void Tore(Spielbericht bericht, List<Fussballspieler> team, int tore, Spielzug spielzug, Dictionary<Guid, SpielberichtFussballspielerStatistik> statistik)
+        {
+            List<Fussballspieler> schuetzen = team.OrderByDescending(x => x.Spielerstaerke).ThenBy(x => x.Position == Fussballspielerposition.TW).ToList();
+            for (int i = 0; i < tore; i++)
+            {
+                Fussballspieler schuetze = schuetzen[i % schuetzen.Count];
+                int minute = (i + 1) * 90 / (tore + 1) + (spielzug == Spielzug.HeimSpielzug ? 0 : 3);
+                bericht.Events.Add(new SpielzugEvent
+                {
+                    SpielzugEventType = SpielzugEventType.Tor,
+                    Spielzug = spielzug,
+                    Spielminute = minute,
+                    Phases = new List<SpielzugPhaseResult> { new SpielzugPhaseResult { Angriff = schuetze.Position, Abwehr = Fussballspielerposition.TW, IsAngriffSuccessful = true } }
+                });
+                if (!statistik.ContainsKey(schuetze.Id))
+                {
+                    statistik[schuetze.Id] = new SpielberichtFussballspielerStatistik();
+                }
+
+                statistik[schuetze.Id].Tore++;
+                statistik[schuetze.Id].ToreMinute.Add(minute);
+            }
+        }
+
+        private static Spielbericht Leer(Guid id)
+        {
+            return new Spielbericht
+            {
+                Id = id,
+                State = MatchState.Finished,
+                HeimMatchplan = new Matchplan(),
+                AuswaertsMatchplan = new Matchplan(),
+                HeimMatchplanEntities = new MatchplanEntities(),
+                AuswaertsMatchplanEntities = new MatchplanEntities(),
+                HeimTeam = new List<SpielberichtFussballspieler>(),
+                AuswaertsTeam = new List<SpielberichtFussballspieler>(),
+                Events = new List<SpielzugEvent>(),
+                Statistic = new Dictionary<Guid, SpielberichtFussballspielerStatistik>(),
+                IsBelohnungAbgeholt = true
+            };
+        }
+
+        private static T Copy<T>(T value)
+        {
+            return JsonConvert.DeserializeObject<T>(JsonConvert.SerializeObject(value));
+        }
+
+        #region Liga
+
+        private static object GetLigaUpdate(ServerState s, Guid usersCurrentLiga)
+        {
+            Liga current = s.Club.CurrentLiga;
+            if (current == null)
+            {
+                return new LigaUpdate { NoLigaExists = true };
+            }
+
+            bool isCurrent = current.Id == usersCurrentLiga;
+            return new LigaUpdate
+            {
+                IsCurrent = isCurrent,
+                IsPrevious = s.Club.PreviousLiga != null && s.Club.PreviousLiga.Id == usersCurrentLiga,
+                IsOutdated = !isCurrent,
+                CurrentLiga = current,
+                PreviousLiga = s.Club.PreviousLiga
+            };
+        }
+
+        /// <summary>
+        /// The stand-in has no other clubs in a league: a league match is played against the Weltpokal opponent.
+        /// </summary>
+        private static Gegenspieler LigaGegner(ServerState s)
+        {
+            return s.Club.WeltpokalUser.WeltpokalGegenspieler;
+        }
+
+        /// <summary>
+        /// A match day's own lineup, starting as a copy of the default one.
+        /// </summary>
+        private static Matchplan LigaMatchplan(ServerState s, int spieltag)
+        {
+            if (!s.Club.LigaMatchplan.ContainsKey(spieltag))
+            {
+                s.Club.LigaMatchplan[spieltag] = Copy(s.Club.DefaultMatchplan);
+            }
+
+            return s.Club.LigaMatchplan[spieltag];
+        }
+
+        private static object ClaimLigaBelohnung(ServerState s)
+        {
+            var content = new LootboxContent();
+            if (s.Club.CurrentLigaBelohnung != BelohnungsTyp.None)
+            {
+                content.Currencies[ServerState.Cash] = s.Club.LigaLevel * s.DataPackage.LigaKonfiguration.CashErhaltProSpiel;
+                s.Club.CurrentLigaBelohnung = BelohnungsTyp.None;
+            }
+
+            return s.Give(content);
+        }
+
+        #endregion
+
+        #region Weltpokal
+
+        /// <summary>
+        /// A Weltpokal match while the Stufe has matches left (else an unplayed report); the history counts it.
+        /// </summary>
+        private static object StartWeltpokalSpiel(ServerState s)
+        {
+            WeltpokalUser user = s.Club.WeltpokalUser;
+            WeltpokalKonfiguration konfiguration = s.DataPackage.WeltpokalKonfiguration;
+            if (!user.HasOpenMatches(konfiguration))
+            {
+                Spielbericht leer = Leer(Guid.NewGuid());
+                leer.State = MatchState.NotStarted;
+                return leer;
+            }
+
+            Spielbericht bericht = Spiel(s, s.Club.WeltpokalMatchplan, user.WeltpokalGegenspieler);
+            user.AddMatch(s.DataPackage, bericht);
+            if (user.LeftMatchesToUpdateGegenspieler <= 0)
+            {
+                user.LeftMatchesToUpdateGegenspieler = Math.Max(1, konfiguration.UpdateGegenspielerPerMatch);
+            }
+
+            return bericht;
+        }
+
+        private static object BuyZusatzSpiel(ServerState s)
+        {
+            WeltpokalUser user = s.Club.WeltpokalUser;
+            Resource kosten = user.GetZusatzspielKosten(s.DataPackage.WeltpokalKonfiguration);
+            if (kosten != null && s.Pay(kosten))
+            {
+                user.KaufeZusatzspiel();
+            }
+
+            return user.WeltpokalGegenspieler;
+        }
+
+        private static object ClaimWeltpokalZiel(ServerState s, ClaimWeltpokalZielRequest request)
+        {
+            WeltpokalUser user = s.Club.WeltpokalUser;
+            var belohnung = new WeltpokalZielBelohnung { LootboxContent = new LootboxContent() };
+            if (user.ClaimBelohnung(request.WeltpokalZielIndex))
+            {
+                WeltpokalZiel ziel = s.DataPackage.WeltpokalKonfiguration.GetStufe(user.WeltpokalStufeId).WeltpokalZiele.GetZielByIndex(request.WeltpokalZielIndex);
+                belohnung.LootboxContent = s.Give(LootboxHandlers.OpenRef(s, ziel == null ? null : ziel.BelohnungLootboxRef));
+            }
+
+            return belohnung;
+        }
+
+        #endregion
+    }
+}
