@@ -57,8 +57,8 @@ namespace Prilaza.Server
         }
 
         /// <summary>
-        /// Puts a squad player on a position of the formation (Guid.Empty clears it); a player moved from another
-        /// position swaps with the one he replaces.
+        /// Puts a squad player on a position of the formation (Guid.Empty clears it) and off the position he had, as the
+        /// client's aufstellung cache does; the player he replaces leaves the lineup (the client swaps with two calls).
         /// </summary>
         public static bool SetAufstellung(ServerState s, Matchplan matchplan, Guid spielerId, Fussballspielerposition position)
         {
@@ -69,14 +69,12 @@ namespace Prilaza.Server
                 return false;
             }
 
-            Guid replaced = matchplan.Aufstellung.ContainsKey(position) ? matchplan.Aufstellung[position] : Guid.Empty;
-            var from = matchplan.Aufstellung.Where(x => x.Value == spielerId && x.Key != position).Select(x => (Fussballspielerposition?)x.Key).FirstOrDefault();
-            matchplan.Aufstellung[position] = spielerId;
-            if (spielerId != Guid.Empty && from.HasValue)
+            foreach (var from in matchplan.Aufstellung.Where(x => spielerId != Guid.Empty && x.Value == spielerId).Select(x => x.Key).ToList())
             {
-                matchplan.Aufstellung[from.Value] = replaced;
+                matchplan.Aufstellung[from] = Guid.Empty;
             }
 
+            matchplan.Aufstellung[position] = spielerId;
             return true;
         }
 
