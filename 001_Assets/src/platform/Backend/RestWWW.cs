@@ -7,6 +7,7 @@ using Evmefen.Shared.Contract;
 using Evmefen.Shared.InversionOfControl;
 using Evmefen.Shared.Rest;
 using UnityEngine;
+using Evmefen.Framework.Platform.Extensions;
 
 namespace Evmefen.Framework.Platform.Backend
 {

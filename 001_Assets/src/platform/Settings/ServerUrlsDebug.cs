@@ -45,7 +45,7 @@ namespace Evmefen.Prilaza.Platform.Settings
 			}
 		}
 
-		public void SetServerUrl(string serverUrl) {
+		public void SetServerUrl(string serverUrl, bool setToPermament) {
 			IoC.Get<IPritatorPlayerPrefs>().SetServerUrl(serverUrl);
 		}
 
@@ -57,6 +57,13 @@ namespace Evmefen.Prilaza.Platform.Settings
 		public void SetAssetbundleUrl(string assetbundleUrl)
 		{
 			IoC.Get<IPritatorPlayerPrefs>().SetAssetBundleUrl(assetbundleUrl);
+		}
+
+		public void ResetUrls()
+		{
+			SetServerUrl(string.Empty, true);
+			SetAssetbundleUrl(string.Empty);
+			SetProxyUrl(string.Empty);
 		}
 	}
 }

@@ -20,7 +20,7 @@ namespace Evmefen.Prilaza.Platform.Settings
 			}
 		}
 
-		public void SetServerUrl(string serverUrl) {
+		public void SetServerUrl(string serverUrl, bool setToPermament) {
 			this.serverUrl = serverUrl;
 		}
 
@@ -56,6 +56,11 @@ namespace Evmefen.Prilaza.Platform.Settings
 		public void SetProxyUrl(string proxyUrl)
 		{
 			this.proxyUrl = proxyUrl;
+		}
+
+		public void ResetUrls()
+		{
+			serverUrl = assetBundleUrl = proxyUrl = null;
 		}
 	}
 }

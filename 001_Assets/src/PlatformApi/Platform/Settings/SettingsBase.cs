@@ -1,5 +1,6 @@
 using System;
 using Evmefen.Framework.Core.Io;
+using Evmefen.Framework.Platform.Extensions;
 using UnityEngine;
 using System.IO;
 

@@ -1,6 +1,7 @@
 using System;
 using Newtonsoft.Json;
 using Evmefen.Shared.Contract;
+using Evmefen.Framework.Platform.Extensions;
 
 namespace Evmefen.Framework.Platform.Backend
 {
