@@ -110,7 +110,7 @@ namespace Evmefen.Prilaza.Platform.Loca
 
             var saved = IoC.Get<IPritatorPlayerPrefs>().GetSelectedLanguage();
             var provider = IoC.Get<ILocaAssetProvider>();
-            var systemLanguage = SystemlanguageToCultureInfo(Application.systemLanguage);
+            var systemLanguage = SystemlanguageToCultureInfo(UnityEngine.Application.systemLanguage);
             var culture = this.LocaKeyToCultureInfo(saved);
             CultureInfo selected = null;
 
