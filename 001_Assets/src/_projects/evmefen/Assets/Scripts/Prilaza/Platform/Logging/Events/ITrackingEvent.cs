@@ -66,13 +66,25 @@ namespace Evmefen.Prilaza.Platform.Logging.Events
         GhostItem,
         FacebookConnected,
         LoginProcessSocialLoginFailed,
-        BuildingUpgrade
+        BuildingUpgrade,
+        CoinSource,
+        DiamondSource,
+        GemsSpent,
+        PlayerPurchasedCoins,
+        PlayerPurchasedChampionsPoints,
+        PlayerSoldCoins,
+        PlayerSoldChampionsPoints,
+        ResourcesHardCashUsed,
+        ResourcesSoftCashUsed,
+        ResourcesPurchasedCoins,
+        ResourcesPurchasedEuro
     }
 
     public enum PlayerGainedType
     {
         Purchased,
-        Youth
+        Youth,
+        Scouting
     }
 
     public enum PlayerLostType
