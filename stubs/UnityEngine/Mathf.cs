@@ -86,6 +86,11 @@ namespace UnityEngine
             return (float)Math.Round(f);
         }
 
+        public static int RoundToInt(float f)
+        {
+            return (int)Math.Round(f);
+        }
+
         public static float Clamp(float value, float min, float max)
         {
             return value < min ? min : value > max ? max : value;

@@ -39,6 +39,10 @@ namespace UnityEngine
         public struct Particle
         {
             public Vector3 position { get; set; }
+
+            public float remainingLifetime { get; set; }
+
+            public float startLifetime { get; set; }
         }
     }
 }

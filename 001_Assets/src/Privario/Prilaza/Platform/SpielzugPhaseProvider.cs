@@ -158,7 +158,7 @@ namespace Evmefen.Prilaza.Platform
         {
             Debug.Log("TorschussFehlschlag");
 
-            var outsides = model.Spielzug != Spielzug.Auswaerts
+            var outsides = model.Spielzug != Spielzug.AuswaertsSpielzug
                 ? HeimTorOutsideAreas
                 : AuswaertsTorOutsideAreas;
 

@@ -43,8 +43,8 @@ namespace Evmefen.Framework.Platform.SocialMedia
             var player = IoC.Get<IPritatorPlayerPrefs>();
 
             return player.IsConnectedToFacebook() ? 
-                FB.IsLoggedIn ? FacebookConnectStatus.FB_OK : FacebookConnectStatus.SIGNOUT_REQUIRED
-                : FacebookConnectStatus.NOT_CONNECTED;
+                FB.IsLoggedIn ? FacebookConnectStatus.ConnectionLogedIn : FacebookConnectStatus.ConnectionLogedOut
+                : FacebookConnectStatus.NoConnection;
         }
 
         public void IsLoggedIn(Action<bool> resultCallback) {

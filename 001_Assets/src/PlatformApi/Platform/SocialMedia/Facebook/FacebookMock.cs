@@ -58,8 +58,8 @@ namespace Evmefen.Framework.Platform.SocialMedia
             var player = IoC.Get<IPritatorPlayerPrefs>();
 
             return player.IsConnectedToFacebook() ?
-                IsLoggedIn() ? FacebookConnectStatus.FB_OK : FacebookConnectStatus.SIGNOUT_REQUIRED
-                : FacebookConnectStatus.NOT_CONNECTED;
+                IsLoggedIn() ? FacebookConnectStatus.ConnectionLogedIn : FacebookConnectStatus.ConnectionLogedOut
+                : FacebookConnectStatus.NoConnection;
         }
 
         public void IsLoggedIn(Action<bool> resultCallback)

@@ -31,11 +31,11 @@ namespace Evmefen.Framework.Platform.SocialMedia
                 PlayGamesPlatform.Activate();
 
                 achievementIdDict = new Dictionary<Achievements, string>();
-                achievementIdDict.Add(Achievements.Redeem_VIP_Code, "ACHIEVEMENT_ID_1");
-                achievementIdDict.Add(Achievements.Join_VLead_Club, "ACHIEVEMENT_ID_2");
-                achievementIdDict.Add(Achievements.Transfer_over_3million_spins, "ACHIEVEMENT_ID_3");
-                achievementIdDict.Add(Achievements.Spend_over_1Billion_Credits, "ACHIEVEMENT_ID_4");
-                achievementIdDict.Add(Achievements.Complete_60_Challenges, "ACHIEVEMENT_ID_5");
+                achievementIdDict.Add(Achievements.ClublevelReached2, "ACHIEVEMENT_ID_1");
+                achievementIdDict.Add(Achievements.ClublevelReached5, "ACHIEVEMENT_ID_2");
+                achievementIdDict.Add(Achievements.ClublevelReached10, "ACHIEVEMENT_ID_3");
+                achievementIdDict.Add(Achievements.ClublevelReached15, "ACHIEVEMENT_ID_4");
+                achievementIdDict.Add(Achievements.ClublevelReached20, "ACHIEVEMENT_ID_5");
                 
                 IsInitialized = true;
                 callback();

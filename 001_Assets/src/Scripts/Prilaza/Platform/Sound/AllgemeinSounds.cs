@@ -1,4 +1,3 @@
-using DinoDi;
 using UnityEngine;
 
 namespace Evmefen.Prilaza.Platform.Sound

@@ -2,7 +2,6 @@ using UnityEngine;
 
 namespace Evmefen.Prilaza.Platform.Sound
 {
-using DinoDi;
 	public enum TorserieSounds
 	{
         Impact,

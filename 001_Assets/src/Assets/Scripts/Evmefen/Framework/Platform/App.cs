@@ -5,11 +5,11 @@ namespace Evmefen.Framework.Platform
 {
     public class App : IApp
     {
-        public static readonly EvmefenVersion CurrentVersion = CreateEvmefenVersion(Application.version);
+        public static readonly EvmefenVersion CurrentVersion = CreateEvmefenVersion(UnityEngine.Application.version);
 
         public string GetBundleIdentifier()
         {
-            return Application.identifier;
+            return UnityEngine.Application.identifier;
         }
 
         public EvmefenVersion GetVersion()
@@ -19,7 +19,7 @@ namespace Evmefen.Framework.Platform
 
         public void OpenUrl(string url)
         {
-            Application.OpenURL(url);
+            UnityEngine.Application.OpenURL(url);
         }
 
         private static EvmefenVersion CreateEvmefenVersion(string version)

@@ -8,9 +8,9 @@ namespace Evmefen.Framework.Platform.Extensions
 	{
 		public static bool IsPointerOverUiObject()
 		{
-			var eventData = new PointerEventData(EventSystem.current) { position = Input.mousePosition };
+			var eventData = new PointerEventData(UnityEngine.EventSystems.EventSystem.current) { position = Input.mousePosition };
 			var results = new List<RaycastResult>();
-			EventSystem.current.RaycastAll(eventData, results);
+			UnityEngine.EventSystems.EventSystem.current.RaycastAll(eventData, results);
 			return results.Count > 0;
 		}
 	}

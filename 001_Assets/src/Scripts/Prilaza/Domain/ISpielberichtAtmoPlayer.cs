@@ -1,0 +1,9 @@
+namespace Assets.Evmefen.Prilaza.Domain
+{
+    public interface ISpielberichtAtmoPlayer
+    {
+        void Play();
+
+        void Stop();
+    }
+}

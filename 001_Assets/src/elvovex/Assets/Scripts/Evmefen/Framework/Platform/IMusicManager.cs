@@ -1,0 +1,7 @@
+namespace Assets.Evmefen.Framework.Platform
+{
+	public interface IMusicManager
+	{
+		void Mute(bool value);
+	}
+}
