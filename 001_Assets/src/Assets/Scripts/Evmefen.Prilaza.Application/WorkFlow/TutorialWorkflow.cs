@@ -8,7 +8,6 @@ using Evmefen.Prilaza.Domain.Repositories.Contracts;
 using Evmefen.Prilaza.Presentation.Features;
 using Evmefen.Prilaza.Presentation.Features.Bootstrap;
 using Evmefen.Prilaza.Presentation.Features.Main;
-using Evmefen.Prilaza.Presentation.Features.Main.BoosterAnzeigeQueue;
 using Evmefen.Prilaza.Presentation.Features.Main.BuildMenu;
 using Evmefen.Prilaza.Presentation.Features.Main.Vereinsgelaende;
 using Evmefen.Prilaza.Presentation.Features.TutorialInfo;
@@ -504,7 +503,7 @@ namespace Evmefen.Prilaza.Application
         {
             switch (eventData)
             {
-                case OverlayEvents.ViewClicked:
+                case OverlayEvents.Interacted:
                     OnInteractionWithTutorial();
                     break;
             }

@@ -83,7 +83,7 @@ namespace Evmefen.Prilaza.Application.Main
                                 wrapper,
                                 gebaeudeRepository.GetSofortFertigstellenCosts(gebaeudeInstanceId)
                             );
-                            IoC.Get<IEventSystem>().Notify(ScreenTyp.Gebaeude);
+                            IoC.Get<IEventSystem>().Notify(ScreenTyp.Main_GebaeudeSelektiert);
                             break;
                         }
                     }
@@ -110,12 +110,12 @@ namespace Evmefen.Prilaza.Application.Main
                             case GebaeudeTyp.Training:
                                 OpenTrainingsGebaeudeWorkflow(gebaeudeInstanceId);
                                 break;
-                            case GebaeudeTyp.Penalty:
+                            case GebaeudeTyp.Lootbox:
                                 return false;
                             case GebaeudeTyp.Item:
                                 OpenItemGebaeudeWorkflow(gebaeudeInstanceId);
                                 break;
-                            case GebaeudeTyp.Stadium:
+                            case GebaeudeTyp.Feature:
                             {
                                 if (wrapper.Entity.Id == StadionGebaeudeId)
                                 {
@@ -211,7 +211,7 @@ namespace Evmefen.Prilaza.Application.Main
         {
             switch (eventPayload.Event)
             {
-                case BuildMenuEvents.Interacted:
+                case BuildMenuEvents.ShowBuildMenu:
                 {
                     controller.ShowBuildMenu();
                     return true;
@@ -318,39 +318,39 @@ namespace Evmefen.Prilaza.Application.Main
 
         private void UpdateTrainingsStateView()
         {
-            IEnumerable<GebaeudeStateModel> states = IoC.Get<ITrainingsRepository>()
+            var states = IoC.Get<ITrainingsRepository>()
                 .GetGebaeudeStatesAndSetCacheForGebaeudeStates();
             controller.UpdateTraingBuildingStateViews(states);
         }
 
         private void UpdateBaustellenStateView()
         {
-            IEnumerable<GebaeudeStateModel> states = IoC.Get<IGebaeudeRepository>().GetCurrentBaustellenStates();
+            var states = IoC.Get<IGebaeudeRepository>().GetCurrentBaustellenStates();
             controller.UpdateBaustellenStateViews(states);
         }
 
         private void UpdateItemStateView()
         {
-            IEnumerable<GebaeudeStateModel> states = IoC.Get<IGebaeudeRepository>().GetItemGebaeudeStates();
+            var states = IoC.Get<IGebaeudeRepository>().GetItemGebaeudeStates();
             controller.UpdateItemGebaeudeStateViews(states);
         }
 
         private void UpdateLootboxStateView()
         {
-            IEnumerable<GebaeudeStateModel> states = IoC.Get<ILootboxRepository>().GetLootboxGebaeudeStates();
+            var states = IoC.Get<ILootboxRepository>().GetLootboxGebaeudeStates();
             controller.UpdateLootboxGebaeudeStateViews(states);
         }
 
         private void UpdateFeatureStateView()
         {
-            IEnumerable<GebaeudeStateModel> states =
-                IoC.Get<IGebaeudeRepository>().GetGeneralGebaeudeStates(GebaeudeTyp.Stadium);
+            var states =
+                IoC.Get<IGebaeudeRepository>().GetGeneralGebaeudeStates(GebaeudeTyp.Feature);
             controller.UpdateFeatureGebaeudeStateViews(states);
         }
 
         private void UpdateTransfermarktStateView()
         {
-            IEnumerable<GebaeudeStateModel> states =
+            var states =
                 IoC.Get<IGebaeudeRepository>().GetGeneralGebaeudeStates(GebaeudeTyp.Transfermarkt);
             controller.UpdateTransfermarktGebaeudeStateViews(states);
         }
