@@ -87,8 +87,8 @@ namespace Evmefen.Prilaza.Domain.Repositories.Features
       }
 
       List<Gebaeude> allGebaeude = IoC.Get<IDataPackageRepository>().GetAllGebaeude();
-      int coins = IoC.Get<IResourcesRepository>().Get(ResourceType.Coin);
-      int gems = IoC.Get<IResourcesRepository>().Get(ResourceType.Gem);
+      int coins = IoC.Get<IResourcesRepository>().Get(ResourceType.PrilazaCoins);
+      int gems = IoC.Get<IResourcesRepository>().Get(ResourceType.PrilazaCoins);
       int clublevel = IoC.Get<IClublevelRepository>().Get();
       bool isBuildingMaxedOut = IsBuildingMaxedOut(gebaeudeInstanceId);
 
@@ -203,7 +203,7 @@ namespace Evmefen.Prilaza.Domain.Repositories.Features
                 IoC.Get<IResourcesRepository>().Get(requiredResource.Type),
                 "-" + requiredResource.Value, "BuildingUpgraded").Init();
 
-            TrackingEvents amplitudeEvent = requiredResource.Type == ResourceType.Coin
+            TrackingEvents amplitudeEvent = requiredResource.Type == ResourceType.PrilazaCoins
               ? TrackingEvents.CoinsSpent
               : TrackingEvents.GemsSpent;
             IoC.Get<IPublishSubscribe>().Publish<ITrackingEvent>(
@@ -439,11 +439,11 @@ namespace Evmefen.Prilaza.Domain.Repositories.Features
 
           GebaeudeWrapper gebaeude = GetGebaeudeWrapper(gebaeudeInstanceId);
           gebaeude.GetCurrentGebaeudeInstance().IsBaustelle = false;
-          IoC.Get<IResourcesRepository>().Reduce(ResourceType.Gem, coinGuess);
+          IoC.Get<IResourcesRepository>().Reduce(ResourceType.PrilazaCoins, coinGuess);
           AfterBaustelleClaimed(gebaeude);
 
           ITrackingProperties properties = new ResourcesTrackingProperties(
-            IoC.Get<IResourcesRepository>().Get(ResourceType.Gem),
+            IoC.Get<IResourcesRepository>().Get(ResourceType.PrilazaCoins),
             "-" + coinGuess, "BuildingFinishImmediately").Init();
 
           IoC.Get<IPublishSubscribe>().Publish<ITrackingEvent>(new AmplitudeEvent(TrackingEvents.CoinsSpent, properties));
@@ -566,7 +566,7 @@ namespace Evmefen.Prilaza.Domain.Repositories.Features
     public bool CanSofortFertigstellen(long gebaeudeInstanceId)
     {
       var cost = GetSofortFertigstellenCosts(gebaeudeInstanceId);
-      return cost <= IoC.Get<IResourcesRepository>().Get(ResourceType.Gem);
+      return cost <= IoC.Get<IResourcesRepository>().Get(ResourceType.PrilazaCoins);
     }
 
     public List<GebaeudeInstance> GetGebaeudeInstances()

@@ -135,7 +135,7 @@ namespace Evmefen.Prilaza.Domain.Repositories
                     IoC.Get<IResourcesRepository>().Get(kategorie.ResourceType), "-" + kategorie.Price,
                     "IngameShop" + kategorie.Entity.Name).Init();
 
-            TrackingEvents trackingEvent = kategorie.ResourceType == ResourceType.Cash ? TrackingEvents.ResourcesPurchasedEuro : TrackingEvents.ResourcesPurchasedCoins;
+            TrackingEvents trackingEvent = kategorie.ResourceType == ResourceType.Euro ? TrackingEvents.ResourcesPurchasedEuro : TrackingEvents.ResourcesPurchasedCoins;
             IoC.Get<IPublishSubscribe>().Publish<ITrackingEvent>(new AmplitudeEvent(trackingEvent, trackingProperties));
 
             Cache.Data.AvailableKategorien.Add(kategorie.Entity.Id);
@@ -200,27 +200,27 @@ namespace Evmefen.Prilaza.Domain.Repositories
             IResourcesRepository resourcesRepository = IoC.Get<IResourcesRepository>();
             if (container.Entity.ErhaltPrilazaCoin > 0)
             {
-                resourcesRepository.Raise(ResourceType.Coins, container.Entity.ErhaltPrilazaCoin);
-                ITrackingProperties trackingProperties = new ResourcesTrackingProperties(IoC.Get<IResourcesRepository>().Get(ResourceType.Coins), "+" + container.Entity.ErhaltPrilazaCoin, "IngameShop").Init();
+                resourcesRepository.Raise(ResourceType.PrilazaCoins, container.Entity.ErhaltPrilazaCoin);
+                ITrackingProperties trackingProperties = new ResourcesTrackingProperties(IoC.Get<IResourcesRepository>().Get(ResourceType.PrilazaCoins), "+" + container.Entity.ErhaltPrilazaCoin, "IngameShop").Init();
                 IoC.Get<IPublishSubscribe>().Publish<ITrackingEvent>(new AmplitudeEvent(TrackingEvents.CoinsReceived, trackingProperties));
             }
             if (container.Entity.ErhaltEuro > 0)
             {
-                resourcesRepository.Raise(ResourceType.Cash, container.Entity.ErhaltEuro);
-                ITrackingProperties trackingProperties = new ResourcesTrackingProperties(IoC.Get<IResourcesRepository>().Get(ResourceType.Cash), "+" + container.Entity.ErhaltEuro, "IngameShop").Init();
+                resourcesRepository.Raise(ResourceType.Euro, container.Entity.ErhaltEuro);
+                ITrackingProperties trackingProperties = new ResourcesTrackingProperties(IoC.Get<IResourcesRepository>().Get(ResourceType.Euro), "+" + container.Entity.ErhaltEuro, "IngameShop").Init();
                 IoC.Get<IPublishSubscribe>().Publish<ITrackingEvent>(new AmplitudeEvent(TrackingEvents.CashReceived, trackingProperties));
             }
             if (container.Entity.ErhaltKraftKnowHow > 0)
             {
-                resourcesRepository.Raise(ResourceType.Strength, container.Entity.ErhaltKraftKnowHow);
+                resourcesRepository.Raise(ResourceType.KraftKnowHow, container.Entity.ErhaltKraftKnowHow);
             }
             if (container.Entity.ErhaltPsychologieKnowHow > 0)
             {
-                resourcesRepository.Raise(ResourceType.Psychology, container.Entity.ErhaltPsychologieKnowHow);
+                resourcesRepository.Raise(ResourceType.PsychologieKnowHow, container.Entity.ErhaltPsychologieKnowHow);
             }
             if (container.Entity.ErhaltTechnikKnowHow > 0)
             {
-                resourcesRepository.Raise(ResourceType.Technology, container.Entity.ErhaltTechnikKnowHow);
+                resourcesRepository.Raise(ResourceType.TechnikKnowHow, container.Entity.ErhaltTechnikKnowHow);
             }
         }
 
@@ -251,7 +251,7 @@ namespace Evmefen.Prilaza.Domain.Repositories
                 return true;
             }
 
-            return IoC.Get<IResourcesRepository>().HasEnough(ResourceType.Coins, item.Cost.Value);
+            return IoC.Get<IResourcesRepository>().HasEnough(ResourceType.PrilazaCoins, item.Cost.Value);
         }
 
         public void BuyZwischenItem(long id, Action<bool> callback)
@@ -271,7 +271,7 @@ namespace Evmefen.Prilaza.Domain.Repositories
                     new ResourcesTrackingProperties(
                         IoC.Get<IResourcesRepository>().Get(item.Cost.Type), "-" + item.Cost.Value,
                         "BuyUpgradeItem").Init();
-                TrackingEvents trackingEvent = item.Cost.Type == ResourceType.Cash ? TrackingEvents.ResourcesPurchasedEuro : TrackingEvents.ResourcesPurchasedCoins;
+                TrackingEvents trackingEvent = item.Cost.Type == ResourceType.Euro ? TrackingEvents.ResourcesPurchasedEuro : TrackingEvents.ResourcesPurchasedCoins;
                 IoC.Get<IPublishSubscribe>().Publish<ITrackingEvent>(new AmplitudeEvent(trackingEvent, trackingProperties));
 
                 callback.Invoke(isSuccessful);
@@ -284,7 +284,7 @@ namespace Evmefen.Prilaza.Domain.Repositories
 
 			var title = IoC.Get<IItemLocaProvider>().GetShopItemNameDefaultLanguage(container.Entity.Name, container.Items);
             ITrackingProperties trackingProperties = new ResourcesTrackingProperties(IoC.Get<IResourcesRepository>().Get(container.CurrencyType), "-" + container.Price, "BuyShop/" + IoC.Get<ILoca>().GetDefaultLanguageLoca(container.Kategorie.Entity.Name), title).Init();
-                    TrackingEvents trackingEvent = container.CurrencyType == ResourceType.Cash ? TrackingEvents.ResourcesPurchasedEuro : TrackingEvents.ResourcesPurchasedCoins;
+                    TrackingEvents trackingEvent = container.CurrencyType == ResourceType.Euro ? TrackingEvents.ResourcesPurchasedEuro : TrackingEvents.ResourcesPurchasedCoins;
             IoC.Get<IPublishSubscribe>().Publish<ITrackingEvent>(new AmplitudeEvent(trackingEvent, trackingProperties));
             AddContainerToCache(container);
             container.PurchasesLeft -= 1;

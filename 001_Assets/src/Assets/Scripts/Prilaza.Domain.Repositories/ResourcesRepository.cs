@@ -78,7 +78,7 @@ namespace Evmefen.Prilaza.Domain.Repositories
                 return;
             }
 
-            if (resource == ResourceType.Schecks || resource == ResourceType.Muenzen)
+            if (resource == ResourceType.Euro || resource == ResourceType.PrilazaCoins)
             {
                 IoC.Get<ITrackingRepository>().ReduceResourcesSpend(resource, amount);
             }
@@ -98,7 +98,7 @@ namespace Evmefen.Prilaza.Domain.Repositories
             {
                 Cache.Data[resource] = Cache.Data[resource] + amount;
                 
-                if (resource == ResourceType.Muenzen || resource == ResourceType.Schecks)
+                if (resource == ResourceType.PrilazaCoins || resource == ResourceType.Euro)
                 {
                     IoC.Get<ITrackingRepository>().RaiseResourcesSpend(resource, amount);
                 }
@@ -154,8 +154,8 @@ namespace Evmefen.Prilaza.Domain.Repositories
                     return;
                 }
 
-                var goldCost    = response.Find(m => m.Type == ResourceType.Muenzen );
-                var obtainedResource = response.Find(m => m.Type == ResourceType.Schecks );
+                var goldCost    = response.Find(m => m.Type == ResourceType.PrilazaCoins );
+                var obtainedResource = response.Find(m => m.Type == ResourceType.Euro );
 
                 Reduce(goldCost.Type, goldCost.Value);
                 Cache.Data[obtainedResource.Type] = Cache.Data[obtainedResource.Type] + obtainedResource.Value;
@@ -166,7 +166,7 @@ namespace Evmefen.Prilaza.Domain.Repositories
 
         public int GetNeededCash(int cost)
         {
-            var cash = Cache.Data[ResourceType.Schecks];
+            var cash = Cache.Data[ResourceType.Euro];
             if (cost <= cash)
             {
                 return 0;
@@ -179,23 +179,23 @@ namespace Evmefen.Prilaza.Domain.Repositories
         {
             switch (resource)
             {
-                case ResourceType.Muenzen:
+                case ResourceType.PrilazaCoins:
                     IoC.Get<IPublishSubscribe>().Publish(ResourcesRepositoryEvents.CoinsChanged);
                     break;
                 
-                case ResourceType.Schecks:
+                case ResourceType.Euro:
                     IoC.Get<IPublishSubscribe>().Publish(ResourcesRepositoryEvents.CashChanged);
                     break;
                 
-                case ResourceType.Erfahrung:
+                case ResourceType.KraftKnowHow:
                     IoC.Get<IPublishSubscribe>().Publish(ResourcesRepositoryEvents.KraftChanged);
                     break;
                 
-                case ResourceType.Technik:
+                case ResourceType.TechnikKnowHow:
                     IoC.Get<IPublishSubscribe>().Publish(ResourcesRepositoryEvents.TechnikChanged);
                     break;
                 
-                case ResourceType.Psychologie:
+                case ResourceType.PsychologieKnowHow:
                     IoC.Get<IPublishSubscribe>().Publish(ResourcesRepositoryEvents.PsychologieChanged);
                     break;
             }

@@ -84,7 +84,7 @@ namespace Evmefen.Prilaza.Domain.Repositories.Features
             {
                 IoC.Get<IResourcesRepository>().Raise(item.Key, item.Value);
                 ITrackingProperties res = new ResourcesTrackingProperties(IoC.Get<IResourcesRepository>().Get(item.Key), "+" + item.Value, "Lootbox").Init();
-                TrackingEvents trackingEvent = item.Key == ResourceType.Cash ? TrackingEvents.DiamondSource : TrackingEvents.CoinSource;
+                TrackingEvents trackingEvent = item.Key == ResourceType.Euro ? TrackingEvents.DiamondSource : TrackingEvents.CoinSource;
                 IoC.Get<IPublishSubscribe>().Publish(new AmplitudeEvent(trackingEvent, res));
             }
 
@@ -273,7 +273,7 @@ namespace Evmefen.Prilaza.Domain.Repositories.Features
             GebaeudeWrapper gebaeudeWrapper = IoC.Get<IGebaeudeRepository>().GetGebaeudeWrapper(gebaeudeInstanceId);
             Lootbox lootbox = GetLootboxByGebaeudeInstance(gebaeudeInstanceId);
 
-            if (lootbox.OeffnungsBedingung == LootboxBedingung.Wins && lootboxState.GetAufladungen() == 0)
+            if (lootbox.OeffnungsBedingung == LootboxBedingung.Spiele && lootboxState.GetAufladungen() == 0)
             {
                 if (alleLootboxenWarenVerfuegbar)
                 {
@@ -382,31 +382,31 @@ namespace Evmefen.Prilaza.Domain.Repositories.Features
         /// </summary>
         private LootboxgebaeudeState ToLootboxGebaeudeState(LootboxStateWrapper wrapper, GebaeudeWrapper gebaeudeWrapper)
         {
-            LootboxgebaeudeState state = LootboxgebaeudeState.LootboxNotFinished;
+            LootboxgebaeudeState state = LootboxgebaeudeState.Idle;
             
             if (wrapper.IsOnCooldown())
             {
-                state = LootboxgebaeudeState.LootboxCooldownRunning;
+                state = LootboxgebaeudeState.Idle;
             }
             else if (wrapper.CanClaimLootbox())
             {
-                state = LootboxgebaeudeState.AufgeladenClaimPossible;
+                state = LootboxgebaeudeState.Claimable;
             }
             else if (wrapper.HasFilledAllAufladungen)
             {
-                state = LootboxgebaeudeState.LootboxIsAlwaysAvailable;
+                state = LootboxgebaeudeState.Claimable;
             }
             
             switch (gebaeudeWrapper.GeneralGebaeudeState)
             {
-                case GeneralGebaeudeState.Unlocked:
+                case GeneralGebaeudeState.Builded:
                     state = state | LootboxgebaeudeState.GebaeudeUnlocked;
                     break;
                 case GeneralGebaeudeState.Upgradable:
                     break;
-                case GeneralGebaeudeState.UpgradeRunning:
+                case GeneralGebaeudeState.OnBuilding:
                     break;
-                case GeneralGebaeudeState.Locked:
+                case GeneralGebaeudeState.Renovierbar:
                     break;
             }
             

@@ -17,8 +17,8 @@ namespace Evmefen.Prilaza.Domain.Repositories.Features
 
         public MainUiModel Get()
         {
-            Cache.Data.Coins = IoC.Get<IResourcesRepository>().Get(ResourceType.Coins);
-            Cache.Data.Cash = IoC.Get<IResourcesRepository>().Get(ResourceType.Cash);
+            Cache.Data.Coins = IoC.Get<IResourcesRepository>().Get(ResourceType.PrilazaCoins);
+            Cache.Data.Cash = IoC.Get<IResourcesRepository>().Get(ResourceType.Euro);
             Cache.Data.Name = IoC.Get<IClubnameRepository>().Get();
             Cache.Data.LigaWrapper = IoC.Get<ILigaRepository>().GetLigaWrapper();
             Cache.Data.WeltpokalWrapper = IoC.Get<IWeltpokalUserRepository>().GetUserWrapper();

@@ -88,7 +88,7 @@ namespace Evmefen.Prilaza.Domain.Repositories
         public Item GetItem(string uniqueId)
         {
             switch (ItemHelper.GetItemType(uniqueId)) {
-                case Enums.EntityType.Trainingsitem:
+                case Enums.EntityType.TrainingsItem:
                     return GetTrainingsItem(ItemHelper.GetId(uniqueId));
                 case Enums.EntityType.Spielsystem:
                     return GetSpielsystem(ItemHelper.GetId(uniqueId));
@@ -98,7 +98,7 @@ namespace Evmefen.Prilaza.Domain.Repositories
                     return GetForschungsdokument(ItemHelper.GetId(uniqueId));
                 case Enums.EntityType.LootboxRef:
                     return GetLootboxRef(ItemHelper.GetId(uniqueId));
-                case Enums.EntityType.Zwischenitem:
+                case Enums.EntityType.ZwischenItem:
                     return GetZwischenItem(ItemHelper.GetId(uniqueId));
                 case Enums.EntityType.TaktikItemDefensiv:
                     return GetDefensivTaktikItem(ItemHelper.GetId(uniqueId));
@@ -282,7 +282,7 @@ namespace Evmefen.Prilaza.Domain.Repositories
         public Raritaetsstufe GetRaritaetsstufe(string uniqueId)
         {
             switch (ItemHelper.GetItemType(uniqueId)) {
-                case Enums.EntityType.Trainingsitem:
+                case Enums.EntityType.TrainingsItem:
                     return GetTrainingsItem(ItemHelper.GetId(uniqueId)).Raritaetsstufe;
                 case Enums.EntityType.Spielsystem:
                     return GetSpielsystem(ItemHelper.GetId(uniqueId)).Raritaetsstufe;

@@ -4,7 +4,7 @@ using System.Linq;
 using Evmefen.Prilaza.Domain.Entities;
 using Evmefen.Prilaza.Domain.Repositories.Contracts;
 using Evmefen.Prilaza.Network.Commands;
-using Evmefen.Prilaza.Presentation.Extensions;
+using Evmefen.Shared.Extensions;
 using Evmefen.Prilaza.Presentation.MyTeamUi;
 using Evmefen.Framework.Platform;
 using Evmefen.Framework.Platform.EventSystem;

@@ -47,7 +47,7 @@ namespace Evmefen.Prilaza.Domain.Repositories.Team
 
 		public override EntityType GetEntityType()
 		{
-			return EntityType.TaktikDefensiv;
+			return EntityType.TaktikItemDefensiv;
 		}
 	}
 }

@@ -81,7 +81,7 @@ namespace Evmefen.Prilaza.Domain.Repositories
         {
             var items = GetItems(gebaeudeId);
 
-            return items.ContainsKey(TrainingsitemTyp.Kondition) && items[TrainingsitemTyp.Kondition].Count > 0;
+            return items.ContainsKey(TrainingsitemTyp.Standardtraining) && items[TrainingsitemTyp.Standardtraining].Count > 0;
         }
 
         public Dictionary<TrainingsitemTyp, List<TrainingsitemWrapper>> GetItems(long gebaeudeId)
@@ -319,7 +319,7 @@ namespace Evmefen.Prilaza.Domain.Repositories
                         Trainingsitem = request.TrainingsitemId
                     };
 
-                    Remove(EntityType.Trainingsitem, request.TrainingsitemId);
+                    Remove(EntityType.TrainingsItem, request.TrainingsitemId);
 
                     var frischeKosten = Math.Abs(trainingsitem.FrischeKosten);
 
@@ -396,12 +396,12 @@ namespace Evmefen.Prilaza.Domain.Repositories
                 if (reward != null && reward.IsValid)
                 {
                     var resourcesRepository = IoC.Get<IResourcesRepository>();
-                    resourcesRepository.Reduce(ResourceType.Coins, request.ClientPaymentGuess);
+                    resourcesRepository.Reduce(ResourceType.PrilazaCoins, request.ClientPaymentGuess);
 
                     var difference = IoC.Get<ITime>().GetNow().Subtract(trainingsablauf.StartZeitpunktInServerTimeZone);
                     var trainingFinishedProperties = new TrainingFinishedTrackingProperties(reward, trainingsablauf, request.ClientPaymentGuess, difference, true);
                     IoC.Get<IPublishSubscribe>().Publish<ITrackingEvent>(new AmplitudeEvent(TrackingEvents.TrainingSlotFinished, trainingFinishedProperties.Init()));
-                    ITrackingProperties resourcesTrackingProperties = new ResourcesTrackingProperties(resourcesRepository.Get(ResourceType.Coins), "-" + request.ClientPaymentGuess, "FinishImmediatelyTraining");
+                    ITrackingProperties resourcesTrackingProperties = new ResourcesTrackingProperties(resourcesRepository.Get(ResourceType.PrilazaCoins), "-" + request.ClientPaymentGuess, "FinishImmediatelyTraining");
                     IoC.Get<IPublishSubscribe>().Publish<ITrackingEvent>(new AmplitudeEvent(TrackingEvents.CoinsSpent, resourcesTrackingProperties.Init()));
 
                     foreach (var content in reward.Content)
@@ -411,7 +411,7 @@ namespace Evmefen.Prilaza.Domain.Repositories
                     }
 
                     Cache.Data[request.GebaeudeInstanceId].RunningTrainings[request.SlotIndex] = null;
-                    IoC.Get<ILootboxRepository>().IncreaseOeffnungsBedingungen(LootboxBedingung.TRAINING, 1);
+                    IoC.Get<ILootboxRepository>().IncreaseOeffnungsBedingungen(LootboxBedingung.Training, 1);
 
                     if (reward.Content.Count > 0)
                     {
@@ -450,7 +450,7 @@ namespace Evmefen.Prilaza.Domain.Repositories
                     }
 
                     Cache.Data[request.GebaeudeInstanceId].RunningTrainings[request.SlotIndex] = null;
-                    IoC.Get<ILootboxRepository>().IncreaseOeffnungsBedingungen(LootboxBedingung.TRAINING, 1);
+                    IoC.Get<ILootboxRepository>().IncreaseOeffnungsBedingungen(LootboxBedingung.Training, 1);
 
                     if (reward.Content.Count > 0)
                     {
@@ -502,16 +502,16 @@ namespace Evmefen.Prilaza.Domain.Repositories
 
             switch (trainingsItem.Entity.Typ)
             {
-                case TrainingsitemTyp.Kondition:
+                case TrainingsitemTyp.Standardtraining:
                     IoC.Get<IFussballspielerRepository>().RaiseTp(fussballspieler, trainingsItem.Entity.Standardeffekt);
                     break;
-                case TrainingsitemTyp.Faehigkeiten:
+                case TrainingsitemTyp.Faehigkeitstraining:
                     IoC.Get<IFussballspielerRepository>().RaiseFaehigkeitspunkte(fussballspieler, trainingsItem.Faehigkeit.Id, trainingsItem.Entity.Standardeffekt);
                     break;
-                case TrainingsitemTyp.Frische:
+                case TrainingsitemTyp.Konditionstraining:
                     IoC.Get<IFussballspielerRepository>().RaiseMaxFrische(fussballspieler, trainingsItem.Entity.Standardeffekt);
                     break;
-                case TrainingsitemTyp.Motivation:
+                case TrainingsitemTyp.Erholung:
                     IoC.Get<IFussballspielerRepository>().RaiseFrische(fussballspieler, trainingsItem.Entity.Standardeffekt);
                     break;
             }
@@ -544,7 +544,7 @@ namespace Evmefen.Prilaza.Domain.Repositories
             foreach (var entry in Cache.Data)
             {
                 var gebaeudeId = entry.Key;
-                result.Add(gebaeudeId, TrainingsgebaeudeState.Free);
+                result.Add(gebaeudeId, TrainingsgebaeudeState.Idle);
 
                 foreach (var training in entry.Value.RunningTrainings.Values)
                 {
@@ -555,11 +555,11 @@ namespace Evmefen.Prilaza.Domain.Repositories
 
                     if (training.RestdauerForClient.TotalSeconds <= 0)
                     {
-                        result[gebaeudeId] = TrainingsgebaeudeState.Done;
+                        result[gebaeudeId] = TrainingsgebaeudeState.Finished;
                         break;
                     }
 
-                    result[gebaeudeId] = GetBoost(gebaeudeId) == null ? TrainingsgebaeudeState.Busy : TrainingsgebaeudeState.Boosting;
+                    result[gebaeudeId] = GetBoost(gebaeudeId) == null ? TrainingsgebaeudeState.Running : TrainingsgebaeudeState.Boosted;
                 }
             }
 
@@ -708,14 +708,14 @@ namespace Evmefen.Prilaza.Domain.Repositories
         {
             switch (gebaeudeState)
             {
-                case GeneralGebaeudeState.LOCKED:
-                    state |= TrainingsgebaeudeState.Locked;
+                case GeneralGebaeudeState.Renovierbar:
+                    state |= TrainingsgebaeudeState.Inactive;
                     break;
-                case GeneralGebaeudeState.FREE:
+                case GeneralGebaeudeState.Builded:
                     break;
-                case GeneralGebaeudeState.BUILD:
+                case GeneralGebaeudeState.OnBuilding:
                     break;
-                case GeneralGebaeudeState.UPGRADE:
+                case GeneralGebaeudeState.Upgradable:
                     break;
             }
 

@@ -160,17 +160,17 @@ namespace Evmefen.Prilaza.Domain.Repositories
         private bool ItemExistsInInventar<TEntity>(TEntity entity) where TEntity : Item
         {
             InventarStack result;
-            Func<InventarStack, bool> predicate = stack => stack.ItemId == entity.UniqueId;
+            System.Func<InventarStack, bool> predicate = stack => stack.ItemId == entity.UniqueId;
 
             switch (entity.Type)
             {
-                case EntityType.ItemTrainingsItemTyp:
+                case EntityType.TrainingsItem:
                     result = GetAllTrainingItems().FirstOrDefault(predicate);
                     break;
-                case EntityType.ItemSpielsystem:
+                case EntityType.Spielsystem:
                     result = GetAllSpielsystem().FirstOrDefault(predicate);
                     break;
-                case EntityType.ItemSpezialaktion:
+                case EntityType.Spezialaktion:
                     result = GetAllSpezialaktion().FirstOrDefault(predicate);
                     break;
                 case EntityType.Forschungsdokument:

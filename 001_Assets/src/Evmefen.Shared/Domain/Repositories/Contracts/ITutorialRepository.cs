@@ -1,4 +1,5 @@
 using Evmefen.Prilaza.Domain.Entities;
+using Evmefen.Prilaza.Domain.Entities.Tutorials;
 using Evmefen.Shared.Entities;
 using Evmefen.Shared.Entities.Tutorial;
 

@@ -47,8 +47,8 @@ namespace Evmefen.Prilaza.Domain.Repositories.Features
 			var baumenu = dataPackageRepository.GetBauMenu();
 
 			var clubLevel = IoC.Get<IClublevelRepository>().Get();
-            var coinsCount = IoC.Get<IResourcesRepository>().Get(ResourceType.Coins);
-            var gemsCount = IoC.Get<IResourcesRepository>().Get(ResourceType.Gems);
+            var coinsCount = IoC.Get<IResourcesRepository>().Get(ResourceType.PrilazaCoins);
+            var gemsCount = IoC.Get<IResourcesRepository>().Get(ResourceType.PrilazaCoins);
 
 			foreach (var baumenuTab in baumenu.Tabs)
 			{		
@@ -63,7 +63,7 @@ namespace Evmefen.Prilaza.Domain.Repositories.Features
 					var itemList = new List<Item>();
 					var lootboxList = new List<Lootbox>();
 
-					if (gebaeude.GebaeudeTyp == GebaeudeTyp.ItemGebaeude)
+					if (gebaeude.GebaeudeTyp == GebaeudeTyp.Item)
 					{
 						ItemGebaeude itemGebaeude = gebaeude as ItemGebaeude;
 
@@ -74,7 +74,7 @@ namespace Evmefen.Prilaza.Domain.Repositories.Features
 						}
 					}
 
-					if (gebaeude.GebaeudeTyp == GebaeudeTyp.LootboxGebaeude)
+					if (gebaeude.GebaeudeTyp == GebaeudeTyp.Lootbox)
 					{
 						LootboxGebaeude lootboxGebaeude = gebaeude as LootboxGebaeude;
 

@@ -48,7 +48,7 @@ namespace Evmefen.Prilaza.Domain.Repositories.Features {
 
             switch (notificationType) {
                 case NotificationType.GratisLootbox:
-                    LootboxStateWrapper lootboxStateWrapper = IoC.Get<ILootboxRepository>().GetLootboxStateWrapper(Shared.Enums.LootboxBedingung.Zeit);
+                    LootboxStateWrapper lootboxStateWrapper = IoC.Get<ILootboxRepository>().GetLootboxStateWrapper(Shared.Enums.LootboxBedingung.Keine);
                     if (lootboxStateWrapper != null) {
                         ExecuteGratisLootboxNotification(lootboxStateWrapper);
                     }
@@ -152,7 +152,7 @@ namespace Evmefen.Prilaza.Domain.Repositories.Features {
         }
 
         private bool IsGratisLootbox(Shared.Entities.Lootbox lootbox) {
-            return lootbox.OeffnungsBedingung == Shared.Enums.LootboxBedingung.Zeit;
+            return lootbox.OeffnungsBedingung == Shared.Enums.LootboxBedingung.Keine;
         }
 
         private void PublishNotificationEvent(NotificationRequestEvents eventType, NotificationType notificationType) {

@@ -1,6 +1,7 @@
 using System.Linq;
 using Evmefen.Prilaza.Commands.Training;
 using Evmefen.Prilaza.Domain.Entities;
+using Evmefen.Prilaza.Domain.Entities.Tutorials;
 using Evmefen.Prilaza.Domain.Repositories.Contracts;
 using Evmefen.Framework.Platform;
 using Evmefen.Shared;
@@ -140,11 +141,11 @@ namespace Evmefen.Prilaza.Domain.Repositories
                 case TutorialKapitelVorbedingungTyp.None:
 
                     return true;
-                case TutorialKapitelVorbedingungTyp.ClublevelGroesserAls:
+                case TutorialKapitelVorbedingungTyp.Clublevel:
 
                     int clubLevel = IoC.Get<IClublevelRepository>().Get();
                     return clubLevel >= tutorialKapitelVorbedingung.Clublevel;
-                case TutorialKapitelVorbedingungTyp.FussballerAufwertbarIstVorhanden:
+                case TutorialKapitelVorbedingungTyp.SpielerAufwertbar:
 
                     return IoC.Get<IFussballspielerRepository>().HasAnyFussballSpielerAufwertbar();
             }

@@ -10,7 +10,7 @@ using Evmefen.Prilaza.Platform.Logging.Events;
 using Evmefen.Prilaza.Platform.Logging.TrackingProperties;
 using Evmefen.Prilaza.Presentation;
 using Evmefen.Prilaza.Presentation.AvatarSystem;
-using Evmefen.Prilaza.Presentation.Extensions;
+using Evmefen.Shared.Extensions;
 using Evmefen.Prilaza.Presentation.Features.FusssballspielerDetails;
 using Evmefen.Prilaza.Presentation.Features.Fusssballspieler;
 using Evmefen.Framework.Platform.EventSystem;
@@ -118,7 +118,7 @@ namespace Evmefen.Prilaza.Domain.Repositories.Team
 				return false;
 			}
 
-			var cash = IoC.Get<IResourcesRepository> ().Get (ResourceType.Cash);
+			var cash = IoC.Get<IResourcesRepository> ().Get (ResourceType.Euro);
 			if (cash < fussballspielerAufwertungEntry.Aufsteigskosten) {
 				return false;
 			}
@@ -242,12 +242,12 @@ namespace Evmefen.Prilaza.Domain.Repositories.Team
 			fussballspielerCacheReferenz.Trainingspunkte = 0;
 			fussballspielerCacheReferenz.AktuelleFrische = fussballspielerCacheReferenz.MaximaleFrische;
 			IoC.Get<IClublevelRepository> ().AddFame (fussballspielerAufwertungEntry.ClubLevelPunkte);
-			IoC.Get<IResourcesRepository>().Reduce (ResourceType.Cash, fussballspielerAufwertungEntry.Aufsteigskosten);
+			IoC.Get<IResourcesRepository>().Reduce (ResourceType.Euro, fussballspielerAufwertungEntry.Aufsteigskosten);
 
 			FussballspielerCandidate candidate = GetCandidate (fussballspieler.Id);
 			IoC.Get<IPublishSubscribe> ().Publish (new FussballspielerDetailsEventPayload (FussballspielerDetailsEvent.UpdateFussballspieler, candidate));
 
-			var cashSpentProperties = new ResourcesTrackingProperties(IoC.Get<IResourcesRepository>().Get(ResourceType.Cash), "-"+fussballspielerAufwertungEntry.Aufsteigskosten, "PlayerUpgrade").Init();
+			var cashSpentProperties = new ResourcesTrackingProperties(IoC.Get<IResourcesRepository>().Get(ResourceType.Euro), "-"+fussballspielerAufwertungEntry.Aufsteigskosten, "PlayerUpgrade").Init();
 			IoC.Get<IPublishSubscribe> ().Publish<ITrackingEvent> (new AmplitudeEvent (TrackingEvents.CashSpent, cashSpentProperties));
 
 			var playerLevelUpgradedProperties = new SpielerUpgradedTrackingProperties (fussballspielerCacheReferenz).Init();
@@ -288,7 +288,7 @@ namespace Evmefen.Prilaza.Domain.Repositories.Team
 			}
 
 			if (checkIfEnoughResources) {
-				var cash = IoC.Get<IResourcesRepository> ().Get (ResourceType.Cash);
+				var cash = IoC.Get<IResourcesRepository> ().Get (ResourceType.Euro);
 				if (cash < faehigkeitsLevel.UpgradeKosten) {
 					return false;
 				}
@@ -338,9 +338,9 @@ namespace Evmefen.Prilaza.Domain.Repositories.Team
 
 			fussballspielerFaehigkeitsSlot.Faehigkeitslevel += 1;
 			fussballspielerFaehigkeitsSlot.Faehigkeitspunkte = fussballspielerFaehigkeitsSlot.Faehigkeitspunkte - spielerfaehigkeitLevel.UpgradePunkte;
-			IoC.Get<IResourcesRepository>().Reduce(ResourceType.Cash, spielerfaehigkeitLevel.UpgradeKosten);
+			IoC.Get<IResourcesRepository>().Reduce(ResourceType.Euro, spielerfaehigkeitLevel.UpgradeKosten);
 
-			var cashSpentProperties = new ResourcesTrackingProperties(IoC.Get<IResourcesRepository>().Get(ResourceType.Cash), "-"+spielerfaehigkeitLevel.UpgradeKosten, "PlayerUpgradeFaehigkeit").Init();
+			var cashSpentProperties = new ResourcesTrackingProperties(IoC.Get<IResourcesRepository>().Get(ResourceType.Euro), "-"+spielerfaehigkeitLevel.UpgradeKosten, "PlayerUpgradeFaehigkeit").Init();
 			IoC.Get<IPublishSubscribe> ().Publish<ITrackingEvent> (new AmplitudeEvent (TrackingEvents.CashSpent, cashSpentProperties));
 
 			RefreshCandidate (fussballspielerCacheReferenz.Id);

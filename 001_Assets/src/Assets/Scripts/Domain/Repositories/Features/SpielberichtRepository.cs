@@ -88,7 +88,7 @@ namespace Evmefen.Prilaza.Domain.Repositories.Features
         protected static void CheckAndThrowAmplitudeEvent(Spielbericht spielbericht)
         {
             var lootboxStateWrapper =
-                IoC.Get<ILootboxRepository>().GetLootboxStateWrapper(Evmefen.Shared.Enums.LootboxBedingung.TorserieImazs);
+                IoC.Get<ILootboxRepository>().GetLootboxStateWrapper(Evmefen.Shared.Enums.LootboxBedingung.Tore);
             
             if (lootboxStateWrapper != null && !lootboxStateWrapper.IsOnCooldown())
             {

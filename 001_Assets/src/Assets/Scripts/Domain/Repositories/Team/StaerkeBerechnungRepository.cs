@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Evmefen.Prilaza.Presentation.Extensions;
+using Evmefen.Shared.Extensions;
 using Evmefen.Shared.Entities;
 using Evmefen.Prilaza.Domain.Entities;
 using Evmefen.Prilaza.Domain.Repositories.Contracts;

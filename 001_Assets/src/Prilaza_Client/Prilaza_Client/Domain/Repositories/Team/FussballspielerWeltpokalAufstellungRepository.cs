@@ -1,7 +1,6 @@
 using System;
 using Evmefen.Prilaza.Domain.Repositories.Contracts;
 using Evmefen.Prilaza.Domain.Repositories.Team;
-using Evmefen.Prilaza.Framework.Platform.ApplicationSettings;
 using Evmefen.Prilaza.Network.Commands;
 using Evmefen.Prilaza.Platform;
 using Evmefen.Framework.Platform.EventSystem;

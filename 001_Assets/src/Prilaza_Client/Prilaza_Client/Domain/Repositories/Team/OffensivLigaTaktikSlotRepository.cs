@@ -1,5 +1,4 @@
 using Evmefen.Prilaza.Domain.Repositories.Contracts;
-using Evmefen.Prilaza.Framework.Platform.ApplicationSettings;
 using Evmefen.Prilaza.Network.Commands;
 using Evmefen.Framework.Platform.EventSystem;
 using Evmefen.Shared;

@@ -48,7 +48,7 @@ namespace Evmefen.Prilaza.Domain.Repositories.Team
 
         public override EntityType GetEntityType()
         {
-            return EntityType.TaktikOffensiv;
+            return EntityType.TaktikItemOffensiv;
         }
     }
 }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Evmefen.Prilaza.Domain.Repositories.Contracts;
 using Evmefen.Prilaza.Domain.Repositories.Team;
-using Evmefen.Prilaza.Framework.Platform.ApplicationSettings;
 using Evmefen.Prilaza.Network.Commands;
 using Evmefen.Framework.Platform.EventSystem;
 using Evmefen.Shared;

@@ -36,10 +36,10 @@ namespace Evmefen.Prilaza.Domain.Repositories.Features
             };
             switch (type)
             {
-                case ResourceType.Cash:
+                case ResourceType.Euro:
                     Cache.Data.CashSpend += amount;
                     break;
-                case ResourceType.Coins:
+                case ResourceType.PrilazaCoins:
                     Cache.Data.CoinsSpend += amount;
                     break;
             }
@@ -55,9 +55,9 @@ namespace Evmefen.Prilaza.Domain.Repositories.Features
         {
             switch (type)
             {
-                case ResourceType.Cash:
+                case ResourceType.Euro:
                     return Cache.Data.CashSpend;
-                case ResourceType.Coins:
+                case ResourceType.PrilazaCoins:
                     return Cache.Data.CoinsSpend;
                 default:
                     throw new ArgumentOutOfRangeException("type", type, null);

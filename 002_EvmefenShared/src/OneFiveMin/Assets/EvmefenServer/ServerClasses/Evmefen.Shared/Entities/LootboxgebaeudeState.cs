@@ -8,6 +8,7 @@ namespace Evmefen.Shared.Entities
 		Upgradable = 1,
 		Claimable = 2,
 		Idle = 4,
-		Claiming = 8
+		Claiming = 8,
+		GebaeudeUnlocked = 16
 	}
 }

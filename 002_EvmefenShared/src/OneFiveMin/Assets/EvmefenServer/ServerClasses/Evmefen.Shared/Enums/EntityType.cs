@@ -12,6 +12,7 @@ namespace Evmefen.Shared.Enums {
         LootboxRef,
         Spielerfaehigkeit,
         TaktikItemOffensiv,
-        TaktikItemDefensiv
+        TaktikItemDefensiv,
+        UniqueTrikotPart
     }
 }

@@ -211,16 +211,16 @@ namespace Evmefen.Prilaza.Domain.Repositories.Features {
 		}
 
 		private void ConsumeSpecialOffer(int cash, int coins, Shared.Entities.Fussballspieler fussballspieler, LootboxContent content, int id, Action<FussballspielerCandidate> candidatecallback) {
-			if (content.Currencies.ContainsKey(ResourceType.Cash)) {
-				content.Currencies[ResourceType.Cash] += cash;
+			if (content.Currencies.ContainsKey(ResourceType.Euro)) {
+				content.Currencies[ResourceType.Euro] += cash;
 			} else {
-				content.Currencies[ResourceType.Cash] = cash;
+				content.Currencies[ResourceType.Euro] = cash;
 			}
 		    
-			if (content.Currencies.ContainsKey(ResourceType.Coin)) {
-				content.Currencies[ResourceType.Coin] += coins;
+			if (content.Currencies.ContainsKey(ResourceType.PrilazaCoins)) {
+				content.Currencies[ResourceType.PrilazaCoins] += coins;
 			} else {
-				content.Currencies[ResourceType.Coin] = coins;
+				content.Currencies[ResourceType.PrilazaCoins] = coins;
 			}
 		    LootboxTrackingProperties.DontTrackCurrencies = true; // special offer has its own tracking, avoid dublicated tracking 
 

@@ -247,7 +247,7 @@ namespace Evmefen.Prilaza.Domain.Repositories.Features.Transfermarkt
       IoC.Get<IPublishSubscribe>().Publish<ITrackingEvent>(new AmplitudeEvent(TrackingEvents.PlayerLost, trackingProperties.Init()));
 
       var resourcesTrackingProperties = new ResourcesTrackingProperties(IoC.Get<IResourcesRepository>().Get(resource.Type), resource.Value.ToString(), "PlayerSold").Init();
-      var resourcesPerspective = resource.Type == ResourceType.Softcurrency ? TrackingEvents.PlayerSoldCoins : TrackingEvents.PlayerSoldChampionsPoints;
+      var resourcesPerspective = resource.Type == ResourceType.Euro ? TrackingEvents.PlayerSoldCoins : TrackingEvents.PlayerSoldChampionsPoints;
       IoC.Get<IPublishSubscribe>().Publish<ITrackingEvent>(new AmplitudeEvent(resourcesPerspective, resourcesTrackingProperties));
 
       if (finishedCallback != null)
@@ -276,7 +276,7 @@ namespace Evmefen.Prilaza.Domain.Repositories.Features.Transfermarkt
             IoC.Get<IPublishSubscribe>().Publish<ITrackingEvent>(new AmplitudeEvent(TrackingEvents.PlayerGained, trackingProperties.Init()));
 
             var resourcesTrackingProperties = new ResourcesTrackingProperties(IoC.Get<IResourcesRepository>().Get(resource.Type), string.Concat("-", resource.Value), "PlayerPurchased").Init();
-            var resourcesPerspective = resource.Type == ResourceType.Softcurrency ? TrackingEvents.PlayerPurchasedCoins : TrackingEvents.PlayerPurchasedChampionsPoints;
+            var resourcesPerspective = resource.Type == ResourceType.Euro ? TrackingEvents.PlayerPurchasedCoins : TrackingEvents.PlayerPurchasedChampionsPoints;
             IoC.Get<IPublishSubscribe>().Publish<ITrackingEvent>(new AmplitudeEvent(resourcesPerspective, resourcesTrackingProperties));
           }
         }

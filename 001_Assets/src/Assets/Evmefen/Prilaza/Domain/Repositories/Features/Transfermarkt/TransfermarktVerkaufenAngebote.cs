@@ -35,7 +35,7 @@ namespace Evmefen.Prilaza.Domain.Repositories.Features.Transfermarkt
         return angebot.Price;
       }
 
-      return new Resource(ResourceType.Softcurrency, -1);
+      return new Resource(ResourceType.Euro, -1);
     }
 
     public List<TransfermarktVerkaufenAngebot> GetAngebote()

@@ -22,10 +22,10 @@ namespace Evmefen.Prilaza.Domain.Repositories.Features.Weltpokal
 
         if (result.HeimTore > result.AuswaertsTore)
         {
-          IoC.Get<ILootboxRepository>().IncreaseOeffnungsBedingungen(LootboxBedingung.GewonnenesWeltpokalSpielbericht, 1);
+          IoC.Get<ILootboxRepository>().IncreaseOeffnungsBedingungen(LootboxBedingung.Spiele, 1);
         }
 
-        IoC.Get<ILootboxRepository>().IncreaseOeffnungsBedingungen(LootboxBedingung.ErzielteTore, result.HeimTore);
+        IoC.Get<ILootboxRepository>().IncreaseOeffnungsBedingungen(LootboxBedingung.Tore, result.HeimTore);
 
         var publish = IoC.Get<IPublishSubscribe>();
 

@@ -26,8 +26,8 @@ namespace Evmefen.Prilaza.Domain.Repositories.Features.Weltpokal
         {
             var content = new LootboxContent();
             content.Currencies = new Dictionary<ResourceType, int>();
-            content.Currencies.Add(ResourceType.CASH, 200);
-            content.Currencies.Add(ResourceType.XP, 4000);
+            content.Currencies.Add(ResourceType.Euro, 200);
+            content.Currencies.Add(ResourceType.KraftKnowHow, 4000);
             content.Items = new Dictionary<string, int>();
             content.Items.Add("_ITEM_NAME_TRAINING_16_", 5);
             content.Items.Add("_ITEM_NAME_TRAINING_14_", 2);
@@ -174,7 +174,7 @@ namespace Evmefen.Prilaza.Domain.Repositories.Features.Weltpokal
             for (int i = 0; i < 5; i++)
             {
                 var zusatzspiel = new WeltpokalZusatzspiel();
-                zusatzspiel.Kosten = new Resource(ResourceType.CASH, i + 2);
+                zusatzspiel.Kosten = new Resource(ResourceType.Euro, i + 2);
                 stufe.WeltpokalZusatzspiele.Zusatzspiele.Add(zusatzspiel);
             }
 

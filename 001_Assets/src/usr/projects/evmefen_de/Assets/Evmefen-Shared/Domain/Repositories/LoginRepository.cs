@@ -453,8 +453,8 @@ namespace Evmefen.Prilaza.Domain.Repositories
                 IoC.Get<IClubnameRepository>().SetCache(loginContext.TeamName);
                 IoC.Get<IInventarRepository>().SetCache(loginContext.Inventar);
                 IoC.Get<ITrainingsRepository>().SetCache(loginContext.Trainingsstate.TrainingGebaeude);
-                IoC.Get<IResourcesRepository>().SetCache(ResourceType.Cash, loginContext.Cash);
-                IoC.Get<IResourcesRepository>().SetCache(ResourceType.Coins, loginContext.Coins);
+                IoC.Get<IResourcesRepository>().SetCache(ResourceType.Euro, loginContext.Cash);
+                IoC.Get<IResourcesRepository>().SetCache(ResourceType.PrilazaCoins, loginContext.Coins);
                 IoC.Get<IFussballspielerRepository>().SetCache(loginContext.Team);
                 IoC.Get<IFussballspielerDefaultAufstellungRepository>().SetCache(loginContext.DefaultMatchplan.Aufstellung);
                 IoC.Get<IFussballspielerWeltpokalAufstellungRepository>().SetCache(loginContext.WeltpokalMatchplan.Aufstellung);

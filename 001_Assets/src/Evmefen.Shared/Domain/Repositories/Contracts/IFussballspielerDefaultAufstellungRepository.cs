@@ -1,0 +1,6 @@
+namespace Evmefen.Prilaza.Domain.Repositories.Contracts
+{
+    public interface IFussballspielerDefaultAufstellungRepository : IFussballspielerAufstellungRepository
+    {
+    }
+}
