@@ -88,8 +88,8 @@ namespace Evmefen.Prilaza.Application.AppStart.Commands
 				List<string> bundlesFromServerNotCached = allBundles.Where(x => Caching.IsVersionCached(x, AssetBundleManager.AssetBundleManifestObject.GetAssetBundleHash(x)) == false).ToList();
 				List<string> bundlesFromServerIsAlreadyCached = allBundles.Where(x => Caching.IsVersionCached(x, AssetBundleManager.AssetBundleManifestObject.GetAssetBundleHash(x)) ).ToList();
 
-				publishSubscribeSystem.Unsubscribe<AssetbundleProgressInfo>(AssetbundlesProgress);
-				publishSubscribeSystem.Subscribe<AssetbundleProgressInfo>(AssetbundlesProgress);
+				publishSubscribeSystem.Unsubscribe<AssetbundleProgressInfo>(GetType().Name);
+				publishSubscribeSystem.Subscribe<AssetbundleProgressInfo>(GetType().Name, AssetbundlesProgress);
 
 				this.TotalBundleCountToDownload = bundlesFromServerNotCached.Count;
 				foreach (string localBundleName in bundlesFromServerNotCached)
@@ -125,7 +125,7 @@ namespace Evmefen.Prilaza.Application.AppStart.Commands
 			assetbundlesAlreadyLoaded = true;
 			}
 
-			publishSubscribeSystem.Unsubscribe<AssetbundleProgressInfo>(AssetbundlesProgress);
+			publishSubscribeSystem.Unsubscribe<AssetbundleProgressInfo>(GetType().Name);
 			this.IsDone = true;
 			yield return this.WaitForIsDone();
 		}
@@ -312,7 +312,7 @@ namespace Evmefen.Prilaza.Application.AppStart.Commands
 			IEventSystem eventSystem = IoC.Get<IEventSystem>();
 			IoC.Get<ILoginRepository>().Login((ConnectResult result) =>
 			{
-				if (result == ConnectResult.Success)
+				if (result == ConnectResult.Connected)
 				{
 					Debug.Log("Login: LoginAppStartCommand: Login Successful");
 					this.IsDone = true;

@@ -21,7 +21,6 @@ namespace Evmefen.Prilaza.Application.AppStart
 	using Evmefen.Framework.Platform.EventSystem;
 	using Evmefen.Framework.Platform.Payment;
 	using Evmefen.Framework.Platform.SocialMedia;
-	using Evmefen.Framework.Platform.Tutorial;
 	using Evmefen.Shared.Entities;
 	using Evmefen.Shared.Enums;
 	using Evmefen.Shared.InversionOfControl;

@@ -175,11 +175,11 @@ namespace Evmefen.Prilaza.Application.Main
 				{
 					return;
 				}
-				Controller.CoinsChanged(IoC.Get<IResourcesRepository>().Get(ResourceType.Coins));
+				Controller.CoinsChanged(IoC.Get<IResourcesRepository>().Get(ResourceType.PrilazaCoins));
 			}
 			else
 			{
-				Controller.CashChanged(IoC.Get<IResourcesRepository>().Get(ResourceType.Cash));
+				Controller.CashChanged(IoC.Get<IResourcesRepository>().Get(ResourceType.Euro));
 			}
 		}
 

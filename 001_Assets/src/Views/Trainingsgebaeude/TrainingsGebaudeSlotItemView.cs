@@ -23,9 +23,8 @@ namespace Evmefen.Prilaza.Presentation.Features.Trainingsgebaeude
         {
             switch (trainingsitem.Entity.Typ)
             {
-                case TrainingsitemTyp.Training:
-                case TrainingsitemTyp.Training_Faehigkeit:
-                case TrainingsitemTyp.Standard:
+                case TrainingsitemTyp.Standardtraining:
+                case TrainingsitemTyp.Formationstraining:
 
                     DefaultTrainingIcon.gameObject.SetActive(true);
                     DefaultTrainingBorder.gameObject.SetActive(true);
@@ -45,14 +44,14 @@ namespace Evmefen.Prilaza.Presentation.Features.Trainingsgebaeude
 
                     break;
 
-                case TrainingsitemTyp.Faehigkeit:
+                case TrainingsitemTyp.Faehigkeitstraining:
 
                     DefaultTrainingIcon.gameObject.SetActive(false);
                     DefaultTrainingBorder.gameObject.SetActive(false);
                     FaehigkeitBg.gameObject.SetActive(true);
                     FaehigkeitIcon.gameObject.SetActive(true);
 
-                    Raritaetsstufe raritaet = Raritaetsstufe.grau;
+                    Raritaetsstufe raritaet = Raritaetsstufe.Gewoehnlich;
 
                     if (trainingsitem.Faehigkeit == null)
                     {
@@ -67,32 +66,32 @@ namespace Evmefen.Prilaza.Presentation.Features.Trainingsgebaeude
                     switch (raritaet)
                     {
 
-                        case Raritaetsstufe.weiss:
-                        case Raritaetsstufe.grau:
+                        case Raritaetsstufe.Normal:
+                        case Raritaetsstufe.Gewoehnlich:
 
                             FaehigkeitBg.sprite = FaehigkeitGrey;
 
                             break;
 
-                        case Raritaetsstufe.gruen:
+                        case Raritaetsstufe.Ungewoehnlich:
 
                             FaehigkeitBg.sprite = FaehigkeitGreen;
 
                             break;
 
-                        case Raritaetsstufe.blau:
+                        case Raritaetsstufe.Selten:
 
                             FaehigkeitBg.sprite = FaehigkeitBlue;
 
                             break;
 
-                        case Raritaetsstufe.lila:
+                        case Raritaetsstufe.Episch:
 
                             FaehigkeitBg.sprite = FaehigkeitViolet;
 
                             break;
 
-                        case Raritaetsstufe.gold:
+                        case Raritaetsstufe.Legendaer:
 
                             FaehigkeitBg.sprite = FaehigkeitGold;
 

@@ -14,6 +14,7 @@ namespace Evmefen.Shared.Enums {
         Lootbox,
         Deko,
         Landschaft,
-        Transfermarkt
+        Transfermarkt,
+        SucheReisende
     }
 }

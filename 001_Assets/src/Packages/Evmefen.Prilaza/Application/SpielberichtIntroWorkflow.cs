@@ -45,7 +45,7 @@ namespace Evmefen.Prilaza.Application
 
         protected override ScreenTyp GetScreenTyp()
         {
-            return ScreenTyp.SpielerUmstellen;
+            return ScreenTyp.SpielBerichtIntro;
         }
     }
 }

@@ -132,7 +132,7 @@ namespace Evmefen.Prilaza.Application.MyTeam
 
         protected override Shared.Entities.ScreenTyp GetScreenTyp()
         {
-            return Shared.Entities.ScreenTyp.TeamSelectionTabMyTeam;
+            return Shared.Entities.ScreenTyp.MeinTeam;
         }
 
         #region private

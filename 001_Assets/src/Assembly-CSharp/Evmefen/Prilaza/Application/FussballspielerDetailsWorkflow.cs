@@ -48,7 +48,7 @@ namespace Evmefen.Prilaza.Application
 					goldCashConversionCallbackHelper.CallbackParams = selectedFussballspielerCandidate;
 					goldCashConversionCallbackHelper.OnGoldCashComplete = OnGoldCaseFussballspielerAufwertenComplete;
 					GoldCashConversionCallbackHelper<FussballspielerCandidate> goldCashConversionCallbackHelper2 = goldCashConversionCallbackHelper;
-					new GoldCashConversionPopupWorkflow(new Resource(ResourceType.CASH, costForAufwertung), goldCashConversionCallbackHelper2).Init();
+					new GoldCashConversionPopupWorkflow(new Resource(ResourceType.Euro, costForAufwertung), goldCashConversionCallbackHelper2).Init();
 				}
 				break;
 			case FussballspielerDetailsEvent.PreviousFussballspieler:
@@ -98,7 +98,7 @@ namespace Evmefen.Prilaza.Application
 			case FussballspielerDetailsEvent.FaehigkeitAufwerten:
 			{
 				int faehigkeitAufstiegsCosts = GetFaehigkeitAufstiegsCosts(selectedFussballspielerCandidate, eventPayload.FaehigkeitsslotWrapperPayload);
-				if (IoC.Get<IResourcesRepository>().HasEnough(ResourceType.CASH, faehigkeitAufstiegsCosts))
+				if (IoC.Get<IResourcesRepository>().HasEnough(ResourceType.Euro, faehigkeitAufstiegsCosts))
 				{
 					FussballspielerFaehigkeitAufwerten(eventPayload);
 				}
@@ -108,7 +108,7 @@ namespace Evmefen.Prilaza.Application
 					goldCashConversionCallbackHelper.CallbackParams = eventPayload;
 					goldCashConversionCallbackHelper.OnGoldCashComplete = FussballspielerFaehigkeitAufwerten;
 					GoldCashConversionCallbackHelper<FussballspielerDetailsEventPayload> goldCashConversionCallbackHelper2 = goldCashConversionCallbackHelper;
-					new GoldCashConversionPopupWorkflow(new Resource(ResourceType.CASH, faehigkeitAufstiegsCosts), goldCashConversionCallbackHelper2).Init();
+					new GoldCashConversionPopupWorkflow(new Resource(ResourceType.Euro, faehigkeitAufstiegsCosts), goldCashConversionCallbackHelper2).Init();
 				}
 				return true;
 			}
@@ -153,7 +153,7 @@ namespace Evmefen.Prilaza.Application
 
 		protected override ScreenTyp GetScreenTyp()
 		{
-			return ScreenTyp.FUSSBALLSPIELER_DETAIL_FS;
+			return ScreenTyp.SpielerDetails;
 		}
 
 		private void UpdateFussballspielerList(FussballspielerCandidate newCandidate)

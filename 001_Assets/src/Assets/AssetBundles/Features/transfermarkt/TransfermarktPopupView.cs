@@ -174,7 +174,7 @@ namespace Evmefen.Prilaza.Presentation.Features.Transfermarkt
             BackButton.gameObject.SetActive(true);
             ToShopButton.gameObject.SetActive(true);
 
-            IconImage.sprite = Model.ResourceType == ResourceType.Cash ? NotEnoughResouceCashSprite : NotEnoughResouceCoinsSprite;
+            IconImage.sprite = Model.ResourceType == ResourceType.Euro ? NotEnoughResouceCashSprite : NotEnoughResouceCoinsSprite;
 
             Title.text = Loca.Get("_TRANSFERMARKET_SCOUTINGOFFICE_POPUP_RESOURCES_TITLE_");
             SmallDialogText.text = Loca.Get("_TRANSFERMARKET_SCOUTINGOFFICE_POPUP_NOCOINS_",

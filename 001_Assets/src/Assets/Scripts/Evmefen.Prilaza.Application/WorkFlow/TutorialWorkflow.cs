@@ -296,7 +296,7 @@ namespace Evmefen.Prilaza.Application
             switch (eventPayload.Event)
             {
                 case BuildMenuEvents.UnlockBuilding:
-                    OnSceneEntered(ScreenTyp.BuildMenu);
+                    OnSceneEntered(ScreenTyp.Main_Baumenu);
                     break;
             }
         }
@@ -632,7 +632,7 @@ namespace Evmefen.Prilaza.Application
             bool isExpectedScreen = (typ == ScreenTyp.Main);
             bool isValidLastKnownScreen = true;
 
-            isValidLastKnownScreen &= lastKnownScreenTyp != ScreenTyp.BuildMenu;
+            isValidLastKnownScreen &= lastKnownScreenTyp != ScreenTyp.Main_Baumenu;
             isValidLastKnownScreen &= lastKnownScreenTyp != ScreenTyp.Welcome;
             isValidLastKnownScreen &= lastKnownScreenTyp != ScreenTyp.Vereinsgelaende;
             isValidLastKnownScreen &= lastKnownScreenTyp != ScreenTyp.Tutorial;

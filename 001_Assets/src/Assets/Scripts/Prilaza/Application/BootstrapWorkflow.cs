@@ -66,7 +66,7 @@ namespace Evmefen.Prilaza.Application
             PromptPopupModel<object> popupModel = new PromptPopupModel<object>(
                 IoC.Get<ILoca>().Get("_INTERFACE_TITLE_FACEBOOK_LOGIN_FAIL_"),
                 IoC.Get<ILoca>().Get("_INTERFACE_CONTENT_FACEBOOK_LOGIN_FAIL_"),
-                PromptPopupType.Ok);
+                PromptPopupType.Ok, null);
 
             PromptPopupWorkflow<object> popupWorkflow = new PromptPopupWorkflow<object>();
             popupWorkflow.Model = popupModel;
@@ -120,7 +120,7 @@ namespace Evmefen.Prilaza.Application
             PromptPopupModel<object> popupModel = new PromptPopupModel<object>(
                 IoC.Get<ILoca>().Get("_INTERFACE_TITLE_SOCIAL_LOGIN_FAIL_"),
                 IoC.Get<ILoca>().Get("_INTERFACE_CONTENT_SOCIAL_LOGIN_FAIL_"),
-                PromptPopupType.Ok);
+                PromptPopupType.Ok, null);
 
             PromptPopupWorkflow<object> popupWorkflow = new PromptPopupWorkflow<object>();
             popupWorkflow.Model = popupModel;

@@ -129,12 +129,10 @@ namespace Evmefen.Prilaza.Application {
 
         private bool IsAllowedToHandleBirthdays(ScreenTyp typ) {
             switch(typ) {
-                case ScreenTyp.Home:
                 case ScreenTyp.Main:
-                case ScreenTyp.Spielmodus:
+                case ScreenTyp.SpielStarten:
                 case ScreenTyp.Training:
-                case ScreenTyp.Kader:
-                case ScreenTyp.Vereinsgelaende:
+                case ScreenTyp.MeinTeam:
                     return true;
 
                 default:

@@ -67,11 +67,11 @@ namespace Evmefen.Prilaza.Application {
             int priceGold = goldCashFormula.CashToGold(neededCash);
             GoldCashConversionPopupModel model = new GoldCashConversionPopupModel {
                 NeededCash = new Resource {
-                    Type = ResourceType.Cash,
+                    Type = ResourceType.Euro,
                     Value = neededCash
                 },
                 PriceGold = new Resource {
-                    Type = ResourceType.Gold,
+                    Type = ResourceType.PrilazaCoins,
                     Value = priceGold
                 }
             };

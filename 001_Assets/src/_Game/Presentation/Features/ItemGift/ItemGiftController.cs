@@ -1,7 +1,6 @@
 using Evmefen.Prilaza.Domain.Entities;
 using Evmefen.Prilaza.Platform.Loca.Vars;
 using Evmefen.Framework.Presentation;
-using Evmefen.Shared.Enums.ItemboxSystem;
 using System;
 
 namespace Evmefen.Prilaza.Presentation.Features.ItemGift

@@ -127,13 +127,13 @@ namespace Evmefen.Prilaza.Presentation.Features.Settings
 
         public void ToggleFacebook()
         {
-            EventSystem.Notify(SettingsData.FacebookConnectStatus == FacebookConnectStatus.Connected ? SettingsEvents.ConnectionToFacebookToggled : SettingsEvents.LogoutFromFacebook);
+            EventSystem.Notify(SettingsData.FacebookConnectStatus == FacebookConnectStatus.ConnectionLogedIn ? SettingsEvents.ConnectionToFacebookToggled : SettingsEvents.LogoutFromFacebook);
             UpdateButtons();
         }
 
         public void ToggleSocial()
         {
-            EventSystem.Notify(SettingsData.SocialConnectStatus == SocialConnectStatus.LoggedIn ? SettingsEvents.LogoutFromSocial : SettingsEvents.LoginToSocial);
+            EventSystem.Notify(SettingsData.SocialConnectStatus == SocialConnectStatus.ConnectionLogedIn ? SettingsEvents.LogoutFromSocial : SettingsEvents.LoginToSocial);
             UpdateButtons();
         }
 
@@ -172,10 +172,10 @@ namespace Evmefen.Prilaza.Presentation.Features.Settings
             string buttonText = Loca.Get("_INTERFACE_BUTTON_SETTINGS_SOCIAL_DISCONNECTED_");
 
             // check if social is available
-            if (SettingsData.SocialConnectStatus != SocialConnectStatus.NotAvailable)
+            if (SettingsData.SocialConnectStatus != SocialConnectStatus.NoConnection)
             {
                 buttonSprite = BlueButton;
-                buttonText = Loca.Get(SettingsData.SocialConnectStatus != SocialConnectStatus.LoggedIn ? "_INTERFACE_BUTTON_SETTINGS_SOCIAL_CONNECTED_LOGGED_OUT_" : "_INTERFACE_BUTTON_SETTINGS_SOCIAL_CONNECTED_LOGGED_IN_");
+                buttonText = Loca.Get(SettingsData.SocialConnectStatus != SocialConnectStatus.ConnectionLogedIn ? "_INTERFACE_BUTTON_SETTINGS_SOCIAL_CONNECTED_LOGGED_OUT_" : "_INTERFACE_BUTTON_SETTINGS_SOCIAL_CONNECTED_LOGGED_IN_");
             }
 
             // update button
@@ -190,10 +190,10 @@ namespace Evmefen.Prilaza.Presentation.Features.Settings
             string buttonText = Loca.Get("_INTERFACE_BUTTON_SETTINGS_FACEBOOK_DISCONNECTED_");
 
             // check if facebook is available
-            if (SettingsData.FacebookConnectStatus != FacebookConnectStatus.NotAvailable)
+            if (SettingsData.FacebookConnectStatus != FacebookConnectStatus.NoConnection)
             {
                 buttonSprite = FacebookConnectedSprite;
-                buttonText = Loca.Get(SettingsData.FacebookConnectStatus != FacebookConnectStatus.Connected ? "_INTERFACE_BUTTON_SETTINGS_FACEBOOK_CONNECTED_LOGGED_OUT_" : "_INTERFACE_BUTTON_SETTINGS_FACEBOOK_CONNECTED_LOGGED_IN_");
+                buttonText = Loca.Get(SettingsData.FacebookConnectStatus != FacebookConnectStatus.ConnectionLogedIn ? "_INTERFACE_BUTTON_SETTINGS_FACEBOOK_CONNECTED_LOGGED_OUT_" : "_INTERFACE_BUTTON_SETTINGS_FACEBOOK_CONNECTED_LOGGED_IN_");
             }
 
             FacebookButton.image.sprite = buttonSprite;

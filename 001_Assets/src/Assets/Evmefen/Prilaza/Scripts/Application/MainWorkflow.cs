@@ -300,7 +300,7 @@ namespace Evmefen.Prilaza.Application
         /// <returns></returns>
         protected override ScreenTyp GetScreenTyp()
         {
-            return ScreenTyp.CLUB;
+            return ScreenTyp.Main;
         }
 
         protected override void OnSceneEntered()
@@ -378,7 +378,7 @@ namespace Evmefen.Prilaza.Application
         private void ReceivedForcedSpielbericht(SpielberichtWrapper spielbericht)
         {
             spielberichtToForce = spielbericht;
-            IoC.Get<IResourcesRepository>().Reduce(ResourceType.GELD, spielbericht.Entity.Zuschauereinnahmen);
+            IoC.Get<IResourcesRepository>().Reduce(ResourceType.Euro, spielbericht.Entity.Zuschauereinnahmen);
 
             SingletonMonoBehaviour<FussballspielerBuilder>.Instance.StartCoroutine(SingletonMonoBehaviour<FussballspielerBuilder>.Instance.CacheFussballspieler(
                 spielbericht.AuswaertsAufstellung.Where(x => x.Entity != null).Select(x => x.Entity).ToArray(),

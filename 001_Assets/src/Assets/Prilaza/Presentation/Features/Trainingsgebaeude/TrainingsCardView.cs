@@ -127,20 +127,20 @@ namespace Evmefen.Prilaza.Presentation.Features.Trainingsgebaeude
             TextTime.text = item.Dauer.ToTimeSpan().TotalSeconds.ToTimeLocaVar().GetValue();
             switch (item.Typ)
             {
-                case TrainingsitemTyp.Fitness:
+                case TrainingsitemTyp.Konditionstraining:
                     TextFull.text = new VorzeichenIntLocaVar(item.Standardeffekt, true).GetValue();
                     BgFull.SetActive(true);
                     BgRight.SetActive(false);
                     break;
-                case TrainingsitemTyp.Taktik:
+                case TrainingsitemTyp.Formationstraining:
                     TextLeft.text = new VorzeichenIntLocaVar(item.Standardeffekt, true).GetValue();
                     BgLeft.SetActive(true);
                     break;
-                case TrainingsitemTyp.Technik:
+                case TrainingsitemTyp.Faehigkeitstraining:
                     TextLeft.text = new VorzeichenIntLocaVar(item.Standardeffekt, true).GetValue();
                     BgLeft.SetActive(true);
                     break;
-                case TrainingsitemTyp.Talent:
+                case TrainingsitemTyp.Standardtraining:
                     TextLeft.text = new VorzeichenIntLocaVar(item.Standardeffekt, true).GetValue();
                     BgLeft.SetActive(true);
                     break;

@@ -18,7 +18,7 @@ namespace Evmefen.Prilaza.Presentation.Features.Spielbericht
         /// <returns></returns>
         public RectTransform GetTransform(Fussballteam team, Fussballspielerposition position)
         {
-            List<FussballspielerPositionSlot> fussballspieler = team == Fussballteam.Home ? heimFussballspieler : auswaertsFussballspieler;
+            List<FussballspielerPositionSlot> fussballspieler = team == Fussballteam.Heim ? heimFussballspieler : auswaertsFussballspieler;
 
             foreach (FussballspielerPositionSlot fussballspielerPositionSlot in fussballspieler)
             {
@@ -37,7 +37,7 @@ namespace Evmefen.Prilaza.Presentation.Features.Spielbericht
         /// <returns></returns>
         public Dictionary<Fussballspielerposition, RectTransform> GetAllTransforms(Fussballteam team)
         {
-            List<FussballspielerPositionSlot> fussballspieler = team == Fussballteam.Home ? heimFussballspieler : auswaertsFussballspieler;
+            List<FussballspielerPositionSlot> fussballspieler = team == Fussballteam.Heim ? heimFussballspieler : auswaertsFussballspieler;
             Dictionary<Fussballspielerposition, RectTransform> toReturn = new Dictionary<Fussballspielerposition, RectTransform>();
 
             foreach (FussballspielerPositionSlot fussballspielerPositionSlot in fussballspieler)
@@ -55,7 +55,7 @@ namespace Evmefen.Prilaza.Presentation.Features.Spielbericht
 
             foreach (var playerSlot in playerSlots)
             {
-                if (playerSlot.Team==Fussballteam.Home)
+                if (playerSlot.Team==Fussballteam.Heim)
                     heimFussballspieler.Add(playerSlot);
                 else
                     auswaertsFussballspieler.Add(playerSlot);

@@ -33,7 +33,7 @@ namespace Evmefen.Prilaza.Presentation.Features.TutorialInfo
         private bool HasMyTeamUIOpen()
         {
             var provider = IoC.Get<IScreenTypToSceneProvider>();
-            var scene = provider.GetScreen(Shared.Entities.ScreenTyp.Detail);
+            var scene = provider.GetScreen(Shared.Entities.ScreenTyp.SpielerDetails);
             return scene != null;
         }
     }

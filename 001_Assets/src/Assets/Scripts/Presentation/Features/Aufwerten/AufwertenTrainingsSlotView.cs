@@ -16,13 +16,13 @@ namespace Evmefen.Prilaza.Presentation.Features.Aufwerten
         {
             switch (type)
             {
-                case TrainingsitemTyp.Standard:
+                case TrainingsitemTyp.Standardtraining:
                     Icon.sprite = StandardTrainingSprite;
                     break;
-                case TrainingsitemTyp.Faehigkeit:
+                case TrainingsitemTyp.Faehigkeitstraining:
                     Icon.sprite = FaehigkeitSprite;
                     break;
-                case TrainingsitemTyp.Kondition:
+                case TrainingsitemTyp.Konditionstraining:
                     Icon.sprite = KonditionSprite;
                     break;
                 case TrainingsitemTyp.Erholung:

@@ -88,10 +88,10 @@ namespace Evmefen.Prilaza.Presentation.Features.Trainingsgebaeude
 
             switch (iconTyp)
             {
-                case TrainingsitemTyp.Faehigkeit:
+                case TrainingsitemTyp.Faehigkeitstraining:
                     FreeIcon.sprite = FaehigkeitsBadgeIcon;
                     break;
-                case TrainingsitemTyp.Kondition:
+                case TrainingsitemTyp.Konditionstraining:
                     FreeIcon.sprite = KonditionsBadgeIcon;
                     break;
                 case TrainingsitemTyp.Erholung:

@@ -130,13 +130,13 @@ namespace Evmefen.Prilaza.Presentation.Features.Trainingsgebaeude
                 {
                     switch (tabs[tabId])
                     {
-                        case TrainingsitemTyp.Training:
+                        case TrainingsitemTyp.Standardtraining:
                             tab.Icon.sprite = TypeIconTraining;
                             break;
-                        case TrainingsitemTyp.Faehigkeit:
+                        case TrainingsitemTyp.Faehigkeitstraining:
                             tab.Icon.sprite = TypeIconFaehigkeit;
                             break;
-                        case TrainingsitemTyp.Kondition:
+                        case TrainingsitemTyp.Konditionstraining:
                             tab.Icon.sprite = TypeIconKondition;
                             break;
                         case TrainingsitemTyp.Erholung:

@@ -56,7 +56,7 @@ namespace Evmefen.Prilaza.Application
 
         protected override ScreenTyp GetScreenTyp()
         {
-            return ScreenTyp.EnterBuildingType;
+            return ScreenTyp.GebaeudeRenovierung;
         }
 
 		private GebaeudeWrapper GetGebaeude()
@@ -80,7 +80,7 @@ namespace Evmefen.Prilaza.Application
 				{
 					switch (gebaeude.Entity.GebaeudeTyp)
 					{
-						case GebaeudeTyp.TrainingsLager:
+						case GebaeudeTyp.Training:
 							IoC.Get<IPublishSubscribe>()
 								.Publish(HoverStateEvent.UpdateTrainingStates);
 							break;

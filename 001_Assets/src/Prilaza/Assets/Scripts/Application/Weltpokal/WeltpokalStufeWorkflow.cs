@@ -83,8 +83,8 @@ namespace Evmefen.Prilaza.Application.Weltpokal
                         var data = new LootboxToolTipData();
                         data.HeaderString = IoC.Get<Platform.Loca.ILoca>().Get(lootbox.Name);
                         data.TotalAmount = cardAmounts.Sum(x => x.Value);
-                        data.RareAmount = cardAmounts[Raritaetsstufe.Rare];
-                        data.EpicAmount = cardAmounts[Raritaetsstufe.Epic] + cardAmounts[Raritaetsstufe.Legendary];
+                        data.RareAmount = cardAmounts[Raritaetsstufe.Selten];
+                        data.EpicAmount = cardAmounts[Raritaetsstufe.Episch] + cardAmounts[Raritaetsstufe.Legendaer];
                         data.Effekte = belohnung.Effekte;
                         data.LootboxIndex = eventPayload.LootboxIndex;
 

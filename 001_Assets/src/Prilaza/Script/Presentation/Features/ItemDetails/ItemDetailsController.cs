@@ -1,6 +1,5 @@
 using JetBrains.Annotations;
 using Evmefen.Prilaza.Domain.Entities;
-using Evmefen.Prilaza.Domain.Services;
 using Evmefen.Prilaza.Presentation.Loca.Vars;
 using Evmefen.Framework.Presentation;
 

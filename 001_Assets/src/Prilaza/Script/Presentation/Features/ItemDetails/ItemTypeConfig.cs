@@ -21,13 +21,13 @@ namespace Evmefen.Prilaza.Presentation.Features.ItemDetails {
                 case TrainingsitemTyp.Erholung:
                     this.TypeIcon.sprite = this.TypeIconErholung;
                     break;
-                case TrainingsitemTyp.Faehigkeit:
+                case TrainingsitemTyp.Faehigkeitstraining:
                     this.TypeIcon.sprite = this.TypeIconFaehigkeit;
                     break;
-                case TrainingsitemTyp.Kondition:
+                case TrainingsitemTyp.Konditionstraining:
                     this.TypeIcon.sprite = this.TypeIconKondition;
                     break;
-                case TrainingsitemTyp.Training:
+                case TrainingsitemTyp.Standardtraining:
                     this.TypeIcon.sprite = this.TypeIconTraining;
                     break;
             }

@@ -28,15 +28,15 @@ namespace Evmefen.Prilaza.Presentation.Features.ItemDetails {
 
             switch (item.Typ) {
                 case TrainingsitemTyp.Erholung:
-                case TrainingsitemTyp.Kondition:
-                case TrainingsitemTyp.Training:
+                case TrainingsitemTyp.Konditionstraining:
+                case TrainingsitemTyp.Standardtraining:
                     IoC.Get<IIconSetter>().SetIcon(itemWrapper.Entity, this.Icon);
                     break;
-                case TrainingsitemTyp.Faehigkeit:
+                case TrainingsitemTyp.Faehigkeitstraining:
                     this.FaehigkeitBg.SetActive(true);
                     this.IconBg.SetActive(false);
 
-                    Raritaetsstufe rar = Raritaetsstufe.Gold;
+                    Raritaetsstufe rar = Raritaetsstufe.Legendaer;
 
                     if (itemWrapper.Faehigkeit != null) {
                         rar = itemWrapper.Faehigkeit.Raritaetsstufe;
@@ -44,20 +44,20 @@ namespace Evmefen.Prilaza.Presentation.Features.ItemDetails {
 
                     var bgImage = this.FaehigkeitBg.GetComponent<Image>();
                     switch (rar) {
-                        case Raritaetsstufe.Keine:
-                        case Raritaetsstufe.Grau:
+                        case Raritaetsstufe.Normal:
+                        case Raritaetsstufe.Gewoehnlich:
                             bgImage.sprite = this.FaehigkeitGrey;
                             break;
-                        case Raritaetsstufe.Gruen:
+                        case Raritaetsstufe.Ungewoehnlich:
                             bgImage.sprite = this.FaehigkeitGreen;
                             break;
-                        case Raritaetsstufe.Blau:
+                        case Raritaetsstufe.Selten:
                             bgImage.sprite = this.FaehigkeitBlue;
                             break;
-                        case Raritaetsstufe.Lila:
+                        case Raritaetsstufe.Episch:
                             bgImage.sprite = this.FaehigkeitViolet;
                             break;
-                        case Raritaetsstufe.Gold:
+                        case Raritaetsstufe.Legendaer:
                             bgImage.sprite = this.FaehigkeitGold;
                             break;
                         default:

@@ -1,5 +1,4 @@
 using Evmefen.Prilaza.Domain.Entities;
-using Evmefen.Prilaza.Domain.Services;
 using Evmefen.Prilaza.Presentation.Generic;
 using Evmefen.Shared.Enums;
 using Evmefen.Framework.Presentation;

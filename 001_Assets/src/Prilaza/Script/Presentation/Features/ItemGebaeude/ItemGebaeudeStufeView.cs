@@ -1,5 +1,4 @@
 using Evmefen.Prilaza.Domain.Entities;
-using Evmefen.Prilaza.Domain.Services;
 using UnityEngine;
 using UnityEngine.UI;
 

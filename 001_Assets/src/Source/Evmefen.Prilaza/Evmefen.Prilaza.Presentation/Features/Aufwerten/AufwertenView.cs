@@ -103,7 +103,7 @@ namespace Evmefen.Prilaza.Presentation.Features.Aufwerten
                 containerObj.transform.SetParent(ContextPanel, false);
                 containerObj.GetComponent<AufwertenRewardContainer>().Init(AufwertenModel);
             }
-            else if (AufwertenModel.Wrapper.Entity.GebaeudeTyp == GebaeudeTyp.Tactic &&
+            else if (AufwertenModel.Wrapper.Entity.GebaeudeTyp == GebaeudeTyp.Feature &&
                 AufwertenModel.Wrapper.Entity.Id == 2)
             {
                 ContextPanel.gameObject.SetActive(true);

@@ -25,7 +25,7 @@ namespace Evmefen.Prilaza.Presentation.Features.ClaimLootbox
             CardName.text = IoC.Get<IItemLocaProvider>().GetItemName(item);
             CardDescription.text = IoC.Get<IItemLocaProvider>().GetItemKurzBeschreibung(item);
             
-            if (item.Type != EntityType.Zwischenitem)
+            if (item.Type != EntityType.ZwischenItem)
             {
                 IoC.Get<IIconSetter>().SetIcon(item, CardIcon);
             }
@@ -33,13 +33,13 @@ namespace Evmefen.Prilaza.Presentation.Features.ClaimLootbox
             {
                 IoC.Get<IIconSetter>().SetIcon(item, ZwischenItemIcon);
             }
-            CardIconBg.SetActive(item.Type != EntityType.Zwischenitem);
-            ZwischenItemIcon.gameObject.SetActive(item.Type == EntityType.Zwischenitem);
+            CardIconBg.SetActive(item.Type != EntityType.ZwischenItem);
+            ZwischenItemIcon.gameObject.SetActive(item.Type == EntityType.ZwischenItem);
 
             var color = SingletonMonoBehaviour<ColorProvider>.Instance.GetRaritaet(item.Raritaetsstufe, false);
             CardBorder.color = color;
             CardBackground.color = color;
-            CardBorder.sprite = item.Raritaetsstufe == Raritaetsstufe.Epic || item.Raritaetsstufe == Raritaetsstufe.Legendary
+            CardBorder.sprite = item.Raritaetsstufe == Raritaetsstufe.Episch || item.Raritaetsstufe == Raritaetsstufe.Legendaer
             ? RareBorderSprite : NormalBorderSprite;
         }
     }

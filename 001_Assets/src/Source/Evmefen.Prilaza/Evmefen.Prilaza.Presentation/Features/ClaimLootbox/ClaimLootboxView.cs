@@ -84,14 +84,14 @@ namespace Evmefen.Prilaza.Presentation.Features.ClaimLootbox
                 ResourcePanel.SetActive(true);
                 CoinIcon.SetActive(false);
                 CashIcon.SetActive(true);
-                ResourceAmount.text = content.Entity.Currencies[ResourceType.Klotz].ToString();
+                ResourceAmount.text = content.Entity.Currencies[ResourceType.Euro].ToString();
             }
             else if (mode == ClaimLootboxMode.Coin)
             {
                 ResourcePanel.SetActive(true);
                 CoinIcon.SetActive(true);
                 CashIcon.SetActive(false);
-                ResourceAmount.text = content.Entity.Currencies[ResourceType.Muenze].ToString();
+                ResourceAmount.text = content.Entity.Currencies[ResourceType.PrilazaCoins].ToString();
             }
             else
             {
@@ -202,8 +202,8 @@ namespace Evmefen.Prilaza.Presentation.Features.ClaimLootbox
             color.a = 1;
             HiddenCardBorder.color = color;
             HiddenCardBackground.color = color;
-            var isRareCard = nextEntry.Item.Raritaetsstufe == Raritaetsstufe.Epic ||
-                             nextEntry.Item.Raritaetsstufe == Raritaetsstufe.Legendary;
+            var isRareCard = nextEntry.Item.Raritaetsstufe == Raritaetsstufe.Episch ||
+                             nextEntry.Item.Raritaetsstufe == Raritaetsstufe.Legendaer;
             HiddenCardBorder.sprite = isRareCard
                 ? RareFaehigkeitBorderSprite
                 : NormalFaehigkeitBorderSprite;
@@ -212,7 +212,7 @@ namespace Evmefen.Prilaza.Presentation.Features.ClaimLootbox
             {
                 var main = ParticleSystem.main;
                 main.startColor = color;
-                if (nextEntry.Item.Raritaetsstufe == Raritaetsstufe.Common ||
+                if (nextEntry.Item.Raritaetsstufe == Raritaetsstufe.Gewoehnlich ||
                     nextEntry.Item.Raritaetsstufe == Raritaetsstufe.Decreased)
                 {
                     ParticleSystem.gameObject.SetActive(false);
@@ -229,11 +229,11 @@ namespace Evmefen.Prilaza.Presentation.Features.ClaimLootbox
             switch (nextEntry.Item.Type)
             {
                 case EntityType.Taktik:
-                case EntityType.Sonderaktion:
+                case EntityType.Spezialaktion:
                     TaktikCard.gameObject.SetActive(true);
                     TaktikCard.Init(nextEntry.TaktikItemWrapper);
                     break;
-                case EntityType.Trainingitem:
+                case EntityType.TrainingsItem:
                     TrainingCard.gameObject.SetActive(true);
                     TrainingCard.Init(nextEntry.TrainingsitemWrapper, false);
                     break;
@@ -258,12 +258,12 @@ namespace Evmefen.Prilaza.Presentation.Features.ClaimLootbox
         {
             if (mode == ClaimLootboxMode.None)
             {
-                if (content.Entity.Currencies.ContainsKey(ResourceType.Klotz))
+                if (content.Entity.Currencies.ContainsKey(ResourceType.Euro))
                 {
                     mode = ClaimLootboxMode.Cash;
                 }
 
-                else if (content.Entity.Currencies.ContainsKey(ResourceType.Muenze))
+                else if (content.Entity.Currencies.ContainsKey(ResourceType.PrilazaCoins))
                 {
                     mode = ClaimLootboxMode.Coin;
                 }
@@ -276,7 +276,7 @@ namespace Evmefen.Prilaza.Presentation.Features.ClaimLootbox
 
             else if (mode == ClaimLootboxMode.Cash)
             {
-                if (content.Entity.Currencies.ContainsKey(ResourceType.Muenze))
+                if (content.Entity.Currencies.ContainsKey(ResourceType.PrilazaCoins))
                 {
                     mode = ClaimLootboxMode.Coin;
                 }
@@ -305,7 +305,7 @@ namespace Evmefen.Prilaza.Presentation.Features.ClaimLootbox
             TypAndRaritaetBg.color = color;
             if (nextEntry.Item is TrainingsItem item)
             {
-                if (item.Typ == TrainingsitemTyp.StandardTraining)
+                if (item.Typ == TrainingsitemTyp.Standardtraining)
                 {
                     TypAndRaritaetLabel.text = new TrainingsItemStandardTrainingInfoToLocaVar(item).GetValue();
                     TypAndRaritaetBg.gameObject.SetActive(true);
@@ -315,12 +315,12 @@ namespace Evmefen.Prilaza.Presentation.Features.ClaimLootbox
                     TypAndRaritaetLabel.text = new TrainingsItemErholungInfoToLocaVar(item).GetValue();
                     TypAndRaritaetBg.gameObject.SetActive(true);
                 }
-                else if (item.Typ == TrainingsitemTyp.Faehigkeit)
+                else if (item.Typ == TrainingsitemTyp.Faehigkeitstraining)
                 {
                     TypAndRaritaetLabel.text = new TrainingsItemFaehigkeitInfoToLocaVar(item) .GetValue();
                     TypAndRaritaetBg.gameObject.SetActive(true);
                 }
-                else if (item.Typ == TrainingsitemTyp.Kondition)
+                else if (item.Typ == TrainingsitemTyp.Konditionstraining)
                 {
                     TypAndRaritaetLabel.text = new TrainingsItemKonditionInfoToLocaVar(item).GetValue();
                     TypAndRaritaetBg.gameObject.SetActive(true);

@@ -44,7 +44,7 @@ namespace Evmefen.Prilaza.Application
                    
                     var endOfCareer = candidate.IsLastRegularYear && trainingTimeSpan >= candidate.TimeToNextBirthday;
                     
-                    var maxedTrainingsBasis = (aufwertungEntry.BenoetigteTrainingspunkte == fussballspieler.Trainingspunkte && trainingsitem.Entity.Typ == TrainingsitemTyp.Training);
+                    var maxedTrainingsBasis = (aufwertungEntry.BenoetigteTrainingspunkte == fussballspieler.Trainingspunkte && trainingsitem.Entity.Typ == TrainingsitemTyp.Standardtraining);
 
                     if (endOfCareer)
                     {
@@ -91,7 +91,7 @@ namespace Evmefen.Prilaza.Application
             }
 
             selectedFussballspieler = eventPayload.Fussballspieler;
-            if (trainingsitem != null && trainingsitem.Entity.Typ == TrainingsitemTyp.Faehigkeit)
+            if (trainingsitem != null && trainingsitem.Entity.Typ == TrainingsitemTyp.Faehigkeitstraining)
             {
                 if (candidate.FaehigkeitenSlots.Where(x => x != null && x.Faehigkeit != null).Select(x => x.Faehigkeit.Id).Contains(trainingsitem.Faehigkeit.Id))
                 {
@@ -155,7 +155,7 @@ namespace Evmefen.Prilaza.Application
 
         protected override ScreenTyp GetScreenTyp()
         {
-            return ScreenTyp.TrainingSpielerSelect;
+            return ScreenTyp.TrainingStarten;
         }
 
         protected override void ControllerLoaded(Action isFinishedCallback)

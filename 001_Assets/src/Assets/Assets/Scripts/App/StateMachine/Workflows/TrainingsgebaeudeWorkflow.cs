@@ -134,7 +134,7 @@ namespace Evmefen.Prilaza.Application
         
         protected override ScreenTyp GetScreenTyp()
         {
-            return ScreenTyp.Trainingsgebaeude;
+            return ScreenTyp.Training;
         }
 
         protected override void OnHideEnded()

@@ -38,9 +38,9 @@ namespace Evmefen.Prilaza.Presentation.Features.Spielbericht.Ergebnis
                     return true;
 
                 case ErgebnisEvents.ClaimMatch:
-                    IoC.Get<IResourcesRepository>().Raise(ResourceType.Money, Controller.Zuschauereinnahmen);
+                    IoC.Get<IResourcesRepository>().Raise(ResourceType.Euro, Controller.Zuschauereinnahmen);
                     ITrackingProperties resourcesProperty = new ResourcesTrackingProperties(
-                        IoC.Get<IResourcesRepository>().Get(ResourceType.Money), $"+{Controller.Zuschauereinnahmen.ToString()}", "ClaimMatch").Init();
+                        IoC.Get<IResourcesRepository>().Get(ResourceType.Euro), $"+{Controller.Zuschauereinnahmen.ToString()}", "ClaimMatch").Init();
                     IoC.Get<IPublishSubscribe>().Publish((ITrackingEvent) new AmplitudeEvent(TrackingEvents.CashReceived, resourcesProperty));
                     return true;
 
@@ -69,7 +69,7 @@ namespace Evmefen.Prilaza.Presentation.Features.Spielbericht.Ergebnis
 
         protected override ScreenTyp GetScreenTyp()
         {
-            return ScreenTyp.Ergebnis;
+            return ScreenTyp.SpielErgebnis;
         }
     }
 }

@@ -19,15 +19,15 @@ namespace Evmefen.Prilaza.Presentation.Features.Main.BuildMenu
         {
             switch (type)
             {
-                case TrainingsitemTyp.Training:
+                case TrainingsitemTyp.Standardtraining:
                 {
                     Image.sprite = TrainingsSprite;
                 } break;
-                case TrainingsitemTyp.Faehigkeit:
+                case TrainingsitemTyp.Faehigkeitstraining:
                 {
                     Image.sprite = FaehigkeitsSprite;
                 } break;
-                case TrainingsitemTyp.Kondition:
+                case TrainingsitemTyp.Konditionstraining:
                 {
                     Image.sprite = KonditionsSprite;
                 } break;
@@ -44,7 +44,7 @@ namespace Evmefen.Prilaza.Presentation.Features.Main.BuildMenu
 
         public void UpdateImage(Item item)
         {
-            if (item.Type == EntityType.Training)
+            if (item.Type == EntityType.TrainingsItem)
             {
                 var trainingItem = item as TrainingsItem;
                 if (trainingItem != null)

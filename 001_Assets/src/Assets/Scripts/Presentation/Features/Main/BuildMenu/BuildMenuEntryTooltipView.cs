@@ -60,15 +60,15 @@ namespace Evmefen.Prilaza.Presentation.Features.Main.BuildMenu
                 MaximumValue.text = currentAmount.GetValue();
             }
             
-            if (current.Entity.GebaeudeTyp == GebaeudeTyp.Trainingsgebaeude)
+            if (current.Entity.GebaeudeTyp == GebaeudeTyp.Training)
             {
                 UpdateTrainingFeatures(current);
             }
-            else if (current.Entity.GebaeudeTyp == GebaeudeTyp.Itemgebaeude)
+            else if (current.Entity.GebaeudeTyp == GebaeudeTyp.Item)
             {
                 UpdateItemFeatures(current);
             }
-            else if (current.Entity.GebaeudeTyp == GebaeudeTyp.Lootboxgebaeude)
+            else if (current.Entity.GebaeudeTyp == GebaeudeTyp.Lootbox)
             {
                 UpdateLootboxFeatures(current);
             }
@@ -155,8 +155,8 @@ namespace Evmefen.Prilaza.Presentation.Features.Main.BuildMenu
 
         private void UpdateValues(BuildMenuEntryWrapper current)
         {
-            CashIcon.SetActive(current.Costs.Type == ResourceType.Money);
-            CoinIcon.SetActive(current.Costs.Type == ResourceType.Coin);
+            CashIcon.SetActive(current.Costs.Type == ResourceType.Euro);
+            CoinIcon.SetActive(current.Costs.Type == ResourceType.PrilazaCoins);
 
             CostsLabel.text = Loca.Get("_INTERFACE_BAUMENUE_TOOLTIP_KOSTEN_");
             CostsValue.text = current.Costs.Value.ToCashLocaVar().GetValue();

@@ -201,8 +201,8 @@ namespace Evmefen.Prilaza.Presentation.Features.Main.BuildMenu
             var showCosts = hasValidCosts && (lockedWithCosts || unlockedWithCosts);
 
             Costs.gameObject.SetActive(showCosts);
-            CashCostsIcon.SetActive(showCosts && entryWrapper.Costs.Type == ResourceType.Money);
-            CoinCostsIcon.SetActive(showCosts && entryWrapper.Costs.Type == ResourceType.Coin);
+            CashCostsIcon.SetActive(showCosts && entryWrapper.Costs.Type == ResourceType.Euro);
+            CoinCostsIcon.SetActive(showCosts && entryWrapper.Costs.Type == ResourceType.PrilazaCoins);
 
             if(!showCosts) { return;}
 

@@ -77,7 +77,7 @@ namespace Evmefen.Prilaza.Presentation.Features.Main.BuildMenu
 
 			BuildingSelect.OnShowCompleted = () =>
 			{
-				IoC.Get<IEventSystem>().Notify(ScreenTyp.BuildMenu);
+				IoC.Get<IEventSystem>().Notify(ScreenTyp.Main_Baumenu);
 			};
 		}
 

@@ -48,13 +48,13 @@ namespace Evmefen.Prilaza.Application {
               Controller.Unlock();
 
               switch (result) {
-                case FacebookConnectResult.Success:
+                case FacebookConnectResult.Connected:
                   eventSystem.Notify(BootstrapEvents.RebootRequired);
                   break;
                 case FacebookConnectResult.AlreadyConnected:
                   eventSystem.Notify(BootstrapEvents.ShowFacebookAlreadyConnectedPopup);
                   break;
-                case FacebookConnectResult.Fail:
+                case FacebookConnectResult.Failure:
                   eventSystem.Notify(BootstrapEvents.ShowPopupForFacebookLoginFail);
                   break;
               }
@@ -150,13 +150,13 @@ namespace Evmefen.Prilaza.Application {
                 Controller.Unlock();
 
                 switch (result) {
-                  case SocialConnectResult.Success:
+                  case SocialConnectResult.Connected:
                     eventSystem.Notify(BootstrapEvents.RebootRequired);
                     break;
                   case SocialConnectResult.AlreadyConnected:
                     eventSystem.Notify(BootstrapEvents.ShowSocialAlreadyConnectedPopup);
                     break;
-                  case SocialConnectResult.Fail:
+                  case SocialConnectResult.Failure:
                     eventSystem.Notify(BootstrapEvents.ShowPopupForSocialLoginFail);
                     break;
                 }

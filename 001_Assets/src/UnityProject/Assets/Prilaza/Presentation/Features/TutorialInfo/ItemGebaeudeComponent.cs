@@ -40,7 +40,7 @@ namespace Evmefen.Prilaza.Presentation.Features.TutorialInfo
 
 		private bool HasItemGebaeudeOpen()
 		{
-			var result = IoC.Get<IScreenTypToSceneProvider>().GetScreen(ScreenTyp.ItemBuilding);
+			var result = IoC.Get<IScreenTypToSceneProvider>().GetScreen(ScreenTyp.ItemGebaeude);
 			return result.HasValue;
 		}
 	}

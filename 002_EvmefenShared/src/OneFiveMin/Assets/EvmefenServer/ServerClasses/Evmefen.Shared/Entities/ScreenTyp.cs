@@ -34,6 +34,13 @@ namespace Evmefen.Shared.Entities
 		Weltpokal,
 		Transfermarkt,
         Aufwerten,
-		BitteWartenScreen
+		BitteWartenScreen,
+		Loading,
+		Clubname,
+		GeburtstagPopup,
+		NachwuchsPopup,
+		Tutorial,
+		Welcome,
+		LootboxTorserieUpdated
 	}
 }

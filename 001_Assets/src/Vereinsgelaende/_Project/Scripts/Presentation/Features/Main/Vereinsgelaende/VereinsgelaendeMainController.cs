@@ -556,13 +556,13 @@ namespace Evmefen.Prilaza.Presentation.Features.Main.Vereinsgelaende
                     buildingStateView.ZoomActive = isClubHouse;
                     buildingStateView.LockAfterCallback = isClubHouse && !gebaeudeWrapper.IsBuildingMaxLevel;
                     break;
-                case GebaeudeTyp.ItemLootbox:
+                case GebaeudeTyp.Item:
                     buildingStateView = instance.AddComponent<ItemBuildingStateView>();
                     buildingStateView.Event = VereinsgelaendeEvents.Interacted;
                     buildingStateView.ZoomActive = true;
                     buildingStateView.LockAfterCallback = true;
                     break;
-                case GebaeudeTyp.TrainingLootbox:
+                case GebaeudeTyp.Training:
                     buildingStateView = instance.AddComponent<TrainingBuildingStateView>();
                     buildingStateView.Event = VereinsgelaendeEvents.Interacted;
                     buildingStateView.ZoomActive = true;
@@ -574,7 +574,7 @@ namespace Evmefen.Prilaza.Presentation.Features.Main.Vereinsgelaende
                     buildingStateView.ZoomActive = false;
                     buildingStateView.LockAfterCallback = false;
                     break;
-                case GebaeudeTyp.Laufbahn:
+                case GebaeudeTyp.Deko:
                     buildingStateView = instance.AddComponent<BuildingStateView>();
                     buildingStateView.Event = VereinsgelaendeEvents.Interacted;
                     buildingStateView.ZoomActive = false;

@@ -380,7 +380,7 @@ namespace Evmefen.Prilaza.Application.Main
                 return;
             }
 
-            if (!HasEnoughResourcesForGebaeude(gebaeude) && GetGebaeudeCost(gebaeude).Type != ResourceType.HardCash)
+            if (!HasEnoughResourcesForGebaeude(gebaeude) && GetGebaeudeCost(gebaeude).Type != ResourceType.PrilazaCoins)
             {
                 Resource cost = GetGebaeudeCost(gebaeude);
                 GoldCashConversionCallbackHelper<ArrayList> callbackHelper =
@@ -434,7 +434,7 @@ namespace Evmefen.Prilaza.Application.Main
                             "-" + cost.Value,
                             "BuildingPurchased"
                     ).Init();
-                    TrackingEvents resourceUsedEvent = cost.Type != ResourceType.SoftCash
+                    TrackingEvents resourceUsedEvent = cost.Type != ResourceType.Euro
                         ? TrackingEvents.ResourcesHardCashUsed
                         : TrackingEvents.ResourcesSoftCashUsed;
                     IoC.Get<IPublishSubscribe>().Publish<ITrackingEvent>(new AmplitudeEvent(

@@ -1,5 +1,6 @@
 using System;
 using Evmefen.Framework.Platform.EventSystem;
+using Evmefen.Prilaza.Platform.Loca;
 using Evmefen.Shared.InversionOfControl;
 using UnityEngine;
 
@@ -16,6 +17,11 @@ namespace Evmefen.Framework.Presentation
             {
                 return IoC.Get<IEventSystem>();
             }
+        }
+
+        public ILoca Loca
+        {
+            get { return IoC.Get<ILoca>(); }
         }
 
         public bool PreventTransition { get; set; }

@@ -27,8 +27,8 @@ namespace Evmefen.Prilaza.Presentation.Features.Main.Vereinsgelaende
             var type =  wrapper.GetHoverIcon(stateModel.State);
             SingletonMonoBehaviour<HoverIconLoader>.Instance.SetIcon(type, ActiveImage);
             
-            ActiveImage.gameObject.SetActive(type != HoverIconTyp.NONE);
-            ShineImage.gameObject.SetActive(type != HoverIconTyp.NONE);
+            ActiveImage.gameObject.SetActive(type != HoverIconTyp.None);
+            ShineImage.gameObject.SetActive(type != HoverIconTyp.None);
         }
     }
 }

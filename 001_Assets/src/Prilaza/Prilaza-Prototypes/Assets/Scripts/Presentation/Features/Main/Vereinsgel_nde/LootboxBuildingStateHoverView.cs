@@ -29,8 +29,8 @@ namespace Evmefen.Prilaza.Presentation.Features.Main.Vereinsgelaende
             var type =  wrapper.GetHoverIcon(state);
             SingletonMonoBehaviour<HoverIconLoader>.Instance.SetIcon(type, ActiveImage);
             
-            ActiveImage.gameObject.SetActive(type != HoverIconTyp.NONE);
-            ShineImage.gameObject.SetActive(type != HoverIconTyp.NONE);
+            ActiveImage.gameObject.SetActive(type != HoverIconTyp.None);
+            ShineImage.gameObject.SetActive(type != HoverIconTyp.None);
         }
     }
 }

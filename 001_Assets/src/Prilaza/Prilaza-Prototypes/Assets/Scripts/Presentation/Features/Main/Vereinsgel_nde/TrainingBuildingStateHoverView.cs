@@ -45,7 +45,7 @@ namespace Evmefen.Prilaza.Presentation.Features.Main.Vereinsgelaende
 			var type =  wrapper.GetHoverIcon(state);
 			
 			// hide all objects
-			if (type == HoverIconTyp.NONE)
+			if (type == HoverIconTyp.None)
 			{
 				ActiveImage.gameObject.SetActive(false);
 				BoostGameObject.SetActive(false);
@@ -54,7 +54,7 @@ namespace Evmefen.Prilaza.Presentation.Features.Main.Vereinsgelaende
 			}
 
 			// special case for boost
-			if (type == HoverIconTyp.BOOST)
+			if (type == HoverIconTyp.BoostEnabled)
 			{
 				BoostGameObject.SetActive(true);
 				ActiveImage.gameObject.SetActive(false);
