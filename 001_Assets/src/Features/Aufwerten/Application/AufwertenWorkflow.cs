@@ -13,7 +13,6 @@ using System;
 using System.Collections.Generic;
 using Evmefen.Framework.Platform;
 using Evmefen.Shared.PublishSubscribe;
-using Evmefen.Shared.PublishSubscribe.Extensions;
 
 namespace Evmefen.Prilaza.Application
 {

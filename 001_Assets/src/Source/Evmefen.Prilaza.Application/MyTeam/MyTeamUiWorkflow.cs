@@ -6,7 +6,6 @@ using Evmefen.Prilaza.Domain.Entities.FussballspielerDisabled;
 using Evmefen.Prilaza.Domain.Repositories;
 using Evmefen.Prilaza.Domain.Repositories.Contracts;
 using Evmefen.Prilaza.Domain.Repositories.Contracts.Clubname;
-using Evmefen.Prilaza.Domain.Services;
 using Evmefen.Prilaza.Presentation.Features.Fusssballspieler;
 using Evmefen.Prilaza.Presentation.Features.FusssballspielerDetails;
 using Evmefen.Prilaza.Presentation.MyTeamUi;

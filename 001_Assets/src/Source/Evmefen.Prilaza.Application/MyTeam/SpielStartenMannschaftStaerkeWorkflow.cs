@@ -1,6 +1,5 @@
 using Evmefen.Prilaza.Domain.Entities;
 using Evmefen.Prilaza.Domain.Repositories.Contracts;
-using Evmefen.Prilaza.Domain.Services;
 using Evmefen.Prilaza.Presentation.MyTeamUi;
 using Evmefen.Framework.Platform.EventSystem;
 using Evmefen.Shared.InversionOfControl;

@@ -1,5 +1,4 @@
 using Evmefen.Prilaza.Domain.Entities;
-using Evmefen.Prilaza.Domain.Handler.DataHolder;
 using Evmefen.Framework.Presentation;
 using Evmefen.Shared.InversionOfControl;
 using Evmefen.Prilaza.Presentation.Loca;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Evmefen.Prilaza.Domain.Entities;
-using Evmefen.Prilaza.Domain.Handler.DataHolder;
 using Evmefen.Prilaza.Platform.Loca;
 using Evmefen.Prilaza.Platform.Loca.Vars;
 using Evmefen.Prilaza.Presentation.Loca.Vars;

@@ -9,7 +9,6 @@ using Evmefen.Framework.Platform.Extensions;
 using Evmefen.Prilaza.Domain.Entities;
 using Evmefen.Prilaza.Presentation.Features.ItemDetails;
 using Evmefen.Shared.Entities.Items;
-using Evmefen.Prilaza.Presentation.Generic.Entities;
 using Evmefen.Prilaza.Presentation.Features.IngameShopItemDetail;
 
 namespace Evmefen.Prilaza.Presentation.Features.IngameShop {

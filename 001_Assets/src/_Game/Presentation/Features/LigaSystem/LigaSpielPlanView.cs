@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace Evmefen.Prilaza.Presentation.Features.LigaSystem
+{
+	public class LigaSpielPlanView : MonoBehaviour
+	{
+	}
+}
