@@ -25,7 +25,7 @@ namespace Evmefen.Prilaza.Application
         {
             switch (eventPayload.Event)
             {
-                case NachwuchsPopupEvents.WorkflowStart:
+                case NachwuchsPopupEvents.ShowFussballspielerPromotionCard:
                 {
                     new FussballspielerPromotionWorkflow(familyContainer.Son).Init();
                     Exit();

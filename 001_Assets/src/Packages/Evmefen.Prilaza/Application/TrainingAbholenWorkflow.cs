@@ -28,7 +28,7 @@ namespace Evmefen.Prilaza.Application
         {
             switch (eventPayload.Event)
             {
-                case TrainingAbholenPayloadEvent.AbholenFussballspieler:
+                case TrainingAbholenPayloadEvent.Abholen:
                     IoC.Get<ITrainingsRepository>().GiveReward(eventPayload.Fussballspieler.Entity.Id, this.trainingsitem);
                     this.Controller.AbholenFussballspieler(eventPayload);
 

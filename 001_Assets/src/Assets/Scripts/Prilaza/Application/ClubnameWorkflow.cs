@@ -37,7 +37,7 @@ namespace Evmefen.Prilaza.Application
 
         private void SetClubnameCallback(SetClubnameResult setClubnameResult)
         {
-            if (setClubnameResult == SetClubnameResult.Success)
+            if (setClubnameResult == SetClubnameResult.ClubnameChanged)
             {
                 this.Exit();
             }

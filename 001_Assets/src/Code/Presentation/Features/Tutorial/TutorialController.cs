@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Evmefen.Prilaza.Platform;
-using Evmefen.Prilaza.Presentation.Features.StadtView;
 using Evmefen.Prilaza.Presentation.Features.TutorialInfo;
 using Evmefen.Prilaza.Presentation.Features.Weltpokal;
 using Evmefen.Shared.Entities;

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Evmefen.Prilaza.Presentation.Features.StadtView;
 using Evmefen.Prilaza.Presentation.Features.Weltpokal;
 using Evmefen.Shared.Entities.Tutorial;
 using TMPro;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Evmefen.Framework.Platform.EventSystem;
-using Evmefen.Prilaza.Presentation.Features.StadtView;
 using Evmefen.Prilaza.Presentation.Features.Weltpokal;
 using Evmefen.Shared.Entities.Tutorial;
 using Evmefen.Shared.InversionOfControl;

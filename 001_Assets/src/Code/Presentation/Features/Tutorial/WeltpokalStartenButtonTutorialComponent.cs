@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Evmefen.Prilaza.Presentation.Features.StadtView;
 using Evmefen.Prilaza.Presentation.Features.Weltpokal;
 using Evmefen.Shared.Entities.Tutorial;
 using UnityEngine;
@@ -18,7 +17,7 @@ namespace Evmefen.Prilaza.Presentation.Features.TutorialInfo
                 this.ResetComponent();
                 return;
             }
-            if (weltpokal.WeltpokalSaisonAbschliessenStatus != Shared.Entities.Weltpokal.WeltpokalSaisonAbschliessenStatus.StandardOderNichtMehrWeiterspielen)
+            if (weltpokal.WeltpokalSaisonAbschliessenStatus != WeltpokalSaisonAbschliessenStatus.Ok)
             {
                 this.BuildComponent(schritt);
             }

@@ -180,7 +180,7 @@ namespace Evmefen.Prilaza.Application.MyTeam
 
         public bool IsHandled(DragControllerEvents eventPayload)
         {
-            if (eventPayload == DragControllerEvents.End)
+            if (eventPayload == DragControllerEvents.EndDrag)
             {
                 Controller.Spielfeld.EndDrag();
             }

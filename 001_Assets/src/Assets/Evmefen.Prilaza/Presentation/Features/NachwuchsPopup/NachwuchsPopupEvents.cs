@@ -2,7 +2,9 @@ namespace Evmefen.Prilaza.Presentation.Features.NachwuchsPopup
 {
     public enum NachwuchsPopupEvents
     {
-        ShowFussballspielerPromotionCard
+        ShowFussballspielerPromotionCard,
+        NachwuchsspielerClaimed,
+        NachwuchsspielerClaimCompleted
     }
 
     public class NachwuchsPopupEventsPayload

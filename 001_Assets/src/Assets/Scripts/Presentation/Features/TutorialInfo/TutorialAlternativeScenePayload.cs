@@ -24,7 +24,7 @@ namespace Evmefen.Prilaza.Presentation.Features.TutorialInfo
         {
             get
             {
-                return ClientEvent.CloseAlternativeTutorialScene;
+                return ClientEvent.TutorialAlternativeSceneClosed;
             }
         }
     }

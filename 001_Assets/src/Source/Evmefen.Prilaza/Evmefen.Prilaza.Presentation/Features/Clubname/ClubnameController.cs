@@ -3,7 +3,6 @@ using Evmefen.Prilaza.Platform.Loca;
 using Evmefen.Prilaza.Presentation.Loca.Vars;
 using Evmefen.Framework.Platform.EventSystem;
 using Evmefen.Framework.Presentation;
-using Evmefen.Shared.Enums;
 using Evmefen.Shared.InversionOfControl;
 
 namespace Evmefen.Prilaza.Presentation.Features.Clubname
@@ -22,8 +21,8 @@ namespace Evmefen.Prilaza.Presentation.Features.Clubname
         {
             switch (setClubnameResult)
             {
-                case SetClubnameResult.Success:
-                case SetClubnameResult.UnknownError:
+                case SetClubnameResult.ClubnameChanged:
+                case SetClubnameResult.ErrorUnknown:
                     break;
                 case SetClubnameResult.ErrorTooShort:
                     view.DisplayError(Localization.Get("_INTERFACE_CONTENT_CLUBNAME_SETZEN_ZU_KURZ_", clubnameModel.MinNameLength.ToIntLocaVar()));

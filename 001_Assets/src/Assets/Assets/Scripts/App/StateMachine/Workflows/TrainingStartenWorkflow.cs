@@ -181,7 +181,7 @@ namespace Evmefen.Prilaza.Application
         private void FussballspielerRemoved(FussballspielerRemovedEventData eventData)
         {
             var fussballspielerMultiselectEvents = eventData.Event;
-            if (fussballspielerMultiselectEvents != FussballspielerEvents.BoostenAbbrechen)
+            if (fussballspielerMultiselectEvents != FussballspielerEvents.FussballspielerRemoved)
                 return;
 
             this.RemoveFromTrainingStarten(eventData.RemovedPlayers);

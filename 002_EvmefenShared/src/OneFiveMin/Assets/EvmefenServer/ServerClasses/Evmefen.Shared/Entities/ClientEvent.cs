@@ -14,6 +14,8 @@ namespace Evmefen.Shared.Entities
 		KlaerungWeltpokalVerbleibendeSpiele,
 		KlaerungWeltpokalPunkte,
 		KlaerungWeltpokalBelohnung,
-		TutorialAlternativeSceneClosed
+		TutorialAlternativeSceneClosed,
+		TutorialStepFinish,
+		CloseTutorial
 	}
 }

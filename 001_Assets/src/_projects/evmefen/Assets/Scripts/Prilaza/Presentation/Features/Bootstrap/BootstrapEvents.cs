@@ -5,6 +5,7 @@ namespace Evmefen.Prilaza.Presentation.Features.Bootstrap
         RebootRequired, RebootRequiredProcessed, ShowFacebookAlreadyConnectedPopup, ShowPopupForFacebookLoginFailOnStartup, ShowPopupForFacebookLoginFail, 
         ShowPopupForGuestLoginFail, CheckIfContinueLocal, CheckIfContinueExisitingFacebookAccount, ReConnectWithFacebook,
         ShowSocialAlreadyConnectedPopup, ShowPopupForSocialLoginFailOnStartup, ShowPopupForSocialLoginFail, 
-		CheckIfContinueExisitingSocialAccount, ReConnectWithSocial, IsPaymentInProgress
+		CheckIfContinueExisitingSocialAccount, ReConnectWithSocial, IsPaymentInProgress,
+        BootstrapFinished
     }
 }
