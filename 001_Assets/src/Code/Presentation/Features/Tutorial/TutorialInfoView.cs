@@ -1,5 +1,4 @@
 using Evmefen.Framework.Presentation;
-using TMPro;
 using UnityEngine;
 
 namespace Evmefen.Prilaza.Presentation.Features.TutorialInfo

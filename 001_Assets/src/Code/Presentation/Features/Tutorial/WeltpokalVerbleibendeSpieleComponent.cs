@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Evmefen.Prilaza.Presentation.Features.Weltpokal;
 using Evmefen.Shared.Entities.Tutorial;
-using TMPro;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 

@@ -7,7 +7,6 @@ namespace Evmefen.Prilaza.Presentation.Features.Freischaltung
     using Evmefen.Framework.Presentation;
     using Evmefen.Shared.InversionOfControl;
 
-    using SecuredObscuredData;
 
     using UnityEngine;
     using UnityEngine.UI;
