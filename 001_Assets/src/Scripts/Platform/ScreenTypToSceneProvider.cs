@@ -1,7 +1,6 @@
 namespace Evmefen.Prilaza.Platform
 {
     using System.Collections.Generic;
-    using Domain.Providers.Contracts;
     using Shared.Entities;
     using UnityEngine.SceneManagement;
 

@@ -98,7 +98,7 @@ namespace Evmefen.Framework.Platform.Settings
 
         private string GetPersistentFilePath()
         {
-            string persistentFilePath = Path.Combine(Application.persistentDataPath, fileName + ".txt");
+            string persistentFilePath = Path.Combine(UnityEngine.Application.persistentDataPath, fileName + ".txt");
             if (!System.IO.Directory.Exists(Path.GetDirectoryName(persistentFilePath)))
             {
                 System.IO.Directory.CreateDirectory(Path.GetDirectoryName(persistentFilePath));

@@ -1,6 +1,4 @@
 using System;
-// ReSharper disable once RedundantUsingDirective
-using Coffee.UIEffects;
 using Evmefen.Prilaza.Domain;
 using Evmefen.Prilaza.Domain.Entities;
 using Evmefen.Prilaza.Domain.Repositories;

@@ -33,6 +33,7 @@ namespace Evmefen.Shared.Entities
 		ItemGebaeude,
 		Weltpokal,
 		Transfermarkt,
-        Aufwerten
+        Aufwerten,
+        TournamentOverview
 	}
 }
