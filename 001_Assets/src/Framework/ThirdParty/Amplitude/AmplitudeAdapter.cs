@@ -84,7 +84,7 @@ namespace Evmefen.Framework.Platform.ThirdParty.Amplitude
                 return;
             }
 
-            Debug.Log("Amplitude (user " + this.userId + "): " + line);
+            Debug.Log("Amplitude" + (this.userId == null ? string.Empty : " (user " + this.userId + ")") + ": " + line);
         }
 
         private static string Format(IDictionary<string, object> properties)
