@@ -37,14 +37,14 @@ namespace Evmefen.Prilaza.Platform.Logging.TrackingProperties
             properties.Add("Tore Heimteam", spielbericht.HeimTore);
             properties.Add("Tore Gastteam", spielbericht.AuswaertsTore);
 
-            properties.Add("Anzahl Chancen Heimteam", spielbericht.Events.Count(x => x.Spielzug == Shared.Enums.Spielzug.Heim));
-            properties.Add("Anzahl Chancen Gastteam", spielbericht.Events.Count(x => x.Spielzug == Shared.Enums.Spielzug.Auswaerts));
+            properties.Add("Anzahl Chancen Heimteam", spielbericht.Events.Count(x => x.Spielzug == Shared.Enums.Spielzug.HeimSpielzug));
+            properties.Add("Anzahl Chancen Gastteam", spielbericht.Events.Count(x => x.Spielzug == Shared.Enums.Spielzug.AuswaertsSpielzug));
 
-            properties.Add("Gelbe Karten Heimteam", spielbericht.Events.SelectMany(x => x.Phases.Where(y => y.Karte == Shared.Enums.KartenTyp.GelberKarte)).Count());
-            properties.Add("Rote Karten Heimteam", spielbericht.Events.SelectMany(x => x.Phases.Where(y => y.Karte == Shared.Enums.KartenTyp.RoterKarte)).Count());
+            properties.Add("Gelbe Karten Heimteam", spielbericht.Events.SelectMany(x => x.Phases.Where(y => y.Karte == Shared.Enums.KartenTyp.AngreiferGelbeKarte)).Count());
+            properties.Add("Rote Karten Heimteam", spielbericht.Events.SelectMany(x => x.Phases.Where(y => y.Karte == Shared.Enums.KartenTyp.AngreiferRoteKarte)).Count());
 
-            properties.Add("Gelbe Karten Gastteam", spielbericht.Events.SelectMany(x => x.Phases.Where(y => y.Karte == Shared.Enums.KartenTyp.GelbRoterKarte)).Count());
-            properties.Add("Rote Karten Gastteam", spielbericht.Events.SelectMany(x => x.Phases.Where(y => y.Karte == Shared.Enums.KartenTyp.ZweiteGelbekarte)).Count());
+            properties.Add("Gelbe Karten Gastteam", spielbericht.Events.SelectMany(x => x.Phases.Where(y => y.Karte == Shared.Enums.KartenTyp.VerteidigerGelbeKarte)).Count());
+            properties.Add("Rote Karten Gastteam", spielbericht.Events.SelectMany(x => x.Phases.Where(y => y.Karte == Shared.Enums.KartenTyp.VerteidigerRoteKarte)).Count());
 
             properties.Add("Teamname Heim", spielbericht.HeimTeamName);
             properties.Add("Teamname Gast", spielbericht.AuswaertsTeamName);

@@ -24,7 +24,7 @@ namespace Evmefen.Prilaza.Platform.Logging.TrackingProperties
             if(resource != null)
             {
                 properties.Add("Player Currency Amount", resource.Value);
-                properties.Add("Player Currency Type", resource.Type == Shared.Enums.ResourceType.HC? "HC":"SC");
+                properties.Add("Player Currency Type", resource.Type == Shared.Enums.ResourceType.PrilazaCoins? "HC":"SC");
             }
             
             properties.Add("Player Position General", new FussballspielerLocaProvider().GetMannschaftsteilDefaultLanguage(candidate.Entity.Position.GetMannschaftsteil(), true));

@@ -37,12 +37,12 @@ namespace Evmefen.Prilaza.Platform.Logging.TrackingProperties
             properties.Add("Transaction Id", product.transactionID);
             if (coinsAmount > 0)
             {
-                properties.Add("Ingame Currency Type", ResourceType.HC);
+                properties.Add("Ingame Currency Type", ResourceType.PrilazaCoins);
                 properties.Add("Ingame Currency Amount", coinsAmount);
             }
             else if (cashAmount > 0)
             {
-                properties.Add("Ingame Currency Type", ResourceType.SC);
+                properties.Add("Ingame Currency Type", ResourceType.Euro);
                 properties.Add("Ingame Currency Amount", cashAmount);
             }
 

@@ -49,12 +49,12 @@ namespace Evmefen.Prilaza.Platform.Logging.TrackingProperties
 
             if (coinAmount > 0)
             {
-                properties.Add("Ingame Currency Type", ResourceType.HC);
+                properties.Add("Ingame Currency Type", ResourceType.PrilazaCoins);
                 properties.Add("Ingame Currency Amount", coinAmount);
             }
             else if (cashAmount > 0)
             {
-                properties.Add("Ingame Currency Type", ResourceType.SC);
+                properties.Add("Ingame Currency Type", ResourceType.Euro);
                 properties.Add("Ingame Currency Amount", cashAmount);
             }
 
