@@ -31,7 +31,7 @@ namespace Evmefen.Prilaza.Platform
         private void HandleSpecialOfferPurchase(string storeId)
         {
             var specialOfferRepository = IoC.Get<ISpecialOfferRepository>();
-            specialOfferRepository.PurchaseSpecialOffer(storeId);
+            specialOfferRepository.PurchaseSpecialOffer(storeId, wrapper => { });
         }
     }
 }
