@@ -1,8 +1,4 @@
 using System;
-<<<<<<< HEAD
-// ReSharper disable once RedundantUsingDirective
-=======
->>>>>>> platform
 using Evmefen.Prilaza.Domain;
 using Evmefen.Prilaza.Domain.Entities;
 using Evmefen.Prilaza.Domain.Repositories;
