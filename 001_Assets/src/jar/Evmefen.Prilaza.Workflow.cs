@@ -40,27 +40,27 @@ namespace Evmefen.Prilaza.Application
 	        int clublevel = IoC.Get<IClublevelRepository>().Get();
 	        if (clublevel >= 2)
 	        {
-	            Social.UnlockAchievement(Achievements.Verein_Level_2);
+	            Social.UnlockAchievement(Achievements.ClublevelReached2);
 	        }
 
 	        if (clublevel >= 5)
 	        {
-	            Social.UnlockAchievement(Achievements.Verein_Level_5);
+	            Social.UnlockAchievement(Achievements.ClublevelReached5);
 	        }
 
 	        if (clublevel >= 10)
 	        {
-	            Social.UnlockAchievement(Achievements.Verein_Level_10);
+	            Social.UnlockAchievement(Achievements.ClublevelReached10);
 	        }
 
 	        if (clublevel >= 15)
 	        {
-	            Social.UnlockAchievement(Achievements.Verein_Level_15);
+	            Social.UnlockAchievement(Achievements.ClublevelReached15);
 	        }
 
 	        if (clublevel >= 20)
 	        {
-	            Social.UnlockAchievement(Achievements.Verein_Level_20);
+	            Social.UnlockAchievement(Achievements.ClublevelReached20);
 	        }
 	    }
 
@@ -74,7 +74,7 @@ namespace Evmefen.Prilaza.Application
 
 		private void HandleAchievementEvents(ClublevelRepositoryEvents events)
 		{
-		    if (events != ClublevelRepositoryEvents.Update)
+		    if (events != ClublevelRepositoryEvents.ClublevelChanged)
 		    {
 		        return;
 		    }
@@ -83,23 +83,23 @@ namespace Evmefen.Prilaza.Application
 		    {
 
 		        case 2:
-		            Social.UnlockAchievement(Achievements.Verein_Level_2);
+		            Social.UnlockAchievement(Achievements.ClublevelReached2);
 		            break;
 
 		        case 5:
-		            Social.UnlockAchievement(Achievements.Verein_Level_5);
+		            Social.UnlockAchievement(Achievements.ClublevelReached5);
 		            break;
 
 		        case 10:
-		            Social.UnlockAchievement(Achievements.Verein_Level_10);
+		            Social.UnlockAchievement(Achievements.ClublevelReached10);
 		            break;
 
 		        case 15:
-		            Social.UnlockAchievement(Achievements.Verein_Level_15);
+		            Social.UnlockAchievement(Achievements.ClublevelReached15);
 		            break;
 
 		        case 20:
-		            Social.UnlockAchievement(Achievements.Verein_Level_20);
+		            Social.UnlockAchievement(Achievements.ClublevelReached20);
 		            break;
 
 		    }
@@ -108,7 +108,7 @@ namespace Evmefen.Prilaza.Application
 
 	    private void HandleResumeEvents(ResumeEvents events)
 	    {
-	        if (events != ResumeEvents.FromBackground)
+	        if (events != ResumeEvents.OnResume)
 	        {
 	            return;
 	        }

@@ -59,11 +59,11 @@ namespace Evmefen.Prilaza.Domain.Repositories.Features
           return IoC.Get<IDataPackageRepository>().GetTrainingsGebaeude(id);
         case GebaeudeTyp.Lootbox:
           return IoC.Get<IDataPackageRepository>().GetLootboxGebaeude(id);
-        case GebaeudeTyp.Deco:
+        case GebaeudeTyp.Deko:
           return IoC.Get<IDataPackageRepository>().GetDekoGebaeude(id);
         case GebaeudeTyp.Feature:
           return IoC.Get<IDataPackageRepository>().GetFeatureGebaeude(id);
-        case GebaeudeTyp.FakeTransfermarkt:
+        case GebaeudeTyp.Transfermarkt:
           return IoC.Get<IDataPackageRepository>().GetTransfermarktGebaeude();
       }
 
@@ -218,7 +218,7 @@ namespace Evmefen.Prilaza.Domain.Repositories.Features
             {
               for (int i = 0; i < itemWithCount.Value; i++)
               {
-                IoC.Get<IInventarRepository>().Remove(EntityType.Zwischenitem, ItemHelper.GetId(itemWithCount.Key));
+                IoC.Get<IInventarRepository>().Remove(EntityType.ZwischenItem, ItemHelper.GetId(itemWithCount.Key));
               }
             }
           }
@@ -278,7 +278,7 @@ namespace Evmefen.Prilaza.Domain.Repositories.Features
 
           switch (itemType)
           {
-            case EntityType.Trainingsitem:
+            case EntityType.TrainingsItem:
               TrainingsitemWrapper trainingWrapper = IoC.Get<ITrainingsRepository>().GetItem(entityId);
               TrainingsitemRewardWrapper trainingRewardItem = new TrainingsitemRewardWrapper(trainingWrapper);
               itemRewardWrapper = trainingRewardItem;
@@ -288,7 +288,7 @@ namespace Evmefen.Prilaza.Domain.Repositories.Features
                 stufeItem.TrainingsitemRewardWrappers.Add(trainingRewardItem);
               }
               break;
-            case EntityType.OffensivTaktikSlot:
+            case EntityType.TaktikItemOffensiv:
               TaktikItemWrapper offensiveTaktikItemWrapper = IoC.Get<IOffensivTaktikSlotRepository>().GetTaktikItemWrapper(entityId);
               TaktikItemRewardWrapper stufeOffensiveTaktikItem = new TaktikItemRewardWrapper(offensiveTaktikItemWrapper);
               itemRewardWrapper = stufeOffensiveTaktikItem;
@@ -298,7 +298,7 @@ namespace Evmefen.Prilaza.Domain.Repositories.Features
                 stufeItem.TaktikItemRewardWrappers.Add(stufeOffensiveTaktikItem);
               }
               break;
-            case EntityType.DefensivTaktikSlot:
+            case EntityType.TaktikItemDefensiv:
               TaktikItemWrapper defensiveTaktikItemWrapper = IoC.Get<IDefensivTaktikSlotRepository>().GetTaktikItemWrapper(entityId);
               TaktikItemRewardWrapper stufeDefensiveTaktikItem = new TaktikItemRewardWrapper(defensiveTaktikItemWrapper);
               itemRewardWrapper = stufeDefensiveTaktikItem;
@@ -893,21 +893,21 @@ namespace Evmefen.Prilaza.Domain.Repositories.Features
     private ItemGebaeudeState ToItemGebaeudeState(ItemFreischaltungState itemFreischaltungState, GeneralGebaeudeState gebaeudeState)
     {
       // Item state
-      ItemGebaeudeState state = ItemGebaeudeState.Active;
+      ItemGebaeudeState state = ItemGebaeudeState.Upgradable;
 
       switch (itemFreischaltungState)
       {
         case ItemFreischaltungState.Locked:
-          state = ItemGebaeudeState.Disabled;
+          state = ItemGebaeudeState.ItemLocked;
           break;
         case ItemFreischaltungState.ReadyToUnlock:
-          state = ItemGebaeudeState.Active;
+          state = ItemGebaeudeState.Upgradable;
           break;
         case ItemFreischaltungState.Unlocked:
-          state = ItemGebaeudeState.Opened;
+          state = ItemGebaeudeState.ItemUnlocked;
           break;
         case ItemFreischaltungState.None:
-          state = ItemGebaeudeState.Opened;
+          state = ItemGebaeudeState.ItemUnlocked;
           break;
       }
 

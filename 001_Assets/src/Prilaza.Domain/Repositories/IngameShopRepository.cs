@@ -62,7 +62,7 @@ namespace Evmefen.Prilaza.Domain.Repositories
 
                     IngameShopContainerWrapper container = IngameShopContainerWrapper.CreateInstance(ingameShopContainerBuilder);
 
-                    LootboxRef lootboxRef = container.Items.FirstOrDefault(x => x.Type == EntityType.Lootbox) as LootboxRef;
+                    LootboxRef lootboxRef = container.Items.FirstOrDefault(x => x.Type == EntityType.LootboxRef) as LootboxRef;
                     if (lootboxRef != null)
                     {
                         Lootbox lootbox = IoC.Get<IDataPackageRepository>().GetLootbox(lootboxRef.LootboxName);
@@ -162,7 +162,7 @@ namespace Evmefen.Prilaza.Domain.Repositories
 
             IoC.Get<IPublishSubscribe>().Publish<ITrackingEvent>(new AmplitudeEvent(TrackingEvents.ShopItemPurchased, new ItemPurchasedTrackingProperties().Init()));
 
-            LootboxRef lootboxRef = container.Items.FirstOrDefault(x => x.Type == EntityType.Lootbox) as LootboxRef;
+            LootboxRef lootboxRef = container.Items.FirstOrDefault(x => x.Type == EntityType.LootboxRef) as LootboxRef;
             if (lootboxRef != null)
             {
                 IoC.Get<ICommandPipeline>().Add(new BuyContainerLootboxCommand(freischaltung, lootboxContent =>
@@ -262,7 +262,7 @@ namespace Evmefen.Prilaza.Domain.Repositories
                 {
                     IoC.Get<IEventSystem>().Notify<CommunicationErrorEvent>(CommunicationErrorEvent.HttpError);
                 }
-                IoC.Get<IInventarRepository>().Add(ItemHelper.BuildUniqueId(EntityType.UpgradeItem, id), 1);
+                IoC.Get<IInventarRepository>().Add(ItemHelper.BuildUniqueId(EntityType.ZwischenItem, id), 1);
 
                 ZwischenItem item = IoC.Get<IDataPackageRepository>().GetZwischenItem(id);
                 IoC.Get<IResourcesRepository>().Reduce(item.Cost.Type, item.Cost.Value);

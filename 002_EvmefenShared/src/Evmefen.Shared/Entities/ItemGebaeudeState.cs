@@ -10,6 +10,7 @@ namespace Evmefen.Shared.Entities {
         // Wenn das Item noch nicht freigeschaltet wurde Freischaltbedingung muss erst erfüllt werden um den Freischalt-Button zu aktiveren
         ItemLocked = 4,
         // Wenn eine Aktion noch nicht gestartet wurde, das Icon jedoch immer noch angezeigt wird, dann wechselt es in den Idle State
-        Idle = 8
+        Idle = 8,
+        Fire = 16
     }
 }

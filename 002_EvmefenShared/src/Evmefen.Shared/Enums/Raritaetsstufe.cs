@@ -5,6 +5,7 @@ namespace Evmefen.Shared.Enums {
         Ungewoehnlich,
         Selten,
         Episch,
-        Legendaer
+        Legendaer,
+        Guaranteed
     }
 }

@@ -9,6 +9,10 @@ namespace Evmefen.Prilaza.Domain.Repositories.Team
 {
     public class DefensivTaktikItemRepository : BaseItemInventarStackRepository<TaktikItemBase>, IDefensivTaktikItemRepository
     {
+        public DefensivTaktikItemRepository() : base(IoC.Get<IInventarRepository>().GetAllDefensivTaktikItems, GetDefensivTaktikItems)
+        {
+        }
+
         IList<TaktikItemBase> IDefensivTaktikItemRepository.GetDefensivTaktikItems()
         {
             return GetDefensivTaktikItems();

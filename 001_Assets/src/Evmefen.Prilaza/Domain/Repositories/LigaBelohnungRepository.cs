@@ -34,7 +34,7 @@ namespace Evmefen.Prilaza.Domain.Repositories
 
         public bool HasBelohnung()
         {
-            return this.AvailableBelohnungsTyp != BelohnungsTyp.NoReward &&
+            return this.AvailableBelohnungsTyp != BelohnungsTyp.None &&
                    this.IsLootboxAvailable(this.AvailableBelohnungsTyp);
         }
 
@@ -86,7 +86,7 @@ namespace Evmefen.Prilaza.Domain.Repositories
 
         public void ResetBelohnung()
         {
-            this.AvailableBelohnungsTyp = BelohnungsTyp.NoReward;
+            this.AvailableBelohnungsTyp = BelohnungsTyp.None;
         }
 
         private void UpdateInventar(LootboxContent lootboxContent)

@@ -288,7 +288,7 @@ namespace Evmefen.Prilaza.Domain.Repositories
 
         private void HandleClublevelUp(ClublevelRepositoryEvents clublevelRepositoryEvents)
         {
-            if (clublevelRepositoryEvents == ClublevelRepositoryEvents.LevelUp && IsLigaFreigeschaltet())
+            if (clublevelRepositoryEvents == ClublevelRepositoryEvents.ClublevelChanged && IsLigaFreigeschaltet())
             {
                 IoC.Get<IPublishSubscribe>()
                     .Unsubscribe<ClublevelRepositoryEvents>(GetType().Name);

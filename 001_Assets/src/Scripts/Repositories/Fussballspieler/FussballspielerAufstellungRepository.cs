@@ -117,7 +117,7 @@ namespace Evmefen.Prilaza.Domain.Repositories.Team
 
 	    public bool IsTorwartInAufstellung()
 	    {
-			return Cache.Data.Any(x => x.Key == Fussballspielerposition.Torwart);
+			return Cache.Data.Any(x => x.Key == Fussballspielerposition.TW);
 	    }
 
 	    public MyTeamUiSpielerstaerkeModel GetSpielerStaerkeModel(ITaktikSlotRepository taktikSlotRepo)

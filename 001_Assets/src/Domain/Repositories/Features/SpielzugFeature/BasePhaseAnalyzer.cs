@@ -7,7 +7,7 @@ namespace Evmefen.Prilaza.Domain.Repositories.Features.SpielzugFeature
 	{
 		public KartenEvent GetKartenEvent(KartenTyp kartenTyp, AngriffPhase angriff, VerteidigungPhase verteidigung)
 		{
-			if (kartenTyp == KartenTyp.None)
+			if (kartenTyp == KartenTyp.KeineKarte)
 			{
 				return null;
 			}

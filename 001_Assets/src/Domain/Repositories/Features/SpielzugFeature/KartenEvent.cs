@@ -10,25 +10,25 @@ namespace Evmefen.Prilaza.Domain.Repositories.Features.SpielzugFeature
 		{
 			switch (kartenTyp)
 			{
-				case KartenTyp.Gelb :
+				case KartenTyp.VerteidigerGelbeKarte :
 					IsAngreifer = false;
 					IsRoteKarte = false;
 					Fussballspieler = verteidiger;
 					break;
 
-				case KartenTyp.Rot :
+				case KartenTyp.VerteidigerRoteKarte :
 					IsAngreifer = false;
 					IsRoteKarte = true;
 					Fussballspieler = verteidiger;
 					break;
 
-				case KartenTyp.Gelb_Angreifer :
+				case KartenTyp.AngreiferGelbeKarte :
 					IsAngreifer = true;
 					IsRoteKarte = false;
 					Fussballspieler = angreifer;
 					break;
 
-				case KartenTyp.Rot_Angreifer :
+				case KartenTyp.AngreiferRoteKarte :
 					IsAngreifer = true;
 					IsRoteKarte = true;
 					Fussballspieler = angreifer;

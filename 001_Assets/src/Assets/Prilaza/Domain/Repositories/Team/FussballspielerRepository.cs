@@ -601,35 +601,35 @@ namespace Evmefen.Prilaza.Domain.Repositories.Team
 
 		private int GetSortOrderByPosition(Fussballspielerposition pos) {
 			switch (pos) {
-			case Fussballspielerposition.Torwart:
+			case Fussballspielerposition.TW:
 				return 0;
-			case Fussballspielerposition.MDM:
+			case Fussballspielerposition.DM:
 				return 1;
-			case Fussballspielerposition.MM:
+			case Fussballspielerposition.ZM:
 				return 2;
-			case Fussballspielerposition.AM:
+			case Fussballspielerposition.OM:
 				return 3;
-			case Fussballspielerposition.ST:
+			case Fussballspielerposition.MS:
 				return 4;
-			case Fussballspielerposition.MDO:
+			case Fussballspielerposition.HS:
 				return 5;
-			case Fussballspielerposition.MLI:
+			case Fussballspielerposition.LM:
 				return 6;
-			case Fussballspielerposition.MOM:
+			case Fussballspielerposition.SS:
 				return 7;
-			case Fussballspielerposition.MLM:
+			case Fussballspielerposition.LS:
 				return 8;
-			case Fussballspielerposition.RV:
+			case Fussballspielerposition.RA:
 				return 9;
-			case Fussballspielerposition.IVR:
+			case Fussballspielerposition.RI:
 				return 10;
-			case Fussballspielerposition.IVM:
+			case Fussballspielerposition.RS:
 				return 11;
-			case Fussballspielerposition.IVL:
+			case Fussballspielerposition.LI:
 				return 12;
-			case Fussballspielerposition.LV:
+			case Fussballspielerposition.LA:
 				return 13;
-			case Fussballspielerposition.MRE:
+			case Fussballspielerposition.RM:
 				return 14;
 			}
 			return 0;

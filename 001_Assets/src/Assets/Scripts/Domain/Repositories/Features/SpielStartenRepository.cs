@@ -61,10 +61,10 @@ namespace Evmefen.Prilaza.Domain.Repositories.Features
 
 				EnoughFussballspieler = fussballspielerCandidates.Count(x => aufstellungRepository.IsBereitsAufgestellt(x.Id)) >= dataPackageRepository.GetMinimumFussballspielerInAufstellung(),
 
-				IsAngriffOk = AllFussballspielerReadyForMatch(fussballspielerCandidates, aufstellungRepository, Mannschaftsteil.Angriff, frischeKosten),
+				IsAngriffOk = AllFussballspielerReadyForMatch(fussballspielerCandidates, aufstellungRepository, Mannschaftsteil.Sturm, frischeKosten),
 				IsMittelFeldOk = AllFussballspielerReadyForMatch(fussballspielerCandidates, aufstellungRepository, Mannschaftsteil.Mittelfeld, frischeKosten),
 				IsAbwehrOk = AllFussballspielerReadyForMatch(fussballspielerCandidates, aufstellungRepository, Mannschaftsteil.Abwehr, frischeKosten),
-				IsTorwartOk = AllFussballspielerReadyForMatch(fussballspielerCandidates, aufstellungRepository, Mannschaftsteil.Torwart, frischeKosten),
+				IsTorwartOk = AllFussballspielerReadyForMatch(fussballspielerCandidates, aufstellungRepository, Mannschaftsteil.Tor, frischeKosten),
 
 				ClubName = IoC.Get<IClubnameRepository>().Get(),
 				

@@ -10,6 +10,10 @@ namespace Evmefen.Prilaza.Domain.Repositories.Team
     public class OffensivTaktikItemRepository :
         BaseItemInventarStackRepository<TaktikItemBase>, IOffensivTaktikItemRepository
     {
+        public OffensivTaktikItemRepository() : base(IoC.Get<IInventarRepository>().GetAllOffensivTaktikItems, GetOffensivTaktikItems)
+        {
+        }
+
         IList<TaktikItemBase> IOffensivTaktikItemRepository.GetOffensivTaktikItems()
         {
             return GetOffensivTaktikItems();

@@ -5,7 +5,7 @@ using Evmefen.Shared.Enums;
 
 namespace Evmefen.Prilaza.Domain.Entities
 {
-	public class SpielberichtFussballspielerWrapper : EntityWrapper<Fussballspieler>
+	public class SpielberichtFussballspielerWrapper : EntityWrapper<SpielberichtFussballspieler>
 	{
 		public Fussballspielerposition AufgestelltePosition{ set; get; }
 

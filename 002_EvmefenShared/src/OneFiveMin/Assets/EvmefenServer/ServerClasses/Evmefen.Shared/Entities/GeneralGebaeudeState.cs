@@ -10,6 +10,10 @@ namespace Evmefen.Shared.Entities
 		BuildingCompleteClaimable = 4,
 		Builded = 8,
         Idle = 16,
-        Renovierbar = 32
+        Renovierbar = 32,
+        Brand = 64,
+        SchuldenKonkurs = 128,
+        SchuldenInsolvent = 256,
+        KlubKonkurs = 512
 	}
 }

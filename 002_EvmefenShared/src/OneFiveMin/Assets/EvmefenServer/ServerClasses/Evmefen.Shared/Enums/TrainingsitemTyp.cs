@@ -23,6 +23,7 @@ namespace Evmefen.Shared.Enums {
         /// <summary>
         ///     Durchführen von Erholung
         /// </summary>
-        Erholung
+        Erholung,
+        UNKNOWN
     }
 }

@@ -163,7 +163,7 @@ namespace Evmefen.Prilaza.Domain.Repositories.Features.Weltpokal
                 {
                     ziel.AnzahlPunkte = stufe.AnzahlMaxSpiele * 3;
                     var effekt = new WeltpokalEffekt();
-                    effekt.Type = WeltpokelEffektTyp.PromotionZiel;
+                    effekt.Type = WeltpokelEffektTyp.Aufstieg;
                     ziel.Effekte.Add(effekt);
                 }
                 ziel.BelohnungLootboxRef = "LootboxRef_8";

@@ -23,13 +23,13 @@ namespace Evmefen.Prilaza.Domain.Repositories.Features.SpielzugFeature
 			var spielzugResult = new SpielzugResult();
 			spielzugResult.Minute = spielzugEvent.Spielminute;
 
-			if (spielzugEvent.SpielzugEventType == SpielzugEventType.PHASE && spielzugEvent.Phases.Count > 0)
+			if (spielzugEvent.SpielzugEventType == SpielzugEventType.Karte && spielzugEvent.Phases.Count > 0)
 			{
 				var firstPhase = spielzugEvent.Phases[0];
 
 				SpielberichtFussballspielerWrapper verteidiger = null;
 				SpielberichtFussballspielerWrapper angreifer = null;
-				if (spielzugEvent.Spielzug == Spielzug.HEIM)
+				if (spielzugEvent.Spielzug == Spielzug.HeimSpielzug)
 				{
 					verteidiger =
 						spielbericht.HeimAufstellung.FirstOrDefault(x => x.AufgestelltePosition == firstPhase.Angriff);
@@ -48,7 +48,7 @@ namespace Evmefen.Prilaza.Domain.Repositories.Features.SpielzugFeature
 			var analyzer = new PhasenAnalyzer();
 			List<SpielberichtFussballspielerWrapper> angriff;
 			List<SpielberichtFussballspielerWrapper> abwehr;
-			if (spielzugEvent.Spielzug == Spielzug.HEIM)
+			if (spielzugEvent.Spielzug == Spielzug.HeimSpielzug)
 			{
 				angriff = spielbericht.HeimAufstellung;
 				abwehr = spielbericht.AuswaertsAufstellung;
@@ -97,7 +97,7 @@ namespace Evmefen.Prilaza.Domain.Repositories.Features.SpielzugFeature
 				{
 					break;
 				}
-				if (ev.SpielzugEventType == SpielzugEventType.TORSCHUSS && ev.Spielzug == seite)
+				if (ev.SpielzugEventType == SpielzugEventType.Tor && ev.Spielzug == seite)
 				{
 					result++;
 				}
@@ -111,7 +111,7 @@ namespace Evmefen.Prilaza.Domain.Repositories.Features.SpielzugFeature
 			List<SpielberichtFussballspieler> angreiferTeam;
 			Dictionary<Fussballspielerposition, Guid> abwehrAufstellung;
 			List<SpielberichtFussballspieler> abwehrTeam;
-			if (spielzugEvent.Spielzug == Spielzug.HEIM)
+			if (spielzugEvent.Spielzug == Spielzug.HeimSpielzug)
 			{
 				angreiferAufstellung = spielbericht.HeimMatchplan.Aufstellung;
 				angreiferTeam = spielbericht.HeimTeam;
@@ -119,7 +119,7 @@ namespace Evmefen.Prilaza.Domain.Repositories.Features.SpielzugFeature
 				abwehrTeam = spielbericht.AuswaertsTeam;
 				
 			}
-			else if (spielzugEvent.Spielzug == Spielzug.AUSWAERTS)
+			else if (spielzugEvent.Spielzug == Spielzug.AuswaertsSpielzug)
 			{
 				angreiferAufstellung = spielbericht.AuswaertsMatchplan.Aufstellung;
 				angreiferTeam = spielbericht.AuswaertsTeam;
@@ -134,23 +134,23 @@ namespace Evmefen.Prilaza.Domain.Repositories.Features.SpielzugFeature
 
 			foreach (SpielzugPhaseResult phaseRes in spielzugEvent.Phases)
 			{
-				if (phaseRes.Karte == KartenTyp.NIX)
+				if (phaseRes.Karte == KartenTyp.KeineKarte)
 				{
 					continue;
 				}
-				if (phaseRes.Karte == KartenTyp.GELB)
+				if (phaseRes.Karte == KartenTyp.AngreiferGelbeKarte)
 				{
 					return GetFussballSpielerForId(angreiferTeam, angreiferAufstellung[phaseRes.Angriff]);
 				}
-				if (phaseRes.Karte == KartenTyp.GELBROT)
+				if (phaseRes.Karte == KartenTyp.AngreiferRoteKarte)
 				{
 					return GetFussballSpielerForId(angreiferTeam, angreiferAufstellung[phaseRes.Angriff]);
 				}
-				if (phaseRes.Karte == KartenTyp.ROT)	
+				if (phaseRes.Karte == KartenTyp.VerteidigerRoteKarte)	
 				{
 					return GetFussballSpielerForId(abwehrTeam, abwehrAufstellung[phaseRes.Abwehr]);
 				}
-				if (phaseRes.Karte == KartenTyp.ROTGELB)	
+				if (phaseRes.Karte == KartenTyp.VerteidigerGelbeKarte)	
 				{
 					return GetFussballSpielerForId(abwehrTeam, abwehrAufstellung[phaseRes.Abwehr]);
 				}	
@@ -160,7 +160,7 @@ namespace Evmefen.Prilaza.Domain.Repositories.Features.SpielzugFeature
 
 		public SpielberichtFussballspieler GetTorschuetze(Spielbericht spielbericht, SpielzugEvent spielzugEvent)
 		{
-            if (spielzugEvent.Phases.Count < 3 || spielzugEvent.SpielzugEventType == SpielzugEventType.TORSCHUSS_DANEBEN)
+            if (spielzugEvent.Phases.Count < 3 || spielzugEvent.SpielzugEventType == SpielzugEventType.KeinTor)
             {
                 return null;
             }
@@ -170,13 +170,13 @@ namespace Evmefen.Prilaza.Domain.Repositories.Features.SpielzugFeature
 			Dictionary<Fussballspielerposition, Guid> aufstellung = null;
 			List<SpielberichtFussballspieler> team = null;
 			
-			if (spielzugEvent.Spielzug == Spielzug.HEIM)
+			if (spielzugEvent.Spielzug == Spielzug.HeimSpielzug)
 			{
 				team = spielbericht.HeimTeam;
 				aufstellung = spielbericht.HeimMatchplan.Aufstellung;
 	
 			}
-			else if (spielzugEvent.Spielzug == Spielzug.AUSWAERTS)
+			else if (spielzugEvent.Spielzug == Spielzug.AuswaertsSpielzug)
 			{
 				team = spielbericht.AuswaertsTeam;
 				aufstellung = spielbericht.AuswaertsMatchplan.Aufstellung;
@@ -191,9 +191,9 @@ namespace Evmefen.Prilaza.Domain.Repositories.Features.SpielzugFeature
 			int gastTore = 0;
 			foreach (SpielzugEvent ev in spielbericht.Events)
 			{
-				if (ev.Spielminute <= spielzugEvent.Spielminute && ev.SpielzugEventType == SpielzugEventType.TORSCHUSS)
+				if (ev.Spielminute <= spielzugEvent.Spielminute && ev.SpielzugEventType == SpielzugEventType.Tor)
 				{
-					if (ev.Spielzug == Spielzug.AUSWAERTS)
+					if (ev.Spielzug == Spielzug.AuswaertsSpielzug)
 					{
 						gastTore++;
 					}
@@ -219,10 +219,10 @@ namespace Evmefen.Prilaza.Domain.Repositories.Features.SpielzugFeature
 			string name = string.Empty;
 			switch (zug)
 			{
-				case Spielzug.HEIM:
+				case Spielzug.HeimSpielzug:
 					name = spielbericht.HeimTeamName;
 					break;
-				case Spielzug.AUSWAERTS:
+				case Spielzug.AuswaertsSpielzug:
 					name = spielbericht.AuswaertsTeamName;
 					break;
 			}
@@ -253,9 +253,9 @@ namespace Evmefen.Prilaza.Domain.Repositories.Features.SpielzugFeature
 			{
 				if (ev.Spielminute <= spielzugEvent.Spielminute)
 				{
-					if (ev.SpielzugEventType == SpielzugEventType.TORSCHUSS)
+					if (ev.SpielzugEventType == SpielzugEventType.Tor)
 					{
-						if (ev.Spielzug == Spielzug.AUSWAERTS)
+						if (ev.Spielzug == Spielzug.AuswaertsSpielzug)
 						{
 							gast++;
 						}

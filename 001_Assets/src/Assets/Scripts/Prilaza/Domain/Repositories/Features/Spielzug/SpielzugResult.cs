@@ -58,7 +58,7 @@ namespace Evmefen.Prilaza.Domain.Repositories.Features.SpielzugFeature
 		/// <param name="fussballSpieler">Fussball spieler.</param>
 		public bool IsActeur(SpielberichtFussballspielerWrapper fussballSpieler)
 		{
-			if (fussballSpieler.AufgestelltePosition == Fussballspielerposition.TORWART)
+			if (fussballSpieler.AufgestelltePosition == Fussballspielerposition.TW)
 			{
 				return true;
 			}

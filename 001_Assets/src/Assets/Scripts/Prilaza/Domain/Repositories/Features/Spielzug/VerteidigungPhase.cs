@@ -19,7 +19,7 @@ namespace Evmefen.Prilaza.Domain.Repositories.Features.SpielzugFeature
 			}
 
 			CurrentFussballspieler = mannschaft.FirstOrDefault(x => x.AufgestelltePosition == currentPhase.Abwehr);
-			isTorwart = currentPhase.Abwehr == Fussballspielerposition.TORWART;
+			isTorwart = currentPhase.Abwehr == Fussballspielerposition.TW;
 
 			if (nextPhase != null)
 			{

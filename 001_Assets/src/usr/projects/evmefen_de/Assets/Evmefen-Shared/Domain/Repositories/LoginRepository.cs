@@ -66,7 +66,7 @@ namespace Evmefen.Prilaza.Domain.Repositories
                 if (accessToken == null)
                 {
                     Debug.Log("Facebook: Loginrepo: Connect: AccessToken is null");
-                    callback.Invoke(FacebookConnectResult.TechnicalError);
+                    callback.Invoke(FacebookConnectResult.Failure);
                     return;
                 }
 
@@ -78,7 +78,7 @@ namespace Evmefen.Prilaza.Domain.Repositories
                     // We are already connected to another facebook user id
                     Debug.LogError("This account is already bind to another facebook account.");
                     IoC.Get<IFacebook>().Logout();
-                    callback.Invoke(FacebookConnectResult.TechnicalError);
+                    callback.Invoke(FacebookConnectResult.Failure);
                     return;
                 }
                 
@@ -87,7 +87,7 @@ namespace Evmefen.Prilaza.Domain.Repositories
                 {
                     Debug.Log("Facebook Login: Loginrepo: Got Connect Command back with result: " + result);
 
-                    if (result == FacebookConnectResult.Success)
+                    if (result == FacebookConnectResult.Connected)
                     {
                         IoC.Get<IPublishSubscribe>().Publish<ITrackingEvent>(new AmplitudeEvent(TrackingEvents.FacebookConnected));
 
@@ -110,7 +110,7 @@ namespace Evmefen.Prilaza.Domain.Repositories
             {
                 if (!status)
                 {
-                    callback.Invoke(SocialConnectResult.TechnicalError);
+                    callback.Invoke(SocialConnectResult.Failure);
                     return;
                 }
             
@@ -119,7 +119,7 @@ namespace Evmefen.Prilaza.Domain.Repositories
                 {
                     if (!loginResult)
                     {
-                        callback.Invoke(SocialConnectResult.TechnicalError);
+                        callback.Invoke(SocialConnectResult.Failure);
                         preventOnResume = false;
                         return;
                     }
@@ -127,7 +127,7 @@ namespace Evmefen.Prilaza.Domain.Repositories
                     IoC.Get<ICommandPipeline>().Add(new ConnectSocialCommand(Social.CreateAuth(), (result =>
                     {
                         Debug.Log("Login 099: Connect Social Command got result: " + result);
-                        if (result == SocialConnectResult.Success)
+                        if (result == SocialConnectResult.Connected)
                         {
                             PlayerPrefs.EnableSocialConnection();
                             IoC.Get<AchievementWorkflow>().UnlockPastAchvievements();
@@ -383,7 +383,7 @@ namespace Evmefen.Prilaza.Domain.Repositories
             {
                 progress.Report();
 
-                if (response.LoginError == LoginError.LoginDataNotValid)
+                if (response.LoginError == LoginError.Failed)
                 {
                     if ((response.LoginType & LoginType.Social) != 0 || (response.LoginType & LoginType.Facebook) != 0)
                     {
@@ -424,8 +424,8 @@ namespace Evmefen.Prilaza.Domain.Repositories
             AfterLogin(response, success =>
             {
                 connectCallback((!success)
-                    ? ConnectResult.TechnicalError
-                    : ConnectResult.Success);
+                    ? ConnectResult.Failure
+                    : ConnectResult.Connected);
             });
         }
 
