@@ -34,6 +34,7 @@ namespace Evmefen.Shared.Entities
 		Weltpokal,
 		Transfermarkt,
         Aufwerten,
-		BitteWartenScreen
+		BitteWartenScreen,
+		TournamentOverview
 	}
 }
