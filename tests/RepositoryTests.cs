@@ -95,9 +95,8 @@ namespace Prilaza.Tests
             Assert.True(clublevel.GetNextLevel() == 3 && !clublevel.IsMaxClublevel() && clublevel.HasClublevelBelohnung());
 
             clublevel.SetCache(300); // the highest level: the bar is full
-            Assert.True(clublevel.Get() == 3 && clublevel.IsMaxClublevel() && clublevel.GetNextLevel() == 3);
+            Assert.True(clublevel.Get() == 3 && clublevel.IsMaxClublevel() && clublevel.GetNextLevel() == 3 && !clublevel.HasClublevelBelohnung());
             Assert.Equal(clublevel.GetCurrentRelativeFame(), clublevel.GetNextClublevelRelativeFame());
-            Assert.False(clublevel.HasClublevelBelohnung());
         }
 
         [Fact]
@@ -154,8 +153,7 @@ namespace Prilaza.Tests
             var resources = new ResourcesRepository();
             resources.SetCache(ResourceType.Euro, 50);
             resources.SetCache(ResourceType.PrilazaCoins, 10);
-            Assert.True(resources.GetNeededCash(80) == 30 && resources.GetNeededCash(40) == 0);
-            Assert.False(resources.HasEnough(new Resource(ResourceType.Euro, 80)));
+            Assert.True(resources.GetNeededCash(80) == 30 && resources.GetNeededCash(40) == 0 && !resources.HasEnough(new Resource(ResourceType.Euro, 80)));
 
             server.Answers["/Resources/BuyNeededCashByGold"] = new List<Resource> { new Resource(ResourceType.PrilazaCoins, 3), new Resource(ResourceType.Euro, 30) };
             bool bought = false;
@@ -177,20 +175,19 @@ namespace Prilaza.Tests
         [Fact]
         public void SquadStrength_IsThePlayersStrengthWithTheMalusOfAWrongPosition_PerTeamPart()
         {
-            var stuermer = new FussballspielerCandidate { Entity = new Fussballspieler { Id = Guid.NewGuid(), Position = Fussballspielerposition.MS, Spielerstaerke = 70 } };
-            var torwart = new FussballspielerCandidate { Entity = new Fussballspieler { Id = Guid.NewGuid(), Position = Fussballspielerposition.TW, Spielerstaerke = 20 } };
+            Func<Fussballspielerposition, int, FussballspielerCandidate> spieler = (position, staerke) =>
+                new FussballspielerCandidate { Entity = new Fussballspieler { Id = Guid.NewGuid(), Position = position, Spielerstaerke = staerke } };
             var aufstellung = new Dictionary<Fussballspielerposition, FussballspielerCandidate>
             {
-                { Fussballspielerposition.TW, stuermer }, // a striker in goal: -30
-                { Fussballspielerposition.MS, torwart }
+                { Fussballspielerposition.TW, spieler(Fussballspielerposition.MS, 70) }, // a striker in goal: -30
+                { Fussballspielerposition.MS, spieler(Fussballspielerposition.TW, 20) }
             };
 
             var model = new StaerkeBerechnungRepository().GetMannschaftsstaerkeModel(aufstellung, new Spielsystem(), null);
 
             var tor = model.Mannschaftsteile.Find(x => x.Mannschaftsteil == Mannschaftsteil.Tor);
             var sturm = model.Mannschaftsteile.Find(x => x.Mannschaftsteil == Mannschaftsteil.Sturm);
-            Assert.True(tor.TotalStaerke == 40 && tor.HasMalus);
-            Assert.True(sturm.TotalStaerke == 20 && !sturm.HasMalus);
+            Assert.True(tor.TotalStaerke == 40 && tor.HasMalus && sturm.TotalStaerke == 20 && !sturm.HasMalus);
         }
 
         [Fact]
