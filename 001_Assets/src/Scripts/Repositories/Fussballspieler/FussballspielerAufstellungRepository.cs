@@ -4,7 +4,7 @@ using System.Linq;
 using Evmefen.Prilaza.Domain.Entities;
 using Evmefen.Prilaza.Domain.Repositories.Contracts;
 using Evmefen.Prilaza.Network.Commands;
-using Evmefen.Prilaza.Presentation.Extensions;
+using Evmefen.Shared.Extensions;
 using Evmefen.Prilaza.Presentation.MyTeamUi;
 using Evmefen.Framework.Platform;
 using Evmefen.Framework.Platform.EventSystem;
@@ -117,7 +117,7 @@ namespace Evmefen.Prilaza.Domain.Repositories.Team
 
 	    public bool IsTorwartInAufstellung()
 	    {
-			return Cache.Data.Any(x => x.Key == Fussballspielerposition.Torwart);
+			return Cache.Data.Any(x => x.Key == Fussballspielerposition.TW);
 	    }
 
 	    public MyTeamUiSpielerstaerkeModel GetSpielerStaerkeModel(ITaktikSlotRepository taktikSlotRepo)

@@ -10,7 +10,7 @@ using Evmefen.Prilaza.Platform.Logging.Events;
 using Evmefen.Prilaza.Platform.Logging.TrackingProperties;
 using Evmefen.Prilaza.Presentation;
 using Evmefen.Prilaza.Presentation.AvatarSystem;
-using Evmefen.Prilaza.Presentation.Extensions;
+using Evmefen.Shared.Extensions;
 using Evmefen.Prilaza.Presentation.Features.FusssballspielerDetails;
 using Evmefen.Prilaza.Presentation.Features.Fusssballspieler;
 using Evmefen.Framework.Platform.EventSystem;
@@ -118,7 +118,7 @@ namespace Evmefen.Prilaza.Domain.Repositories.Team
 				return false;
 			}
 
-			var cash = IoC.Get<IResourcesRepository> ().Get (ResourceType.Cash);
+			var cash = IoC.Get<IResourcesRepository> ().Get (ResourceType.Euro);
 			if (cash < fussballspielerAufwertungEntry.Aufsteigskosten) {
 				return false;
 			}
@@ -242,12 +242,12 @@ namespace Evmefen.Prilaza.Domain.Repositories.Team
 			fussballspielerCacheReferenz.Trainingspunkte = 0;
 			fussballspielerCacheReferenz.AktuelleFrische = fussballspielerCacheReferenz.MaximaleFrische;
 			IoC.Get<IClublevelRepository> ().AddFame (fussballspielerAufwertungEntry.ClubLevelPunkte);
-			IoC.Get<IResourcesRepository>().Reduce (ResourceType.Cash, fussballspielerAufwertungEntry.Aufsteigskosten);
+			IoC.Get<IResourcesRepository>().Reduce (ResourceType.Euro, fussballspielerAufwertungEntry.Aufsteigskosten);
 
 			FussballspielerCandidate candidate = GetCandidate (fussballspieler.Id);
 			IoC.Get<IPublishSubscribe> ().Publish (new FussballspielerDetailsEventPayload (FussballspielerDetailsEvent.UpdateFussballspieler, candidate));
 
-			var cashSpentProperties = new ResourcesTrackingProperties(IoC.Get<IResourcesRepository>().Get(ResourceType.Cash), "-"+fussballspielerAufwertungEntry.Aufsteigskosten, "PlayerUpgrade").Init();
+			var cashSpentProperties = new ResourcesTrackingProperties(IoC.Get<IResourcesRepository>().Get(ResourceType.Euro), "-"+fussballspielerAufwertungEntry.Aufsteigskosten, "PlayerUpgrade").Init();
 			IoC.Get<IPublishSubscribe> ().Publish<ITrackingEvent> (new AmplitudeEvent (TrackingEvents.CashSpent, cashSpentProperties));
 
 			var playerLevelUpgradedProperties = new SpielerUpgradedTrackingProperties (fussballspielerCacheReferenz).Init();
@@ -288,7 +288,7 @@ namespace Evmefen.Prilaza.Domain.Repositories.Team
 			}
 
 			if (checkIfEnoughResources) {
-				var cash = IoC.Get<IResourcesRepository> ().Get (ResourceType.Cash);
+				var cash = IoC.Get<IResourcesRepository> ().Get (ResourceType.Euro);
 				if (cash < faehigkeitsLevel.UpgradeKosten) {
 					return false;
 				}
@@ -338,9 +338,9 @@ namespace Evmefen.Prilaza.Domain.Repositories.Team
 
 			fussballspielerFaehigkeitsSlot.Faehigkeitslevel += 1;
 			fussballspielerFaehigkeitsSlot.Faehigkeitspunkte = fussballspielerFaehigkeitsSlot.Faehigkeitspunkte - spielerfaehigkeitLevel.UpgradePunkte;
-			IoC.Get<IResourcesRepository>().Reduce(ResourceType.Cash, spielerfaehigkeitLevel.UpgradeKosten);
+			IoC.Get<IResourcesRepository>().Reduce(ResourceType.Euro, spielerfaehigkeitLevel.UpgradeKosten);
 
-			var cashSpentProperties = new ResourcesTrackingProperties(IoC.Get<IResourcesRepository>().Get(ResourceType.Cash), "-"+spielerfaehigkeitLevel.UpgradeKosten, "PlayerUpgradeFaehigkeit").Init();
+			var cashSpentProperties = new ResourcesTrackingProperties(IoC.Get<IResourcesRepository>().Get(ResourceType.Euro), "-"+spielerfaehigkeitLevel.UpgradeKosten, "PlayerUpgradeFaehigkeit").Init();
 			IoC.Get<IPublishSubscribe> ().Publish<ITrackingEvent> (new AmplitudeEvent (TrackingEvents.CashSpent, cashSpentProperties));
 
 			RefreshCandidate (fussballspielerCacheReferenz.Id);
@@ -601,35 +601,35 @@ namespace Evmefen.Prilaza.Domain.Repositories.Team
 
 		private int GetSortOrderByPosition(Fussballspielerposition pos) {
 			switch (pos) {
-			case Fussballspielerposition.Torwart:
+			case Fussballspielerposition.TW:
 				return 0;
-			case Fussballspielerposition.MDM:
+			case Fussballspielerposition.DM:
 				return 1;
-			case Fussballspielerposition.MM:
+			case Fussballspielerposition.ZM:
 				return 2;
-			case Fussballspielerposition.AM:
+			case Fussballspielerposition.OM:
 				return 3;
-			case Fussballspielerposition.ST:
+			case Fussballspielerposition.MS:
 				return 4;
-			case Fussballspielerposition.MDO:
+			case Fussballspielerposition.HS:
 				return 5;
-			case Fussballspielerposition.MLI:
+			case Fussballspielerposition.LM:
 				return 6;
-			case Fussballspielerposition.MOM:
+			case Fussballspielerposition.SS:
 				return 7;
-			case Fussballspielerposition.MLM:
+			case Fussballspielerposition.LS:
 				return 8;
-			case Fussballspielerposition.RV:
+			case Fussballspielerposition.RA:
 				return 9;
-			case Fussballspielerposition.IVR:
+			case Fussballspielerposition.RI:
 				return 10;
-			case Fussballspielerposition.IVM:
+			case Fussballspielerposition.RS:
 				return 11;
-			case Fussballspielerposition.IVL:
+			case Fussballspielerposition.LI:
 				return 12;
-			case Fussballspielerposition.LV:
+			case Fussballspielerposition.LA:
 				return 13;
-			case Fussballspielerposition.MRE:
+			case Fussballspielerposition.RM:
 				return 14;
 			}
 			return 0;
