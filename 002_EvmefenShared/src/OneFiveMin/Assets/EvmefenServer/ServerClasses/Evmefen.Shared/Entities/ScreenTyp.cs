@@ -41,6 +41,7 @@ namespace Evmefen.Shared.Entities
 		NachwuchsPopup,
 		Tutorial,
 		Welcome,
-		LootboxTorserieUpdated
+		LootboxTorserieUpdated,
+		TournamentOverview
 	}
 }
