@@ -7,5 +7,10 @@ namespace UnityEngine
         {
             return null;
         }
+
+        public string[] GetAllAssetNames()
+        {
+            return new string[0];
+        }
     }
 }

@@ -60,24 +60,24 @@ namespace Evmefen.Prilaza.Presentation.MyTeamUi
             switch (mannschaftsteil)
             {
                 case Mannschaftsteil.Abwehr:
-                    usedFussballspieler = usedFussballspieler.OrderBy(x => x.Entity.Position == Fussballspielerposition.AbwehrlinksInnen)
-                        .ThenBy(x => x.Entity.Position == Fussballspielerposition.AbwehrInnen)
-                        .ThenBy(x => x.Entity.Position == Fussballspielerposition.AbwehrrechtsInnen)
-                        .ThenBy(x => x.Entity.Position == Fussballspielerposition.AbwehrAufenLinks).ToList();
+                    usedFussballspieler = usedFussballspieler.OrderBy(x => x.Entity.Position == Fussballspielerposition.LI)
+                        .ThenBy(x => x.Entity.Position == Fussballspielerposition.RA)
+                        .ThenBy(x => x.Entity.Position == Fussballspielerposition.RI)
+                        .ThenBy(x => x.Entity.Position == Fussballspielerposition.LA).ToList();
                     break;
                 case Mannschaftsteil.Mittelfeld:
-                    usedFussballspieler = usedFussballspieler.OrderBy(x => x.Entity.Position == Fussballspielerposition.DefensiveMittelfeldLinksInnen)
-                        .ThenBy(x => x.Entity.Position == Fussballspielerposition.DefensiveMittelfeldInnen)
-                        .ThenBy(x => x.Entity.Position == Fussballspielerposition.DefensiveMittelfeldRechtsInnen)
-                        .ThenBy(x => x.Entity.Position == Fussballspielerposition.MittelfeldAufenLinks)
-                        .ThenBy(x => x.Entity.Position == Fussballspielerposition.MittelfeldAufenRechts).ToList();
+                    usedFussballspieler = usedFussballspieler.OrderBy(x => x.Entity.Position == Fussballspielerposition.DM)
+                        .ThenBy(x => x.Entity.Position == Fussballspielerposition.ZM)
+                        .ThenBy(x => x.Entity.Position == Fussballspielerposition.OM)
+                        .ThenBy(x => x.Entity.Position == Fussballspielerposition.LM)
+                        .ThenBy(x => x.Entity.Position == Fussballspielerposition.RM).ToList();
                     break;
                 case Mannschaftsteil.Sturm:
-                    usedFussballspieler = usedFussballspieler.OrderBy(x => x.Entity.Position == Fussballspielerposition.OffensisveMittelfeldInnen)
-                        .ThenBy(x => x.Entity.Position == Fussballspielerposition.Sturm1)
-                        .ThenBy(x => x.Entity.Position == Fussballspielerposition.Sturm2)
-                        .ThenBy(x => x.Entity.Position == Fussballspielerposition.Sturm3)
-                        .ThenBy(x => x.Entity.Position == Fussballspielerposition.Mittelstuermer).ToList();
+                    usedFussballspieler = usedFussballspieler.OrderBy(x => x.Entity.Position == Fussballspielerposition.HS)
+                        .ThenBy(x => x.Entity.Position == Fussballspielerposition.LS)
+                        .ThenBy(x => x.Entity.Position == Fussballspielerposition.SS)
+                        .ThenBy(x => x.Entity.Position == Fussballspielerposition.RS)
+                        .ThenBy(x => x.Entity.Position == Fussballspielerposition.MS).ToList();
                     break;
             }
             

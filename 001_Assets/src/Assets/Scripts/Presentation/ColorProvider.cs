@@ -245,7 +245,7 @@ namespace Evmefen.Prilaza.Presentation
         {
             switch (kategorie.Type)
             {
-                case KategorieType.Raritaet:
+                case KategorieType.Raritaetsstufe:
                     return GetRaritaet((Raritaetsstufe)kategorie.EnumValue, isBackground);
                 default: throw new ArgumentOutOfRangeException(String.Format("Type of {0} is not supported by the Colorprovider", kategorie.Type));
             }
@@ -273,15 +273,15 @@ namespace Evmefen.Prilaza.Presentation
         {
             switch (talent)
             {
-                case FussballspielerTalentStufe.Normal:
+                case FussballspielerTalentStufe.Wenig:
                     return NormalColor;
-                case FussballspielerTalentStufe.Ungewoehnlich:
+                case FussballspielerTalentStufe.Mittel:
                     return UngewoehnlichColor;
-                case FussballspielerTalentStufe.Selten:
+                case FussballspielerTalentStufe.Gross:
                     return SeltenColor;
-                case FussballspielerTalentStufe.Episch:
+                case FussballspielerTalentStufe.SehrGross:
                     return EpischColor;
-                case FussballspielerTalentStufe.Legendaer:
+                case FussballspielerTalentStufe.Riesig:
                     return LegendaerColor;
                 default:
                     return NormalColor;
@@ -292,15 +292,15 @@ namespace Evmefen.Prilaza.Presentation
         {
             switch (talent)
             {
-                case FussballspielerTalentStufe.Normal:
+                case FussballspielerTalentStufe.Wenig:
                     return TalentBackgroundWenig;
-                case FussballspielerTalentStufe.Ungewoehnlich:
+                case FussballspielerTalentStufe.Mittel:
                     return TalentBackgroundMittel;
-                case FussballspielerTalentStufe.Selten:
+                case FussballspielerTalentStufe.Gross:
                     return TalentBackgroundGross;
-                case FussballspielerTalentStufe.Episch:
+                case FussballspielerTalentStufe.SehrGross:
                     return TalentBackgroundSehrGross;
-                case FussballspielerTalentStufe.Legendaer:
+                case FussballspielerTalentStufe.Riesig:
                     return TalentBackgroundRiesig;
                 default:
                     return TalentBackgroundDefault;
@@ -311,24 +311,24 @@ namespace Evmefen.Prilaza.Presentation
         {
             switch (position)
             {
-                case Fussballspielerposition.Torwart:
+                case Fussballspielerposition.TW:
                     return TowartPosition;
-                case Fussballspielerposition.LeftAbwehr:
-                case Fussballspielerposition.LeftDefensiveMidfield:
-                case Fussballspielerposition.RightAbwehr:
-                case Fussballspielerposition.RightDefensiveMidfield:
+                case Fussballspielerposition.LA:
+                case Fussballspielerposition.LI:
+                case Fussballspielerposition.RA:
+                case Fussballspielerposition.RI:
                     return VerteidigerPosition;
-                case Fussballspielerposition.CentralDefensiveMidfield:
-                case Fussballspielerposition.CentralMidfield:
-                case Fussballspielerposition.LeftMidfield:
-                case Fussballspielerposition.RightMidfield:
-                case Fussballspielerposition.AttackingMidfield:
+                case Fussballspielerposition.DM:
+                case Fussballspielerposition.ZM:
+                case Fussballspielerposition.LM:
+                case Fussballspielerposition.RM:
+                case Fussballspielerposition.OM:
                     return MittelfeldPosition;
-                case Fussballspielerposition.Midfielder:
-                case Fussballspielerposition.Creator:
-                case Fussballspielerposition.RightWinger:
-                case Fussballspielerposition.LeftWinger:
-                case Fussballspielerposition.Attack:
+                case Fussballspielerposition.SS:
+                case Fussballspielerposition.HS:
+                case Fussballspielerposition.RS:
+                case Fussballspielerposition.LS:
+                case Fussballspielerposition.MS:
                     return StuermerPosition;
                 default:
                     Debug.LogWarning($"Position {position} doenst have a valid groupcolor");

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Evmefen.Prilaza.Domain.Services;
 using Evmefen.Framework.Platform;
 using AssetBundles;
 using UnityEngine;

@@ -20,7 +20,7 @@ namespace Evmefen.Prilaza.Presentation
 
         public void SetIcon(HoverIconTyp typ, Image target)
         {
-            if (typ == HoverIconTyp.Default)
+            if (typ == HoverIconTyp.None)
                 return;
 
             var iconName = HoverIcons[typ];

@@ -79,15 +79,15 @@ namespace Evmefen.Prilaza.Presentation
             {
                 case EntityType.TrainingsItem:
                     var title = item as TrainingsItem;
-                    if (title.Typ == TrainingsitemTyp.STI)
+                    if (title.Typ == TrainingsitemTyp.Standardtraining)
                         SetIcon("itembg_002", target);
-                    else if (title.Typ == TrainingsitemTyp.ZTI)
+                    else if (title.Typ == TrainingsitemTyp.Formationstraining)
                         SetIcon("itembg_003", target);
-                    else if (title.Typ == TrainingsitemTyp.KOI)
+                    else if (title.Typ == TrainingsitemTyp.Konditionstraining)
                         SetIcon("itembg_001", target);
-                    else if (title.Typ == TrainingsitemTyp.FFI)
+                    else if (title.Typ == TrainingsitemTyp.Faehigkeitstraining)
                         SetIcon("itembg_004", target);
-                    else if (title.Typ == TrainingsitemTyp.EIT)
+                    else if (title.Typ == TrainingsitemTyp.Erholung)
                         SetIcon("itembg_005", target);
                     else
                         LoadImage(GetDefaultIcon("itembg"), target);
@@ -95,9 +95,10 @@ namespace Evmefen.Prilaza.Presentation
 
                 case EntityType.CoinPaket:
                 case EntityType.CashPaket:
-                case EntityType.PlayerAbilityItem:
-                case EntityType.LootBox:
-                case EntityType.Tactics:
+                case EntityType.Spielerfaehigkeit:
+                case EntityType.LootboxRef:
+                case EntityType.TaktikItemOffensiv:
+                case EntityType.TaktikItemDefensiv:
                 SetIcon("itembg_005", target);
                     break;
 

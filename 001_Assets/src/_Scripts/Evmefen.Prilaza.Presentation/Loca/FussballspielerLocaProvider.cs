@@ -28,8 +28,8 @@ namespace Evmefen.Prilaza.Presentation.Loca
             {
                 case Fussballspielerposition.TW:
                     return IoC.Get<ILoca>().Get("_INTERFACE_CONTENT_KICKER_POS_TW_");
-                case Fussballspielerposition.IV_R:
-                case Fussballspielerposition.IV_L:
+                case Fussballspielerposition.RI:
+                case Fussballspielerposition.LI:
                     return IoC.Get<ILoca>().Get("_INTERFACE_CONTENT_KICKER_POS_IV_");
                 case Fussballspielerposition.LA:
                     return IoC.Get<ILoca>().Get("_INTERFACE_CONTENT_KICKER_POS_LA_");
@@ -64,8 +64,8 @@ namespace Evmefen.Prilaza.Presentation.Loca
             {
                 case Fussballspielerposition.TW:
                     return IoC.Get<ILoca>().Get("_INTERFACE_CONTENT_KICKER_POS_LONG_TW_");
-                case Fussballspielerposition.IV_R:
-                case Fussballspielerposition.IV_L:
+                case Fussballspielerposition.RI:
+                case Fussballspielerposition.LI:
                     return IoC.Get<ILoca>().Get("_INTERFACE_CONTENT_KICKER_POS_LONG_IV_");
                 case Fussballspielerposition.LA:
                     return IoC.Get<ILoca>().Get("_INTERFACE_CONTENT_KICKER_POS_LONG_LA_");
@@ -105,8 +105,8 @@ namespace Evmefen.Prilaza.Presentation.Loca
             {
                 case Fussballspielerposition.TW:
                     return IoC.Get<ILoca>().GetDefaultLanguageLoca("_INTERFACE_CONTENT_KICKER_POS_TW_");
-                case Fussballspielerposition.IV_R:
-                case Fussballspielerposition.IV_L:
+                case Fussballspielerposition.RI:
+                case Fussballspielerposition.LI:
                     return IoC.Get<ILoca>().GetDefaultLanguageLoca("_INTERFACE_CONTENT_KICKER_POS_IV_");
                 case Fussballspielerposition.LA:
                     return IoC.Get<ILoca>().GetDefaultLanguageLoca("_INTERFACE_CONTENT_KICKER_POS_LA_");
@@ -141,8 +141,8 @@ namespace Evmefen.Prilaza.Presentation.Loca
             {
                 case Fussballspielerposition.TW:
                     return IoC.Get<ILoca>().GetDefaultLanguageLoca("_INTERFACE_CONTENT_KICKER_POS_LONG_TW_");
-                case Fussballspielerposition.IV_R:
-                case Fussballspielerposition.IV_L:
+                case Fussballspielerposition.RI:
+                case Fussballspielerposition.LI:
                     return IoC.Get<ILoca>().GetDefaultLanguageLoca("_INTERFACE_CONTENT_KICKER_POS_LONG_IV_");
                 case Fussballspielerposition.LA:
                     return IoC.Get<ILoca>().GetDefaultLanguageLoca("_INTERFACE_CONTENT_KICKER_POS_LONG_LA_");

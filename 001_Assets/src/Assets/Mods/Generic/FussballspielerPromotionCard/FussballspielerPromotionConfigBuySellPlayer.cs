@@ -20,7 +20,7 @@ namespace Evmefen.Prilaza.Presentation.Generic.FussballspielerPromotionCard
     {
       this.AlterText.text = string.Format("{0} {1}", (object) IoC.Get<ILoca>().Get("_INTERFACE_CONTENT_SPIELERDETAILS_ALTER_"), (object) candidate.Age.ToIntLocaVar().GetValue());
       this.PriceText.text = new CashLocaVar(price.Value).GetValue();
-      bool flag = price.Type == ResourceType.Cash;
+      bool flag = price.Type == ResourceType.Euro;
       this.CashGameObject.SetActive(flag && !isVerpflichtet);
       this.CoinsGameObject.SetActive(!flag && !isVerpflichtet);
       this.PriceText.gameObject.SetActive(!isVerpflichtet);

@@ -9,16 +9,16 @@ namespace Evmefen.Prilaza.Presentation.Extensions
     {
         private static readonly List<Fussballspielerposition> Verteidigung = new List<Fussballspielerposition>
         {
-            Fussballspielerposition.RightAbwehr, Fussballspielerposition.LeftAbwehr, Fussballspielerposition.LeftDefensiveMidfield, Fussballspielerposition.RightDefensiveMidfield
+            Fussballspielerposition.RA, Fussballspielerposition.LA, Fussballspielerposition.LI, Fussballspielerposition.RI
         };
         private static readonly List<Fussballspielerposition> Mittelfeld = new List<Fussballspielerposition>
         {
-            Fussballspielerposition.CentralDefensiveMidfield, Fussballspielerposition.CentralMidfield, Fussballspielerposition.RightMidfield,
-            Fussballspielerposition.LeftMidfield, Fussballspielerposition.AttackingMidfield
+            Fussballspielerposition.DM, Fussballspielerposition.ZM, Fussballspielerposition.RM,
+            Fussballspielerposition.LM, Fussballspielerposition.OM
         };
         private static readonly List<Fussballspielerposition> Sturm = new List<Fussballspielerposition>
         {
-            Fussballspielerposition.Midfielder, Fussballspielerposition.Creator, Fussballspielerposition.RightWinger, Fussballspielerposition.LeftWinger, Fussballspielerposition.Attack
+            Fussballspielerposition.SS, Fussballspielerposition.HS, Fussballspielerposition.RS, Fussballspielerposition.LS, Fussballspielerposition.MS
         };
         
         public static Mannschaftsteil GetMannschaftsteil(this Fussballspielerposition position)

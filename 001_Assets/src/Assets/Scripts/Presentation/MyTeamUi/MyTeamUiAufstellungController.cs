@@ -175,28 +175,28 @@ namespace Evmefen.Prilaza.Presentation.MyTeamUi
             switch (mannschaftsteil)
             {
                 case Mannschaftsteil.Abwehr:
-                    selection = selection.OrderBy(x => x.Entity.Position == Fussballspielerposition.Libero)
-                        .ThenBy(x => x.Entity.Position == Fussballspielerposition.Innenverteidiger)
-                        .ThenBy(x => x.Entity.Position == Fussballspielerposition.Linksverteidiger)
-                        .ThenBy(x => x.Entity.Position == Fussballspielerposition.Rechtsverteidiger)
+                    selection = selection.OrderBy(x => x.Entity.Position == Fussballspielerposition.LI)
+                        .ThenBy(x => x.Entity.Position == Fussballspielerposition.RI)
+                        .ThenBy(x => x.Entity.Position == Fussballspielerposition.LA)
+                        .ThenBy(x => x.Entity.Position == Fussballspielerposition.RA)
                         .ToList();
                     break;
 
                 case Mannschaftsteil.Mittelfeld:
-                    selection = selection.OrderBy(x => x.Entity.Position == Fussballspielerposition.OffensivesMittelfeld)
-                        .ThenBy(x => x.Entity.Position == Fussballspielerposition.LinkesMittelfeld)
-                        .ThenBy(x => x.Entity.Position == Fussballspielerposition.DefensivesMittelfeld)
-                        .ThenBy(x => x.Entity.Position == Fussballspielerposition.ZentralesMittelfeld)
-                        .ThenBy(x => x.Entity.Position == Fussballspielerposition.RechtesMittelfeld)
+                    selection = selection.OrderBy(x => x.Entity.Position == Fussballspielerposition.OM)
+                        .ThenBy(x => x.Entity.Position == Fussballspielerposition.LM)
+                        .ThenBy(x => x.Entity.Position == Fussballspielerposition.DM)
+                        .ThenBy(x => x.Entity.Position == Fussballspielerposition.ZM)
+                        .ThenBy(x => x.Entity.Position == Fussballspielerposition.RM)
                         .ToList();
                     break;
 
                 case Mannschaftsteil.Sturm:
-                    selection = selection.OrderBy(x => x.Entity.Position == Fussballspielerposition.Sturmspitze)
-                        .ThenBy(x => x.Entity.Position == Fussballspielerposition.Linksaussen)
-                        .ThenBy(x => x.Entity.Position == Fussballspielerposition.Mittelstuermer)
-                        .ThenBy(x => x.Entity.Position == Fussballspielerposition.HaengendeSpitze)
-                        .ThenBy(x => x.Entity.Position == Fussballspielerposition.Rechtsaussen)
+                    selection = selection.OrderBy(x => x.Entity.Position == Fussballspielerposition.SS)
+                        .ThenBy(x => x.Entity.Position == Fussballspielerposition.LS)
+                        .ThenBy(x => x.Entity.Position == Fussballspielerposition.MS)
+                        .ThenBy(x => x.Entity.Position == Fussballspielerposition.HS)
+                        .ThenBy(x => x.Entity.Position == Fussballspielerposition.RS)
                         .ToList();
                     break;
             }

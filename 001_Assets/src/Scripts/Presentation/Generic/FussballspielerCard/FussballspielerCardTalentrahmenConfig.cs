@@ -17,13 +17,13 @@ namespace Evmefen.Prilaza.Presentation.Generic.FussballspielerCard
         {
             switch(fussballspieler.Talent)
             {
-                case FussballspielerTalentStufe.Red:
-                case FussballspielerTalentStufe.White:
-                case FussballspielerTalentStufe.Yellow:
+                case FussballspielerTalentStufe.Wenig:
+                case FussballspielerTalentStufe.Mittel:
+                case FussballspielerTalentStufe.Gross:
                     CardFrame.sprite = CardFrameCommon;
                     break;
-                case FussballspielerTalentStufe.Black:
-                case FussballspielerTalentStufe.Gold:
+                case FussballspielerTalentStufe.SehrGross:
+                case FussballspielerTalentStufe.Riesig:
                     CardFrame.sprite = CardFrameUncommon;
                     break;
                 default:

@@ -13,28 +13,28 @@ namespace Evmefen.Prilaza.Presentation.Loca
             switch (typ)
             {
                 // Standard
-                case TrainingsitemTyp.Basic:
+                case TrainingsitemTyp.Standardtraining:
                     if (defaultLanguage)
                         return IoC.Get<ILoca>().GetDefaultLanguageLoca("_INTERFACE_BAUMENUE_TOOLTIP_FUNKTION_TRAININGSGEBAEUDE_STANDARDTRAINING_");
 
                     return IoC.Get<ILoca>().Get("_INTERFACE_BAUMENUE_TOOLTIP_FUNKTION_TRAININGSGEBAEUDE_STANDARDTRAINING_");
 
                 // Faehigkeit
-                case TrainingsitemTyp.Abilities:
+                case TrainingsitemTyp.Faehigkeitstraining:
                     if (defaultLanguage)
                         return IoC.Get<ILoca>().GetDefaultLanguageLoca("_INTERFACE_BAUMENUE_TOOLTIP_FUNKTION_TRAININGSGEBAEUDE_FAEHIGKEITSTRAINING_");
 
                     return IoC.Get<ILoca>().Get("_INTERFACE_BAUMENUE_TOOLTIP_FUNKTION_TRAININGSGEBAEUDE_FAEHIGKEITSTRAINING_");
 
                 // Kondition
-                case TrainingsitemTyp.Stamina:
+                case TrainingsitemTyp.Konditionstraining:
                     if (defaultLanguage)
                         return IoC.Get<ILoca>().GetDefaultLanguageLoca("_INTERFACE_BAUMENUE_TOOLTIP_FUNKTION_TRAININGSGEBAEUDE_KONDITIONSTRAINING_");
 
                     return IoC.Get<ILoca>().Get("_INTERFACE_BAUMENUE_TOOLTIP_FUNKTION_TRAININGSGEBAEUDE_KONDITIONSTRAINING_");
 
                 // Regeneration
-                case TrainingsitemTyp.Recovery:
+                case TrainingsitemTyp.Erholung:
                     if (defaultLanguage)
                         return IoC.Get<ILoca>().GetDefaultLanguageLoca("_INTERFACE_BAUMENUE_TOOLTIP_FUNKTION_TRAININGSGEBAEUDE_ERHOLUNGSTRAINING_");
 

@@ -135,7 +135,7 @@ namespace Evmefen.Prilaza.Presentation.Generic.Configs
                         loca += Loca.Get("_INTERFACE_WELTPOKAL_LOOTBOXEFFEKT_KLASSENERHALT_");
 
                         break;
-                    case WeltpokelEffektTyp.Liga:
+                    case WeltpokelEffektTyp.LigaFreischaltung:
                         loca += Loca.Get("_INTERFACE_WELTPOKAL_LOOTBOXEFFEKT_LIGAFREISCHALTUNG_");
 
                         break;

@@ -360,15 +360,15 @@ namespace Evmefen.Prilaza.Presentation.AvatarSystem
             {
                 case Ethnie.Afrikaner:
                     return AfrikanerPaletten;
-                case Ethnie.AfroAmerikaner:
+                case Ethnie.Afroamerikaner:
                     return AfroAmerikanerPaletten;
-                case Ethnie.Nordisch:
+                case Ethnie.Nordische:
                     return NordischPaletten;
-                case Ethnie.Kaukasisch:
+                case Ethnie.Kaukasische:
                     return KaukasichPaletten;
-                case Ethnie.Asiatisch:
+                case Ethnie.Asiaten:
                     return AsiatischPaletten;
-                case Ethnie.Suedlaender:
+                case Ethnie.Suedlaendisch:
                     return SuedlaenderPaletten;
                 default:
                     return KaukasichPaletten;

@@ -32,9 +32,9 @@ namespace Evmefen.Prilaza.Presentation.Loca
             switch (type)
             {
                 case EntityType.Spielsystem: return IoC.Get<ILoca>().Get("_INTERFACE_TITEL_SPIELSYSTEME_AUSWAHL_");
-                case EntityType.Geheimtaktik: return IoC.Get<ILoca>().Get("_INTERFACE_TITEL_GEHEIMTAKTIK_AUSWAHL_");
+                case EntityType.Taktikanweisung: return IoC.Get<ILoca>().Get("_INTERFACE_TITEL_GEHEIMTAKTIK_AUSWAHL_");
                 case EntityType.Spezialaktion: return IoC.Get<ILoca>().Get("_INTERFACE_TITEL_SPEZIALAKTION_AUSWAHL_");
-                case EntityType.Trainingsitem: return IoC.Get<ILoca>().Get("_INTERFACE_TITEL_TRAININGSITEM_AUSWAHL_");
+                case EntityType.TrainingsItem: return IoC.Get<ILoca>().Get("_INTERFACE_TITEL_TRAININGSITEM_AUSWAHL_");
                 default: return type.ToString();
             }
         }

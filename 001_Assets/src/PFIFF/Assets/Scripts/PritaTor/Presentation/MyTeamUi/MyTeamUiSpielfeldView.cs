@@ -207,9 +207,9 @@ namespace Evmefen.Prilaza.Presentation.MyTeamUi
                     mannschaftsteil = Mannschaftsteil.Abwehr;
                     break;
                 case Mannschaftsteil.Abwehr:
-                    mannschaftsteil = Mannschaftsteil.Torwart;
+                    mannschaftsteil = Mannschaftsteil.Tor;
                     break;
-                case Mannschaftsteil.Torwart:
+                case Mannschaftsteil.Tor:
                     return;
             }
             MoveToMannschaftsteil(mannschaftsteil);
@@ -323,7 +323,7 @@ namespace Evmefen.Prilaza.Presentation.MyTeamUi
         {
             switch (mannschaftsteil)
             {
-                case Mannschaftsteil.Torwart:
+                case Mannschaftsteil.Tor:
                     return ScrollValueTor;
                 case Mannschaftsteil.Abwehr:
                     return ScrollValueAbwehr;
@@ -342,7 +342,7 @@ namespace Evmefen.Prilaza.Presentation.MyTeamUi
             {
                 switch (mannschaftsteil)
                 {
-                    case Mannschaftsteil.Torwart:
+                    case Mannschaftsteil.Tor:
                         return ScrollSpeedTor;
                     case Mannschaftsteil.Abwehr:
                         return ScrollSpeedAbwehr;

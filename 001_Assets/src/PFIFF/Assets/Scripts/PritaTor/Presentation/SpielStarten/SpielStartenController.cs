@@ -1,7 +1,6 @@
 using Evmefen.Prilaza.Domain.Entities;
 using Evmefen.Prilaza.Platform.Loca;
 using Evmefen.Prilaza.Presentation.Generic;
-using Evmefen.Prilaza.Presentation.Generic.Notifications.ScreenHeadline;
 using Evmefen.Prilaza.Presentation.Loca.Vars;
 using Evmefen.Framework.Platform.EventSystem;
 using Evmefen.Framework.Presentation;

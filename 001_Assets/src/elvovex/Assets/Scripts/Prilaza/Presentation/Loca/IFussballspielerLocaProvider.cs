@@ -7,7 +7,7 @@ namespace Evmefen.Prilaza.Presentation.Loca
 		string GetFussballspielerPosition(Fussballspielerposition position);
 		string GetFussballspielerPositionLongName(Fussballspielerposition position);
 		string GetGesperrtTooltip(int sperrzeit);
-		string GetMannschaftsteil(Mannschaftsteil positionType, bool getLongName);
+		string GetMannschaftsteil(Mannschaftsteil positionType, bool getLongName = false);
 
 		string GetFussballspielerPositionDefaultLanguage(Fussballspielerposition position);
 		string GetFussballspielerPositionLongNameDefaultLanguage(Fussballspielerposition position);

@@ -13,6 +13,8 @@ namespace Evmefen.Shared.Enums {
         Spielerfaehigkeit,
         TaktikItemOffensiv,
         TaktikItemDefensiv,
-        UniqueTrikotPart
+        UniqueTrikotPart,
+        CoinPaket,
+        CashPaket
     }
 }

@@ -154,13 +154,13 @@ namespace Evmefen.Prilaza.Presentation.Generic.FussballspielerCard
 
             switch (currentCandidate.CurrentRunningTrainingItem.Entity.Typ)
             {
-                case TrainingsitemTyp.Standard:
+                case TrainingsitemTyp.Standardtraining:
                     TrainingIcon.sprite = StandardTrainingSprite;
                     break;
                 case TrainingsitemTyp.Erholung:
                     TrainingIcon.sprite = ErholungsTrainingSprite;
                     break;
-                case TrainingsitemTyp.Faehigkeit:
+                case TrainingsitemTyp.Faehigkeitstraining:
                     TrainingIcon.sprite = FaehigkeitsTrainingSprite;
                     break;
                 case TrainingsitemTyp.Konditionstraining:

@@ -5,7 +5,6 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Evmefen.Prilaza.Presentation;
-using Evmefen.Prilaza.Application.InAppPurchase;
 using Evmefen.Prilaza.Platform.Sound;
 
 namespace Evmefen.Framework.Presentation
