@@ -19,6 +19,7 @@ namespace UnityEngine
         public Vector2 position
         {
             get { return new Vector2(x, y); }
+            set { x = value.x; y = value.y; }
         }
 
         public Vector2 size

@@ -2,6 +2,7 @@ namespace PlayMaker.CustomActions.Event
 {
 	public enum PlaymakerEvent
 	{
-		BallAnimationDone
+		BallAnimationDone,
+		LootboxClaimable
 	}
 }
