@@ -77,7 +77,7 @@ namespace Evmefen.Prilaza.Presentation.Features.TrainingStarten
 
             foreach (var slot in itemWrapper.Entity.Positionen)
             {
-                currentSlot += AddSlots(currentSlot, parents, new SlotConfig(slot.Position), slot.Anzahl);
+                currentSlot += AddSlots(currentSlot, parents, new SlotConfig(slot.Position), slot.PlusMinus);
             }
         }
 

@@ -200,7 +200,7 @@ namespace Evmefen.Prilaza.Presentation.Features.Transfermarkt
 
             switch (mannschaftsteil)
             {
-                case Mannschaftsteil.Angriff:
+                case Mannschaftsteil.Sturm:
                     angeboteList = angeboteList
                         .OrderBy(x => x.Candidate.NormalizedPosition == Stuermer)
                         .ThenBy(x => x.Candidate.NormalizedPosition == Linksaussen)

@@ -40,7 +40,7 @@ namespace Evmefen.Prilaza.Presentation.Features.TrainingAbholen
                 parent.gameObject.SetActive(false);
             }
             allSlots.Clear();
-            var tw = itemWrapper.Mannschaftsteile[Mannschaftsteil.Torwart];
+            var tw = itemWrapper.Mannschaftsteile[Mannschaftsteil.Tor];
             var ab = itemWrapper.Mannschaftsteile[Mannschaftsteil.Abwehr];
             var be = trainingsitem.Entity.BeliebigePosition;
             var mf = itemWrapper.Mannschaftsteile[Mannschaftsteil.Mittelfeld];
@@ -53,7 +53,7 @@ namespace Evmefen.Prilaza.Presentation.Features.TrainingAbholen
             slotCount += AddSlots(slotCount, parents, copy, st);
             foreach (var position in itemWrapper.Entity.Positionen)
             {
-                slotCount += AddSlots(slotCount, parents, copy, position.Anzahl);
+                slotCount += AddSlots(slotCount, parents, copy, position.PlusMinus);
             }
         }
 

@@ -155,7 +155,7 @@ namespace Evmefen.Prilaza.Presentation.Features.TrainingAbholen
 
             FaehigkeitLevelLabel.text = currentLevel.ToString();
             FaehigkeitPointsLabel.text = new XofYLocaVar(currentPoints, currentFaehigkeitsMaxPoints).GetValue();
-            FaehigkeitBarFill.color = SingletonMonoBehaviour<ColorProvider>.Instance.GetRaritaet(itemWrapper.Faehigkeit.Raritaetsstufe);
+            FaehigkeitBarFill.color = SingletonMonoBehaviour<ColorProvider>.Instance.GetRaritaet(itemWrapper.Faehigkeit.Raritaetsstufe, false);
             FaehigkeitBarFill.fillAmount = currentPoints / (float)currentFaehigkeitsMaxPoints;
             FaehigkeitIconBg.color = FaehigkeitBarFill.color;
         }
