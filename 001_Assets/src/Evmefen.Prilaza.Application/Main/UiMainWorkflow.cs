@@ -1,5 +1,4 @@
 using System;
-using Evmefen.Prilaza.Application.IngameShop;
 using Evmefen.Prilaza.Application.LigaSystem;
 using Evmefen.Prilaza.Application.Weltpokal;
 using Evmefen.Prilaza.Domain.Entities;
