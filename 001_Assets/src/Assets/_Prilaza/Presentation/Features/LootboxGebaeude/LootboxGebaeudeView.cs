@@ -116,7 +116,7 @@ namespace Evmefen.Prilaza.Presentation.Features.LootboxGebaeude
 
 			switch (model.LootboxBedingung)
 			{
-				case LootboxBedingung.Zeit:
+				case LootboxBedingung.Keine:
 					ScreenTitle.text = loca.Get(gebaeudeWrapper.Entity.Name);
 					InfoText.text = loca.Get("_INTERFACE_CONTENT_GEBAEUDE_LOOTBOXGEBAEUDE_STATUS_TEXT_", new[] { oeffnungsbedingungMissing });
 					InfoTextCoolDown.text = loca.Get("_INTERFACE_CONTENT_GEBAEUDE_LOOTBOXGEBAEUDE_STATUS_TEXT_");
@@ -124,7 +124,7 @@ namespace Evmefen.Prilaza.Presentation.Features.LootboxGebaeude
 					AufwertenButtonText.text = loca.Get("_INTERFACE_BUTTON_GEBAEUDE_AUFWERTUNG_AUFWERTEN_");
 					break;
 
-				case LootboxBedingung.WunschTorserie:
+				case LootboxBedingung.Tore:
 					ScreenTitle.text = loca.Get(gebaeudeWrapper.Entity.Name);
 					InfoText.text = loca.Get("_INTERFACE_CONTENT_TORSERIE_NOCH_TORE_", new[] { oeffnungsbedingungMissing });
 					InfoTextCoolDown.text = loca.Get("_INTERFACE_CONTENT_GEBAEUDE_LOOTBOXGEBAEUDE_STATUS_COOLDOWN_");
@@ -132,7 +132,7 @@ namespace Evmefen.Prilaza.Presentation.Features.LootboxGebaeude
 					AufwertenButtonText.text = loca.Get("_INTERFACE_BUTTON_GEBAEUDE_AUFWERTUNG_AUFWERTEN_");
 					break;
 
-				case LootboxBedingung.WunschSiegesserie:
+				case LootboxBedingung.Spiele:
 					ScreenTitle.text = loca.Get(gebaeudeWrapper.Entity.Name);
 					InfoText.text = loca.Get("_INTERFACE_CONTENT_SIEGESSERIE_NOCH_SIEGE_", new[] { oeffnungsbedingungMissing });
 					InfoTextCoolDown.text = loca.Get("_INTERFACE_CONTENT_GEBAEUDE_LOOTBOXGEBAEUDE_STATUS_COOLDOWN_");
@@ -140,7 +140,7 @@ namespace Evmefen.Prilaza.Presentation.Features.LootboxGebaeude
 					AufwertenButtonText.text = loca.Get("_INTERFACE_BUTTON_GEBAEUDE_AUFWERTUNG_AUFWERTEN_");
 					break;
 
-				case LootboxBedingung.WunschTrainingsserie:
+				case LootboxBedingung.Training:
 					ScreenTitle.text = loca.Get(gebaeudeWrapper.Entity.Name);
 					InfoText.text = loca.Get("_INTERFACE_CONTENT_TRAININGSERIE_NOCH_TRAINING_", new[] { oeffnungsbedingungMissing });
 					InfoTextCoolDown.text = loca.Get("_INTERFACE_CONTENT_GEBAEUDE_LOOTBOXGEBAEUDE_STATUS_COOLDOWN_");
@@ -164,13 +164,13 @@ namespace Evmefen.Prilaza.Presentation.Features.LootboxGebaeude
 
 					switch (model.LootboxBedingung)
 					{
-						case LootboxBedingung.WunschTorserie:
+						case LootboxBedingung.Tore:
 							torSlotsGameObject = Instantiate(SlotPrefabTorSerie);
 							break;
-						case LootboxBedingung.WunschSiegesserie:
+						case LootboxBedingung.Spiele:
 							torSlotsGameObject = Instantiate(SlotPrefabSpielSerie);
 							break;
-						case LootboxBedingung.WunschTrainingsserie:
+						case LootboxBedingung.Training:
 							torSlotsGameObject = Instantiate(SlotPrefabTrainingSerie);
 							break;
 						default:
@@ -332,16 +332,16 @@ namespace Evmefen.Prilaza.Presentation.Features.LootboxGebaeude
 
 			switch (model.LootboxBedingung)
 			{
-				case LootboxBedingung.Zeit:
+				case LootboxBedingung.Keine:
 					TimerText.text = IoC.Get<ILoca>().Get("_INTERFACE_CONTENT_GEBAEUDE_LOOTBOXGEBAEUDE_STATUS_BEREIT_");
 					break;
-				case LootboxBedingung.WunschTorserie:
+				case LootboxBedingung.Tore:
 					TimerText.text = IoC.Get<ILoca>().Get("_INTERFACE_CONTENT_GEBAEUDE_LOOTBOXGEBAEUDE_STATUS_BEREIT_");
 					break;
-				case LootboxBedingung.WunschSiegesserie:
+				case LootboxBedingung.Spiele:
 					TimerText.text = IoC.Get<ILoca>().Get("_INTERFACE_CONTENT_GEBAEUDE_LOOTBOXGEBAEUDE_STATUS_BEREIT_");
 					break;
-				case LootboxBedingung.WunschTrainingsserie:
+				case LootboxBedingung.Training:
 					TimerText.text = IoC.Get<ILoca>().Get("_INTERFACE_CONTENT_GEBAEUDE_LOOTBOXGEBAEUDE_STATUS_BEREIT_");
 					break;
 				default:

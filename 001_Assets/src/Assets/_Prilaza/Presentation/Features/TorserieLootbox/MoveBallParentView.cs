@@ -104,13 +104,13 @@ namespace Evmefen.Prilaza.Presentation.Features.TorserieLootbox
 			Sprite flyinSprite = null;
 			switch (bedingung)
 			{
-				case LootboxBedingung.WunschTorserie:
+				case LootboxBedingung.Tore:
 					flyinSprite = TorserieIcon;
 					break;
-				case LootboxBedingung.WunschSiegesserie:
+				case LootboxBedingung.Spiele:
 					flyinSprite = SiegeIcon;
 					break;
-				case LootboxBedingung.WunschTrainingsserie:
+				case LootboxBedingung.Training:
 					flyinSprite = TrainingIcon;
 					break;
 			}

@@ -1,5 +1,4 @@
 using System;
-using Assets.Evmefen.Prilaza.Platform.Loca.Vars;
 using Evmefen.Prilaza.Platform.Loca;
 using Evmefen.Prilaza.Platform.Loca.Vars;
 using Evmefen.Prilaza.Presentation.Generic;
