@@ -374,7 +374,7 @@ namespace Evmefen.Prilaza.Application
 
 
             var inCollect = abschnitt == null
-                            && currentAbschnitt.BackendEvents.Any(m => m == BackendEvent.CollectTrainerReward)
+                            && currentAbschnitt.BackendEvents.Any(m => m == BackendEvent.AbholenTraining)
                             && currentAbschnitt.AbschlussBedingung.TrainingItemUniqueId == "any";
 
             if (inCollect)
@@ -547,7 +547,7 @@ namespace Evmefen.Prilaza.Application
             switch (payload.Event)
             {
                 case GebaeudeRepositoryEvents.GebaeudeFertiggestelltNichtAbgeholt:
-                    if (currentScreenTyp == ScreenTyp.Main || currentScreenTyp == ScreenTyp.Welcome || currentScreenTyp == ScreenTyp.Vereinsgelaende)
+                    if (currentScreenTyp == ScreenTyp.Main || currentScreenTyp == ScreenTyp.Welcome)
                     {
                         OnSceneEntered(ScreenTyp.Main);
                     }
@@ -583,7 +583,7 @@ namespace Evmefen.Prilaza.Application
         {
             switch (clublevelRepositoryEvents)
             {
-                case ClublevelRepositoryEvents.ClublevelAbgeholt:
+                case ClublevelRepositoryEvents.ClublevelupBelohnungReceived:
                     currentScreenTyp = ScreenTyp.Tutorial;
                     break;
             }
@@ -634,7 +634,6 @@ namespace Evmefen.Prilaza.Application
 
             isValidLastKnownScreen &= lastKnownScreenTyp != ScreenTyp.Main_Baumenu;
             isValidLastKnownScreen &= lastKnownScreenTyp != ScreenTyp.Welcome;
-            isValidLastKnownScreen &= lastKnownScreenTyp != ScreenTyp.Vereinsgelaende;
             isValidLastKnownScreen &= lastKnownScreenTyp != ScreenTyp.Tutorial;
 
             return (isExpectedScreen && isValidLastKnownScreen);

@@ -64,7 +64,7 @@ namespace Evmefen.Prilaza.Application
             switch (lootboxRepositoryEvent.Event)
             {
                 case LootboxRepositoryEvents.LootboxClaimed:
-                case LootboxRepositoryEvents.LootboxUnlocked:
+                case LootboxRepositoryEvents.LootboxAufladungFinished:
                     IoC.Get<IPushNotificationsRepository>().CheckForNotifications(lootboxRepositoryEvent.GebaeudeInstanceId);
                     break;
                 
@@ -78,7 +78,7 @@ namespace Evmefen.Prilaza.Application
         {
             switch (tutorialEvent.AlternativeScene)
             {
-                case TutorialAlternativeScenes.GratisLootbox:
+                case TutorialAlternativeScenes.LocalPushNotificationSettingsGratisLootbox:
                     var isOsNotificationAlreadyRequested = IoC.Get<IPushNotificationsRepository>().IsOSNotificationsDisabled() || IoC.Get<IPushNotificationsRepository>().IsNotificationsEnabled();
                     if(isOsNotificationAlreadyRequested && IoC.Get<IPushNotificationsRepository>().HasComfiredInitialNotifications())
                     {

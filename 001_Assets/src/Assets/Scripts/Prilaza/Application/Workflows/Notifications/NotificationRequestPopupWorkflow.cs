@@ -4,6 +4,7 @@ using Evmefen.Prilaza.Platform;
 using Evmefen.Prilaza.Platform.OnResume;
 using Evmefen.Prilaza.Presentation.Features;
 using Evmefen.Prilaza.Presentation.Features.NotificationRequestPopup;
+using Evmefen.Framework.Application;
 using Evmefen.Framework.Platform.EventSystem;
 using Evmefen.Shared.Entities;
 using Evmefen.Shared.InversionOfControl;

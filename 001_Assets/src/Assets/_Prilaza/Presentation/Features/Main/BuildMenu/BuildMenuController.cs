@@ -71,8 +71,7 @@ namespace Evmefen.Prilaza.Presentation.Features.Main.BuildMenu
 								flyUpView.SpawnFlyUpText();
 							}
 						});
-				},
-				resizeContent: false
+				}
 				);
 
 			BuildingSelect.OnShowCompleted = () =>

@@ -2,6 +2,6 @@ namespace Evmefen.Prilaza.Presentation.Features.Main.Vereinsgelaende
 {
 	public enum VereinsgelaendeEvents
 	{
-	    Interacted, MyTeamUiInteracted, ClubhausMainUiInteracted, EnableBauModus, DisableBauModus, BuildBuilding, MoveBuilding, UpdateBuildingView, AllGebaeudeInitialized
+	    Interacted, MyTeamUiInteracted, ClubhausMainUiInteracted, EnableBauModus, DisableBauModus, BuildBuilding, MoveBuilding, UpdateBuildingView, AllGebaeudeInitialized, SceneChangeStarted, ScenePrepared
     }
 }

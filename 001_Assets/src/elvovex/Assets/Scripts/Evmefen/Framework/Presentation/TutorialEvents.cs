@@ -4,6 +4,7 @@ namespace Evmefen.Framework.Presentation
     {
         EvaluateTutorial,
         CoachClosing,
-        FocusOnComponent
+        FocusOnComponent,
+        ScenePrepared
     }
 }

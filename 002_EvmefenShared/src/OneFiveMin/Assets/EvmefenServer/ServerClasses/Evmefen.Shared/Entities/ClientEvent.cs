@@ -16,6 +16,9 @@ namespace Evmefen.Shared.Entities
 		KlaerungWeltpokalBelohnung,
 		TutorialAlternativeSceneClosed,
 		TutorialStepFinish,
-		CloseTutorial
+		CloseTutorial,
+		SpielerstarsLevelUp,
+		ShowVereinsRegionWelt,
+		StartInteractionSystem
 	}
 }

@@ -135,7 +135,7 @@ namespace Evmefen.Prilaza.Application
             var gebaeude = IoC.Get<IGebaeudeRepository>().GetGebaeudeWrapper(gebaeudeInstanceId);
             var lb = IoC.Get<ILootboxRepository>().GetLootboxByGebaeudeInstance(gebaeudeInstanceId);
 
-            if (lb.OeffnungsBedingung == LootboxBedingung.TrophaeAm && state.GetAufladungen() == state.GetMaxAufladungen())
+            if (lb.OeffnungsBedingung == LootboxBedingung.Tore && state.GetAufladungen() == state.GetMaxAufladungen())
             {
                 alleLootboxenWarenVerfuegbar = true;
             }
@@ -155,7 +155,7 @@ namespace Evmefen.Prilaza.Application
 
         protected override Evmefen.Shared.Entities.ScreenTyp GetScreenTyp()
         {
-            if (lootboxBedingung == LootboxBedingung.TrophaeAm)
+            if (lootboxBedingung == LootboxBedingung.Tore)
             {
                 return Evmefen.Shared.Entities.ScreenTyp.LootboxTorserieUpdated;
             }
@@ -172,7 +172,7 @@ namespace Evmefen.Prilaza.Application
 
             switch (eventPayload.Event)
             {
-                case LootboxRepositoryEvents.OpeningTimerFinished:
+                case LootboxRepositoryEvents.LootboxAufladungFinished:
                     UpdateController(true);
                     break;
             }

@@ -111,7 +111,7 @@ namespace Evmefen.Prilaza.Application.Main
         private bool HandleAufladungen(GebaeudeWrapper wrapper)
         {
             var temporaryAufladungen = IoC.Get<ILootboxRepository>()
-                .GetTemporaryOeffnungsBedinungen(wrapper.GebaeudeInstanceId);
+                .GetTemporaryOeffnungsBedinungen(wrapper.GebaeudeInstanceId, false);
             if (temporaryAufladungen > 0)
             {
                 OnGebaeudeLootboxInteracted(wrapper.GebaeudeInstanceId);
