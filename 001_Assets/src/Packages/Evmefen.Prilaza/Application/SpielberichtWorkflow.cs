@@ -14,7 +14,6 @@ namespace Evmefen.Prilaza.Application
     using global::Evmefen.Framework.Application;
     using global::Evmefen.Framework.Platform.EventSystem;
     using global::Evmefen.Shared.InversionOfControl;
-    using global::Evmefen.Shared.Logging;
 
     public class SpielberichtWorkflow : BaseWorkflow,
                                         IListenerEventPayload<SpielberichtEvents>,

@@ -13,7 +13,6 @@ namespace Evmefen.Prilaza.Application
     using global::Evmefen.Shared.Entities;
     using global::Evmefen.Shared.Enums;
     using global::Evmefen.Shared.InversionOfControl;
-    using global::Evmefen.Shared.Logging;
 
     using Evmefen.Prilaza.Platform.Sound;
 

@@ -496,7 +496,7 @@ namespace Evmefen.Prilaza.Application.MyTeam
 
         private void FussballspielerRemoved(FussballspielerRemovedEventData eventData)
         {
-            if (eventData.Event != FussballspielerRemovedEvents.Removed)
+            if (eventData.Event != FussballspielerEvents.FussballspielerRemoved)
             {
                 return;
             }

@@ -193,7 +193,7 @@ namespace Evmefen.Prilaza.Application
 
 		private void FussballspielerRemoved(FussballspielerRemovedEventData eventData)
 		{
-			if (eventData.Event == FussballspielerRemovedEvents.Fired)
+			if (eventData.Event == FussballspielerEvents.FussballspielerRemoved)
 			{
 				FussballspielerCandidate candidate = selectedFussballspielerCandidate;
 				if (eventData.RemovedPlayers.Exists((FussballspielerCandidate m) => m.Id == candidate.Id))

@@ -133,8 +133,8 @@ namespace Evmefen.Prilaza.Presentation.Features.Main.Vereinsgelaende
             vereinsgelaendeGebaeude.Clear();
             foreach (var it in gebaeudeList)
             {
-                GebaeudeWrapper gebaeudeWrapper = it.A;
-                MapEntry mapEntry = it.B;
+                GebaeudeWrapper gebaeudeWrapper = it.Item1;
+                MapEntry mapEntry = it.Item2;
 
                 AddGebaeude(gebaeudeWrapper, mapEntry);
             }
