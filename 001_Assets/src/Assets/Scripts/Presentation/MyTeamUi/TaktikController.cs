@@ -67,7 +67,6 @@ namespace Evmefen.Prilaza.Presentation.MyTeamUi
         {
             var loca = IoC.Get<ILoca>();
             LockedPopupText.text = loca.Get("_INTERFACE_CONTENT_TAKTIKSLOT_GESPERRT_", loca.Get(gebaeudeName), stufe.ToString());
-            LockedPopup.transform.SetParent(slots[slotId].transform, false);
             LockedPopup.SetActive(true);
         }
 

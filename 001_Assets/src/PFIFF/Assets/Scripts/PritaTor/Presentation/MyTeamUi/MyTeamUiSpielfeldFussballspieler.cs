@@ -22,6 +22,7 @@ namespace Evmefen.Prilaza.Presentation.MyTeamUi
 
         private GameObject target;
         private Transform draggedParent;
+        private bool isDragDisabled;
 
         public FussballspielerCandidate CurrentCandidate { get; private set; }
 
@@ -81,12 +82,17 @@ namespace Evmefen.Prilaza.Presentation.MyTeamUi
         {
             MinimalCard.gameObject.SetActive(CurrentCandidate == null);
             FussballspielerCardView.gameObject.SetActive(CurrentCandidate != null);
-            DragController.enabled = CurrentCandidate != null;
+            DragController.enabled = CurrentCandidate != null && !isDragDisabled;
+            isDragDisabled = false;
         }
 
+        /// <summary>
+        /// Keeps the player from being dragged when the pitch next shows the full cards (a player outside the part of the team in view).
+        /// </summary>
         public void DisableDragController()
         {
             DragController.enabled = false;
+            isDragDisabled = true;
         }
 
         public void HandleDisabledState(IFussballspielerDisabled disabledEntity)
