@@ -1,5 +1,4 @@
 using System;
-// ReSharper disable once RedundantUsingDirective
 using Evmefen.Prilaza.Domain;
 using Evmefen.Prilaza.Domain.Entities;
 using Evmefen.Prilaza.Domain.Repositories;
