@@ -501,14 +501,14 @@ namespace Evmefen.Prilaza.Domain.Repositories.Team
 			ClaimBirthdays (spielerGuids, (IList<FamilyContainer> nachwuchsFamilies) => {
 				foreach (Guid spielerId in spielerGuids) {
 					FussballspielerCandidate karriereEndeSpielerCandidate = IoC.Get<IFussballspielerRepository>().GetCandidate(spielerId);
-					var playerLostProperties = new PlayerLostTrackingProperties(karriereEndeSpielerCandidate, PlayerLostType.Retired).Init();
+					var playerLostProperties = new PlayerLostTrackingProperties(karriereEndeSpielerCandidate, PlayerLostType.Retired, null).Init();
 					IoC.Get<IPublishSubscribe> ().Publish<ITrackingEvent> (new AmplitudeEvent (TrackingEvents.PlayerLost, playerLostProperties));
 				}
 
 				RemoveSpielerFromCache(spielerGuids);
 
 				foreach (FamilyContainer family in nachwuchsFamilies) {
-					var playerGainedProperties = new PlayerGainedTrackingProperties (family.Son, PlayerGainedType.Youth).Init ();
+					var playerGainedProperties = new PlayerGainedTrackingProperties (family.Son, PlayerGainedType.Youth, null).Init ();
 					IoC.Get<IPublishSubscribe> ().Publish<ITrackingEvent> (new AmplitudeEvent (TrackingEvents.PlayerGained, playerGainedProperties));
 				}
 
