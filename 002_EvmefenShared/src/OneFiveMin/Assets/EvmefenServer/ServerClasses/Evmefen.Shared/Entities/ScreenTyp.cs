@@ -35,13 +35,13 @@ namespace Evmefen.Shared.Entities
 		Transfermarkt,
         Aufwerten,
 		BitteWartenScreen,
-		TournamentOverview,
 		Loading,
 		Clubname,
 		GeburtstagPopup,
 		NachwuchsPopup,
 		Tutorial,
 		Welcome,
-		LootboxTorserieUpdated
+		LootboxTorserieUpdated,
+		TournamentOverview
 	}
 }
