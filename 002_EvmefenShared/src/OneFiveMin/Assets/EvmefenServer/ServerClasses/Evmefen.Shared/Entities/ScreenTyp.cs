@@ -35,6 +35,13 @@ namespace Evmefen.Shared.Entities
 		Transfermarkt,
         Aufwerten,
 		BitteWartenScreen,
+		Loading,
+		Clubname,
+		GeburtstagPopup,
+		NachwuchsPopup,
+		Tutorial,
+		Welcome,
+		LootboxTorserieUpdated,
 		TournamentOverview
 	}
 }
