@@ -1,0 +1,43 @@
+// The stand-in player for Unity's part: starts the game server stand-in, makes the first scene's object (Bootstrap), runs frames and plays the typed commands from standard input.
+namespace Prilaza.Player
+{
+    using System;
+    using Evmefen.Prilaza.Presentation;
+    using Prilaza.Server;
+    using UnityEngine;
+
+    public static class Program
+    {
+        public static int Main(string[] args)
+        {
+            var server = new GameServer();
+            try
+            {
+                server.Start();
+            }
+            catch (Exception e)
+            {
+                Console.Error.WriteLine("The game server stand-in did not start on port " + server.Port + ": " + e.Message);
+                server = null;
+            }
+
+            // The first scene holds the Bootstrap object; the engine makes a scene's component on first ask.
+            Frames.Guarded(() => EngineLoop.CreatePlaceholder("Bootstrap").GetComponent<Bootstrap>());
+            Frames.Settle();
+
+            var commands = new Commands(Console.Out);
+            string line;
+            while ((line = Console.In.ReadLine()) != null && commands.Run(line))
+            {
+                Frames.Settle();
+            }
+
+            if (server != null)
+            {
+                server.Stop();
+            }
+
+            return 0;
+        }
+    }
+}

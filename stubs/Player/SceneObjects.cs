@@ -1,0 +1,63 @@
+// The stand-in player for Unity's part: the active objects in tree order, found by name or by a path of names.
+namespace Prilaza.Player
+{
+    using System.Collections.Generic;
+    using UnityEngine;
+
+    public static class SceneObjects
+    {
+        public static List<GameObject> Active()
+        {
+            var found = new List<GameObject>();
+            foreach (var root in EngineLoop.RootObjects())
+            {
+                Add(root, found);
+            }
+
+            return found;
+        }
+
+        private static void Add(GameObject go, List<GameObject> found)
+        {
+            if (!go.activeInHierarchy)
+            {
+                return;
+            }
+
+            found.Add(go);
+            foreach (Transform child in go.transform)
+            {
+                Add(child.gameObject, found);
+            }
+        }
+
+        // NAME is the object's name, or the end of its path ("Popup/OkButton").
+        public static bool Matches(GameObject go, string name)
+        {
+            var parts = name.Split('/');
+            var t = go.transform;
+            for (int i = parts.Length - 1; i >= 0; i--)
+            {
+                if (t == null || t.name != parts[i])
+                {
+                    return false;
+                }
+
+                t = t.parent;
+            }
+
+            return true;
+        }
+
+        public static string Path(GameObject go)
+        {
+            string path = go.name;
+            for (var t = go.transform.parent; t != null; t = t.parent)
+            {
+                path = t.name + "/" + path;
+            }
+
+            return path;
+        }
+    }
+}
