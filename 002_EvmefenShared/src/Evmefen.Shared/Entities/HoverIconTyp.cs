@@ -17,6 +17,7 @@ namespace Evmefen.Shared.Entities {
         ItemsClaimable,
         BuildingInConstruction,
         IsBuildingClaimable,
-        RenovierbarIcon
+        RenovierbarIcon,
+        WARNING
     }
 }

@@ -3,6 +3,7 @@ namespace Evmefen.Shared.Enums {
     public enum FacebookConnectResult {
         Connected,
         Disconnected,
-        Failure
+        Failure,
+        AlreadyConnected
     }
 }

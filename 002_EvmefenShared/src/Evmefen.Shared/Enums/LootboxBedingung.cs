@@ -3,6 +3,8 @@ namespace Evmefen.Shared.Enums {
         Keine,
         Tore,
         Spiele,
-        Training
+        Training,
+        TaeglichesLimit,
+        Aufwertung
     }
 }

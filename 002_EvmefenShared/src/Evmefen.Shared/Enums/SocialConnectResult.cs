@@ -3,6 +3,7 @@ namespace Evmefen.Shared.Enums {
     public enum SocialConnectResult {
         Connected,
         Disconnected,
-        Failure
+        Failure,
+        AlreadyConnected
     }
 }

@@ -15,7 +15,7 @@ using System.Collections.Generic;
 
 namespace Evmefen.Prilaza.Application.Weltpokal
 {
-    public class WeltpokalWorkflow : TabWorkflow<WeltpokalController>, IListenerEventPayload<WeltpokalEventPayload>, IPresentationActivatable
+    public class WeltpokalWorkflow : Framework.Application.Tabs.TabWorkflow<WeltpokalController>, IListenerEventPayload<WeltpokalEventPayload>, IPresentationActivatable
     {
         private WeltpokalUserWrapper userWrapper;
 

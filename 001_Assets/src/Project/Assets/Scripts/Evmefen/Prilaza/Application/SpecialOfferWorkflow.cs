@@ -88,7 +88,7 @@ namespace Evmefen.Prilaza.Application {
             }
 
             IoC.Get<IInAppPaymentManager>().Purchase(offerWrapper.Entity.StoreId, (result, product) => {
-                if (result.ValidState == IngameShopPurchaseValidationResult.VALID) {
+                if (result.ValidState == IngameShopPurchaseValidationResult.PurchaseConfirm) {
                     IoC.Get<ISpecialOfferRepository>().PurchaseSpecialOffer(ConsumeSpecialOffer);
                     IoC.Get<ICommandPipeline>().Add(new ActionCommand(() => { TrackPurchase(product); }));
                 }

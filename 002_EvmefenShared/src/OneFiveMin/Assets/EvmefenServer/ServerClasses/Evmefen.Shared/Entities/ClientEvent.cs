@@ -19,6 +19,7 @@ namespace Evmefen.Shared.Entities
 		CloseTutorial,
 		SpielerstarsLevelUp,
 		ShowVereinsRegionWelt,
-		StartInteractionSystem
+		StartInteractionSystem,
+		FreezeAll
 	}
 }

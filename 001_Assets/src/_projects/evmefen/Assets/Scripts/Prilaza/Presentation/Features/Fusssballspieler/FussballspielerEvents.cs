@@ -3,6 +3,8 @@ namespace Evmefen.Prilaza.Presentation.Features.Fusssballspieler
 	public enum FussballspielerEvents
 	{
         FussballspielerRemoved,
-        NachwuchsSpielerAdded
+        NachwuchsSpielerAdded,
+        NotAffordable,
+        RemovedConfirm
     }
 }
