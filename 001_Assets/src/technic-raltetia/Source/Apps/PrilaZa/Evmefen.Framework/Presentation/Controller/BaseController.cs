@@ -49,14 +49,9 @@ namespace Evmefen.Framework.Presentation
         {
         }
 
-        public void Hide(Action onHideEnded)
+        public virtual void Hide(Action onHideEnded)
         {
-            this.Hide(onHideEnded, !this.PreventTransition);
-        }
-
-        public virtual void Hide(Action onHideEnded, bool isTransitionAvailable)
-        {
-            this.view.Hide(onHideEnded);
+            this.view.Hide(onHideEnded, !this.PreventTransition);
         }
 
         public virtual void Exit(Action onExitEnded)

@@ -32,7 +32,7 @@ namespace Evmefen.Framework.Presentation
             this.EventSystem.Notify(PresentationEvents.ShowEnded);
         }
 
-        public virtual void Hide(Action onHideEnded)
+        public virtual void Hide(Action onHideEnded, bool isTransitionAvailable)
         {
             this.gameObject.SetActive(false);
 
