@@ -1,6 +1,7 @@
 using System;
 using System.Runtime.Serialization;
 using Evmefen.Shared.Enums;
+using Evmefen.Shared.Extensions;
 
 namespace Evmefen.Shared.Entities.Items
 {
@@ -13,5 +14,9 @@ namespace Evmefen.Shared.Entities.Items
 
         [DataMember]
         public int PlusMinus { get; set; }
+
+        public Mannschaftsteil Mannschaftsteil { get { return Position.GetMannschaftsteil(); } }
+
+        public int Anzahl { get { return PlusMinus; } }
     }
 }

@@ -49,16 +49,16 @@ namespace Evmefen.Prilaza.Platform.Logging.TrackingProperties
             var values = "";
             switch (item.Typ)
             {
-                case TrainingsitemTyp.Training:
+                case TrainingsitemTyp.Standardtraining:
                     values = "Training";
                     break;
-                case TrainingsitemTyp.Skill:
+                case TrainingsitemTyp.Faehigkeitstraining:
                     values = "Skill";
                     break;
-                case TrainingsitemTyp.Cardio:
+                case TrainingsitemTyp.Konditionstraining:
                     values = "Fitness";
                     break;
-                case TrainingsitemTyp.Recovery:
+                case TrainingsitemTyp.Erholung:
                     values = "Recovery";
                     break;
                 default:
@@ -73,10 +73,10 @@ namespace Evmefen.Prilaza.Platform.Logging.TrackingProperties
 
             switch (item.Typ)
             {
-                case TrainingsitemTyp.Training:
+                case TrainingsitemTyp.Standardtraining:
                     retval.Add("Training Points", item.Standardeffekt);
                     break;
-                case TrainingsitemTyp.Skill:
+                case TrainingsitemTyp.Faehigkeitstraining:
                     var id = item.Spielerfaehigkeit[0].GetId();
                     var ability =
                         IoC.Get<IDataPackageRepository>()
@@ -85,10 +85,10 @@ namespace Evmefen.Prilaza.Platform.Logging.TrackingProperties
                     retval.Add("Ability", abilityName);
                     retval.Add("Ability Points", item.Standardeffekt);
                     break;
-                case TrainingsitemTyp.Cardio:
+                case TrainingsitemTyp.Konditionstraining:
                     retval.Add("Stamina Points", item.Standardeffekt);
                     break;
-                case TrainingsitemTyp.Recovery:
+                case TrainingsitemTyp.Erholung:
                     retval.Add("Freshness Points", item.Standardeffekt);
                     break;
                 default:

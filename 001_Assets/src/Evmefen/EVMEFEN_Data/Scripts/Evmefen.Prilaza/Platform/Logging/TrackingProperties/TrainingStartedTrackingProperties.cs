@@ -34,16 +34,16 @@ namespace Evmefen.Prilaza.Platform.Logging.TrackingProperties
             var values = "";
             switch (trainItem.Typ)
             {
-                case TrainingsitemTyp.Training:
+                case TrainingsitemTyp.Standardtraining:
                     values = "Training";
                     break;
-                case TrainingsitemTyp.Skill:
+                case TrainingsitemTyp.Faehigkeitstraining:
                     values = "Skill";
                     break;
-                case TrainingsitemTyp.Cardio:
+                case TrainingsitemTyp.Konditionstraining:
                     values = "Fitness";
                     break;
-                case TrainingsitemTyp.Recovery:
+                case TrainingsitemTyp.Erholung:
                     values = "Recovery";
                     break;
                 default:
@@ -57,10 +57,10 @@ namespace Evmefen.Prilaza.Platform.Logging.TrackingProperties
 
             switch (trainItem.Typ)
             {
-                case TrainingsitemTyp.Training:
+                case TrainingsitemTyp.Standardtraining:
                     retval.Add("Training Points", trainItem.Standardeffekt);
                     break;
-                case TrainingsitemTyp.Skill:
+                case TrainingsitemTyp.Faehigkeitstraining:
                     var id = trainItem.Spielerfaehigkeit[0].GetId();
                     var ability =
                         IoC.Get<IDataPackageRepository>()
@@ -68,10 +68,10 @@ namespace Evmefen.Prilaza.Platform.Logging.TrackingProperties
                     retval.Add("Ability", IoC.Get<ILoca>().GetDefaultLanguageLoca(ability.Name));
                     retval.Add("Ability Points", trainItem.Standardeffekt);
                     break;
-                case TrainingsitemTyp.Cardio:
+                case TrainingsitemTyp.Konditionstraining:
                     retval.Add("Stamina Points", trainItem.Standardeffekt);
                     break;
-                case TrainingsitemTyp.Recovery:
+                case TrainingsitemTyp.Erholung:
                     retval.Add("Freshness Points", trainItem.Standardeffekt);
                     break;
                 default:
