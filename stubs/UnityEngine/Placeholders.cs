@@ -43,6 +43,16 @@ namespace UnityEngine
             }
             var asset = typeof(ScriptableObject).IsAssignableFrom(type) ? ScriptableObject.CreateInstance(type) : (Object)Activator.CreateInstance(type, true);
             asset.name = name;
+            for (var t = type; !IsEngineType(t); t = t.BaseType)
+            {
+                foreach (var field in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    if (IsSerialized(field) && field.GetValue(asset) == null)
+                    {
+                        field.SetValue(asset, Serializable(field.FieldType));
+                    }
+                }
+            }
             return asset;
         }
 
@@ -114,11 +124,22 @@ namespace UnityEngine
             {
                 return Activator.CreateInstance(type);
             }
-            if (type.IsArray && typeof(Object).IsAssignableFrom(type.GetElementType()))
+            return Serializable(type);
+        }
+
+        // As Unity's serializer: arrays and lists are never null, nor are fields of a serializable class
+        private static object Serializable(Type type)
+        {
+            if (type.IsArray)
             {
                 return Array.CreateInstance(type.GetElementType(), 0);
             }
-            if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>) && typeof(Object).IsAssignableFrom(type.GetGenericArguments()[0]))
+            if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
+            {
+                return Activator.CreateInstance(type);
+            }
+            if (type.IsClass && !type.IsAbstract && type != typeof(string) && !typeof(Object).IsAssignableFrom(type)
+                && type.IsSerializable && !typeof(Delegate).IsAssignableFrom(type) && type.GetConstructor(Type.EmptyTypes) != null)
             {
                 return Activator.CreateInstance(type);
             }
