@@ -19,7 +19,6 @@ using Evmefen.Framework.Application;
 using Evmefen.Framework.Platform;
 using Evmefen.Framework.Platform.Extensions;
 using Evmefen.Framework.Platform.EventSystem;
-using Evmefen.Framework.Platform.EventSystem.EventListenerInterfaces;
 using Evmefen.Framework.Presentation;
 using Evmefen.Shared;
 using Evmefen.Shared.Entities;
@@ -228,8 +227,8 @@ namespace Evmefen.Prilaza.Application.MyTeam
                                 .model.GegenspielerWrapper.CurrentAufstellung
                                 .Select(x => x.Fussballspieler)
                                 .ToArray(),
-                            isPreview: true,
-                            onFinished: () =>
+                            isEnemy: true,
+                            callback: () =>
                             {
                                 Init();
                                 IoC.Get<IBusyNotifier>().SetToDone(this);
@@ -431,7 +430,7 @@ namespace Evmefen.Prilaza.Application.MyTeam
 
         private void FussballspielerDetailsEvent(FussballspielerDetailsEventPayload payload)
         {
-            if (payload.Event == FussballspielerDetailsEvents.UpdateFussballspieler)
+            if (payload.Event == Presentation.Features.FusssballspielerDetails.FussballspielerDetailsEvent.UpdateFussballspieler)
             {
                 UpdateModel();
                 var spielsystem = spielsystemRepo.GetCurrent();
@@ -465,7 +464,7 @@ namespace Evmefen.Prilaza.Application.MyTeam
             IoC.Get<IBusyNotifier>().SetToBusy(this);
             spielberichtRepository.StartMatch(spielbericht =>
             {
-                if (spielbericht != null && spielbericht.Entity.State == MatchState.Pending)
+                if (spielbericht != null && spielbericht.Entity.State == MatchState.Running)
                 {
                     SpielberichtUpdateRepositories();
 

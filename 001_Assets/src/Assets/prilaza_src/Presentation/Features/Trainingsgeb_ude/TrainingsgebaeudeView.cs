@@ -163,7 +163,7 @@ namespace Evmefen.Prilaza.Presentation.Features.Trainingsgebaeude
                 showScrollerToggle: false
             );
 
-            ItemSelect.OnShowCompleted = () => IoC.Get<IEventSystem>().Notify(ScreenTyp.TrainingItemSelect);
+            ItemSelect.OnShowCompleted = () => IoC.Get<IEventSystem>().Notify(ScreenTyp.Training_ItemAuswahl);
         }
 
         public override void Close()

@@ -264,10 +264,10 @@ namespace Evmefen.Prilaza.Presentation.Features.Weltpokal
             Sprite zusatzspielResourceSprite = null;
             switch (UserWrapper.NextZusatzSpielResource)
             {
-                case ResourceType.BuntesLos:
+                case ResourceType.PrilazaCoins:
                     zusatzspielResourceSprite = ZusatzspielKostenSprites[1];
                     break;
-                case ResourceType.Ruhm:
+                case ResourceType.Euro:
                 default:
                     zusatzspielResourceSprite = ZusatzspielKostenSprites[0];
                     break;
