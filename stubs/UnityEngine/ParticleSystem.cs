@@ -34,6 +34,8 @@ namespace UnityEngine
         public class MainModule
         {
             public int maxParticles { get; set; } = 1000;
+
+            public Color startColor { get; set; }
         }
 
         public struct Particle

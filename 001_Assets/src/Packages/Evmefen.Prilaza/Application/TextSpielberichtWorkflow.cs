@@ -106,7 +106,7 @@ namespace Evmefen.Prilaza.Application
                                             this.SpielzugRepository.GetSpielzugTeamName(
                                                 this.currentSpielzugEvent.Spielzug,
                                                 this.Spielbericht.Entity),
-                                            this.currentSpielzugEvent.Spielzug == Spielzug.Heim);
+                                            this.currentSpielzugEvent.Spielzug == Spielzug.HeimSpielzug);
                                     } else if (result.HasKarte()) {
                                         this.ereignisWorkflow.SpielzugResult = result;
                                         this.ereignisWorkflow.Init();
@@ -172,7 +172,7 @@ namespace Evmefen.Prilaza.Application
 
         protected override ScreenTyp GetScreenTyp()
         {
-            return ScreenTyp.VereinsAuswahl;
+            return ScreenTyp.TextSpielBericht;
         }
 
         private bool HasSpielEnded()
@@ -196,7 +196,7 @@ namespace Evmefen.Prilaza.Application
                     this.currentSpielzugEvent,
                     this.Spielbericht.Entity,
                     Fussballteam.Auswaerts),
-                this.currentSpielzugEvent.Spielzug == Spielzug.Heim);
+                this.currentSpielzugEvent.Spielzug == Spielzug.HeimSpielzug);
         }
     }
 }

@@ -10,7 +10,7 @@ namespace Evmefen.Prilaza.Presentation.Features.Spielbericht.Zeitleiste
     {
         private TKTapRecognizer tapRecognizer;
 
-        public void Init(Spielbericht spielbericht)
+        public void Init(Shared.Entities.Spielbericht spielbericht)
         {
 	        base.Init();
 

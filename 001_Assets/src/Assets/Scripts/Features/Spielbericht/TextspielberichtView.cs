@@ -20,6 +20,8 @@ namespace Evmefen.Prilaza.Presentation.Features.Spielbericht.Zeitleiste
         public GameObject CloseTextSpielberichtButton;
         public GameObject CloseTextSpielberichtButtonStartPosition;
 
+        public PlayMakerFSM Transition;
+
         public void Init(Evmefen.Shared.Entities.Spielbericht spielbericht)
         {
             this.ZeitleisteView.Init(spielbericht);

@@ -23,7 +23,7 @@ namespace Evmefen.Prilaza.Application
 
             base.ControllerLoaded(isFinishedCallback);
 
-            bool isHeimKarte = SpielzugResult.Spielzug == Spielzug.HEIM_SPIELZUG;
+            bool isHeimKarte = SpielzugResult.Spielzug == Spielzug.HeimSpielzug;
             if (SpielzugResult.KartenEvent != null)
             {
                 ShowKartenEvent(SpielzugResult.Minute, SpielzugResult.KartenEvent, isHeimKarte);

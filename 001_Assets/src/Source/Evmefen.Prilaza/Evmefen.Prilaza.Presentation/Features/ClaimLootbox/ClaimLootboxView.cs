@@ -1,4 +1,5 @@
 using Evmefen.Prilaza.Domain.Entities;
+using Evmefen.Prilaza.Platform.Loca;
 using Evmefen.Prilaza.Presentation.Extensions;
 using Evmefen.Prilaza.Presentation.Features.Trainingsgebaeude;
 using Evmefen.Prilaza.Presentation.Generic;
@@ -213,7 +214,7 @@ namespace Evmefen.Prilaza.Presentation.Features.ClaimLootbox
                 var main = ParticleSystem.main;
                 main.startColor = color;
                 if (nextEntry.Item.Raritaetsstufe == Raritaetsstufe.Gewoehnlich ||
-                    nextEntry.Item.Raritaetsstufe == Raritaetsstufe.Decreased)
+                    nextEntry.Item.Raritaetsstufe == Raritaetsstufe.Normal)
                 {
                     ParticleSystem.gameObject.SetActive(false);
                 }
@@ -228,7 +229,8 @@ namespace Evmefen.Prilaza.Presentation.Features.ClaimLootbox
             TaktikCard.gameObject.SetActive(false);
             switch (nextEntry.Item.Type)
             {
-                case EntityType.Taktik:
+                case EntityType.TaktikItemOffensiv:
+                case EntityType.TaktikItemDefensiv:
                 case EntityType.Spezialaktion:
                     TaktikCard.gameObject.SetActive(true);
                     TaktikCard.Init(nextEntry.TaktikItemWrapper);

@@ -174,7 +174,7 @@ namespace Evmefen.Prilaza.Presentation.Features.Spielbericht.Spielzug
         {
             switch (spielzug)
             {
-                case Evmefen.Shared.Enums.Spielzug.HeimKonter:
+                case Evmefen.Shared.Enums.Spielzug.HeimSpielzug:
                     return AuswaertsTor;
                 default:
                     return HeimTor;
@@ -183,7 +183,7 @@ namespace Evmefen.Prilaza.Presentation.Features.Spielbericht.Spielzug
 
         private GameObject GetAngreifer(SpielberichtFussballspielerWrapper fussballSpieler)
         {
-            if (spielzugResult.Spielzug == Evmefen.Shared.Enums.Spielzug.HeimKonter)
+            if (spielzugResult.Spielzug == Evmefen.Shared.Enums.Spielzug.HeimSpielzug)
             {
                 return heimTeam[fussballSpieler.AufgestelltePosition];
             }
@@ -192,7 +192,7 @@ namespace Evmefen.Prilaza.Presentation.Features.Spielbericht.Spielzug
 
         private GameObject GetAngreiferTransform(Fussballspielerposition position)
         {
-            if (spielzugResult.Spielzug == Evmefen.Shared.Enums.Spielzug.HeimKonter)
+            if (spielzugResult.Spielzug == Evmefen.Shared.Enums.Spielzug.HeimSpielzug)
             {
                 return heimTransforms[position].gameObject;
             }
@@ -201,7 +201,7 @@ namespace Evmefen.Prilaza.Presentation.Features.Spielbericht.Spielzug
 
         private GameObject GetVerteidiger(SpielberichtFussballspielerWrapper fussballSpieler)
         {
-            if (spielzugResult.Spielzug == Evmefen.Shared.Enums.Spielzug.HeimKonter)
+            if (spielzugResult.Spielzug == Evmefen.Shared.Enums.Spielzug.HeimSpielzug)
             {
                 return auswaertsTeam[fussballSpieler.AufgestelltePosition];
             }
@@ -210,7 +210,7 @@ namespace Evmefen.Prilaza.Presentation.Features.Spielbericht.Spielzug
 
         private GameObject GetVerteidigerTransform(Fussballspielerposition position)
         {
-            if (spielzugResult.Spielzug == Evmefen.Shared.Enums.Spielzug.HeimKonter)
+            if (spielzugResult.Spielzug == Evmefen.Shared.Enums.Spielzug.HeimSpielzug)
             {
                 return auswaertsTransforms[position].gameObject;
             }
