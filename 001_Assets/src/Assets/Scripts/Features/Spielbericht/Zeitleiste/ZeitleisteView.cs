@@ -137,9 +137,9 @@ namespace Evmefen.Prilaza.Presentation.Features.Spielbericht.Zeitleiste
 
         public void UpdateSpielzugEvent(SpielzugEvent ev)
         {
-            var kartenPhase = ev.Phases.FirstOrDefault(x => x.Karte != KartenTyp.keine);
+            var kartenPhase = ev.Phases.FirstOrDefault(x => x.Karte != KartenTyp.KeineKarte);
 
-            if (ev.Spielzug == Shared.Enums.Spielzug.Angriff)
+            if (ev.Spielzug == Shared.Enums.Spielzug.HeimSpielzug)
             {
                 if (ev.SpielzugEventType == SpielzugEventType.Tor)
                 {
@@ -156,7 +156,7 @@ namespace Evmefen.Prilaza.Presentation.Features.Spielbericht.Zeitleiste
                     CreateSpielzugEvent(ev, SpielzugEventsHeim);
                 }
             }
-            else if (ev.Spielzug == Shared.Enums.Spielzug.Konter)
+            else if (ev.Spielzug == Shared.Enums.Spielzug.AuswaertsSpielzug)
             {
                 if (ev.SpielzugEventType == SpielzugEventType.Tor)
                 {
@@ -179,7 +179,7 @@ namespace Evmefen.Prilaza.Presentation.Features.Spielbericht.Zeitleiste
 
         private static bool IsVerteidigerKarte(SpielzugEvent ev, SpielzugPhaseResult kartenPhase)
         {
-            return ev.SpielzugEventType == SpielzugEventType.Gespraech && kartenPhase != null && (kartenPhase.Karte == KartenTyp.GelbRot || kartenPhase.Karte == KartenTyp.RotRot);
+            return ev.SpielzugEventType == SpielzugEventType.Karte && kartenPhase != null && (kartenPhase.Karte == KartenTyp.VerteidigerGelbeKarte || kartenPhase.Karte == KartenTyp.VerteidigerRoteKarte);
         }
 
         private bool HasSpielEnded()
