@@ -1,4 +1,5 @@
 using System.Linq;
+using Evmefen.Framework.Platform.Extensions;
 using Evmefen.Shared.Entities;
 using Evmefen.Shared.Enums;
 using UnityEngine;
@@ -35,9 +36,9 @@ namespace Evmefen.Prilaza.Game.Spielbericht
                     }
                     break;
                 default:
-                    if (spielzugEvent.SpielzugEventType == SpielzugEventType.Gespraech && spielzugEvent.Phases.Count > 0)
+                    if (spielzugEvent.SpielzugEventType == SpielzugEventType.Karte && spielzugEvent.Phases.Count > 0)
                     {
-                        var kartenPhase = spielzugEvent.Phases.FirstOrDefault(x => x.Karte != KartenTyp.keine);
+                        var kartenPhase = spielzugEvent.Phases.FirstOrDefault(x => x.Karte != KartenTyp.KeineKarte);
                         if (kartenPhase != null)
                         {
                             karteToInstantiate = GetKarteToInstantiate(spielzugEvent, index);
@@ -63,21 +64,21 @@ namespace Evmefen.Prilaza.Game.Spielbericht
         {
             switch (spielzugEvent.Phases[spielzugEvent.Phases.Count - 1].Karte)
             {
-                case KartenTyp.Gelb:
+                case KartenTyp.AngreiferGelbeKarte:
                     return GelbeKartePrefabs[index];
-                case KartenTyp.GelbRot:
+                case KartenTyp.VerteidigerGelbeKarte:
                     {
                         var kartIndex = (index == 0) ? 1 : 0;
                         return GelbeKartePrefabs[kartIndex];
                     }
-                case KartenTyp.Rot:
+                case KartenTyp.AngreiferRoteKarte:
                     return RoteKartePrefabs[index];
-                case KartenTyp.RotRot:
+                case KartenTyp.VerteidigerRoteKarte:
                     {
                         var kartIndex = (index == 0) ? 1 : 0;
                         return RoteKartePrefabs[kartIndex];
                     }
-                case KartenTyp.keine:
+                case KartenTyp.KeineKarte:
                 default:
                     return null;
             }
