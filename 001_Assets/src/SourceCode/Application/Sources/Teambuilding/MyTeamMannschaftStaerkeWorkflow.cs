@@ -26,7 +26,7 @@ namespace Evmefen.Prilaza.Application.MyTeam
         {
             switch (eventEventPayload.Event)
             {
-                case MyTeamUiSpielfeldEvent.MannschaftsteilHighlightInteracted:
+                case MyTeamUiSpielfeldEvent.MannschaftsteilMoved:
                     Controller.MoveMannschaftsteilHighlight(eventEventPayload.Mannschaftsteil);
                     break;
             }

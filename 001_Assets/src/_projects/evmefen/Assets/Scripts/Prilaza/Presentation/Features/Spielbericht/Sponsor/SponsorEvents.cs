@@ -2,6 +2,7 @@ namespace Evmefen.Prilaza.Presentation.Features.Spielbericht.Sponsor
 {
     public enum SponsorEvents
     {
-        Skip
+        Skip,
+        ShowIntro
     }
 }
