@@ -41,7 +41,7 @@ namespace Evmefen.Prilaza.Presentation.Features.TutorialInfo
             base.BuildComponentInternal(go => {
                 callback(go);
                 this.UpdateToolTipView(this.tooltip);
-                View.ShowEitherTopOrBottom(show: true);
+                View.ShowEitherTopOrBottom(topOrBottom: true);
             });
         }
     }

@@ -42,7 +42,7 @@ namespace Evmefen.Prilaza.Presentation.Features.TutorialInfo
             base.BuildComponentInternal(go => {
                 callback(go);
                 this.UpdateToolTipView(this.tooltip);
-                View.ShowEitherTopOrBottom(show: true);
+                View.ShowEitherTopOrBottom(topOrBottom: true);
             });
         }
 
