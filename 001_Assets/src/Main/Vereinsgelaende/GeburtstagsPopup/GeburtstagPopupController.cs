@@ -142,7 +142,7 @@ namespace Evmefen.Prilaza.Presentation.Features.GeburtstagsPopup
             SubmitButton.onClick.AddListener(() =>
             {
                 SubmitButton.interactable = false;
-                GeburtstagEventPayload payload = new GeburtstagEventPayload(new() { fussballspieler.Id }, GeburtstagEventType.ClaimBirthday);
+                GeburtstagEventPayload payload = new GeburtstagEventPayload(new System.Collections.Generic.List<Guid> { fussballspieler.Id }, GeburtstagEventType.ClaimBirthday);
                 GeburtstagPopupViewAnimation.Play(() => { IoC.Get<IEventSystem>().Notify<GeburtstagEventPayload>(payload); });
             });
         }
@@ -164,7 +164,7 @@ namespace Evmefen.Prilaza.Presentation.Features.GeburtstagsPopup
             SubmitButton.onClick.AddListener(() =>
             {
                 SubmitButton.interactable = false;
-                GeburtstagEventPayload payload = new GeburtstagEventPayload(new() { fussballspieler.Id }, GeburtstagEventType.KarriereEnde);
+                GeburtstagEventPayload payload = new GeburtstagEventPayload(new System.Collections.Generic.List<Guid> { fussballspieler.Id }, GeburtstagEventType.KarriereEnde);
                 IoC.Get<IEventSystem>().Notify(payload);
             });
         }
@@ -207,13 +207,13 @@ namespace Evmefen.Prilaza.Presentation.Features.GeburtstagsPopup
             SubmitButton.onClick.AddListener(() =>
             {
                 SubmitButton.interactable = false;
-                GeburtstagEventPayload payload = new GeburtstagEventPayload(new() { fussballspieler.Id }, GeburtstagEventType.Close);
+                GeburtstagEventPayload payload = new GeburtstagEventPayload(new System.Collections.Generic.List<Guid> { fussballspieler.Id }, GeburtstagEventType.Close);
                 IoC.Get<IEventSystem>().Notify(payload);
             });
 
             KarriereVerlaengernSubmit.onClick.AddListener(() =>
             {
-                GeburtstagEventPayload payload = new GeburtstagEventPayload(new() { fussballspieler.Id }, GeburtstagEventType.SubmitKarriereVerlaengern);
+                GeburtstagEventPayload payload = new GeburtstagEventPayload(new System.Collections.Generic.List<Guid> { fussballspieler.Id }, GeburtstagEventType.SubmitKarriereVerlaengern);
                 IoC.Get<IEventSystem>().Notify(payload);
             });
         }
@@ -240,12 +240,12 @@ namespace Evmefen.Prilaza.Presentation.Features.GeburtstagsPopup
             SubmitButton.onClick.AddListener(() =>
             {
                 SubmitButton.interactable = false;
-                GeburtstagEventPayload payload = new GeburtstagEventPayload(new() { fussballspieler.Id }, GeburtstagEventType.KarriereEnde);
+                GeburtstagEventPayload payload = new GeburtstagEventPayload(new System.Collections.Generic.List<Guid> { fussballspieler.Id }, GeburtstagEventType.KarriereEnde);
                 GeburtstagPopupViewAnimation.Play(() => { IoC.Get<IEventSystem>().Notify<GeburtstagEventPayload>(payload); });
             });
             KarriereVerlaengernSubmit.onClick.AddListener(() =>
             {
-                GeburtstagEventPayload payload = new GeburtstagEventPayload(new() { fussballspieler.Id }, GeburtstagEventType.OpenKarriereVerlaengern);
+                GeburtstagEventPayload payload = new GeburtstagEventPayload(new System.Collections.Generic.List<Guid> { fussballspieler.Id }, GeburtstagEventType.OpenKarriereVerlaengern);
                 IoC.Get<IEventSystem>().Notify(payload);
             });
             
@@ -280,7 +280,7 @@ namespace Evmefen.Prilaza.Presentation.Features.GeburtstagsPopup
             SubmitButton.gameObject.SetActive(true);
             KarriereVerlaengernSubmit.onClick.AddListener(() =>
             {
-                GeburtstagEventPayload payload = new GeburtstagEventPayload(new() { fussballspieler.Id }, GeburtstagEventType.OpenKarriereVerlaengern);
+                GeburtstagEventPayload payload = new GeburtstagEventPayload(new System.Collections.Generic.List<Guid> { fussballspieler.Id }, GeburtstagEventType.OpenKarriereVerlaengern);
                 IoC.Get<IEventSystem>().Notify(payload);
             });
             KarriereVerlaengernSubmit.gameObject.SetActive(false);
