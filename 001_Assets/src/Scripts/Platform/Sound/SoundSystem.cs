@@ -111,7 +111,7 @@ namespace Evmefen.Prilaza.Platform.Sound
 
                 if (torserieImpactChannel >= audioChannels.Length)
                 {
-                    torserieImpactChannel = (int)AudioChannels.TorserieImpact1;
+                    torserieImpactChannel = (int)AudioChannels.Channel1;
                 }
             }
         }
