@@ -89,14 +89,14 @@ namespace Evmefen.Prilaza.Presentation.Features.Settings
         public void ToggleMusic()
         {
             bool wasOn = MusicToggle.isOn;
-            EventSystem.Notify(!wasOn ? SettingsEvents.TurnMusicOn : SettingsEvents.TurnMusicOff);
+            EventSystem.Notify(!wasOn ? SettingsEvents.ToggleMusicOn : SettingsEvents.ToggleMusicOff);
             UpdateButtons();
         }
 
         public void ToggleSound()
         {
             bool wasOn = SoundToggle.isOn;
-            EventSystem.Notify(!wasOn ? SettingsEvents.TurnSoundOn : SettingsEvents.TurnSoundOff);
+            EventSystem.Notify(!wasOn ? SettingsEvents.ToggleSoundOn : SettingsEvents.ToggleSoundOff);
             UpdateButtons();
         }
 
@@ -122,12 +122,12 @@ namespace Evmefen.Prilaza.Presentation.Features.Settings
             NotificationBellOn.SetActive(wasOn);
             NotificationBellOff.SetActive(!wasOn);
 
-            EventSystem.Notify(!wasOn ? SettingsEvents.TurnNotificationsOn : SettingsEvents.TurnNotificationsOff);
+            EventSystem.Notify(!wasOn ? SettingsEvents.ToggleNotificationOn : SettingsEvents.ToggleNotificationOff);
         }
 
         public void ToggleFacebook()
         {
-            EventSystem.Notify(SettingsData.FacebookConnectStatus == FacebookConnectStatus.ConnectionLogedIn ? SettingsEvents.ConnectionToFacebookToggled : SettingsEvents.LogoutFromFacebook);
+            EventSystem.Notify(SettingsData.FacebookConnectStatus == FacebookConnectStatus.ConnectionLogedIn ? SettingsEvents.DisconnectFacebook : SettingsEvents.LoginToFacebook);
             UpdateButtons();
         }
 

@@ -18,6 +18,7 @@ namespace Evmefen.Prilaza.Presentation.Features.Settings
 		ToggleNotificationOff,
 		LoginToSocial,
 		ShowAchievements,
-		ShowInitNotificationPopup
+		ShowInitNotificationPopup,
+		LogoutFromSocial
 	}
 }
