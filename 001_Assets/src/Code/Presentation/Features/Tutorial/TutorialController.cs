@@ -72,17 +72,17 @@ namespace Evmefen.Prilaza.Presentation.Features.TutorialInfo
                 case ScreenTyp.MeinVereinTutorial:
                 case ScreenTyp.MeinVerein:
                     return null;
-                case ScreenTyp.SpielerDetail:
+                case ScreenTyp.SpielerDetails:
                 case ScreenTyp.SpielerDetailFormation:
                 case ScreenTyp.TransferPopupContract:
                 case ScreenTyp.SpielerDetailLineUp:
-                    return IoC.Get<IScreenTypToSceneProvider>().GetScreen(ScreenTyp.SpielerDetail);
+                    return IoC.Get<IScreenTypToSceneProvider>().GetScreen(ScreenTyp.SpielerDetails);
                 case ScreenTyp.SkillTree:
                     return IoC.Get<IScreenTypToSceneProvider>().GetScreen(ScreenTyp.SkillTree);
                 case ScreenTyp.MeinClubEinstellungen:
                 case ScreenTyp.MeinClubFormationEinstellen:
                     return IoC.Get<IScreenTypToSceneProvider>().GetScreen(ScreenTyp.MeinClubEinstellungen);
-                case ScreenTyp.MeinClubEditName:
+                case ScreenTyp.Clubname:
                 case ScreenTyp.MeinClubEditEmblem:
                 case ScreenTyp.MeinClubEditFarbe:
                 case ScreenTyp.MeinClubEditNameBearbeitenAuswaehlen:
@@ -91,7 +91,7 @@ namespace Evmefen.Prilaza.Presentation.Features.TutorialInfo
                 case ScreenTyp.MeinClubEditTrikot:
                 case ScreenTyp.MeinClubEditTrikotAuswaehlen:
                 case ScreenTyp.MeinClubEditStadion:
-                    return IoC.Get<IScreenTypToSceneProvider>().GetScreen(ScreenTyp.MeinClubEditName);
+                    return IoC.Get<IScreenTypToSceneProvider>().GetScreen(ScreenTyp.Clubname);
                 case ScreenTyp.Transfergeruecht:
                     return IoC.Get<IScreenTypToSceneProvider>().GetScreen(ScreenTyp.Transfergeruecht);
                 case ScreenTyp.EliteweltWeltpokal:

@@ -90,46 +90,46 @@ namespace Evmefen.Prilaza.Presentation.Features.TutorialInfo
                 case Shared.Entities.TutorialCoachTyp.KloppGrumpy:
                     coachSprite = this.KloppGrumpy;
                     break;
-                case Shared.Entities.TutorialCoachTyp.Klopp013Erholungstrainer:
+                case Shared.Entities.TutorialCoachTyp.KloppRight013Erholungstrainer:
                     coachSprite = this.Klopp013Erholungstrainer;
                     break;
-                case Shared.Entities.TutorialCoachTyp.Klopp541Fitnesstrainer:
+                case Shared.Entities.TutorialCoachTyp.KloppRight541Fitnesstrainer:
                     coachSprite = this.Klopp541Fitnesstrainer;
                     break;
-                case Shared.Entities.TutorialCoachTyp.Klopp059ThumbUpSide:
+                case Shared.Entities.TutorialCoachTyp.KloppLeft059ThumbUpSide:
                     coachSprite = this.Klopp059ThumbUpSide;
                     break;
-                case Shared.Entities.TutorialCoachTyp.Klopp107ThumbUpFront:
-                case Shared.Entities.TutorialCoachTyp.KloppThumbUpWithFlag:
+                case Shared.Entities.TutorialCoachTyp.KloppLeft107ThumbUpFront:
+                case Shared.Entities.TutorialCoachTyp.KloppRight107ThumbUpFront:
                     coachSprite = this.Klopp107ThumbUpFront;
                     break;
                 case Shared.Entities.TutorialCoachTyp.KloppLeft388Victory:
                     coachSprite = this.KloppLeft388Victory;
                     break;
-                case Shared.Entities.TutorialCoachTyp.KloppRight388Victory:
+                case Shared.Entities.TutorialCoachTyp.KloppRight391Victory:
                     coachSprite = this.KloppRight388Victory;
                     break;
-                case Shared.Entities.TutorialCoachTyp.Klopp471Klapp:
-                case Shared.Entities.TutorialCoachTyp.Klopp574Worry:
+                case Shared.Entities.TutorialCoachTyp.KloppLeft471Klapp:
+                case Shared.Entities.TutorialCoachTyp.KloppRight471Klapp:
                     coachSprite = this.Klopp471Klapp;
                     break;
-                case Shared.Entities.TutorialCoachTyp.Klopp306Phone:
-                case Shared.Entities.TutorialCoachTyp.Klopp545BookReading:
+                case Shared.Entities.TutorialCoachTyp.KloppLeft306Phone:
+                case Shared.Entities.TutorialCoachTyp.KloppRight306Phone:
                     coachSprite = this.Klopp306Phone;
                     break;
-                case Shared.Entities.TutorialCoachTyp.Klopp162PointToLeft:
-                case Shared.Entities.TutorialCoachTyp.Klopp373PointToFront:
+                case Shared.Entities.TutorialCoachTyp.KloppRight373PointToFront:
+                case Shared.Entities.TutorialCoachTyp.KloppLeft373PointToFront:
                     coachSprite = this.Klopp373PointToFront;
                     break;
-                case Shared.Entities.TutorialCoachTyp.Kloppt243Tactic:
+                case Shared.Entities.TutorialCoachTyp.KloppLeft243Tactic:
                     coachSprite = this.Kloppt243Tactic;
                     break;
-                case Shared.Entities.TutorialCoachTyp.Klopp333Gaming:
-                case Shared.Entities.TutorialCoachTyp.Klopp328ThumbUp:
+                case Shared.Entities.TutorialCoachTyp.KloppLeft333Gaming:
+                case Shared.Entities.TutorialCoachTyp.KloppRight333Gaming:
                     coachSprite = this.Klopp333Gaming;
                     break;
-                case Shared.Entities.TutorialCoachTyp.Klopp177Happy:
-                case Shared.Entities.TutorialCoachTyp.Klopp346Whistle:
+                case Shared.Entities.TutorialCoachTyp.KloppLeft177Happy:
+                case Shared.Entities.TutorialCoachTyp.KloppRight177Happy:
                     coachSprite = this.Klopp177Happy;
                     break;
             }

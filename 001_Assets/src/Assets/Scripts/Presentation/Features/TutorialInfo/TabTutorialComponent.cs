@@ -24,8 +24,8 @@ namespace Evmefen.Prilaza.Presentation.Features.TutorialInfo
 
             var schritt = schritte.Find(
                 m=>
-                    m.FocusOnUiElement == ClientUiElements.TabSelected ||
-                    m.FocusOnUiElement == ClientUiElements.TabNotSelected);
+                    m.FocusOnUiElement == ClientUiElements.BaumenuTabButton ||
+                    m.FocusOnUiElement == ClientUiElements.BaumenuTabButton);
 
             if (schritt == null || tabView == null || buildController == null)
             {

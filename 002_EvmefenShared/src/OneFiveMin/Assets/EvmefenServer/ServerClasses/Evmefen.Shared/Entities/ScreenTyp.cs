@@ -42,6 +42,24 @@ namespace Evmefen.Shared.Entities
 		Tutorial,
 		Welcome,
 		LootboxTorserieUpdated,
-		TournamentOverview
+		TournamentOverview,
+		MeinVereinTutorial,
+		MeinVerein,
+		SpielerDetailFormation,
+		TransferPopupContract,
+		SpielerDetailLineUp,
+		SkillTree,
+		MeinClubEinstellungen,
+		MeinClubFormationEinstellen,
+		MeinClubEditEmblem,
+		MeinClubEditFarbe,
+		MeinClubEditNameBearbeitenAuswaehlen,
+		MeinClubEditEmblemAuswaehlen,
+		MeinClubEditFarbeAuswaehlen,
+		MeinClubEditTrikot,
+		MeinClubEditTrikotAuswaehlen,
+		MeinClubEditStadion,
+		Transfergeruecht,
+		EliteweltWeltpokal
 	}
 }
