@@ -202,24 +202,24 @@ namespace Evmefen.Prilaza.Presentation.Features.Transfermarkt
             {
                 case Mannschaftsteil.Sturm:
                     angeboteList = angeboteList
-                        .OrderBy(x => x.Candidate.NormalizedPosition == Stuermer)
-                        .ThenBy(x => x.Candidate.NormalizedPosition == Linksaussen)
-                        .ThenBy(x => x.Candidate.NormalizedPosition == Rechtsaussen)
+                        .OrderBy(x => x.Candidate.NormalizedPosition == MS)
+                        .ThenBy(x => x.Candidate.NormalizedPosition == LS)
+                        .ThenBy(x => x.Candidate.NormalizedPosition == RS)
                         .ToList();
                     break;
                 case Mannschaftsteil.Mittelfeld:
                     angeboteList = angeboteList
-                        .OrderBy(x => x.Candidate.NormalizedPosition == OffensivesMittelfeld)
-                        .ThenBy(x => x.Candidate.NormalizedPosition == RechtesMittelfeld)
-                        .ThenBy(x => x.Candidate.NormalizedPosition == LinkesMittelfeld)
-                        .ThenBy(x => x.Candidate.NormalizedPosition == DefensivesMittelfeld)
+                        .OrderBy(x => x.Candidate.NormalizedPosition == OM)
+                        .ThenBy(x => x.Candidate.NormalizedPosition == RM)
+                        .ThenBy(x => x.Candidate.NormalizedPosition == LM)
+                        .ThenBy(x => x.Candidate.NormalizedPosition == DM)
                         .ToList();
                     break;
                 case Mannschaftsteil.Abwehr:
                     angeboteList = angeboteList
-                        .OrderBy(x => x.Candidate.NormalizedPosition == Mittelverteidiger)
-                        .ThenBy(x => x.Candidate.NormalizedPosition == Innenverteidiger)
-                        .ThenBy(x => x.Candidate.NormalizedPosition == Torwart)
+                        .OrderBy(x => x.Candidate.NormalizedPosition == LI)
+                        .ThenBy(x => x.Candidate.NormalizedPosition == RI)
+                        .ThenBy(x => x.Candidate.NormalizedPosition == TW)
                         .ToList();
                     break;
             }
@@ -250,7 +250,7 @@ namespace Evmefen.Prilaza.Presentation.Features.Transfermarkt
         {
             // reset rect transform so that its always scaled correctly
             this.detailsView.transform.SetParent(spawnRight ? this.RightSellDetailsParent : this.LeftSellDetailsParent);
-            this.detailsView.transform.ResetToIdentity();
+            this.detailsView.transform.SetRectTransformToZero();
 
             this.detailsView.UpdateView(
                 candidate,

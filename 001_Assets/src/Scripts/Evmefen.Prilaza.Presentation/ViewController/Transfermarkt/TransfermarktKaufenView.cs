@@ -272,7 +272,7 @@ namespace Evmefen.Prilaza.Presentation.Features.Transfermarkt
         private void ShowDetails(FussballspielerCandidate candidate, bool spawnRight)
         {
             detailsView.transform.SetParent(!spawnRight ? LeftDetailsParent : RightDetailsParent);
-            detailsView.transform.ResetToIdentity();
+            detailsView.transform.SetRectTransformToZero();
 
             detailsView.UpdateView(candidate, AngeboteWrapper.GetPriceForCandidate(candidate));
 

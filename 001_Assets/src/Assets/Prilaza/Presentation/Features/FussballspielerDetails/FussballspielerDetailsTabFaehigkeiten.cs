@@ -25,7 +25,7 @@ namespace Evmefen.Prilaza.Presentation.Features.FusssballspielerDetails
 
         public Button UpgradeButton;
         public ButtonStateView UpgradeButtonStateView;
-        public ItemIconConfig ItemIconConfig;
+        public ItemDetails.GeneralItemIconConfig ItemIconConfig;
 
         private readonly List<FussballspielerDetailsFaehigkeitView> faehigkeitsDetailViews = new List<FussballspielerDetailsFaehigkeitView>();
 

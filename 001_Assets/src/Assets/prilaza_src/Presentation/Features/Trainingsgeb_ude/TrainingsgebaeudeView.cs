@@ -125,8 +125,8 @@ namespace Evmefen.Prilaza.Presentation.Features.Trainingsgebaeude
 
             ItemSelect.Show(
                 numberOfItemsPerTab,
-                compareTabCount: true,
-                tabUpdate: (tabId, tab) =>
+                resetCurrentTab: false,
+                initTabCallback: (tabId, tab) =>
                 {
                     switch (tabs[tabId])
                     {
@@ -144,7 +144,7 @@ namespace Evmefen.Prilaza.Presentation.Features.Trainingsgebaeude
                             break;
                     }
                 },
-                updateObject: (tabId, id, go) =>
+                initElementCallback: (tabId, id, go) =>
                 {
                     TrackGhost(tabId, id, go, tabs);
                     if (id >= items[tabs[tabId]].Count)
@@ -159,8 +159,7 @@ namespace Evmefen.Prilaza.Presentation.Features.Trainingsgebaeude
                     var dragController = go.GetComponent<DragController>();
                     dragController.OnStartDrag = () => { ItemSelect.Hide(); };
                     dragController.OnDropFail = ShowItemSelect;
-                },
-                showScrollerToggle: false
+                }
             );
 
             ItemSelect.OnShowCompleted = () => IoC.Get<IEventSystem>().Notify(ScreenTyp.Training_ItemAuswahl);

@@ -142,7 +142,7 @@ namespace Evmefen.Prilaza.Presentation.Features.FaehigkeitTooltip
                     this.RotationParent.localRotation = rotation;
                     this.CloseButton.transform.localRotation = rotation;
                     break;
-                case TooltipAlignment.TopDown:
+                case TooltipAlignment.Normal:
                     break;
             }
 
