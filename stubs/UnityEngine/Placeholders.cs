@@ -19,7 +19,7 @@ namespace UnityEngine
 
         internal static Object MakeInLoadedScene(Type type)
         {
-            var scene = SceneManager.lastLoaded;
+            var scene = SceneManager.lastLoaded ?? SceneManager.ActiveData; // the first scene is loaded at start
             if (scene == null || !scene.loaded || !CanMake(type))
             {
                 return null;
@@ -49,7 +49,9 @@ namespace UnityEngine
                 {
                     if (IsSerialized(field) && field.GetValue(asset) == null)
                     {
-                        field.SetValue(asset, Serializable(field.FieldType));
+                        var art = typeof(Object).IsAssignableFrom(field.FieldType) && !typeof(Component).IsAssignableFrom(field.FieldType)
+                            && !typeof(ScriptableObject).IsAssignableFrom(field.FieldType) && field.FieldType != typeof(GameObject);
+                        field.SetValue(asset, art ? Asset(field.FieldType, field.Name) : Serializable(field.FieldType));
                     }
                 }
             }

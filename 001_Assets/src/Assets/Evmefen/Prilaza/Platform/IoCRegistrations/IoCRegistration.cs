@@ -68,6 +68,11 @@ namespace Evmefen.Prilaza.Platform.IoCRegistrations
 
             IoC.Add<IMusicManager>(() => SingletonMonoBehaviour<MusicManager>.Instance, IoCLifespan.InGame);
 
+            IoC.Add<INotificationHelper>(() =>
+            {
+                return new NotificationHelperAndroid();
+            }, IoCLifespan.InGame);
+
             IoC.Add<IInAppPaymentManager>(() =>
             {
             	return new InAppPaymentManager();
