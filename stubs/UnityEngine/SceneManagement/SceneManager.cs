@@ -7,7 +7,7 @@ namespace UnityEngine.SceneManagement
 {
     public static class SceneManager
     {
-        private const string FirstSceneName = "Main";
+        private const string FirstSceneName = "Bootstrap";
         private static readonly List<SceneData> scenes = new List<SceneData>();
         private static SceneData active;
         private static SceneData dontDestroyOnLoad;

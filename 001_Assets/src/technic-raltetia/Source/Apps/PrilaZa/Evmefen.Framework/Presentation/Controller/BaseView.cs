@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using Evmefen.Framework.Platform.EventSystem;
 using Evmefen.Prilaza.Platform.Loca;
 using Evmefen.Shared.InversionOfControl;
@@ -29,7 +30,7 @@ namespace Evmefen.Framework.Presentation
         public virtual void Show()
         {
             this.gameObject.SetActive(true);
-            this.EventSystem.Notify(PresentationEvents.ShowEnded);
+            this.StartCoroutine(this.ShowTransition());
         }
 
         public virtual void Hide(Action onHideEnded, bool isTransitionAvailable)
@@ -40,6 +41,12 @@ namespace Evmefen.Framework.Presentation
             {
                 onHideEnded();
             }
+        }
+
+        private IEnumerator ShowTransition()
+        {
+            yield return null;
+            this.EventSystem.Notify(PresentationEvents.ShowEnded);
         }
 
         public virtual void Close()
