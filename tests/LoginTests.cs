@@ -1,11 +1,14 @@
 namespace Prilaza.Tests
 {
+    using System;
+    using System.IO;
     using System.Linq;
     using Evmefen.Prilaza.Domain.Repositories.Contracts;
     using Evmefen.Prilaza.Domain.Repositories.Contracts.Clubname;
     using Evmefen.Prilaza.Presentation;
     using Evmefen.Shared.Enums;
     using Evmefen.Shared.InversionOfControl;
+    using Prilaza.Player;
     using Prilaza.Server;
     using UnityEngine;
     using Xunit;
@@ -26,17 +29,29 @@ namespace Prilaza.Tests
             server.Start();
             try
             {
+                var log = new StringWriter();
+                Console.SetError(log);
                 EngineLoop.CreatePlaceholder("Bootstrap").GetComponent<Bootstrap>();
                 EngineLoop.RunFor(5f, 1f / 30f);
+                var screen = new StringWriter();
+                ScreenPrinter.Print(screen);
 
                 var club = server.State.Club;
                 Assert.Equal(club.Cash, IoC.Get<IResourcesRepository>().Get(ResourceType.Euro));
                 Assert.Equal(club.Coins, IoC.Get<IResourcesRepository>().Get(ResourceType.PrilazaCoins));
                 Assert.Equal(club.Team.Select(f => f.Id).OrderBy(id => id), IoC.Get<IFussballspielerRepository>().GetAll().Select(f => f.Id).OrderBy(id => id));
                 Assert.True(IoC.Get<IClubnameRepository>().CanSet());
+
+                // loading finished: the grounds' HUD shows the club's values, and no frame caught an exception
+                Assert.DoesNotContain("LoadScreen", screen.ToString());
+                Assert.Contains("CashText  \"" + club.Cash + "\"", screen.ToString());
+                Assert.Contains("CoinsText  \"" + club.Coins + "\"", screen.ToString());
+                Assert.Contains("ClublevelText  \"1\"", screen.ToString());
+                Assert.DoesNotContain("Exception", log.ToString());
             }
             finally
             {
+                Console.SetError(new StreamWriter(Console.OpenStandardError()) { AutoFlush = true });
                 server.Stop();
             }
         }

@@ -35,6 +35,12 @@ namespace Prilaza.Player
                 return false;
             }
 
+            // a placeholder's frame (an empty object holding just the like-named object) is not a line of its own
+            if (go.transform.childCount == 1 && go.transform.GetChild(0).name == go.name && Values(go).Count == 0)
+            {
+                return Collect(go.transform.GetChild(0).gameObject, depth, lines);
+            }
+
             int at = lines.Count;
             lines.Add(null);
             var values = Values(go);

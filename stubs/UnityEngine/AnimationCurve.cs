@@ -1,8 +1,10 @@
 // Stand-in for Unity's AnimationCurve: keys joined by straight lines (EaseInOut eases with smoothstep).
+using System;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
+    [Serializable]
     public class AnimationCurve
     {
         private readonly List<Vector2> keys = new List<Vector2>();

@@ -116,7 +116,8 @@ namespace UnityEngine
                 }
                 var concrete = type == typeof(UI.Graphic) || type == typeof(UI.MaskableGraphic) ? typeof(UI.Image)
                     : type == typeof(UI.Selectable) ? typeof(UI.Button) : type;
-                return CanMake(concrete) ? Child(owner, name).AddComponent(concrete, depth) : null;
+                // in its own frame, as a scene's label or icon stands in a panel, so that its parent is not the owner's object
+                return CanMake(concrete) ? Child(Child(owner, name), name).AddComponent(concrete, depth) : null;
             }
             if (typeof(Object).IsAssignableFrom(type))
             {
@@ -150,8 +151,13 @@ namespace UnityEngine
 
         private static GameObject Child(Component owner, string name)
         {
-            var child = new GameObject(name, owner.go.sceneData, true, true);
-            child.transformComponent.SetParent(owner.go.transformComponent, false);
+            return Child(owner.go, name);
+        }
+
+        private static GameObject Child(GameObject parent, string name)
+        {
+            var child = new GameObject(name, parent.sceneData, true, true);
+            child.transformComponent.SetParent(parent.transformComponent, false);
             return child;
         }
     }

@@ -69,6 +69,12 @@ namespace UnityEngine
             {
                 loaded = new TextAsset(File.ReadAllBytes(file), name);
             }
+            else if (file != null && IsText(file) && typeof(ScriptableObject).IsAssignableFrom(systemTypeInstance))
+            {
+                // a data asset (ScriptableObject): its serialized fields from the file's JSON, art left to the placeholders
+                loaded = Placeholders.Asset(systemTypeInstance, name);
+                JsonUtility.FromJsonOverwrite(File.ReadAllText(file), loaded);
+            }
             else if (systemTypeInstance == typeof(TextAsset) || file != null && IsText(file))
             {
                 return null;

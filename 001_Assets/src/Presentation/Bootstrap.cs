@@ -21,7 +21,7 @@ namespace Evmefen.Prilaza.Presentation
 			DontDestroyOnLoad(this.gameObject);
 
 			Evmefen.Shared.Bootstrap.Initialize();
-			new IoCRegistration().Register();
+			new IoCRegistrationAndroid().Register();
 			IoC.Get<ITrackingLogger>().Init();
 		}
 

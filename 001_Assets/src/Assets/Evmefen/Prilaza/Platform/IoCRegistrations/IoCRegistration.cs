@@ -68,11 +68,6 @@ namespace Evmefen.Prilaza.Platform.IoCRegistrations
 
             IoC.Add<IMusicManager>(() => SingletonMonoBehaviour<MusicManager>.Instance, IoCLifespan.InGame);
 
-            IoC.Add<INotificationHelper>(() =>
-            {
-                return new NotificationHelperAndroid();
-            }, IoCLifespan.InGame);
-
             IoC.Add<IInAppPaymentManager>(() =>
             {
             	return new InAppPaymentManager();
