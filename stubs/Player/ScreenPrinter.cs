@@ -94,6 +94,18 @@ namespace Prilaza.Player
                 }
             }
 
+            // an object that shows nothing else but is one of the game's views (a building on the grounds) is named by it
+            if (values.Count == 0)
+            {
+                foreach (var c in go.GetComponents<MonoBehaviour>())
+                {
+                    if (c.enabled && c.GetType().Name.EndsWith("View") && c.GetType().Assembly != typeof(MonoBehaviour).Assembly)
+                    {
+                        values.Add("[" + c.GetType().Name + "]");
+                    }
+                }
+            }
+
             return values;
         }
 

@@ -62,5 +62,40 @@ namespace UnityEngine
         {
             JsonConvert.PopulateObject(json, objectToOverwrite, settings);
         }
+
+        // Stand-in only: a data asset's file, where a reference to another asset (a prefab, a mesh) is that asset's name
+        internal static void FromAssetJson(string json, object asset)
+        {
+            var assetSettings = new JsonSerializerSettings
+            {
+                ContractResolver = settings.ContractResolver,
+                ObjectCreationHandling = ObjectCreationHandling.Replace,
+                Converters = { new AssetReferenceConverter() }
+            };
+            JsonConvert.PopulateObject(json, asset, assetSettings);
+        }
+
+        private class AssetReferenceConverter : JsonConverter
+        {
+            public override bool CanConvert(Type objectType)
+            {
+                return typeof(Object).IsAssignableFrom(objectType);
+            }
+
+            public override object ReadJson(JsonReader reader, Type objectType, object existingValue, JsonSerializer serializer)
+            {
+                return reader.TokenType == JsonToken.String ? Resources.Load((string)reader.Value, objectType) : null;
+            }
+
+            public override bool CanWrite
+            {
+                get { return false; }
+            }
+
+            public override void WriteJson(JsonWriter writer, object value, JsonSerializer serializer)
+            {
+                throw new NotSupportedException();
+            }
+        }
     }
 }

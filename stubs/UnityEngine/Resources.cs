@@ -71,9 +71,9 @@ namespace UnityEngine
             }
             else if (file != null && IsText(file) && typeof(ScriptableObject).IsAssignableFrom(systemTypeInstance))
             {
-                // a data asset (ScriptableObject): its serialized fields from the file's JSON, art left to the placeholders
+                // a data asset (ScriptableObject): its serialized fields from the file's JSON, an asset that it names a placeholder
                 loaded = Placeholders.Asset(systemTypeInstance, name);
-                JsonUtility.FromJsonOverwrite(File.ReadAllText(file), loaded);
+                JsonUtility.FromAssetJson(File.ReadAllText(file), loaded);
             }
             else if (systemTypeInstance == typeof(TextAsset) || file != null && IsText(file))
             {
