@@ -23,8 +23,7 @@ namespace Prilaza.Tests
         [Fact]
         public void Start_LogsInAndFillsTheRepositoriesFromTheLoginContext()
         {
-            EngineLoop.Reset();
-            IoC.Clear();
+            TestGame.Reset();
             var server = new GameServer();
             server.Start();
             try

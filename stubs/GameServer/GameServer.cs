@@ -53,6 +53,11 @@ namespace Prilaza.Server
         /// </summary>
         public Action<string> Log { get; set; }
 
+        /// <summary>
+        /// How long each answer is held back, for a slow connection; 0 (the default) answers at once.
+        /// </summary>
+        public int DelayMilliseconds { get; set; }
+
         public void Start()
         {
             listener = new HttpListener();
@@ -127,6 +132,7 @@ namespace Prilaza.Server
                     body = reader.ReadToEnd();
                 }
 
+                Thread.Sleep(DelayMilliseconds);
                 string json = Call(path, body);
                 if (json == null)
                 {

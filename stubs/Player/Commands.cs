@@ -6,13 +6,15 @@ namespace Prilaza.Player
     using System.IO;
     using System.Linq;
     using System.Reflection;
+    using Evmefen.Shared.Entities;
+    using Prilaza.Server;
     using UnityEngine;
     using UnityEngine.EventSystems;
     using UnityEngine.UI;
 
     public class Commands
     {
-        public const string Usage = "usage: screen | click NAME | click Component.Method | type NAME TEXT | tap [NAME] | wait SECONDS | quit";
+        public const string Usage = "usage: screen | click NAME | click Component.Method | type NAME TEXT | tap [NAME] | wait SECONDS | pause | resume | server stop|start|update|slow SECONDS | quit";
 
         private readonly TextWriter output;
 
@@ -20,6 +22,9 @@ namespace Prilaza.Player
         {
             this.output = output;
         }
+
+        // The game server stand-in that `server` stops, starts and updates; null when it did not start.
+        public GameServer Server { get; set; }
 
         // False for quit. A NAME with spaces is written in double quotes; a line starting with # is a comment.
         public bool Run(string line)
@@ -59,12 +64,51 @@ namespace Prilaza.Player
                 Frames.RunFor(seconds);
                 output.WriteLine("waited " + seconds.ToString(CultureInfo.InvariantCulture) + " s");
             }
+            else if ((command == "pause" || command == "resume") && rest.Length == 0)
+            {
+                Frames.Guarded(() => EngineLoop.ApplicationPause(command == "pause"));
+                output.WriteLine(command == "pause" ? "paused" : "resumed");
+            }
+            else if (command == "server" && Server != null && (rest == "stop" || rest == "start" || rest == "update"))
+            {
+                RunServer(rest);
+            }
+            else if (command == "server" && Server != null && rest.StartsWith("slow ") && float.TryParse(rest.Substring(5), NumberStyles.Float, CultureInfo.InvariantCulture, out seconds) && seconds >= 0f)
+            {
+                // a slow server: its answers come after this long, and the frames go on meanwhile (game time passes while a request waits)
+                Server.DelayMilliseconds = (int)(seconds * 1000);
+                EngineLoop.WaitForRequests = seconds == 0f;
+                output.WriteLine("server answers after " + rest.Substring(5) + " s");
+            }
             else
             {
                 output.WriteLine(Usage);
             }
 
             return true;
+        }
+
+        // The server goes down, comes back with the club it kept, or gets a new data package (its version's patch one up).
+        private void RunServer(string action)
+        {
+            if (action == "stop")
+            {
+                Server.Stop();
+            }
+            else if (action == "start")
+            {
+                Server.Start();
+            }
+            else
+            {
+                lock (Server.State)
+                {
+                    var version = Server.State.DataPackage.DataPackageVersion;
+                    Server.State.DataPackage.DataPackageVersion = new EvmefenVersion(version.Major, version.Minor, version.Patch + 1);
+                }
+            }
+
+            output.WriteLine("server " + (action == "stop" ? "stopped" : action == "start" ? "started" : "has data package " + Server.State.DataPackage.DataPackageVersion));
         }
 
         private void Click(string name)

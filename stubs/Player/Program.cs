@@ -25,7 +25,7 @@ namespace Prilaza.Player
             Frames.Guarded(() => EngineLoop.CreatePlaceholder("Bootstrap").GetComponent<Bootstrap>());
             Frames.Settle();
 
-            var commands = new Commands(Console.Out);
+            var commands = new Commands(Console.Out) { Server = server };
             string line;
             while ((line = Console.In.ReadLine()) != null && commands.Run(line))
             {

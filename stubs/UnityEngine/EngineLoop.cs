@@ -102,6 +102,19 @@ namespace UnityEngine
             behaviours.RemoveAll(b => b.destroyed);
         }
 
+        // The application goes to the background (true) or comes back (false): OnApplicationPause on the active behaviours, as Unity sends it.
+        public static void ApplicationPause(bool paused)
+        {
+            foreach (var b in behaviours.ToArray())
+            {
+                var method = b.GetType().GetMethod("OnApplicationPause", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic, null, new[] { typeof(bool) }, null);
+                if (method != null && !b.destroyed && b.isActiveAndEnabled)
+                {
+                    Guarded(() => method.Invoke(b, new object[] { paused }));
+                }
+            }
+        }
+
         private static void Run(MonoBehaviour[] snapshot, LifecycleStep step)
         {
             foreach (var b in snapshot)

@@ -1,0 +1,95 @@
+namespace Prilaza.Tests
+{
+    using System;
+    using System.IO;
+    using System.Threading;
+    using Evmefen.Prilaza.Domain.Entities;
+    using Evmefen.Prilaza.Domain.Repositories.Contracts;
+    using Evmefen.Prilaza.Presentation;
+    using Evmefen.Shared.Entities;
+    using Evmefen.Shared.InversionOfControl;
+    using Prilaza.Player;
+    using Prilaza.Server;
+    using UnityEngine;
+    using Xunit;
+
+    /// <summary>
+    /// The start's own jobs from the program's start, as the player plays them: J37 a newer data package at the server,
+    /// J38 the 'please wait' screen while a blocking command waits, J39 a failed request and the reboot to the grounds.
+    /// </summary>
+    public class StartJobTests : IDisposable
+    {
+        private readonly GameServer server = new GameServer();
+        private readonly StringWriter output = new StringWriter();
+        private readonly Commands commands;
+
+        public StartJobTests()
+        {
+            TestGame.Reset();
+            server.Start();
+            commands = new Commands(output) { Server = server };
+            EngineLoop.CreatePlaceholder("Bootstrap").GetComponent<Bootstrap>();
+            Frames.RunFor(5f);
+        }
+
+        public void Dispose()
+        {
+            EngineLoop.WaitForRequests = true;
+            server.Stop();
+        }
+
+        private string Play(params string[] lines)
+        {
+            output.GetStringBuilder().Clear();
+            foreach (var line in lines)
+            {
+                commands.Run(line);
+                Frames.Settle();
+            }
+            return output.ToString();
+        }
+
+        [Fact]
+        public void J37_ANewerDataPackage_AsksToUpdate_AndTheRebootCachesIt()
+        {
+            Play("server update");
+            Assert.Contains("_INTERFACE_UI_UPDATE_POPUP_HEADER_", Play("wait 61", "screen"));
+
+            var screen = Play("click CenterButton", "wait 5", "screen");
+            Assert.Equal(server.State.DataPackage.DataPackageVersion, IoC.Get<IDataPackageRepository>().GetCache().DataPackageVersion);
+            Assert.Contains("CashText", screen);
+            Assert.DoesNotContain("_INTERFACE_UI_UPDATE_POPUP_HEADER_", screen);
+        }
+
+        [Fact]
+        public void J38_ABlockingCommandWaitingForTheServer_ShowsPleaseWaitWithAHint_UntilTheAnswerComes()
+        {
+            var gegenspieler = IoC.Get<IGegenspielerRepository>();
+            gegenspieler.SetCache(null);
+            GegenspielerWrapper received = null;
+            Play("server slow 1");
+            gegenspieler.GetGegenspieler(wrapper => received = wrapper);
+            Frames.RunFor(0.6f);
+            Assert.Contains("HintText  \"D", Play("screen")); // a hint of the data package's, such as "Der Rasen wird gemaeht..."
+
+            while (EngineLoop.RequestsInFlight > 0)
+            {
+                Thread.Sleep(20);
+                EngineLoop.Frame(Frames.Step);
+            }
+            Assert.DoesNotContain("HintText", Play("server slow 0", "wait 1", "screen"));
+            Assert.NotNull(received);
+        }
+
+        [Fact]
+        public void J39_AFailedRequest_ShowsTheConnectionPopup_AndItsButtonRebootsToTheGrounds()
+        {
+            Play("server stop", "type ClubnameInput FC Prilaza", "click SetClubnameButton");
+            Assert.Contains("_INTERFACE_TITLE_VERBINDUNGSFEHLER_", Play("wait 2", "screen"));
+
+            var screen = Play("server start", "click CenterButton", "wait 5", "screen");
+            Assert.DoesNotContain("VERBINDUNGSFEHLER", screen);
+            Assert.Contains("CashText  \"" + server.State.Club.Cash + "\"", screen);
+        }
+    }
+}
