@@ -73,7 +73,7 @@ namespace Prilaza.Server
             var bericht = new Spielbericht
             {
                 Id = Guid.NewGuid(),
-                State = MatchState.Finished,
+                State = MatchState.Running, // played by the server, to be watched in the client (SpielStartenWorkflow opens a running report)
                 HeimMatchplan = Copy(heimplan),
                 HeimMatchplanEntities = new MatchplanEntities(s.DataPackage, heimplan),
                 AuswaertsMatchplan = Copy(gegner.Matchplan),

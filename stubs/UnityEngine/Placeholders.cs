@@ -24,7 +24,15 @@ namespace UnityEngine
             {
                 return null;
             }
-            return new GameObject(type.Name, scene, true, true).MakeIfPlaceholder(type);
+            var made = new GameObject(type.Name, scene, true, true).MakeIfPlaceholder(type);
+            // it stands in the scene since the scene loaded: its Start has run before anyone found it
+            var behaviour = made as MonoBehaviour;
+            if (behaviour != null && !behaviour.started && behaviour.awoken && behaviour.isActiveAndEnabled)
+            {
+                behaviour.started = true;
+                behaviour.Lifecycle(LifecycleStep.Start);
+            }
+            return made;
         }
 
         internal static Object Asset(Type type, string name)
@@ -127,7 +135,52 @@ namespace UnityEngine
             {
                 return Activator.CreateInstance(type);
             }
+            var element = type.IsArray ? type.GetElementType() : type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>) ? type.GetGenericArguments()[0] : null;
+            if (element != null && (typeof(Object).IsAssignableFrom(element) || Serializable(element) != null))
+            {
+                // a prefab's list of objects or entries (home and away, one per goal): placeholders as its entries
+                var list = (IList)Serializable(type);
+                for (var i = 0; i < ListEntries; i++)
+                {
+                    var entry = typeof(Object).IsAssignableFrom(element) ? Make(element, name + i, owner, depth) : Serializable(element);
+                    if (entry != null && !typeof(Object).IsAssignableFrom(element))
+                    {
+                        FillSerializable(entry, name + i, owner, depth);
+                    }
+                    if (type.IsArray)
+                    {
+                        list = AppendToArray(list, element, entry);
+                    }
+                    else
+                    {
+                        list.Add(entry);
+                    }
+                }
+                return list;
+            }
             return Serializable(type);
+        }
+
+        internal const int ListEntries = 2;
+
+        private static IList AppendToArray(IList array, Type element, object entry)
+        {
+            var longer = Array.CreateInstance(element, array.Count + 1);
+            array.CopyTo(longer, 0);
+            longer.SetValue(entry, array.Count);
+            return longer;
+        }
+
+        // a serializable entry's own object references stand in the owner's prefab too
+        private static void FillSerializable(object entry, string name, Component owner, int depth)
+        {
+            foreach (var field in entry.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+            {
+                if (IsSerialized(field) && field.GetValue(entry) == null && typeof(Object).IsAssignableFrom(field.FieldType))
+                {
+                    field.SetValue(entry, Make(field.FieldType, name + field.Name, owner, depth + 1));
+                }
+            }
         }
 
         // As Unity's serializer: arrays and lists are never null, nor are fields of a serializable class

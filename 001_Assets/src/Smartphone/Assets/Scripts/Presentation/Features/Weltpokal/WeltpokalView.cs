@@ -7,6 +7,7 @@ namespace Evmefen.Prilaza.Presentation.Features.Weltpokal
     public class WeltpokalView : TabView
     {
         public Button CloseButton;
+        public Button SpielStartenButton;
         public GameObject OpenMatchesHint;
         public GameObject ClaimableBelohnungenHint;
 
@@ -19,6 +20,8 @@ namespace Evmefen.Prilaza.Presentation.Features.Weltpokal
             base.Init();
             CloseButton.onClick.RemoveListener(Close);
             CloseButton.onClick.AddListener(Close);
+            SpielStartenButton.onClick.RemoveListener(SpielStarten);
+            SpielStartenButton.onClick.AddListener(SpielStarten);
             UpdateView();
         }
 
@@ -27,6 +30,11 @@ namespace Evmefen.Prilaza.Presentation.Features.Weltpokal
             base.UpdateView();
             OpenMatchesHint.SetActive(WeltpokalSaisonAbschliessenStatus == WeltpokalSaisonAbschliessenStatus.HasOpenMatches);
             ClaimableBelohnungenHint.SetActive(WeltpokalSaisonAbschliessenStatus == WeltpokalSaisonAbschliessenStatus.HasClaimableBelohnungen);
+        }
+
+        private void SpielStarten()
+        {
+            EventSystem.Notify(new WeltpokalEventPayload(WeltpokalEvents.SpielStartenButtonPressed));
         }
     }
 }

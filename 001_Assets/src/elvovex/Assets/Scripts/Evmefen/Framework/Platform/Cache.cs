@@ -1,7 +1,7 @@
 namespace Evmefen.Framework.Platform
 {
 	/// <summary>
-	/// Keeps the data a repository got from the backend until it is invalidated.
+	/// Keeps the data a repository got from the backend; invalidated, it is stale (no cached data) but still read until new data is set.
 	/// </summary>
 	public class Cache<T>
 	{
@@ -24,7 +24,6 @@ namespace Evmefen.Framework.Platform
 
 		public void InvalidateCache()
 		{
-			this.data = default(T);
 			this.HasCachedData = false;
 		}
 	}
