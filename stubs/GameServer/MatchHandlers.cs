@@ -89,8 +89,8 @@ namespace Prilaza.Server
                 Zuschauereinnahmen = berechnung.EuroProSpiel,
                 EarnedTeamXp = berechnung.XpProSpiel * heim.Count
             };
-            Tore(bericht, heim, bericht.HeimTore, Spielzug.HeimSpielzug, bericht.Statistic);
-            Tore(bericht, gast, bericht.AuswaertsTore, Spielzug.AuswaertsSpielzug, new Dictionary<Guid, SpielberichtFussballspielerStatistik>());
+            Tore(bericht, Positionen(heimplan.Aufstellung, heim), bericht.HeimTore, Spielzug.HeimSpielzug, gegner.Matchplan.Aufstellung.Keys.ToList(), bericht.Statistic);
+            Tore(bericht, Positionen(gegner.Matchplan.Aufstellung, gast), bericht.AuswaertsTore, Spielzug.AuswaertsSpielzug, heimplan.Aufstellung.Keys.ToList(), new Dictionary<Guid, SpielberichtFussballspielerStatistik>());
             bericht.Events = bericht.Events.OrderBy(x => x.Spielminute).ToList();
 
             foreach (Fussballspieler spieler in heim)
@@ -108,28 +108,50 @@ namespace Prilaza.Server
             return bericht;
         }
 
-        private static void Tore(Spielbericht bericht, List<Fussballspieler> team, int tore, Spielzug spielzug, Dictionary<Guid, SpielberichtFussballspielerStatistik> statistik)
+        private static List<KeyValuePair<Fussballspielerposition, Fussballspieler>> Positionen(Dictionary<Fussballspielerposition, Guid> aufstellung, List<Fussballspieler> team)
         {
-            List<Fussballspieler> schuetzen = team.OrderByDescending(x => x.Spielerstaerke).ThenBy(x => x.Position == Fussballspielerposition.TW).ToList();
+            return aufstellung.Where(x => team.Any(f => f.Id == x.Value)).Select(x => new KeyValuePair<Fussballspielerposition, Fussballspieler>(x.Key, team.First(f => f.Id == x.Value))).ToList();
+        }
+
+        /// <summary>
+        /// Each goal is a move of three phases, as the report's analysis reads it: a pass out of the back, a pass through
+        /// the midfield (both against the defending lineup's front and middle) and the shot of the scorer's lineup position
+        /// against the goalkeeper. The strongest players score in turn.
+        /// </summary>
+        private static void Tore(Spielbericht bericht, List<KeyValuePair<Fussballspielerposition, Fussballspieler>> team, int tore, Spielzug spielzug, List<Fussballspielerposition> abwehr, Dictionary<Guid, SpielberichtFussballspielerStatistik> statistik)
+        {
+            List<KeyValuePair<Fussballspielerposition, Fussballspieler>> schuetzen = team.OrderByDescending(x => x.Value.Spielerstaerke).ThenBy(x => x.Key == Fussballspielerposition.TW).ToList();
+            List<Fussballspielerposition> aufbau = team.Select(x => x.Key).Where(x => x != Fussballspielerposition.TW).OrderBy(x => x).ToList();
+            abwehr = abwehr.OrderByDescending(x => x).ToList();
             for (int i = 0; i < tore; i++)
             {
-                Fussballspieler schuetze = schuetzen[i % schuetzen.Count];
+                KeyValuePair<Fussballspielerposition, Fussballspieler> schuetze = schuetzen[i % schuetzen.Count];
                 int minute = (i + 1) * 90 / (tore + 1) + (spielzug == Spielzug.HeimSpielzug ? 0 : 3);
                 bericht.Events.Add(new SpielzugEvent
                 {
                     SpielzugEventType = SpielzugEventType.Tor,
                     Spielzug = spielzug,
                     Spielminute = minute,
-                    Phases = new List<SpielzugPhaseResult> { new SpielzugPhaseResult { Angriff = schuetze.Position, Abwehr = Fussballspielerposition.TW, IsAngriffSuccessful = true } }
+                    Phases = new List<SpielzugPhaseResult>
+                    {
+                        Phase(aufbau.Count > 0 ? aufbau[0] : schuetze.Key, abwehr.Count > 0 ? abwehr[0] : Fussballspielerposition.TW),
+                        Phase(aufbau.Count > 0 ? aufbau[aufbau.Count / 2] : schuetze.Key, abwehr.Count > 0 ? abwehr[abwehr.Count / 2] : Fussballspielerposition.TW),
+                        Phase(schuetze.Key, abwehr.Contains(Fussballspielerposition.TW) || abwehr.Count == 0 ? Fussballspielerposition.TW : abwehr[abwehr.Count - 1])
+                    }
                 });
-                if (!statistik.ContainsKey(schuetze.Id))
+                if (!statistik.ContainsKey(schuetze.Value.Id))
                 {
-                    statistik[schuetze.Id] = new SpielberichtFussballspielerStatistik();
+                    statistik[schuetze.Value.Id] = new SpielberichtFussballspielerStatistik();
                 }
 
-                statistik[schuetze.Id].Tore++;
-                statistik[schuetze.Id].ToreMinute.Add(minute);
+                statistik[schuetze.Value.Id].Tore++;
+                statistik[schuetze.Value.Id].ToreMinute.Add(minute);
             }
+        }
+
+        private static SpielzugPhaseResult Phase(Fussballspielerposition angriff, Fussballspielerposition abwehr)
+        {
+            return new SpielzugPhaseResult { Angriff = angriff, Abwehr = abwehr, IsAngriffSuccessful = true };
         }
 
         private static Spielbericht Leer(Guid id)
