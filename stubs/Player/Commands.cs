@@ -12,7 +12,7 @@ namespace Prilaza.Player
 
     public class Commands
     {
-        public const string Usage = "usage: screen | click NAME | click Component.Method | type NAME TEXT | tap [NAME] | wait SECONDS | quit";
+        public const string Usage = "usage: screen | click NAME[#N] | click Component.Method | type NAME TEXT | tap [NAME] | wait SECONDS | quit";
 
         private readonly TextWriter output;
 
@@ -69,24 +69,37 @@ namespace Prilaza.Player
 
         private void Click(string name)
         {
-            foreach (var go in SceneObjects.Active().Where(o => SceneObjects.Matches(o, name)))
+            // NAME#N: the Nth button of that name in the screen's order (cards repeat their names); else the first that
+            // can be pressed (a player presses the one he can).
+            int nth;
+            int hash = name.LastIndexOf('#');
+            if (hash <= 0 || !int.TryParse(name.Substring(hash + 1), out nth) || nth < 1)
             {
-                var selectable = go.GetComponents<Selectable>().FirstOrDefault(s => s is Button || s is Toggle);
-                if (selectable == null)
-                {
-                    continue;
-                }
+                nth = 0;
+                hash = name.Length;
+            }
 
-                if (!selectable.isActiveAndEnabled || !selectable.IsInteractable())
-                {
-                    output.WriteLine("error: " + SceneObjects.Path(go) + " is not interactable");
-                    return;
-                }
+            string buttonName = name.Substring(0, hash);
+            var buttons = SceneObjects.Active().Where(o => SceneObjects.Matches(o, buttonName))
+                .Select(o => o.GetComponents<Selectable>().FirstOrDefault(s => s is Button || s is Toggle)).Where(s => s != null).ToList();
+            if (nth > 0)
+            {
+                buttons = buttons.Skip(nth - 1).Take(1).ToList();
+            }
 
+            var selectable = buttons.FirstOrDefault(s => s.isActiveAndEnabled && s.IsInteractable());
+            if (selectable != null)
+            {
                 var toggle = selectable as Toggle;
-                string path = SceneObjects.Path(go);
+                string path = SceneObjects.Path(selectable.gameObject);
                 var thrown = Frames.Guarded(() => ((IPointerClickHandler)selectable).OnPointerClick(new PointerEventData(EventSystem.current)));
                 Result("clicked " + path + (toggle == null ? "" : toggle.isOn ? " (toggle on)" : " (toggle off)"), thrown);
+                return;
+            }
+
+            if (buttons.Count > 0)
+            {
+                output.WriteLine("error: " + SceneObjects.Path(buttons[0].gameObject) + " is not interactable");
                 return;
             }
 

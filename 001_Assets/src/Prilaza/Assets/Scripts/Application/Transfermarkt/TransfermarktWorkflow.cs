@@ -1,8 +1,10 @@
+using System.Collections.Generic;
 using System.Linq;
 using Evmefen.Prilaza.Domain.Entities;
 using Evmefen.Prilaza.Domain.Repositories.Contracts;
 using Evmefen.Prilaza.Presentation.Features.IngameShop;
 using Evmefen.Prilaza.Presentation.Features.Transfermarkt;
+using Evmefen.Framework.Application;
 using Evmefen.Framework.Platform.EventSystem;
 using Evmefen.Shared.Entities;
 using Evmefen.Shared.Enums;
@@ -67,6 +69,14 @@ namespace Evmefen.Prilaza.Application.Transfermarkt
         protected override ScreenTyp GetScreenTyp()
         {
             return ScreenTyp.Transfermarkt;
+        }
+
+        protected override List<ISubWorkflow> AddWorkflow()
+        {
+            List<ISubWorkflow> subWorkflows = new List<ISubWorkflow>();
+            subWorkflows.Add(new TransfermarktKaufenWorkflow(this.WorkflowId));
+            subWorkflows.Add(new TransfermarktVerkaufenWorkflow(this.WorkflowId));
+            return subWorkflows;
         }
 
         private void SetupData()
