@@ -1,0 +1,208 @@
+namespace Prilaza.Tests
+{
+    using System;
+    using System.IO;
+    using System.Linq;
+    using Evmefen.Prilaza.Domain.Repositories.Contracts;
+    using Evmefen.Prilaza.Presentation;
+    using Evmefen.Prilaza.Presentation.Features.Transfermarkt;
+    using Evmefen.Prilaza.Presentation.MyTeamUi;
+    using Evmefen.Framework.Platform.EventSystem;
+    using Evmefen.Shared.Entities;
+    using Evmefen.Shared.Entities.Transfermarkt;
+    using Evmefen.Shared.Enums;
+    using Evmefen.Shared.InversionOfControl;
+    using Prilaza.Player;
+    using Prilaza.Server;
+    using UnityEngine;
+    using Xunit;
+
+    /// <summary>
+    /// The team's jobs from the program's start, as the player plays them: the transfer market (J16, J17), the squad's
+    /// lineup and formation (J18), birthdays, career end and the youth player (J34-J36).
+    /// </summary>
+    public class TeamJobTests : IDisposable
+    {
+        private readonly GameServer server = new GameServer();
+        private readonly StringWriter output = new StringWriter();
+
+        public TeamJobTests()
+        {
+            server.Start();
+        }
+
+        public void Dispose()
+        {
+            server.Stop();
+        }
+
+        [Fact]
+        public void J16_BuyingAnOfferSignsHimForHisPrice_AFullSquadOpensTheSquadLimitPopup()
+        {
+            int cash = server.State.Club.Cash;
+            Start("tap Transfermarkt(Clone)", "wait 2", "click SellBuyButton#1",
+                "click BuyDetails(Clone)/PurchaseButton/PurchaseButton", "click BuyDetails(Clone)/ConfirmButton/ConfirmButton", "wait 2");
+
+            TransfermarktAngebot angebot = server.State.Club.TransfermarktAngebote.Angebote[0];
+            Assert.True(angebot.Verpflichtet);
+            Assert.Equal(13, server.State.Club.Team.Count);
+            Assert.Equal(cash - angebot.Price.Value, IoC.Get<IResourcesRepository>().Get(ResourceType.Euro));
+            Assert.Contains(angebot.Fussballspieler.Id, IoC.Get<IFussballspielerRepository>().GetAll().Select(x => x.Id));
+            Assert.Contains("_TRANSFERMARKET_SCOUTINGOFFICE_POPUP_SIGNPLAYERFEEDBACK_TITLE_", Screen());
+
+            // the squad quarters hold 13: the next offer opens the squad-limit popup and is not bought
+            Play("click OkButton", "wait 1", "click SellBuyButton#2",
+                "click BuyDetails(Clone)/PurchaseButton/PurchaseButton", "click BuyDetails(Clone)/ConfirmButton/ConfirmButton", "wait 2");
+            Assert.Contains("_TRANSFERMARKET_SCOUTINGOFFICE_POPUP_MAXSQUAD_", Screen());
+            Assert.False(server.State.Club.TransfermarktAngebote.Angebote[1].Verpflichtet);
+            Assert.Equal(13, server.State.Club.Team.Count);
+        }
+
+        [Fact]
+        public void J16_WithoutEnoughCashTheNotEnoughResourcesPopupOpens_AndFreshOffersComeForFree()
+        {
+            server.State.Club.Cash = 10;
+            server.State.Club.TransfermarktAngebote.CanGetNewAngeboteForFree = true;
+            Guid first = server.State.Club.TransfermarktAngebote.Angebote[0].Fussballspieler.Id;
+            Start("tap Transfermarkt(Clone)", "wait 2", "click SellBuyButton#1",
+                "click BuyDetails(Clone)/PurchaseButton/PurchaseButton", "click BuyDetails(Clone)/ConfirmButton/ConfirmButton", "wait 2");
+
+            Assert.Contains("_TRANSFERMARKET_SCOUTINGOFFICE_POPUP_NOCOINS_", Screen());
+            Assert.Equal(12, server.State.Club.Team.Count);
+
+            Play("click BackButton", "wait 1", "click AbholenButton", "wait 2");
+            Assert.NotEqual(first, server.State.Club.TransfermarktAngebote.Angebote[0].Fussballspieler.Id);
+            Assert.False(server.State.Club.TransfermarktAngebote.CanGetNewAngeboteForFree);
+        }
+
+        [Fact]
+        public void J17_SellingAPlayerRaisesTheCash_TheLastGoalkeeperCannotBeSold()
+        {
+            Start("tap Transfermarkt(Clone)", "wait 2", "click TabButton(Clone)/Button/Button#2", "wait 1");
+            var repository = IoC.Get<IFussballspielerRepository>();
+            var stuermer = repository.GetAllCandidates().First(x => x.Entity.Position == Fussballspielerposition.RS);
+            var torwart = repository.GetAllCandidates().First(x => x.Entity.Position == Fussballspielerposition.TW);
+            int cash = server.State.Club.Cash;
+
+            // the sell details' confirm button raises this (the tab's scroll snap needs the prefab's scroll content)
+            IoC.Get<IEventSystem>().Notify(new TransfermarktEventPayload(TransfermarktEvents.TryVerkaufeSpieler, torwart));
+            Play("wait 1");
+            Assert.Contains("_TRANSFERMARKET_SCOUTINGOFFICE_POPUP_MINSQUAD_POSITION1_", Screen());
+            Assert.Equal(12, server.State.Club.Team.Count);
+
+            Play("click BackButton", "wait 1");
+            IoC.Get<IEventSystem>().Notify(new TransfermarktEventPayload(TransfermarktEvents.TryVerkaufeSpieler, stuermer));
+            Play("wait 2");
+            Assert.DoesNotContain(server.State.Club.Team, x => x.Id == stuermer.Id);
+            Assert.DoesNotContain(repository.GetAll(), x => x.Id == stuermer.Id);
+            Assert.True(server.State.Club.Cash > cash);
+            Assert.Equal(server.State.Club.Cash, IoC.Get<IResourcesRepository>().Get(ResourceType.Euro));
+        }
+
+        [Fact]
+        public void J18_TheSquadScreenShowsTheSquad_ASwapAndAFormationAreKeptAfterARestart()
+        {
+            Start("click UiMainView.ShowMyTeamUi", "wait 2");
+            Assert.Equal(12, Screen().Split('\n').Count(x => x.Contains("FussballspielerCardPrefab(Clone)")));
+
+            // a card dropped on a position (the pitch's DropController raises this), then the 4-3-3 (its item card)
+            var aufstellung = IoC.Get<IFussballspielerDefaultAufstellungRepository>().Get();
+            var ls = aufstellung[Fussballspielerposition.LS];
+            var rs = aufstellung[Fussballspielerposition.RS];
+            IoC.Get<IEventSystem>().Notify(new MyTeamUiAufstellungEventPayload(MyTeamUiAufstellungEvents.SpielerWechseln, ls, Fussballspielerposition.RS));
+            Play("wait 1");
+            Assert.Equal(ls.Id, server.State.Club.DefaultMatchplan.Aufstellung[Fussballspielerposition.RS]);
+            Assert.Equal(rs.Id, server.State.Club.DefaultMatchplan.Aufstellung[Fussballspielerposition.LS]);
+
+            var spielsystem = server.State.DataPackage.Spielsystem.First(x => x.Name == "4-3-3");
+            IoC.Get<IEventSystem>().Notify(new MyTeamUiAufstellungEventPayload(MyTeamUiAufstellungEvents.SpielsystemSelected, spielsystem));
+            Play("wait 1");
+            Assert.Equal(spielsystem.Id, server.State.Club.DefaultMatchplan.SpielsystemId);
+            var gespeichert = server.State.Club.DefaultMatchplan.Aufstellung.Where(x => x.Value != Guid.Empty).ToList();
+
+            Start();
+            Assert.Equal(spielsystem.Id, IoC.Get<ISpielsystemDefaultRepository>().GetCurrent().Id);
+            var geladen = IoC.Get<IFussballspielerDefaultAufstellungRepository>().Get().Where(x => x.Value != null);
+            Assert.Equal(gespeichert.OrderBy(x => x.Key), geladen.Select(x => new System.Collections.Generic.KeyValuePair<Fussballspielerposition, Guid>(x.Key, x.Value.Id)).OrderBy(x => x.Key));
+        }
+
+        [Fact]
+        public void J34_J36_ABirthdayPopupOpensByItself_ClaimingAgesThePlayer_ARetiredFathersSonJoins()
+        {
+            Fussballspieler jung = server.State.Club.Team[11];
+            Fussballspieler vater = server.State.Club.Team[10];
+            int alter = jung.Alter;
+            vater.Alter = vater.KarriereendeMit - 1;
+            jung.NextGeburtstag = vater.NextGeburtstag = server.State.Now.AddHours(-1);
+
+            // after the club's name the grounds open the first claimable birthday: the father's career end
+            Start();
+            Assert.Contains("_SPIELERALTERUNG_KARRIERE_ENDE_FINAL_HEAD_", Screen());
+            Assert.Equal(alter + 1, jung.Alter);
+
+            Play("click SubmitButton", "wait 2");
+            Assert.Contains(server.State.Retired, x => x.Id == vater.Id);
+            Fussballspieler sohn = server.State.Club.Team.Single(x => x.Nachname == vater.Nachname && x.Id != vater.Id);
+            Assert.Contains(IoC.Get<IFussballspielerRepository>().GetAll(), x => x.Id == sohn.Id);
+            Assert.Contains("_SPIELERALTERUNG_YOUNGPLAYER_HEADER_", Screen());
+
+            // the youth popup shows the son's card, then the next birthday opens; claiming it marks it claimed
+            Play("click NachwuchsPopupView.ShowNachwuchs", "wait 2");
+            Assert.Contains("FussballspielerPromotion", Screen());
+            Play("click FussballspielerPromotionView.Skip", "click FussballspielerPromotionView.Skip", "wait 2");
+            Assert.Contains("_SPIELERALTERUNG_BIRTHDAY_POPUP_HEAD_", Screen());
+            Play("click SubmitButton", "wait 2");
+            Assert.True(jung.HasGeburtstagAbgeholt);
+            Assert.True(IoC.Get<IFussballspielerRepository>().GetAll().Single(x => x.Id == jung.Id).HasGeburtstagAbgeholt);
+            Assert.DoesNotContain("GeburtstagPopup", Screen());
+        }
+
+        [Fact]
+        public void J35_PlayersRetiredDuringATrainingComeInFromTheServer()
+        {
+            Fussballspieler vater = server.State.Club.Team[10];
+            server.State.Retired.Add(vater);
+            Start();
+
+            System.Collections.Generic.IList<Evmefen.Prilaza.Domain.Entities.FussballspielerCandidate> retired = null;
+            IoC.Get<IFussballspielerRepository>().GetFussballspielerKarriereEnde(new System.Collections.Generic.List<Guid> { vater.Id }, x => retired = x);
+            Play("wait 1");
+            Assert.Equal(vater.Id, retired.Single().Id);
+        }
+
+        /// <summary>
+        /// The game from its start (as the player program starts it), with the club named, then the given lines.
+        /// </summary>
+        private void Start(params string[] lines)
+        {
+            EngineLoop.Reset();
+            IoC.Clear();
+            EngineLoop.CreatePlaceholder("Bootstrap").GetComponent<Bootstrap>();
+            EngineLoop.RunFor(5f, 1f / 30f);
+            Frames.Settle();
+            if (string.IsNullOrEmpty(server.State.Club.TeamName))
+            {
+                Play("type ClubnameInput FC Test", "click SetClubnameButton", "wait 2");
+            }
+
+            Play(lines);
+        }
+
+        private void Play(params string[] lines)
+        {
+            var commands = new Commands(output);
+            foreach (string line in lines)
+            {
+                commands.Run(line);
+                Frames.Settle();
+            }
+        }
+
+        private string Screen()
+        {
+            var screen = new StringWriter();
+            ScreenPrinter.Print(screen);
+            return screen.ToString();
+        }
+    }
+}
