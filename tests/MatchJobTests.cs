@@ -22,8 +22,7 @@ namespace Prilaza.Tests
     {
         private static string Play(GameServer server, params string[] lines)
         {
-            EngineLoop.Reset();
-            IoC.Clear();
+            TestGame.Reset();
             server.Start();
             EngineLoop.CreatePlaceholder("Bootstrap").GetComponent<Bootstrap>();
             EngineLoop.RunFor(4f, 1f / 30f);
