@@ -1,4 +1,5 @@
-// Stand-in for the Facebook SDK's AccessToken (Facebook.Unity), a plain stand-in: no one is signed in, so there is no current token.
+// Stand-in for the Facebook SDK's AccessToken (Facebook.Unity), a plain stand-in: no one is signed in, so there is no current token
+// unless a test signed in through FB.TestOnlySignIn.
 using System;
 using System.Collections.Generic;
 
@@ -13,10 +14,7 @@ namespace Facebook.Unity
             ExpirationTime = expirationTime;
         }
 
-        public static AccessToken CurrentAccessToken
-        {
-            get { return null; }
-        }
+        public static AccessToken CurrentAccessToken { get; internal set; }
 
         public string TokenString { get; private set; }
 

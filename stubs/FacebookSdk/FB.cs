@@ -1,4 +1,4 @@
-// Stand-in for the Facebook SDK's FB (Facebook.Unity), a plain stand-in: there is no Facebook here, the user is not signed in.
+// Stand-in for the Facebook SDK's FB (Facebook.Unity), a plain stand-in: there is no Facebook here, the user is not signed in unless a test's own call signs in (TestOnlySignIn).
 using System.Collections.Generic;
 
 namespace Facebook.Unity
@@ -25,12 +25,19 @@ namespace Facebook.Unity
         {
             if (callback != null)
             {
-                callback(new FacebookResult(true, null));
+                callback(new FacebookResult(AccessToken.CurrentAccessToken == null, null));
             }
         }
 
         public static void LogOut()
         {
+            AccessToken.CurrentAccessToken = null;
+        }
+
+        // For tests only: the user is signed in to Facebook with this token. Nothing else signs anyone in.
+        public static void TestOnlySignIn(AccessToken token)
+        {
+            AccessToken.CurrentAccessToken = token;
         }
 
         public static class Mobile
@@ -39,7 +46,9 @@ namespace Facebook.Unity
             {
                 if (callback != null)
                 {
-                    callback(new FacebookResult(false, "No access token to refresh: the user is not signed in to Facebook."));
+                    callback(AccessToken.CurrentAccessToken != null
+                        ? new FacebookResult(false, null)
+                        : new FacebookResult(false, "No access token to refresh: the user is not signed in to Facebook."));
                 }
             }
         }

@@ -1,4 +1,4 @@
-// Stand-in for the Facebook SDK's result objects (Facebook.Unity), a plain stand-in: a result without an access token.
+// Stand-in for the Facebook SDK's result objects (Facebook.Unity), a plain stand-in: the signed-in user's access token, if any.
 namespace Facebook.Unity
 {
     internal class FacebookResult : ILoginResult, IAccessTokenRefreshResult
@@ -15,7 +15,7 @@ namespace Facebook.Unity
 
         public AccessToken AccessToken
         {
-            get { return null; }
+            get { return AccessToken.CurrentAccessToken; }
         }
     }
 }

@@ -58,6 +58,11 @@ namespace Prilaza.Server
                 return FacebookConnectResult.Failure;
             }
 
+            if (s.AccountsOfOtherClubs.Contains(accessToken))
+            {
+                return FacebookConnectResult.AlreadyConnected;
+            }
+
             s.FacebookToken = accessToken;
             return FacebookConnectResult.Connected;
         }
@@ -67,6 +72,11 @@ namespace Prilaza.Server
             if (auth == null || string.IsNullOrEmpty(auth.PlayerId))
             {
                 return SocialConnectResult.Failure;
+            }
+
+            if (s.AccountsOfOtherClubs.Contains(auth.PlayerId))
+            {
+                return SocialConnectResult.AlreadyConnected;
             }
 
             s.SocialAuth = auth;

@@ -69,6 +69,11 @@ namespace Prilaza.Server
         public SocialAuth SocialAuth { get; set; }
 
         /// <summary>
+        /// Facebook tokens and social player ids that other clubs are connected to: connecting one of them answers AlreadyConnected.
+        /// </summary>
+        public List<string> AccountsOfOtherClubs { get; set; } = new List<string>();
+
+        /// <summary>
         /// Counts the draws of lootboxes and transfer offers, so that each draw takes the next entry.
         /// </summary>
         public int Draws { get; set; }

@@ -66,6 +66,11 @@ namespace Evmefen.Prilaza.Application {
           IoC.Get<IFacebook>().Logout();
           UpdateView();
           return true;
+        case SettingsEvents.LogoutFromSocial:
+          IoC.Get<IPritatorPlayerPrefs>().DisableSocialConnection();
+          IoC.Get<ISocialPrilaza>().SignOut();
+          UpdateView();
+          return true;
         case SettingsEvents.ToggleMusicOn:
           PlayerPrefs.MuteMusic(false);
           MusicManager.Instance.Mute(false);

@@ -1,0 +1,96 @@
+namespace Prilaza.Tests
+{
+    using System;
+    using System.Collections.Generic;
+    using System.IO;
+    using Evmefen.Prilaza.Presentation;
+    using Evmefen.Shared.InversionOfControl;
+    using Facebook.Unity;
+    using Prilaza.Player;
+    using Prilaza.Server;
+    using UnityEngine;
+    using Xunit;
+
+    /// <summary>
+    /// The account, shop and service jobs (J02, J26, J28, J30-J33), each from the program's start as the player plays it.
+    /// </summary>
+    public class ServiceJobTests : IDisposable
+    {
+        private readonly GameServer server = new GameServer();
+        private readonly List<string> paths = new List<string>();
+        private readonly StringWriter log = new StringWriter();
+
+        public ServiceJobTests()
+        {
+            EngineLoop.Reset();
+            IoC.Clear();
+            server.Log = line => { lock (paths) { paths.Add(line); } };
+            server.State.Club.TeamName = "FC Test";
+        }
+
+        public void Dispose()
+        {
+            FB.LogOut();
+            Console.SetError(new StreamWriter(Console.OpenStandardError()) { AutoFlush = true });
+            server.Stop();
+        }
+
+        private void Start()
+        {
+            server.Start();
+            Console.SetError(log);
+            EngineLoop.CreatePlaceholder("Bootstrap").GetComponent<Bootstrap>();
+            EngineLoop.RunFor(5f, 1f / 30f);
+        }
+
+        /// <summary>
+        /// Plays the player's commands, then gives the screen.
+        /// </summary>
+        private string Play(params string[] lines)
+        {
+            var output = new StringWriter();
+            var commands = new Commands(output);
+            foreach (string line in lines)
+            {
+                commands.Run(line);
+                commands.Run("wait 1");
+            }
+
+            ScreenPrinter.Print(output);
+            return output.ToString();
+        }
+
+        private bool Called(string path)
+        {
+            lock (paths)
+            {
+                return paths.Exists(p => p.StartsWith(path + " ", StringComparison.Ordinal));
+            }
+        }
+
+        [Fact]
+        public void J02_ConnectFacebookFromTheSettings_NotSignedInFails_SignedInConnectsAndReboots()
+        {
+            Start();
+            string screen = Play("click UiMainView.ShowSettings", "click FacebookButton");
+            Assert.Contains("Title  \"_INTERFACE_TITLE_FACEBOOK_LOGIN_FAIL_\"", screen);
+            Assert.False(Called("/Profile/ConnectFacebook"));
+
+            FB.TestOnlySignIn(new AccessToken("token-1", "fb-user-1", DateTime.Now.AddDays(1), null, null));
+            Play("click CenterButton", "click FacebookButton", "wait 4");
+            Assert.Equal("token-1", server.State.FacebookToken);
+            Assert.True(paths.FindLast(p => p.StartsWith("/Login/Login ")).Contains("\"AccessToken\":\"token-1\""));
+        }
+
+        [Fact]
+        public void J02_AFacebookAccountOfAnotherClub_AsksWhichClubToKeep()
+        {
+            server.State.AccountsOfOtherClubs.Add("token-2");
+            FB.TestOnlySignIn(new AccessToken("token-2", "fb-user-2", DateTime.Now.AddDays(1), null, null));
+            Start();
+            string screen = Play("click UiMainView.ShowSettings", "click FacebookButton");
+            Assert.Contains("Title  \"_INTERFACE_TITLE_FACEBOOK_ALREADY_EXIST_LOGIN_\"", screen);
+            Assert.Null(server.State.FacebookToken);
+        }
+    }
+}
