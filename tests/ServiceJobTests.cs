@@ -3,7 +3,11 @@ namespace Prilaza.Tests
     using System;
     using System.Collections.Generic;
     using System.IO;
+    using System.Reflection;
+    using Evmefen.Framework.Application;
+    using Evmefen.Prilaza.Domain.Repositories.Contracts;
     using Evmefen.Prilaza.Presentation;
+    using Evmefen.Shared.Enums;
     using Evmefen.Shared.InversionOfControl;
     using Facebook.Unity;
     using Prilaza.Player;
@@ -24,6 +28,8 @@ namespace Prilaza.Tests
         {
             EngineLoop.Reset();
             IoC.Clear();
+            // the workflows are kept in a static list: a game that an earlier test started is gone with the engine's objects
+            ((IList<BaseWorkflow>)typeof(BaseWorkflow).GetField("AllRunningWorkflows", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
             server.Log = line => { lock (paths) { paths.Add(line); } };
             server.State.Club.TeamName = "FC Test";
         }
@@ -91,6 +97,42 @@ namespace Prilaza.Tests
             string screen = Play("click UiMainView.ShowSettings", "click FacebookButton");
             Assert.Contains("Title  \"_INTERFACE_TITLE_FACEBOOK_ALREADY_EXIST_LOGIN_\"", screen);
             Assert.Null(server.State.FacebookToken);
+        }
+
+        [Fact]
+        public void J26_TheShopSellsPackagesForCoins_TheirContentArrives()
+        {
+            Start();
+            Play("click UiMainView.ShowShop", "click Cash-Paket", "click IngameShopView.Buy", "click Torserie-Box", "click IngameShopView.Buy", "wait 2");
+            Assert.Equal(50 - 10 - 15, server.State.Club.Coins);
+            Assert.True(server.State.Club.Cash > 2000 + 1000);
+            Assert.Equal(server.State.Club.Cash, IoC.Get<IResourcesRepository>().Get(ResourceType.Euro));
+            Assert.True(Called("/IngameShop/BuyContainer") && Called("/IngameShop/BuyContainerLootbox"));
+        }
+
+        [Fact]
+        public void J26_ALockedCategoryIsBoughtFirst_TooFewCoinsBuyNothing()
+        {
+            server.State.Club.Coins = 25;
+            Start();
+            string screen = Play("click UiMainView.ShowShop", "click Baumaterial-Kiste", "click IngameShopView.Buy");
+            Assert.Contains("Title  \"Baumaterial\"", screen);
+            Play("click RightButton", "click Cash-Paket", "click IngameShopView.Buy");
+            Assert.Contains(2, server.State.Club.IngameShop.AvailableKategorien);
+            Assert.Equal(5, server.State.Club.Coins);
+            Assert.Equal(2000, server.State.Club.Cash);
+            Assert.False(Called("/IngameShop/BuyContainer"));
+        }
+
+        [Fact]
+        public void J26_ARealMoneyPackGoesToTheStore_UnpaidItGivesNothing()
+        {
+            Start();
+            Play("click UiMainView.ShowShop", "click Coins-Paket", "click IngameShopView.Buy");
+            Assert.Equal(50, server.State.Club.Coins);
+            Assert.Equal(50, IoC.Get<IResourcesRepository>().Get(ResourceType.PrilazaCoins));
+            Assert.False(Called("/IngameShop/BuyContainerStore"));
+            Assert.Contains("OnPurchaseFailed", log.ToString());
         }
     }
 }

@@ -13,6 +13,9 @@ namespace UnityEngine.UI
         [SerializeField]
         private RectTransform m_Content;
 
+        [SerializeField]
+        private RectTransform m_Viewport;
+
         private Vector2 position = new Vector2(0f, 1f);
 
         public ScrollRectEvent onValueChanged { get; set; } = new ScrollRectEvent();
@@ -23,7 +26,11 @@ namespace UnityEngine.UI
             set { m_Content = value; }
         }
 
-        public RectTransform viewport { get; set; }
+        public RectTransform viewport
+        {
+            get { return m_Viewport; }
+            set { m_Viewport = value; }
+        }
 
         public bool horizontal { get; set; } = true;
 
@@ -61,6 +68,13 @@ namespace UnityEngine.UI
                 var child = new GameObject("Content", gameObject.sceneData, true, true);
                 child.transform.SetParent(transform, false);
                 m_Content = (RectTransform)child.transform;
+            }
+
+            if (m_Viewport == null)
+            {
+                var child = new GameObject("Viewport", gameObject.sceneData, true, true);
+                child.transform.SetParent(transform, false);
+                m_Viewport = (RectTransform)child.transform;
             }
         }
 

@@ -22,7 +22,7 @@ namespace Evmefen.Prilaza.Domain.Builder
             var dataPackageRepository = IoC.Get<IDataPackageRepository>();
 
             instance.Entity = Container;
-            instance.Items = Container.Items.SelectMany(x => x.Items).Select(x => dataPackageRepository.GetItem(x)).ToList();
+            instance.Items = Container.Items.SelectMany(x => Enumerable.Repeat(x.Name, System.Math.Max(1, x.AnzahlItems))).Select(x => dataPackageRepository.GetItem(x)).ToList();
 
             ResourceType currencyType;
             instance.Price = GetPreis(Container.PreisPrilazaCoin, Container.PreisEuro, Container.PreisKraftKnowHow, Container.PreisTechnikKnowHow, Container.PreisPsychologieKnowHow, out currencyType);

@@ -19,6 +19,10 @@ namespace Evmefen.Prilaza.Presentation.Features.IngameShop {
             this.Show();
         }
 
+        public void ShowPosition(IngameShopStartPosition position) {
+            this.view.UpdateView(position);
+        }
+
         public void CashChanged(int cash) {
             this.view.CashChanged(cash);
         }

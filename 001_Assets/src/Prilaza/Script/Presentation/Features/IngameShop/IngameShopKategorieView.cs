@@ -21,6 +21,7 @@ namespace Evmefen.Prilaza.Presentation.Features.IngameShop {
 
         public void AddContainer(IngameShopContainerWrapper container) {
             var containerObject = Instantiate(this.ContainerPrefab, this.ContainerParent);
+            containerObject.name = container.Entity.Name;
 
             containerObject.GetComponentInChildren<Text>().text =
                 IoC.Get<ILoca>().Get(container.Entity.Name) + " " + container.Price.ToCashLocaVar().GetValue();
