@@ -4,9 +4,11 @@ namespace Prilaza.Tests
     using System.Collections.Generic;
     using System.IO;
     using System.Reflection;
+    using System.Threading;
     using Evmefen.Framework.Application;
     using Evmefen.Prilaza.Domain.Repositories.Contracts;
     using Evmefen.Prilaza.Presentation;
+    using Evmefen.Shared.Entities;
     using Evmefen.Shared.Enums;
     using Evmefen.Shared.InversionOfControl;
     using Facebook.Unity;
@@ -133,6 +135,27 @@ namespace Prilaza.Tests
             Assert.Equal(50, IoC.Get<IResourcesRepository>().Get(ResourceType.PrilazaCoins));
             Assert.False(Called("/IngameShop/BuyContainerStore"));
             Assert.Contains("OnPurchaseFailed", log.ToString());
+        }
+
+        [Fact]
+        public void J28_ClubLevel2OpensTheSpecialOffer_UnpaidNothingIsGiven_ExpiredItGoesAway()
+        {
+            server.State.DataPackage.SpecialOfferKonfiguration.SpecialOffers[0].Duration = new EntityTimeSpan { Second = 2 };
+            Start();
+            server.State.Club.FamePunkte = 100;
+            IoC.Get<IClublevelRepository>().AddFame(100);
+            string screen = Play("wait 1");
+            Assert.True(Called("/SpecialOffer/GetSpecialOffersState"));
+            Assert.Contains("HeaderLabel  \"Starterpaket\"", screen);
+
+            Play("click SpecialOfferView.OnBuyClicked");
+            Assert.Equal(50, server.State.Club.Coins);
+            Assert.Equal(2000, IoC.Get<IResourcesRepository>().Get(ResourceType.Euro));
+
+            Thread.Sleep(2500); // the offer's end is wall-clock time
+            Play("wait 2");
+            Assert.True(Called("/SpecialOffer/OnSpecialOfferExpired"));
+            Assert.Null(IoC.Get<ISpecialOfferRepository>().GetCurrentOffer());
         }
     }
 }

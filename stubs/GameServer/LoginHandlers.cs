@@ -45,9 +45,13 @@ namespace Prilaza.Server
             return new LoginResponse(type, LoginError.None, Context(s), guestId);
         }
 
+        /// <summary>
+        /// The club as it is now, with the special offers its level unlocked.
+        /// </summary>
         private static LoginContext Context(ServerState s)
         {
             s.Club.ServerTimeInUtc = s.Now;
+            ShopHandlers.GetSpecialOffersState(s);
             return s.Club;
         }
 

@@ -209,7 +209,7 @@ namespace Prilaza.Server
         /// <summary>
         /// The special offers the club's level unlocked join the state once each.
         /// </summary>
-        private static object GetSpecialOffersState(ServerState s)
+        public static object GetSpecialOffersState(ServerState s)
         {
             SpecialOffersState state = s.Club.SpecialOffers;
             IEnumerable<SpecialOfferEntryKonfiguration> entries = s.DataPackage.SpecialOfferKonfiguration.GetAllAvailableSpecialOfferEntries(s.Clublevel)

@@ -106,7 +106,7 @@ namespace Evmefen.Prilaza.Platform.IoCRegistrations
             IoC.Add<ICountdownCallback>(() =>
             {
                 return new CountdownCallback();
-            }, IoCLifespan.AppStart);
+            }, IoCLifespan.Create);
 
             IoC.Add<IBusyNotifier>(() =>
             {
