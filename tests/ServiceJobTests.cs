@@ -7,6 +7,7 @@ namespace Prilaza.Tests
     using System.Threading;
     using Evmefen.Framework.Application;
     using Evmefen.Prilaza.Domain.Repositories.Contracts;
+    using Evmefen.Prilaza.Platform;
     using Evmefen.Prilaza.Presentation;
     using Evmefen.Shared.Entities;
     using Evmefen.Shared.Enums;
@@ -156,6 +157,24 @@ namespace Prilaza.Tests
             Play("wait 2");
             Assert.True(Called("/SpecialOffer/OnSpecialOfferExpired"));
             Assert.Null(IoC.Get<ISpecialOfferRepository>().GetCurrentOffer());
+        }
+
+        [Fact]
+        public void J30_TheSettingsToggleMusicSoundAndNotifications_KeepThem_AndOpenTheSupportAddress()
+        {
+            Start();
+            string screen = Play("click UiMainView.ShowSettings", "click SettingsView.ToggleMusic", "click SettingsView.ToggleSound",
+                "click SettingsView.ToggleNotifications", "click SettingsView.ShowSupport", "click SettingsView.ShowAgb");
+            var prefs = IoC.Get<IPritatorPlayerPrefs>();
+            Assert.True(prefs.IsMusicMuted() && prefs.IsSoundMuted() && prefs.IsNotificationSendingEnabled());
+            Assert.Contains("MusicToggle  [toggle off]", screen);
+            Assert.Contains("NotificationToggle  [toggle on]", screen);
+            Assert.Contains("OpenURL: " + IoC.Get<ISettingsRepository>().GetSupportUrl(), log.ToString());
+            Assert.Contains("OpenURL: " + IoC.Get<ISettingsRepository>().GetAgbUrl(), log.ToString());
+
+            Play("click SettingsView.ToggleNotifications");
+            Assert.False(prefs.IsNotificationSendingEnabled());
+            Assert.Contains("RemoveScheduledNotification", log.ToString());
         }
     }
 }

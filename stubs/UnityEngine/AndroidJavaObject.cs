@@ -1,6 +1,7 @@
 // Stand-in for Unity's AndroidJavaObject: the Android device, a plain stand-in. There is no Java here: each call is printed
 // to the log, an object asked for (the activity, its package manager) is another such object, any other answer is the
-// type's default, and no other app is installed on this device (a launch intent is null).
+// type's default, no other app is installed on this device (a launch intent is null), and the device allows the app's
+// notifications (IsLocalPushNotificationEnabled).
 using System;
 using System.Linq;
 
@@ -46,6 +47,10 @@ namespace UnityEngine
             if (typeof(T) == typeof(AndroidJavaObject) && member != "getLaunchIntentForPackage")
             {
                 return (T)(object)new AndroidJavaObject(className + "." + member);
+            }
+            if (member == "IsLocalPushNotificationEnabled")
+            {
+                return (T)(object)true;
             }
             return default(T);
         }

@@ -15,10 +15,10 @@ namespace Evmefen.Prilaza.Platform.IoCRegistrations
         {
             base.Register();
 
-            IoC.Set<ISocialPrilaza>(() => new Framework.Platform.SocialMedia.GooglePlay(), IoCLifespan.Create);
+            IoC.Set<ISocialPrilaza>(() => new Framework.Platform.SocialMedia.GooglePlay(), IoCLifespan.Singleton);
             IoC.Set<ICustomizationOs>(() => new Framework.Platform.Os.CustomizationAndroid(), IoCLifespan.Singleton);
             IoC.Set<IAppsFlyer>(() => new AppsFlyerAndroid(), IoCLifespan.Create);
-            IoC.Set<INotificationHelper>(() => new NotificationHelperAndroid(), IoCLifespan.Create);
+            IoC.Set<INotificationHelper>(() => new NotificationHelperAndroid(), IoCLifespan.Singleton);
             IoC.Set<IPrilazaNativeClient>(() => new PrilazaAndroidNativeClient(), IoCLifespan.Create);
         }
     }

@@ -100,6 +100,7 @@ namespace Evmefen.Prilaza.Application {
           }
 
           IoC.Get<IPushNotificationsRepository>().CheckForNotifications(NotificationType.GratisLootbox);
+          UpdateView();
           return true;
         case SettingsEvents.ToggleNotificationOff:
           IoC.Get<IPushNotificationsRepository>().SetNotificationEnabledSetting(false);
@@ -108,6 +109,7 @@ namespace Evmefen.Prilaza.Application {
           }
 
           IoC.Get<INotificationHelper>().RemoveAllScheduledNotifications();
+          UpdateView();
           return true;
         case SettingsEvents.ShowSupport:
           UnityEngine.Application.OpenURL(IoC.Get<ISettingsRepository>().GetSupportUrl());
