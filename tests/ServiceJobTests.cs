@@ -31,17 +31,24 @@ namespace Prilaza.Tests
         {
             EngineLoop.Reset();
             IoC.Clear();
-            // the workflows are kept in a static list: a game that an earlier test started is gone with the engine's objects
-            ((IList<BaseWorkflow>)typeof(BaseWorkflow).GetField("AllRunningWorkflows", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
+            ClearRunningWorkflows();
             server.Log = line => { lock (paths) { paths.Add(line); } };
             server.State.Club.TeamName = "FC Test";
         }
 
         public void Dispose()
         {
+            EngineLoop.Reset();
+            ClearRunningWorkflows();
             FB.LogOut();
             Console.SetError(new StreamWriter(Console.OpenStandardError()) { AutoFlush = true });
             server.Stop();
+        }
+
+        // the workflows are kept in a static list: a game that a test started is gone with the engine's objects
+        private static void ClearRunningWorkflows()
+        {
+            ((IList<BaseWorkflow>)typeof(BaseWorkflow).GetField("AllRunningWorkflows", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
         }
 
         private void Start()
