@@ -45,9 +45,13 @@ namespace Prilaza.Server
             return new LoginResponse(type, LoginError.None, Context(s), guestId);
         }
 
+        /// <summary>
+        /// The club as it is now, with the special offers its level unlocked.
+        /// </summary>
         private static LoginContext Context(ServerState s)
         {
             s.Club.ServerTimeInUtc = s.Now;
+            ShopHandlers.GetSpecialOffersState(s);
             return s.Club;
         }
 
@@ -56,6 +60,11 @@ namespace Prilaza.Server
             if (string.IsNullOrEmpty(accessToken))
             {
                 return FacebookConnectResult.Failure;
+            }
+
+            if (s.AccountsOfOtherClubs.Contains(accessToken))
+            {
+                return FacebookConnectResult.AlreadyConnected;
             }
 
             s.FacebookToken = accessToken;
@@ -67,6 +76,11 @@ namespace Prilaza.Server
             if (auth == null || string.IsNullOrEmpty(auth.PlayerId))
             {
                 return SocialConnectResult.Failure;
+            }
+
+            if (s.AccountsOfOtherClubs.Contains(auth.PlayerId))
+            {
+                return SocialConnectResult.AlreadyConnected;
             }
 
             s.SocialAuth = auth;

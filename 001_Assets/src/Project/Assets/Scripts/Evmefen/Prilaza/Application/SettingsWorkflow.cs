@@ -66,6 +66,11 @@ namespace Evmefen.Prilaza.Application {
           IoC.Get<IFacebook>().Logout();
           UpdateView();
           return true;
+        case SettingsEvents.LogoutFromSocial:
+          IoC.Get<IPritatorPlayerPrefs>().DisableSocialConnection();
+          IoC.Get<ISocialPrilaza>().SignOut();
+          UpdateView();
+          return true;
         case SettingsEvents.ToggleMusicOn:
           PlayerPrefs.MuteMusic(false);
           MusicManager.Instance.Mute(false);
@@ -95,6 +100,7 @@ namespace Evmefen.Prilaza.Application {
           }
 
           IoC.Get<IPushNotificationsRepository>().CheckForNotifications(NotificationType.GratisLootbox);
+          UpdateView();
           return true;
         case SettingsEvents.ToggleNotificationOff:
           IoC.Get<IPushNotificationsRepository>().SetNotificationEnabledSetting(false);
@@ -103,6 +109,7 @@ namespace Evmefen.Prilaza.Application {
           }
 
           IoC.Get<INotificationHelper>().RemoveAllScheduledNotifications();
+          UpdateView();
           return true;
         case SettingsEvents.ShowSupport:
           UnityEngine.Application.OpenURL(IoC.Get<ISettingsRepository>().GetSupportUrl());

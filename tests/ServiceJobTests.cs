@@ -1,0 +1,187 @@
+namespace Prilaza.Tests
+{
+    using System;
+    using System.Collections.Generic;
+    using System.IO;
+    using System.Reflection;
+    using System.Threading;
+    using Evmefen.Framework.Application;
+    using Evmefen.Prilaza.Domain.Repositories.Contracts;
+    using Evmefen.Prilaza.Platform;
+    using Evmefen.Prilaza.Presentation;
+    using Evmefen.Shared.Entities;
+    using Evmefen.Shared.Enums;
+    using Evmefen.Shared.InversionOfControl;
+    using Facebook.Unity;
+    using Prilaza.Player;
+    using Prilaza.Server;
+    using UnityEngine;
+    using Xunit;
+
+    /// <summary>
+    /// The account, shop and service jobs (J02, J26, J28, J30-J33), each from the program's start as the player plays it.
+    /// </summary>
+    public class ServiceJobTests : IDisposable
+    {
+        private readonly GameServer server = new GameServer();
+        private readonly List<string> paths = new List<string>();
+        private readonly StringWriter log = new StringWriter();
+
+        public ServiceJobTests()
+        {
+            EngineLoop.Reset();
+            IoC.Clear();
+            ClearRunningWorkflows();
+            server.Log = line => { lock (paths) { paths.Add(line); } };
+            server.State.Club.TeamName = "FC Test";
+        }
+
+        public void Dispose()
+        {
+            EngineLoop.Reset();
+            ClearRunningWorkflows();
+            FB.LogOut();
+            Console.SetError(new StreamWriter(Console.OpenStandardError()) { AutoFlush = true });
+            server.Stop();
+        }
+
+        // the workflows are kept in a static list: a game that a test started is gone with the engine's objects
+        private static void ClearRunningWorkflows()
+        {
+            ((IList<BaseWorkflow>)typeof(BaseWorkflow).GetField("AllRunningWorkflows", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
+        }
+
+        private void Start()
+        {
+            server.Start();
+            Console.SetError(log);
+            EngineLoop.CreatePlaceholder("Bootstrap").GetComponent<Bootstrap>();
+            EngineLoop.RunFor(5f, 1f / 30f);
+        }
+
+        /// <summary>
+        /// Plays the player's commands, then gives the screen.
+        /// </summary>
+        private string Play(params string[] lines)
+        {
+            var output = new StringWriter();
+            var commands = new Commands(output);
+            foreach (string line in lines)
+            {
+                commands.Run(line);
+                commands.Run("wait 1");
+            }
+
+            ScreenPrinter.Print(output);
+            return output.ToString();
+        }
+
+        private bool Called(string path)
+        {
+            lock (paths)
+            {
+                return paths.Exists(p => p.StartsWith(path + " ", StringComparison.Ordinal));
+            }
+        }
+
+        [Fact]
+        public void J02_ConnectFacebookFromTheSettings_NotSignedInFails_SignedInConnectsAndReboots()
+        {
+            Start();
+            string screen = Play("click UiMainView.ShowSettings", "click FacebookButton");
+            Assert.Contains("Title  \"_INTERFACE_TITLE_FACEBOOK_LOGIN_FAIL_\"", screen);
+            Assert.False(Called("/Profile/ConnectFacebook"));
+
+            FB.TestOnlySignIn(new AccessToken("token-1", "fb-user-1", DateTime.Now.AddDays(1), null, null));
+            Play("click CenterButton", "click FacebookButton", "wait 4");
+            Assert.Equal("token-1", server.State.FacebookToken);
+            Assert.True(paths.FindLast(p => p.StartsWith("/Login/Login ")).Contains("\"AccessToken\":\"token-1\""));
+        }
+
+        [Fact]
+        public void J02_AFacebookAccountOfAnotherClub_AsksWhichClubToKeep()
+        {
+            server.State.AccountsOfOtherClubs.Add("token-2");
+            FB.TestOnlySignIn(new AccessToken("token-2", "fb-user-2", DateTime.Now.AddDays(1), null, null));
+            Start();
+            string screen = Play("click UiMainView.ShowSettings", "click FacebookButton");
+            Assert.Contains("Title  \"_INTERFACE_TITLE_FACEBOOK_ALREADY_EXIST_LOGIN_\"", screen);
+            Assert.Null(server.State.FacebookToken);
+        }
+
+        [Fact]
+        public void J26_TheShopSellsPackagesForCoins_TheirContentArrives()
+        {
+            Start();
+            Play("click UiMainView.ShowShop", "click Cash-Paket", "click IngameShopView.Buy", "click Torserie-Box", "click IngameShopView.Buy", "wait 2");
+            Assert.Equal(50 - 10 - 15, server.State.Club.Coins);
+            Assert.True(server.State.Club.Cash > 2000 + 1000);
+            Assert.Equal(server.State.Club.Cash, IoC.Get<IResourcesRepository>().Get(ResourceType.Euro));
+            Assert.True(Called("/IngameShop/BuyContainer") && Called("/IngameShop/BuyContainerLootbox"));
+        }
+
+        [Fact]
+        public void J26_ALockedCategoryIsBoughtFirst_TooFewCoinsBuyNothing()
+        {
+            server.State.Club.Coins = 25;
+            Start();
+            string screen = Play("click UiMainView.ShowShop", "click Baumaterial-Kiste", "click IngameShopView.Buy");
+            Assert.Contains("Title  \"Baumaterial\"", screen);
+            Play("click RightButton", "click Cash-Paket", "click IngameShopView.Buy");
+            Assert.Contains(2, server.State.Club.IngameShop.AvailableKategorien);
+            Assert.Equal(5, server.State.Club.Coins);
+            Assert.Equal(2000, server.State.Club.Cash);
+            Assert.False(Called("/IngameShop/BuyContainer"));
+        }
+
+        [Fact]
+        public void J26_ARealMoneyPackGoesToTheStore_UnpaidItGivesNothing()
+        {
+            Start();
+            Play("click UiMainView.ShowShop", "click Coins-Paket", "click IngameShopView.Buy");
+            Assert.Equal(50, server.State.Club.Coins);
+            Assert.Equal(50, IoC.Get<IResourcesRepository>().Get(ResourceType.PrilazaCoins));
+            Assert.False(Called("/IngameShop/BuyContainerStore"));
+            Assert.Contains("OnPurchaseFailed", log.ToString());
+        }
+
+        [Fact]
+        public void J28_ClubLevel2OpensTheSpecialOffer_UnpaidNothingIsGiven_ExpiredItGoesAway()
+        {
+            server.State.DataPackage.SpecialOfferKonfiguration.SpecialOffers[0].Duration = new EntityTimeSpan { Second = 2 };
+            Start();
+            server.State.Club.FamePunkte = 100;
+            IoC.Get<IClublevelRepository>().AddFame(100);
+            string screen = Play("wait 1");
+            Assert.True(Called("/SpecialOffer/GetSpecialOffersState"));
+            Assert.Contains("HeaderLabel  \"Starterpaket\"", screen);
+
+            Play("click SpecialOfferView.OnBuyClicked");
+            Assert.Equal(50, server.State.Club.Coins);
+            Assert.Equal(2000, IoC.Get<IResourcesRepository>().Get(ResourceType.Euro));
+
+            Thread.Sleep(2500); // the offer's end is wall-clock time
+            Play("wait 2");
+            Assert.True(Called("/SpecialOffer/OnSpecialOfferExpired"));
+            Assert.Null(IoC.Get<ISpecialOfferRepository>().GetCurrentOffer());
+        }
+
+        [Fact]
+        public void J30_TheSettingsToggleMusicSoundAndNotifications_KeepThem_AndOpenTheSupportAddress()
+        {
+            Start();
+            string screen = Play("click UiMainView.ShowSettings", "click SettingsView.ToggleMusic", "click SettingsView.ToggleSound",
+                "click SettingsView.ToggleNotifications", "click SettingsView.ShowSupport", "click SettingsView.ShowAgb");
+            var prefs = IoC.Get<IPritatorPlayerPrefs>();
+            Assert.True(prefs.IsMusicMuted() && prefs.IsSoundMuted() && prefs.IsNotificationSendingEnabled());
+            Assert.Contains("MusicToggle  [toggle off]", screen);
+            Assert.Contains("NotificationToggle  [toggle on]", screen);
+            Assert.Contains("OpenURL: " + IoC.Get<ISettingsRepository>().GetSupportUrl(), log.ToString());
+            Assert.Contains("OpenURL: " + IoC.Get<ISettingsRepository>().GetAgbUrl(), log.ToString());
+
+            Play("click SettingsView.ToggleNotifications");
+            Assert.False(prefs.IsNotificationSendingEnabled());
+            Assert.Contains("RemoveScheduledNotification", log.ToString());
+        }
+    }
+}
