@@ -29,26 +29,17 @@ namespace Prilaza.Tests
 
         public ServiceJobTests()
         {
-            EngineLoop.Reset();
-            IoC.Clear();
-            ClearRunningWorkflows();
+            TestGame.Reset();
             server.Log = line => { lock (paths) { paths.Add(line); } };
             server.State.Club.TeamName = "FC Test";
         }
 
         public void Dispose()
         {
-            EngineLoop.Reset();
-            ClearRunningWorkflows();
+            TestGame.Reset();
             FB.LogOut();
             Console.SetError(new StreamWriter(Console.OpenStandardError()) { AutoFlush = true });
             server.Stop();
-        }
-
-        // the workflows are kept in a static list: a game that a test started is gone with the engine's objects
-        private static void ClearRunningWorkflows()
-        {
-            ((IList<BaseWorkflow>)typeof(BaseWorkflow).GetField("AllRunningWorkflows", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
         }
 
         private void Start()
