@@ -25,12 +25,22 @@ namespace Prilaza.Player
             }
         }
 
+        // As on a device, a wait's frames take their time on the clock too (the game reads the clock as well as its frames' time);
+        // off, the frames run at once (the tests).
+        public static bool RealTime { get; set; }
+
         public static void RunFor(float seconds)
         {
             int count = (int)Math.Round(seconds / Step);
+            var clock = System.Diagnostics.Stopwatch.StartNew();
             for (int i = 0; i < count; i++)
             {
                 Guarded(() => EngineLoop.Frame(Step));
+                int ahead = (int)((i + 1) * Step * 1000 - clock.ElapsedMilliseconds);
+                if (RealTime && ahead > 0)
+                {
+                    System.Threading.Thread.Sleep(ahead);
+                }
             }
         }
 

@@ -25,6 +25,7 @@ namespace Prilaza.Player
             Frames.Guarded(() => EngineLoop.CreatePlaceholder("Bootstrap").GetComponent<Bootstrap>());
             Frames.Settle();
 
+            Frames.RealTime = true;
             var commands = new Commands(Console.Out) { Server = server };
             string line;
             while ((line = Console.In.ReadLine()) != null && commands.Run(line))
