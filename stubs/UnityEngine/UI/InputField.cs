@@ -31,6 +31,18 @@ namespace UnityEngine.UI
             set { m_TextComponent = value; }
         }
 
+        // As a prefab's input field: its text shows in a Text child
+        internal override void PlaceholderMade()
+        {
+            base.PlaceholderMade();
+            if (m_TextComponent == null)
+            {
+                var child = new GameObject("Text", gameObject.sceneData, true, true);
+                child.transform.SetParent(transform, false);
+                m_TextComponent = child.AddComponent<Text>();
+            }
+        }
+
         public string text
         {
             get { return m_Text; }
