@@ -12,7 +12,7 @@ namespace Prilaza.Player
 
     public class Commands
     {
-        public const string Usage = "usage: screen | click NAME | click Component.Method | type NAME TEXT | tap [NAME] | wait SECONDS | quit";
+        public const string Usage = "usage: screen | click NAME | click Component.Method | type NAME TEXT | tap [NAME] | press NAME [X Z] | drag NAME X Z | wait SECONDS | quit";
 
         private readonly TextWriter output;
 
@@ -53,6 +53,14 @@ namespace Prilaza.Player
             else if (command == "tap")
             {
                 Tap(Unquote(rest));
+            }
+            else if (command == "press" && rest.Length > 0)
+            {
+                Touch(rest, true);
+            }
+            else if (command == "drag" && rest.Length > 0)
+            {
+                Touch(rest, false);
             }
             else if (command == "wait" && float.TryParse(rest, NumberStyles.Float, CultureInfo.InvariantCulture, out seconds) && seconds >= 0f)
             {
@@ -99,7 +107,8 @@ namespace Prilaza.Player
             output.WriteLine("error: no active button or toggle named " + name + (dot > 0 ? ", nor an active component with that public method" : ""));
         }
 
-        // The prefab's wiring, which isn't written: a public method with no parameters of an active component, by its type's name.
+        // The prefab's wiring, which isn't written: a public method with no parameters of an active component, by its type's name;
+        // or the message that an asset's animation or FSM sends it (SendMessage, which reaches a private method too).
         private bool CallMethod(string typeName, string methodName)
         {
             foreach (var go in SceneObjects.Active())
@@ -112,7 +121,7 @@ namespace Prilaza.Player
                         continue;
                     }
 
-                    var method = c.GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public, null, Type.EmptyTypes, null);
+                    var method = c.GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
                     if (method != null)
                     {
                         string path = SceneObjects.Path(go);
@@ -164,6 +173,45 @@ namespace Prilaza.Player
 
             string tapped = "tapped " + (go == null ? "the screen" : SceneObjects.Path(go));
             Result(tapped, Frames.Guarded(() => Touches.Tap(go)));
+        }
+
+        // "press NAME [X Z]": a long press on a world object (then dragged to the ground point X, Z, before it is lifted);
+        // "drag NAME X Z": a touch on the object dragged to the ground point. X and Z are world units (a grounds' cell is 10 units).
+        private void Touch(string text, bool longPress)
+        {
+            string rest;
+            string name = Take(text, out rest);
+            string z;
+            string x = Take(rest, out z);
+            float px = 0f, pz = 0f;
+            bool hasPoint = rest.Length > 0;
+            if ((hasPoint || !longPress) && (!float.TryParse(x, NumberStyles.Float, CultureInfo.InvariantCulture, out px)
+                || !float.TryParse(z, NumberStyles.Float, CultureInfo.InvariantCulture, out pz)))
+            {
+                output.WriteLine(Usage);
+                return;
+            }
+
+            GameObject go = SceneObjects.Active().FirstOrDefault(o => SceneObjects.Matches(o, name));
+            if (go == null)
+            {
+                output.WriteLine("error: no active object named " + name);
+                return;
+            }
+
+            Vector3? point = hasPoint ? new Vector3(px, 0f, pz) : (Vector3?)null;
+            string done = (longPress ? "long-pressed " : "dragged ") + SceneObjects.Path(go) + (hasPoint ? " to " + x + " " + z : "");
+            Result(done, Frames.Guarded(() =>
+            {
+                if (longPress)
+                {
+                    Touches.LongPress(go, point);
+                }
+                else
+                {
+                    Touches.Drag(go, point.Value);
+                }
+            }));
         }
 
         // What the game threw while handling the input is logged (standard error), and named on the output.

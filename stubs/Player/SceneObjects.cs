@@ -31,14 +31,15 @@ namespace Prilaza.Player
             }
         }
 
-        // NAME is the object's name, or the end of its path ("Popup/OkButton").
+        // NAME is the object's name, or the end of its path ("Popup/OkButton"); "NAME[2]" is the second of the siblings named NAME
+        // (as clones of one prefab are told apart).
         public static bool Matches(GameObject go, string name)
         {
             var parts = name.Split('/');
             var t = go.transform;
             for (int i = parts.Length - 1; i >= 0; i--)
             {
-                if (t == null || t.name != parts[i])
+                if (t == null || !PartMatches(t, parts[i]))
                 {
                     return false;
                 }
@@ -47,6 +48,33 @@ namespace Prilaza.Player
             }
 
             return true;
+        }
+
+        private static bool PartMatches(Transform t, string part)
+        {
+            int open = part.LastIndexOf('[');
+            int n;
+            if (open <= 0 || !part.EndsWith("]") || !int.TryParse(part.Substring(open + 1, part.Length - open - 2), out n))
+            {
+                return t.name == part;
+            }
+
+            if (t.name != part.Substring(0, open) || t.parent == null)
+            {
+                return false;
+            }
+
+            int count = 0;
+            foreach (Transform sibling in t.parent)
+            {
+                count += sibling.name == t.name ? 1 : 0;
+                if (sibling == t)
+                {
+                    return count == n;
+                }
+            }
+
+            return false;
         }
 
         public static string Path(GameObject go)

@@ -13,6 +13,23 @@ namespace Prilaza.Player
         // pointer down and OnMouseDown, the TouchKit recognizers (which find the object by raycast), then pointer up and click, OnMouseUp(AsButton).
         public static void Tap(GameObject go)
         {
+            Touch(go, null, TouchKit.Tap, true);
+        }
+
+        // A touch held on the object until long presses are recognized, then lifted (no click); with a point, dragged there before.
+        public static void LongPress(GameObject go, Vector3? point)
+        {
+            Touch(go, point, point == null ? (Action<Vector2>)TouchKit.LongPress : TouchKit.LongPressAndPan, false);
+        }
+
+        // A touch on the object dragged to a world point on it (the ground under the finger), then lifted (no click).
+        public static void Drag(GameObject go, Vector3 point)
+        {
+            Touch(go, point, TouchKit.Pan, false);
+        }
+
+        private static void Touch(GameObject go, Vector3? point, Action<Vector2> gesture, bool click)
+        {
             var position = ScreenPoint(go);
             var data = new PointerEventData(EventSystem.current) { position = position };
             Physics.TouchedObject = go;
@@ -25,19 +42,28 @@ namespace Prilaza.Player
                     Message(go, "OnMouseDown");
                 }
 
-                TouchKit.Tap(position);
+                Physics.TouchedPoint = point;
+                gesture(position);
                 Input.SetMouse(position, false);
                 if (go != null)
                 {
                     Send<IPointerUpHandler>(go, h => h.OnPointerUp(data));
-                    Send<IPointerClickHandler>(go, h => h.OnPointerClick(data));
+                    if (click)
+                    {
+                        Send<IPointerClickHandler>(go, h => h.OnPointerClick(data));
+                    }
+
                     Message(go, "OnMouseUp");
-                    Message(go, "OnMouseUpAsButton");
+                    if (click)
+                    {
+                        Message(go, "OnMouseUpAsButton");
+                    }
                 }
             }
             finally
             {
                 Physics.TouchedObject = null;
+                Physics.TouchedPoint = null;
                 Input.SetMouse(position, false);
             }
         }

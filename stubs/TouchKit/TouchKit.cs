@@ -54,7 +54,13 @@ public class TouchKit : MonoBehaviour
         Touch(position, r => r.Pan());
     }
 
-    private static void Touch(Vector2 position, Action<TKAbstractGestureRecognizer> gesture)
+    // Stand-in only: a touch held at a screen point until long presses are recognized, then dragged, then lifted.
+    public static void LongPressAndPan(Vector2 position)
+    {
+        Touch(position, r => r.LongPress(), r => r.Pan());
+    }
+
+    private static void Touch(Vector2 position, params Action<TKAbstractGestureRecognizer>[] gestures)
     {
         if (touchKit != null && !touchKit.gameObject.activeInHierarchy)
         {
@@ -63,7 +69,11 @@ public class TouchKit : MonoBehaviour
 
         var touched = recognizers.FindAll(x => x.Contains(position));
         Fire(touched, r => r.TouchBegan());
-        Fire(touched, gesture);
+        foreach (var gesture in gestures)
+        {
+            Fire(touched, gesture);
+        }
+
         Fire(touched, r => r.TouchEnded());
     }
 

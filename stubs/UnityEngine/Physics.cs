@@ -8,6 +8,9 @@ namespace UnityEngine
         // Stand-in only: while the player delivers a touch on this object, a raycast hits its collider (made on first ask on a placeholder).
         public static GameObject TouchedObject { get; set; }
 
+        // Stand-in only: the point of the touched object that a dragged touch is on (else its position).
+        public static Vector3? TouchedPoint { get; set; }
+
         public static bool Raycast(Ray ray, out RaycastHit hitInfo)
         {
             return Raycast(ray, out hitInfo, Mathf.Infinity, DefaultRaycastLayers);
@@ -32,7 +35,7 @@ namespace UnityEngine
             {
                 return false;
             }
-            hitInfo = new RaycastHit { collider = collider, point = target.transform.position, distance = distance };
+            hitInfo = new RaycastHit { collider = collider, point = TouchedPoint ?? target.transform.position, distance = distance };
             return true;
         }
     }
