@@ -181,15 +181,21 @@ namespace Prilaza.Server
         /// <summary>
         /// Buys the missing cash with coins at the GoldCashFormula's rate.
         /// </summary>
-        private static object BuyNeededCashByGold(ServerState s, Resource neededCash)
+        /// <summary>
+        /// The client sends the cost of the action that it lacks cash for; the club pays gold for the missing cash.
+        /// The answer: the gold paid and the cash got (empty if there is nothing to buy or the gold is short).
+        /// </summary>
+        private static object BuyNeededCashByGold(ServerState s, Resource cost)
         {
-            int cash = neededCash == null ? 0 : neededCash.Value;
-            if (cash > 0 && s.Pay(new Resource(ServerState.Coins, s.DataPackage.GoldCashFormula.CashToGold(cash))))
+            int cash = cost == null ? 0 : cost.Value - s.Club.Cash;
+            var gold = new Resource(ServerState.Coins, s.DataPackage.GoldCashFormula.CashToGold(cash));
+            if (cash <= 0 || !s.Pay(gold))
             {
-                s.Add(ServerState.Cash, cash);
+                return new List<Resource>();
             }
 
-            return s.Resources();
+            s.Add(ServerState.Cash, cash);
+            return new List<Resource> { gold, new Resource(ServerState.Cash, cash) };
         }
 
         private static object Track(ServerState s, ResourceType type, int amount)
