@@ -26,6 +26,7 @@ namespace Prilaza.Tests
             Console.SetError(log);
             EngineLoop.CreatePlaceholder("Bootstrap").GetComponent<Bootstrap>();
             Frames.Settle();
+            Frames.RunFor(1f);
         }
 
         public void Dispose()

@@ -115,7 +115,7 @@ namespace Prilaza.Tests
             Assert.Equal(new[] { "/Lootbox/GetLastClublevelup" }, server.Paths);
             Assert.True(clublevel.IsLastClublevelBelohnungCurrent());
             Assert.Equal(500, clublevel.GetLastClublevelBelohnung().Entity.Currencies[ResourceType.Euro]);
-            Assert.Equal(new object[] { ClublevelRepositoryEvents.FameChanged, ClublevelRepositoryEvents.FameChanged,
+            Assert.Equal(new object[] { ClublevelRepositoryEvents.FameChanged,
                 ClublevelRepositoryEvents.ClublevelChanged, ClublevelRepositoryEvents.ClublevelupBelohnungReceived }, published);
         }
 

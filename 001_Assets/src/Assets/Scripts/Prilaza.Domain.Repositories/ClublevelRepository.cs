@@ -71,13 +71,16 @@ namespace Evmefen.Prilaza.Domain.Repositories
 
             Fame.Data += fame;
 
+            // Beim Aufstieg zeigt der Clublevel-Aufstieg den Fame, sonst der Fame-Balken
             var publishSubscribe = IoC.Get<IPublishSubscribe>();
-            publishSubscribe.Publish(ClublevelRepositoryEvents.FameChanged);
-
             if (Get() > clublevel)
             {
                 publishSubscribe.Publish(ClublevelRepositoryEvents.ClublevelChanged);
                 GetClublevelBelohnung(Get());
+            }
+            else
+            {
+                publishSubscribe.Publish(ClublevelRepositoryEvents.FameChanged);
             }
         }
 

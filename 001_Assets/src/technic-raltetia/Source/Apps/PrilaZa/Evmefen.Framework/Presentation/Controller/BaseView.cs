@@ -35,12 +35,24 @@ namespace Evmefen.Framework.Presentation
 
         public virtual void Hide(Action onHideEnded, bool isTransitionAvailable)
         {
+            if (isTransitionAvailable && this.gameObject.activeInHierarchy)
+            {
+                this.StartCoroutine(this.HideTransition(onHideEnded));
+                return;
+            }
+
             this.gameObject.SetActive(false);
 
             if (onHideEnded != null)
             {
                 onHideEnded();
             }
+        }
+
+        private IEnumerator HideTransition(Action onHideEnded)
+        {
+            yield return null;
+            this.Hide(onHideEnded, false);
         }
 
         private IEnumerator ShowTransition()
