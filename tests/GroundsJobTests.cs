@@ -2,8 +2,12 @@ namespace Prilaza.Tests
 {
     using System;
     using System.IO;
+    using System.Linq;
+    using Evmefen.Prilaza.Domain.Repositories.Contracts;
     using Evmefen.Prilaza.Domain.Repositories.Contracts.Clubname;
     using Evmefen.Prilaza.Presentation;
+    using Evmefen.Shared.Entities;
+    using Evmefen.Shared.Enums;
     using Evmefen.Shared.InversionOfControl;
     using Prilaza.Player;
     using Prilaza.Server;
@@ -18,11 +22,19 @@ namespace Prilaza.Tests
         private readonly GameServer server = new GameServer();
         private readonly StringWriter log = new StringWriter();
 
-        public GroundsJobTests()
+        /// <summary>
+        /// The program's start as the player starts it, the club's state first changed where a test needs a case.
+        /// </summary>
+        private void Start(Action<ServerState> seed = null)
         {
             EngineLoop.Reset();
             IoC.Clear();
             server.Start();
+            if (seed != null)
+            {
+                seed(server.State);
+            }
+
             Console.SetError(log);
             EngineLoop.CreatePlaceholder("Bootstrap").GetComponent<Bootstrap>();
             Frames.Settle();
@@ -54,6 +66,7 @@ namespace Prilaza.Tests
         [Fact]
         public void J04_Clubname_MistakesShowTheErrorThenTheNameIsSet()
         {
+            Start();
             string screen = Play("click SetClubnameButton", "type ClubnameInput FC", "click SetClubnameButton", "screen",
                 "type ClubnameInput FC Nachbarort", "click SetClubnameButton", "screen");
             Assert.Contains("UserFeedback  \"_INTERFACE_CONTENT_CLUBNAME_SETZEN_ZU_KURZ_\"", screen);
@@ -65,6 +78,124 @@ namespace Prilaza.Tests
             Assert.Equal("FC Test", IoC.Get<IClubnameRepository>().Get());
             Assert.Equal("FC Test", server.State.Club.TeamName);
             Assert.DoesNotContain("Exception", log.ToString());
+        }
+
+        private int Count(string path)
+        {
+            return log.ToString().Split(new[] { path }, StringSplitOptions.None).Length - 1;
+        }
+
+        private MapEntry ServerEntry(long instanceId)
+        {
+            return server.State.Club.Vereinsgelaende.MapEntries.Single(x => x.InstanceId == instanceId);
+        }
+
+        [Fact]
+        public void J05_Build_UnlockAnEntry_PlaceAndConfirm_AConstructionSiteStandsAndTheCashFalls()
+        {
+            Start();
+            Play("type ClubnameInput FC Test", "click SetClubnameButton", "click UiMainView.ShowBuildMenue",
+                "click TabPrefab(Clone)[2]", "tap EntryPrefab(Clone)", "click LockView.OnUnlock");
+            Assert.Contains("Deko_1", server.State.Club.AvailableBaumenuGebaeude);
+
+            string screen = Play("click TabPrefab(Clone)[1]", "drag EntryPrefab(Clone)[2] 50 50", "click HoverBuildMenuView.OnBuild", "wait 3", "screen");
+            Assert.Contains("Torwand(Clone)  [LootboxBuildingStateView]  [BaustellenBuildingStateView]", screen);
+            Assert.Contains("CashText  \"1750\"", screen);
+            long site = server.State.Club.GebaeudeInstances.Single(x => x.Value.UniqueId == "Lootbox_1").Key;
+            Assert.True(server.State.Club.GebaeudeInstances[site].IsBaustelle);
+            Assert.Equal("4, 4", ServerEntry(site).SouthWestCell.ToString());
+            Assert.Equal(1750, IoC.Get<IResourcesRepository>().Get(ResourceType.Euro));
+            Assert.DoesNotContain("Exception", log.ToString());
+        }
+
+        [Fact]
+        public void J05_J27_Build_WithTooLittleCash_GoldBuysTheMissingCashAndTheBuildGoesOn()
+        {
+            Start(s => s.Club.Cash = 100);
+            string screen = Play("type ClubnameInput FC Test", "click SetClubnameButton", "click UiMainView.ShowBuildMenue",
+                "drag EntryPrefab(Clone)[2] 50 50", "click HoverBuildMenuView.OnBuild", "screen");
+            Assert.Contains("NeededCashText  \"150\"", screen);
+            Assert.Contains("PriceGoldText  \"2\"", screen);
+            Assert.Equal(0, Count("/Gebaeude/BauenGebaeude"));
+
+            Play("click SubmitButton", "wait 3");
+            Assert.Equal(1, Count("/Resources/BuyNeededCashByGold"));
+            Assert.True(server.State.Club.GebaeudeInstances.Values.Single(x => x.UniqueId == "Lootbox_1").IsBaustelle);
+            Assert.Equal(new[] { 0, 48 }, new[] { server.State.Club.Cash, server.State.Club.Coins });
+            Assert.Equal(new[] { 0, 48 }, new[] { IoC.Get<IResourcesRepository>().Get(ResourceType.Euro), IoC.Get<IResourcesRepository>().Get(ResourceType.PrilazaCoins) });
+        }
+
+        [Fact]
+        public void J06_ClaimAFinishedConstructionSite_TheBuildingStandsAndTheClubEarnsItsFame()
+        {
+            Start(s =>
+            {
+                s.Club.GebaeudeInstances[5] = new GebaeudeInstance { UniqueId = "Lootbox_1", GebaeudeStufe = 1, IsBaustelle = true, StartBauzeit = new DateTime(2020, 1, 1) };
+                s.Club.Vereinsgelaende.MapEntries.Add(new MapEntry { InstanceId = 5, Size = new VereinsgelaendeVector(2, 2), SouthWestCell = new VereinsgelaendeVector(4, 4) });
+            });
+            Play("type ClubnameInput FC Test", "click SetClubnameButton", "tap Torwand(Clone)", "wait 1");
+            Assert.Equal(1, Count("/Gebaeude/FreischaltenVereinsgelaendeGebaeude"));
+            Assert.False(server.State.Club.GebaeudeInstances[5].IsBaustelle);
+            Assert.False(IoC.Get<IGebaeudeRepository>().GetGebaeudeWrapper(5).GetCurrentGebaeudeInstance().IsBaustelle);
+            Assert.Equal(10, server.State.Club.FamePunkte);
+        }
+
+        [Fact]
+        public void J07_Move_ALongPressedBuildingStandsAtItsNewCell_CancelPutsItBack()
+        {
+            Start();
+            Play("type ClubnameInput FC Test", "click SetClubnameButton", "press Trainingsplatz(Clone) 60 250", "wait 1",
+                "click HoverBuildMenuView.OnBuild", "wait 2", "press Transfermarkt(Clone) 250 60", "wait 1", "click HoverBuildMenuView.OnCancel", "wait 2");
+            var client = IoC.Get<IVereinsgelaendeRepository>().GetMapState().MapEntries;
+            Assert.Equal("5, 24", ServerEntry(2).SouthWestCell.ToString());
+            Assert.Equal("5, 24", client.Single(x => x.InstanceId == 2).SouthWestCell.ToString());
+            Assert.Equal("18, 13", ServerEntry(3).SouthWestCell.ToString());
+            Assert.Equal("18, 13", client.Single(x => x.InstanceId == 3).SouthWestCell.ToString());
+            Assert.Equal(1, Count("/Gebaeude/VerschiebeGebaeude"));
+        }
+
+        [Fact]
+        public void J08_Renovate_ALevel0BuildingIsRenovatedForItsCash()
+        {
+            Start();
+            string screen = Play("type ClubnameInput FC Test", "click SetClubnameButton", "tap Taktikschule(Clone)", "wait 1", "screen");
+            Assert.Contains("FreischaltenButtonCostsLabel  \"1800\"", screen);
+
+            Play("click FreischaltungView.OnFreischalten", "wait 3");
+            Assert.Equal(1, server.State.Club.GebaeudeInstances[4].GebaeudeStufe);
+            Assert.Equal(1, IoC.Get<IGebaeudeRepository>().GetGebaeudeWrapper(4).CurrentGebaeudeLevel);
+            Assert.Equal(200, server.State.Club.Cash);
+            Assert.Equal(120, IoC.Get<IClublevelRepository>().GetFame());
+        }
+
+        [Fact]
+        public void J27_Renovate_WithTooLittleCash_TheConversionPopupBuysItAndTheRenovationGoesOn()
+        {
+            Start(s => s.Club.Cash = 1750);
+            string screen = Play("type ClubnameInput FC Test", "click SetClubnameButton", "tap Taktikschule(Clone)", "wait 1",
+                "click FreischaltungView.OnFreischalten", "wait 1", "screen");
+            Assert.Contains("NeededCashText  \"50\"", screen);
+            Assert.Contains("PriceGoldText  \"1\"", screen);
+
+            Play("click SubmitButton", "wait 3");
+            Assert.Equal(new[] { 0, 49 }, new[] { server.State.Club.Cash, server.State.Club.Coins });
+            Assert.Equal(1, server.State.Club.GebaeudeInstances[4].GebaeudeStufe);
+        }
+
+        [Fact]
+        public void J29_ClublevelUp_ShowsTheNextBuildings_AndTheRewardOpensAsALootbox()
+        {
+            Start();
+            string screen = Play("type ClubnameInput FC Test", "click SetClubnameButton", "tap Taktikschule(Clone)", "wait 1",
+                "click FreischaltungView.OnFreischalten", "wait 3", "click ClublevelUpController.OnFsmFinished", "wait 1", "screen");
+            Assert.Contains("NextClublevel  \"2\"", screen);
+            Assert.Contains("NextGebaudePrefab(Clone)  [NextGebaeudeView]\n        Icon  image=assets_trainingsplatz", screen.Replace("\r", ""));
+            Assert.Equal(2, IoC.Get<IClublevelRepository>().Get());
+            Assert.Equal(1, Count("/Lootbox/GetLastClublevelup"));
+
+            screen = Play("click GebaeudeFreigeschaltetButton", "wait 1", "click ClublevelUpController.GetBelohnung", "wait 2", "screen");
+            Assert.Contains("\nClaimLootbox", screen.Replace("\r", ""));
+            Assert.DoesNotContain("Exception: System.NullReference", log.ToString());
         }
     }
 }
