@@ -197,5 +197,27 @@ namespace Prilaza.Tests
             Assert.Contains("\nClaimLootbox", screen.Replace("\r", ""));
             Assert.DoesNotContain("Exception: System.NullReference", log.ToString());
         }
+
+        [Fact]
+        public void Rules_BuildCostsAndLevels_FreeCells_AndTheStageThatAnUpgradeTakes()
+        {
+            Start();
+            var entries = IoC.Get<IBuildMenuRepository>().Get().SelectMany(x => x.Value).ToDictionary(x => x.UniqueId);
+            Assert.True(entries["Lootbox_1"].IsAvailable && entries["Lootbox_1"].Costs.Value == 250);
+            Assert.True(!entries["Training_1"].IsRequirementsMet && entries["Training_1"].VorbedinungClublevel == 2 && entries["Training_1"].Costs.Value == 800);
+            Assert.True(entries["Deko_1"].IsReadyToUnlock && entries["Deko_1"].IsFirstTimeLocked);
+
+            var map = IoC.Get<IVereinsgelaendeRepository>().GetMapState();
+            var grounds = server.State.DataPackage.Vereinsgelaende;
+            Func<int, int, bool> free = (x, y) => map.IsFree(new MapEntry { Size = new VereinsgelaendeVector(2, 2), SouthWestCell = new VereinsgelaendeVector(x, y) }, grounds);
+            Assert.Equal(new[] { true, false, false }, new[] { free(4, 4), free(14, 14), free(35, 4) });
+
+            var taktikschule = IoC.Get<IGebaeudeRepository>().GetGebaeudeWrapper(4);
+            Assert.Equal(1800, taktikschule.GetRequiredResourceForAufwertung().Value);
+            Play("type ClubnameInput FC Test", "click SetClubnameButton", "tap Taktikschule(Clone)", "wait 1", "click FreischaltungView.OnFreischalten", "wait 3");
+            taktikschule = IoC.Get<IGebaeudeRepository>().GetGebaeudeWrapper(4);
+            Assert.Equal(new[] { "ZwischenItem_1", "ZwischenItem_2", "ZwischenItem_3" }, taktikschule.GetRequiredItemsForAufwertung().Keys.OrderBy(x => x));
+            Assert.Equal(2, taktikschule.GetRequiredClubLevelForAufwertung());
+        }
     }
 }
