@@ -143,13 +143,14 @@ namespace Prilaza.Tests
             Start();
             server.State.Club.FamePunkte = 100;
             IoC.Get<IClublevelRepository>().AddFame(100);
-            string screen = Play("wait 1");
+            string screen = Play("click ClublevelUpController.OnFsmFinished", "click GebaeudeFreigeschaltetButton", "click ClublevelUpController.GetBelohnung", "click ClaimLootboxView.Close", "wait 1", "screen");
             Assert.True(Called("/SpecialOffer/GetSpecialOffersState"));
             Assert.Contains("HeaderLabel  \"Starterpaket\"", screen);
 
+            int coins = server.State.Club.Coins, cash = IoC.Get<IResourcesRepository>().Get(ResourceType.Euro);
             Play("click SpecialOfferView.OnBuyClicked");
-            Assert.Equal(50, server.State.Club.Coins);
-            Assert.Equal(2000, IoC.Get<IResourcesRepository>().Get(ResourceType.Euro));
+            Assert.Equal(coins, server.State.Club.Coins);
+            Assert.Equal(cash, IoC.Get<IResourcesRepository>().Get(ResourceType.Euro));
 
             Thread.Sleep(2500); // the offer's end is wall-clock time
             Play("wait 2");

@@ -161,7 +161,7 @@ namespace UnityEngine
             return Serializable(type);
         }
 
-        internal const int ListEntries = 2;
+        internal const int ListEntries = 4;
 
         private static IList AppendToArray(IList array, Type element, object entry)
         {
