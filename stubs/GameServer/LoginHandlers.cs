@@ -48,6 +48,7 @@ namespace Prilaza.Server
         private static LoginContext Context(ServerState s)
         {
             s.Club.ServerTimeInUtc = s.Now;
+            MatchHandlers.LigaBeitreten(s);
             return s.Club;
         }
 

@@ -23,14 +23,14 @@ namespace Prilaza.Server
             routes.Add<Guid>("/Liga/GetLigaUpdate", GetLigaUpdate);
             routes.Add<GetLigaspieltageRequest>("/Liga/GetLigaSpieltage", (s, r) =>
                 new[] { s.Club.CurrentLiga, s.Club.PreviousLiga }.Where(x => x != null && x.Id == r.LigaId).SelectMany(x => x.Spieltage).Where(x => x.Tag >= r.Spieltag).ToList());
-            routes.Add<int>("/Liga/GetLigaGegenspieler", (s, spieltag) => LigaGegner(s));
+            routes.Add<int>("/Liga/GetLigaGegenspieler", LigaGegner);
             routes.Add<int>("/Liga/GetLigaMatchplan", (s, spieltag) => LigaMatchplan(s, spieltag));
             routes.Add<ChangeFussballspielerLigaAufstellungRequest>("/Liga/SetLigaAufstellung", (s, r) =>
                 TeamHandlers.SetAufstellung(s, LigaMatchplan(s, r.Spieltag), r.Fussballspieler, r.Position));
             routes.Add<ChangeLigaTaktikItemRequest>("/Liga/SetLigaTaktikItem", (s, r) =>
                 TeamHandlers.SetTaktikItem(s, LigaMatchplan(s, r.Spieltag), r.IsOffensiv, r.SlotIndex, r.TaktikItem));
             routes.Add<ChangeLigaSpielsystemRequest>("/Liga/SetLigaSpielsystem", (s, r) => TeamHandlers.SetSpielsystem(s, LigaMatchplan(s, r.Spieltag), r.SpielsystemId));
-            routes.Add<int>("/Liga/StartLigaGame", (s, spieltag) => Spiel(s, LigaMatchplan(s, spieltag), LigaGegner(s)));
+            routes.Add<int>("/Liga/StartLigaGame", StartLigaGame);
             routes.Add("/Liga/GetCurrentLiga", s => s.Club.CurrentLiga ?? new Liga());
             routes.Add("/Liga/GetPreviousLiga", s => s.Club.PreviousLiga ?? new Liga());
             routes.Add("/Liga/ClaimLigaBelohnung", ClaimLigaBelohnung);
@@ -179,8 +179,89 @@ namespace Prilaza.Server
 
         #region Liga
 
+        /// <summary>
+        /// The club joins a league once its club level unlocks the league: the club and an opponent for each of the seed's
+        /// league team names (AnzahlTeamsProLiga teams in all), each a copy of the Weltpokal opponent's team whose players
+        /// are one point stronger per place down the list; the match days of the league plan. The league began when the
+        /// club joined it, so that its first match days are open to play.
+        /// </summary>
+        public static void LigaBeitreten(ServerState s)
+        {
+            LigaKonfiguration konfiguration = s.DataPackage.LigaKonfiguration;
+            if (s.Club.CurrentLiga != null || s.Clublevel < konfiguration.LigaFreischaltungClublevel)
+            {
+                return;
+            }
+
+            var liga = new Liga { Id = Guid.NewGuid(), LigaStart = s.Now - konfiguration.ZeitBisHeimspielAnpfeifen(0) };
+            liga.Teams.Add(new LigaTeam { TeamId = s.Club.UserId, TeamName = s.Club.TeamName, LigaLevel = s.Club.LigaLevel, Fame = s.Club.FamePunkte });
+            foreach (string name in s.LigaTeamnamen.Take(konfiguration.AnzahlTeamsProLiga - 1))
+            {
+                Gegenspieler gegner = Copy(s.Club.WeltpokalUser.WeltpokalGegenspieler);
+                gegner.TeamInfo = new TeamInfo { Id = Guid.NewGuid(), TeamName = name };
+                foreach (Fussballspieler spieler in gegner.Fussballspieler)
+                {
+                    Guid id = Guid.NewGuid();
+                    foreach (var position in gegner.Matchplan.Aufstellung.Where(x => x.Value == spieler.Id).Select(x => x.Key).ToList())
+                    {
+                        gegner.Matchplan.Aufstellung[position] = id;
+                    }
+
+                    spieler.Id = id;
+                    spieler.TeamId = gegner.TeamInfo.Id;
+                    spieler.Spielerstaerke = Math.Max(1, spieler.Spielerstaerke + liga.Teams.Count - konfiguration.AnzahlTeamsProLiga / 2);
+                }
+
+                s.LigaGegenspieler[gegner.TeamInfo.Id] = gegner;
+                liga.Teams.Add(new LigaTeam { TeamId = gegner.TeamInfo.Id, TeamName = name, LigaLevel = s.Club.LigaLevel });
+            }
+
+            liga.GenerateSpieltage(new LigaPlan(liga.Teams.Count));
+            s.Club.CurrentLiga = liga;
+        }
+
+        /// <summary>
+        /// The club's home match of an open match day, against that match day's opponent; the report is kept under the
+        /// league match's id, and the match day's other matches are played with it (else an unplayed report).
+        /// </summary>
+        private static object StartLigaGame(ServerState s, int spieltag)
+        {
+            Liga liga = s.Club.CurrentLiga;
+            LigaSpiel spiel = liga == null ? null : liga.GetLigaspielIfValidToStart(spieltag, s.Club.UserId);
+            if (spiel == null || !s.DataPackage.LigaKonfiguration.CanSpielStarten(spieltag, liga.LigaStart, s.Now))
+            {
+                Spielbericht leer = Leer(Guid.NewGuid());
+                leer.State = MatchState.NotStarted;
+                return leer;
+            }
+
+            Spielbericht bericht = Spiel(s, LigaMatchplan(s, spieltag), LigaGegner(s, spieltag));
+            s.Spielberichte.Remove(bericht.Id);
+            bericht.Id = spiel.Id;
+            s.Spielberichte[bericht.Id] = bericht;
+            spiel.SetErgebnis(Tore(bericht.AuswaertsTore), Tore(bericht.HeimTore));
+            foreach (LigaSpiel anderes in liga.Spieltage[spieltag].Spiele.Where(x => x.LigaErgebnis == LigaSpielErgebnis.Ungespielt && x != spiel))
+            {
+                int diff = Staerke(s.LigaGegenspieler[anderes.Heim]) - Staerke(s.LigaGegenspieler[anderes.Auswaerts]);
+                anderes.SetErgebnis(Tore(Math.Max(0, Math.Min(5, 1 - diff / 5))), Tore(Math.Max(0, Math.Min(5, 1 + diff / 5))));
+            }
+
+            return bericht;
+        }
+
+        private static int Staerke(Gegenspieler team)
+        {
+            return team.Fussballspieler.Sum(x => x.Spielerstaerke);
+        }
+
+        private static List<Tor> Tore(int anzahl)
+        {
+            return Enumerable.Range(0, anzahl).Select(x => new Tor()).ToList();
+        }
+
         private static object GetLigaUpdate(ServerState s, Guid usersCurrentLiga)
         {
+            LigaBeitreten(s);
             Liga current = s.Club.CurrentLiga;
             if (current == null)
             {
@@ -199,11 +280,14 @@ namespace Prilaza.Server
         }
 
         /// <summary>
-        /// The stand-in has no other clubs in a league: a league match is played against the Weltpokal opponent.
+        /// The other team of the club's match on a match day (an empty team if the club has none).
         /// </summary>
-        private static Gegenspieler LigaGegner(ServerState s)
+        private static Gegenspieler LigaGegner(ServerState s, int spieltag)
         {
-            return s.Club.WeltpokalUser.WeltpokalGegenspieler;
+            Guid id = s.Club.UserId;
+            LigaSpiel spiel = s.Club.CurrentLiga == null ? null : s.Club.CurrentLiga.Spieltage.Where(x => x.Tag == spieltag).SelectMany(x => x.Spiele).FirstOrDefault(x => x.IsHeim(id) || x.Auswaerts == id);
+            Gegenspieler gegner;
+            return spiel != null && s.LigaGegenspieler.TryGetValue(spiel.IsHeim(id) ? spiel.Auswaerts : spiel.Heim, out gegner) ? gegner : new Gegenspieler();
         }
 
         /// <summary>
@@ -224,7 +308,7 @@ namespace Prilaza.Server
             var content = new LootboxContent();
             if (s.Club.CurrentLigaBelohnung != BelohnungsTyp.None)
             {
-                content.Currencies[ServerState.Cash] = s.Club.LigaLevel * s.DataPackage.LigaKonfiguration.CashErhaltProSpiel;
+                content = LootboxHandlers.OpenRef(s, s.DataPackage.LigaKonfiguration.BelohnungKonfiguration.GetLootboxRef(s.Club.CurrentLigaBelohnung));
                 s.Club.CurrentLigaBelohnung = BelohnungsTyp.None;
             }
 

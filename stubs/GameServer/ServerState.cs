@@ -27,6 +27,8 @@ namespace Prilaza.Server
             Spielberichte = new Dictionary<Guid, Spielbericht>();
             Retired = new List<Fussballspieler>();
             Spezialaktionen = new Dictionary<Fussballspielerposition, long>();
+            LigaTeamnamen = new List<string>();
+            LigaGegenspieler = new Dictionary<Guid, Gegenspieler>();
         }
 
         #region From the seed
@@ -46,6 +48,11 @@ namespace Prilaza.Server
         /// </summary>
         public List<Fussballspieler> TransfermarktPool { get; set; }
 
+        /// <summary>
+        /// The names of the opponents the club meets in its league (MatchHandlers.LigaBeitreten).
+        /// </summary>
+        public List<string> LigaTeamnamen { get; set; }
+
         #endregion
 
         #region Kept by the server
@@ -58,6 +65,11 @@ namespace Prilaza.Server
         public List<Fussballspieler> Retired { get; set; }
 
         public Dictionary<Fussballspielerposition, long> Spezialaktionen { get; set; }
+
+        /// <summary>
+        /// The league's opponents by their team id.
+        /// </summary>
+        public Dictionary<Guid, Gegenspieler> LigaGegenspieler { get; set; }
 
         /// <summary>
         /// Set to make /ServerInfo/GetServerInfo report maintenance.

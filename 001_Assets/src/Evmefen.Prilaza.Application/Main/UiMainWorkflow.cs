@@ -127,6 +127,7 @@ namespace Evmefen.Prilaza.Application.Main
 
 		public void UpdateLigaButton()
 		{
+			Controller.LigaButton.Init(IoC.Get<ILigaRepository>().GetLigaWrapper(), IoC.Get<ILigaBelohnungRepository>().HasBelohnung());
 		}
 
 		public void UpdateBadges()

@@ -1,6 +1,8 @@
 using Evmefen.Prilaza.Domain.Entities;
+using Evmefen.Framework.Platform.EventSystem;
 using Evmefen.Shared.Entities.Ligasystem;
 using Evmefen.Shared.Enums;
+using Evmefen.Shared.InversionOfControl;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -15,17 +17,24 @@ namespace Evmefen.Prilaza.Presentation.Features.LigaSystem
 		public Text AuswaertsTeam;
 		public Text Ergebnis;
 		public GameObject OwnSpielHighlight;
+		public Button SpielButton;
 
+		private LigaWrapper model;
 		private LigaSpiel spiel;
+		private int tag;
 
 		public void Init(LigaWrapper model, LigaSpiel spiel, int tag, bool isEven)
 		{
+			this.model = model;
 			this.spiel = spiel;
+			this.tag = tag;
 
 			Background.color = isEven ? EvenColor : OddColor;
 			HeimTeam.text = model.GetTeamName(spiel.Heim);
 			AuswaertsTeam.text = model.GetTeamName(spiel.Auswaerts);
 			OwnSpielHighlight.SetActive(model.IsOwnSpiel(spiel));
+			SpielButton.onClick.RemoveAllListeners();
+			SpielButton.onClick.AddListener(OnSpielButton);
 
 			UpdateEntry();
 		}
@@ -35,6 +44,16 @@ namespace Evmefen.Prilaza.Presentation.Features.LigaSystem
 			Ergebnis.text = spiel.LigaErgebnis != LigaSpielErgebnis.Ungespielt
 				? spiel.ToreHeim.Count + " : " + spiel.ToreAuswaerts.Count
 				: "- : -";
+
+			// ein eigenes Spiel: gespielt zum Ansehen, ein offenes Heimspiel zum Starten
+			bool isGespielt = spiel.LigaErgebnis != LigaSpielErgebnis.Ungespielt;
+			SpielButton.gameObject.SetActive(model.IsOwnSpiel(spiel) && (isGespielt || model.IsHeimSpiel(spiel) && model.IsSpielVerfuegbar(tag)));
+		}
+
+		private void OnSpielButton()
+		{
+			LigaEvents ev = spiel.LigaErgebnis != LigaSpielErgebnis.Ungespielt ? LigaEvents.ShowMatch : LigaEvents.ShowSpielStarten;
+			IoC.Get<IEventSystem>().Notify(new LigaEventsPayload(ev, tag));
 		}
 	}
 }

@@ -26,6 +26,7 @@ namespace Evmefen.Prilaza.Presentation.Features.Main.Ui
         {
             view = GetComponent<UiMainView>();
             view.Init(mainUiModel);
+            LigaButton.Init(mainUiModel.LigaWrapper, mainUiModel.HasLigaBelohnung);
             WeltpokalButton.Init(mainUiModel.WeltpokalWrapper);
             SpecialOfferButton.Init(mainUiModel.SpecialOfferWrapper);
         }
