@@ -217,7 +217,7 @@ namespace Evmefen.Prilaza.Domain.Entities.Weltpokal
 		private Resource GetNextZusatzSpielKosten()
 		{
 			List<WeltpokalZusatzspiel> zusatzspiele = this.Stufe.WeltpokalZusatzspiele.Zusatzspiele;
-			Int32 index = this.Entity.AnzahlGekaufteZusatzSpiele;
+			Int32 index = Math.Max(0, this.Entity.WeltpokalHistory.Entries.Count - this.Stufe.AnzahlMaxSpiele);
 
 			return zusatzspiele == null || index >= zusatzspiele.Count ? null : zusatzspiele[index].Kosten;
 		}

@@ -29,6 +29,7 @@ namespace Evmefen.Prilaza.Presentation.Features.Weltpokal
         public void Init()
         {
             NeededPointsText.text = new IntLocaVar(NeededPoints).GetValue();
+            LootboxButton.onClick.RemoveAllListeners();
             LootboxButton.onClick.AddListener(LootboxClickCallback);
             gameObject.SetActive(true);
 
