@@ -7,6 +7,7 @@ namespace Prilaza.Tests
     using Evmefen.Prilaza.Domain.Repositories.Features.SpielzugFeature;
     using Evmefen.Prilaza.Presentation;
     using Evmefen.Shared.Entities;
+    using Evmefen.Shared.Entities.Ligasystem;
     using Evmefen.Shared.Enums;
     using Evmefen.Shared.InversionOfControl;
     using Prilaza.Player;
@@ -15,55 +16,116 @@ namespace Prilaza.Tests
     using Xunit;
 
     /// <summary>
-    /// The match jobs as the player reaches them from the program's start: the world cup from the HUD, its match screen
-    /// and the match started at the server stand-in; the rules of the match report that they rest on.
+    /// The match jobs as the player reaches them from the program's start: the world cup and the league from the HUD,
+    /// the match screen, the match report's start, the league's season reward, the world cup stage's goals, extra matches,
+    /// history and season end; the rules of the match report and the league that they rest on.
     /// </summary>
-    public class MatchJobTests
+    public class MatchJobTests : IDisposable
     {
-        private static string Play(GameServer server, params string[] lines)
+        // the lootbox's cards, turned as its animation's events turn them, until it closes
+        private static readonly string[] LootboxOeffnen =
         {
-            TestGame.Reset();
-            server.Start();
-            EngineLoop.CreatePlaceholder("Bootstrap").GetComponent<Bootstrap>();
-            EngineLoop.RunFor(4f, 1f / 30f);
-            var output = new StringWriter();
-            var commands = new Commands(output);
-            foreach (string line in new[] { "type ClubnameInput FC Test", "click SetClubnameButton", "wait 1" }.Concat(lines))
-            {
-                commands.Run(line);
-            }
+            "wait 3", "click ClaimLootboxView.ShowNextCard", "click ClaimLootboxView.SetupCard", "click ClaimLootboxView.NextCardReadyEvent", "click ClaimLootboxView.SpitCard",
+            "click ClaimLootboxView.ShowNextCard", "click ClaimLootboxView.SetupCard", "click ClaimLootboxView.NextCardReadyEvent", "click ClaimLootboxView.SpitCard", "wait 1"
+        };
 
-            return output.ToString();
+        private readonly GameServer server = new GameServer();
+        private readonly StringWriter output = new StringWriter();
+
+        public MatchJobTests()
+        {
+            server.Start();
+        }
+
+        public void Dispose()
+        {
+            server.Stop();
         }
 
         [Fact]
-        public void WorldCupMatch_FromTheHud_ShowsTheMatchScreenAndStartsTheMatchAtTheServer()
+        public void J19_J20_WorldCupMatch_FromTheHud_ShowsTheMatchScreen_StartsAtTheServer_AndTheReportKicksOff()
         {
-            var server = new GameServer();
-            try
-            {
-                string screen = Play(server, "click WeltpokalButton", "wait 2", "click SpielStartenButton", "wait 3", "screen",
-                    "click SpielStartenView.StartMatch", "wait 3", "screen");
+            Start("click WeltpokalButton", "wait 2", "click SpielStartenButton", "wait 3");
+            string matchScreen = Screen();
+            Play("click SpielStartenView.StartMatch", "wait 20", "click AnpfiffButton", "wait 0.5");
 
-                // J19: my lineup and the opponent, then J20's intro of the started match
-                Assert.Contains("HeaderLabel  \"FC Test\"", screen);
-                Assert.Contains("GegnerName  \"FC Nachbarort\"", screen);
-                Assert.Contains("SpielberichtIntro", screen);
-                var user = server.State.Club.WeltpokalUser;
-                Assert.Single(user.WeltpokalHistory.Entries);
-                Assert.Single(server.State.Spielberichte);
-                Assert.Equal(1, IoC.Get<IWeltpokalUserRepository>().GetUserWrapper().PlayedGames);
-            }
-            finally
-            {
-                server.Stop();
-            }
+            Assert.Contains("HeaderLabel  \"FC Test\"", matchScreen);
+            Assert.Contains("GegnerName  \"FC Nachbarort\"", matchScreen);
+            Assert.Contains("_INTERFACE_CONTENT_SPIELBERICHT_EREIGNIS_ANSTOSS_", Screen());
+            Assert.Single(server.State.Club.WeltpokalUser.WeltpokalHistory.Entries);
+            Assert.Single(server.State.Spielberichte);
+            Assert.Equal(1, IoC.Get<IWeltpokalUserRepository>().GetUserWrapper().PlayedGames);
+        }
+
+        [Fact]
+        public void J23_League_FromTheHud_ShowsMyMatchesScheduleAndTable_AndStartsTheOpenHomeMatch()
+        {
+            server.State.Club.CurrentLigaBelohnung = BelohnungsTyp.None;
+            Start("click LigaButton", "wait 2");
+            string liga = Screen();
+            Play("click SpielButton", "wait 3", "click SpielStartenView.StartMatch", "wait 3");
+
+            Liga current = server.State.Club.CurrentLiga;
+            LigaSpiel spiel = current.Spieltage[0].Spiele.Single(x => x.Heim == server.State.Club.UserId);
+            string gegner = current.Teams.Single(x => x.TeamId == spiel.Auswaerts).TeamName;
+            Assert.Contains("AuswaertsTeam  \"" + gegner + "\"", liga);
+            Assert.Contains("SpieltagLabel  \"14\"", liga);
+            Assert.Contains("TeamName  \"" + current.Teams[7].TeamName + "\"", liga);
+            Assert.NotEqual(LigaSpielErgebnis.Ungespielt, spiel.LigaErgebnis);
+            Assert.Equal(spiel.ToreAuswaerts.Count, server.State.Spielberichte[spiel.Id].AuswaertsTore);
+            Assert.Contains("AuswaertsLabel  \"" + gegner + "\"", Screen());
+        }
+
+        [Fact]
+        public void J24_TheSeasonsLeagueReward_OpensAsALootbox_AndTheLeagueButtonShowsTheLeague()
+        {
+            int cash = server.State.Club.Cash;
+            Start("click LigaButton", "wait 2", "click BelohnungButton", "wait 3");
+
+            Assert.Contains("LootboxName  \"Torserie\"", Screen());
+            Assert.Equal(BelohnungsTyp.None, server.State.Club.CurrentLigaBelohnung);
+            Assert.True(server.State.Club.Cash > cash);
+            Play(LootboxOeffnen);
+            Assert.Contains("Headline  \"_INTERFACE_BUTTON_MAINUI_SPIELTAG_\"", Screen());
+        }
+
+        [Fact]
+        public void J25_AfterTheStagesMatches_TheGoalsRewardIsClaimed_AndTheSeasonEnds()
+        {
+            Spiele("/Weltpokal/StartWeltpokalSpiel", 5);
+            Start(new[] { "click WeltpokalButton", "wait 2", "click LootboxButton" }.Concat(LootboxOeffnen).ToArray());
+            Assert.Empty(server.State.Club.WeltpokalUser.ClaimableWeltpokalBelohnungen);
+
+            Play("click SpielStartenButton", "wait 3");
+            Assert.Contains("InfoText  \"_WELTPOKAL_SAISON_BEENDET_KLASSENERHALT_\"", Screen());
+            Play("click SeasionBeendetButton", "wait 3");
+            Assert.Empty(server.State.Club.WeltpokalUser.WeltpokalHistory.Entries);
+            Assert.DoesNotContain("WeltpokalBeendet", Screen());
+        }
+
+        [Fact]
+        public void J25_AnExtraMatchIsBoughtForItsPrice_AHistoryMatchIsReplayed_TooFewCoinsOpenTheShop()
+        {
+            Spiele("/Weltpokal/StartWeltpokalSpiel", 5);
+            Start("click WeltpokalButton", "wait 2", "click ZusatzspielButton", "wait 2");
+            Assert.Equal(45, server.State.Club.Coins);
+            Assert.Equal(45, IoC.Get<IResourcesRepository>().Get(ResourceType.PrilazaCoins));
+            Assert.Equal(1, server.State.Club.WeltpokalUser.AnzahlGekaufteZusatzSpiele);
+
+            Play("click WeltpokalVerlaufGameView.ReplayButtonPressed", "wait 3");
+            Assert.Contains("SpielberichtIntro", Screen());
+
+            server.State.Club.Coins = 3;
+            Spiele("/Weltpokal/StartWeltpokalSpiel", 1);
+            Start("click WeltpokalButton", "wait 2", "click ZusatzspielButton", "wait 2");
+            Assert.Contains("[IngameShopView]", Screen());
+            Assert.Equal(1, server.State.Club.WeltpokalUser.AnzahlGekaufteZusatzSpiele);
         }
 
         [Fact]
         public void ServerReport_EachGoalIsAMoveOfThreePhases_WhoseShotTheReportReadsAsTheScorer()
         {
-            var state = new GameServer().State;
+            var state = server.State;
             var gegner = state.Club.WeltpokalUser.WeltpokalGegenspieler;
             var bericht = MatchHandlers.Spiel(state, state.Club.WeltpokalMatchplan, gegner);
 
@@ -77,6 +139,71 @@ namespace Prilaza.Tests
                 var team = tor.Spielzug == Spielzug.HeimSpielzug ? bericht.HeimTeam : bericht.AuswaertsTeam;
                 Assert.Contains(team, x => x.Id == schuetze.Id);
             }
+        }
+
+        [Fact]
+        public void ServerLeague_EightTeamsMeetTwice_OnlyAnOpenHomeMatchIsPlayed_TheTableOrdersByPointsAndGoalDifference()
+        {
+            MatchHandlers.LigaBeitreten(server.State);
+            Liga liga = server.State.Club.CurrentLiga;
+            Guid club = server.State.Club.UserId;
+            Assert.Equal(8, liga.Teams.Count);
+            Assert.Equal(14, liga.Spieltage.Count);
+            Assert.All(liga.Teams, x => Assert.Equal(14, liga.Spieltage.SelectMany(t => t.Spiele).Count(s => s.IsHeim(x.TeamId) || s.Auswaerts == x.TeamId)));
+
+            int heim = liga.Spieltage.First(x => x.Tag >= 2 && x.Spiele.Any(s => s.IsHeim(club))).Tag;
+            Assert.Equal(MatchState.NotStarted, ((Spielbericht)Spiele("/Liga/StartLigaGame", 1, heim)).State); // its match day group is not open yet
+            Assert.Equal(MatchState.Running, ((Spielbericht)Spiele("/Liga/StartLigaGame", 1, 0)).State);
+            Assert.Equal(MatchState.NotStarted, ((Spielbericht)Spiele("/Liga/StartLigaGame", 1, 0)).State); // played already
+
+            var tabelle = liga.GetLigaTabelle().ToList();
+            Assert.Equal(4, liga.Spieltage[0].Spiele.Count(x => x.LigaErgebnis != LigaSpielErgebnis.Ungespielt));
+            Assert.Equal(tabelle.OrderByDescending(x => x.Punkte).ThenByDescending(x => x.Differenz).Select(x => x.TeamId), tabelle.Select(x => x.TeamId));
+            Assert.Equal(tabelle.Sum(x => x.GeschosseneTore), tabelle.Sum(x => x.KassierteTore));
+        }
+
+        private object Spiele(string path, int anzahl, int spieltag = 0)
+        {
+            Func<ServerState, string, object> handler;
+            Routes.CreateAll().TryGet(path, out handler);
+            object antwort = null;
+            for (int i = 0; i < anzahl; i++)
+            {
+                antwort = handler(server.State, spieltag.ToString());
+            }
+
+            return antwort;
+        }
+
+        private void Start(params string[] lines)
+        {
+            TestGame.Reset();
+            EngineLoop.CreatePlaceholder("Bootstrap").GetComponent<Bootstrap>();
+            EngineLoop.RunFor(4f, 1f / 30f);
+            Frames.Settle();
+            if (string.IsNullOrEmpty(server.State.Club.TeamName))
+            {
+                Play("type ClubnameInput FC Test", "click SetClubnameButton", "wait 1");
+            }
+
+            Play(lines);
+        }
+
+        private void Play(params string[] lines)
+        {
+            var commands = new Commands(output);
+            foreach (string line in lines)
+            {
+                commands.Run(line);
+                Frames.Settle();
+            }
+        }
+
+        private static string Screen()
+        {
+            var screen = new StringWriter();
+            ScreenPrinter.Print(screen);
+            return screen.ToString();
         }
     }
 }
