@@ -52,6 +52,7 @@ namespace Prilaza.Server
         {
             s.Club.ServerTimeInUtc = s.Now;
             ShopHandlers.GetSpecialOffersState(s);
+            MatchHandlers.LigaBeitreten(s);
             return s.Club;
         }
 
