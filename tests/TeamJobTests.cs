@@ -5,10 +5,12 @@ namespace Prilaza.Tests
     using System.Linq;
     using Evmefen.Prilaza.Domain.Repositories.Contracts;
     using Evmefen.Prilaza.Presentation;
+    using Evmefen.Prilaza.Presentation.Features.Main;
     using Evmefen.Prilaza.Presentation.Features.Transfermarkt;
     using Evmefen.Prilaza.Presentation.MyTeamUi;
     using Evmefen.Framework.Platform.EventSystem;
     using Evmefen.Shared.Entities;
+    using Evmefen.Shared.Entities.Items;
     using Evmefen.Shared.Entities.Transfermarkt;
     using Evmefen.Shared.Enums;
     using Evmefen.Shared.InversionOfControl;
@@ -168,6 +170,71 @@ namespace Prilaza.Tests
             IoC.Get<IFussballspielerRepository>().GetFussballspielerKarriereEnde(new System.Collections.Generic.List<Guid> { vater.Id }, x => retired = x);
             Play("wait 1");
             Assert.Equal(vater.Id, retired.Single().Id);
+        }
+
+        [Fact]
+        public void J21_DetailsBrowseToTheNextPlayer_AnUpgradeWithoutEnoughCashGoesThroughTheGoldIntoCashPopup()
+        {
+            // the second player has learnt an ability (trained by the first training item), with the points for its next level
+            var faehigkeit = new Spielerfaehigkeit { Id = 1, Name = "Ausdauer", EffektstaerkeProFaehigkeitslevel = new System.Collections.Generic.Dictionary<int, FaehigkeitsLevel> {
+                { 1, new FaehigkeitsLevel { Effektstaerke = 2, UpgradeKosten = 100, UpgradePunkte = 10, BelohungClublevelPunkte = 5 } }, { 2, new FaehigkeitsLevel { Effektstaerke = 4 } } } };
+            server.State.DataPackage.Spielerfaehigkeit.Add(faehigkeit);
+            server.State.DataPackage.TrainingsItem[0].Spielerfaehigkeit.Add(faehigkeit.UniqueId);
+            Fussballspieler graf = server.State.Club.Team[1];
+            FaehigkeitsSlot slot = graf.FaehigkeitsSlots[0];
+            slot.Faehigkeit = faehigkeit.Id;
+            slot.Faehigkeitslevel = 1;
+            slot.Faehigkeitspunkte = 10;
+            server.State.Club.Cash = 40;
+            Start();
+            OpenDetails(server.State.Club.Team[0].Id);
+            Assert.Contains("\"Lukas Roth\"", Screen());
+
+            Play("click FussballspielerDetailsView.NextFussballspieler", "wait 1", "click FaehigkeitDetailButton", "click UpgradeButton", "wait 1");
+            Assert.Contains("\"Felix Graf\"", Screen());
+            Assert.Contains("GoldCashConversionPopup", Screen());
+            Assert.Equal(1, slot.Faehigkeitslevel);
+
+            // the popup buys the missing cash with gold, then the ability goes up, spending its costs and points
+            Play("click SubmitButton", "wait 2");
+            Assert.Equal(2, slot.Faehigkeitslevel);
+            Assert.Equal(0, slot.Faehigkeitspunkte);
+            Assert.Equal(0, server.State.Club.Cash);
+            Assert.Equal(0, IoC.Get<IResourcesRepository>().Get(ResourceType.Euro));
+            Assert.Equal(server.State.Club.Coins, IoC.Get<IResourcesRepository>().Get(ResourceType.PrilazaCoins));
+            Assert.Equal(2, IoC.Get<IFussballspielerRepository>().GetAll().Single(x => x.Id == graf.Id).FaehigkeitsSlots[0].Faehigkeitslevel);
+            Assert.Contains("\"_INTERFACE_CONTENT_SPIELERDETAILS_MAXED_\"", Screen());
+        }
+
+        [Fact]
+        public void J22_APlayerWithFullPointsIsPromotedAfterThePromotionAnimation()
+        {
+            Fussballspieler roth = server.State.Club.Team[0];
+            roth.Erfahrungspunkte = 150;
+            roth.Trainingspunkte = 120;
+            int cash = server.State.Club.Cash;
+            Start();
+            OpenDetails(roth.Id);
+
+            // the animation's clip starts the bar's shake; a touch then skips it, and the details promote him
+            Play("click FussballspielerDetailsTabSpielerstaerke.Aufwerten", "wait 1");
+            Assert.Contains("FussballspielerAufstieg", Screen());
+            Play("click FussballspielerAufstiegController.StartUiShakeAnim", "tap", "wait 2");
+            Assert.Equal(4, roth.Spielerstaerke);
+            Assert.Equal(cash - 300, server.State.Club.Cash);
+            Assert.Equal(server.State.Club.Cash, IoC.Get<IResourcesRepository>().Get(ResourceType.Euro));
+            Assert.DoesNotContain("FussballspielerAufstieg", Screen());
+            Assert.Contains("\"0/200\"", Screen());
+        }
+
+        /// <summary>
+        /// The details as a squad card's details button opens them (its config is prefab content: raised here).
+        /// </summary>
+        private void OpenDetails(Guid id)
+        {
+            var candidate = IoC.Get<IFussballspielerRepository>().GetAllCandidates().Single(x => x.Id == id);
+            IoC.Get<IEventSystem>().Notify(new MainEventsPayload(MainEvents.FussballspielerOpenDetailsButtonInteracted, candidate));
+            Play("wait 2");
         }
 
         /// <summary>

@@ -179,17 +179,20 @@ namespace Prilaza.Server
         }
 
         /// <summary>
-        /// Buys the missing cash with coins at the GoldCashFormula's rate.
+        /// Buys the cash that a cost needs beyond the club's with coins at the GoldCashFormula's rate; the answer is the
+        /// coins paid and the cash obtained (as the client reads it), none when the coins do not suffice.
         /// </summary>
-        private static object BuyNeededCashByGold(ServerState s, Resource neededCash)
+        private static object BuyNeededCashByGold(ServerState s, Resource cost)
         {
-            int cash = neededCash == null ? 0 : neededCash.Value;
-            if (cash > 0 && s.Pay(new Resource(ServerState.Coins, s.DataPackage.GoldCashFormula.CashToGold(cash))))
+            int cash = cost == null ? 0 : Math.Max(0, cost.Value - s.Club.Cash);
+            int gold = s.DataPackage.GoldCashFormula.CashToGold(cash);
+            if (!s.Pay(new Resource(ServerState.Coins, gold)))
             {
-                s.Add(ServerState.Cash, cash);
+                return new List<Resource>();
             }
 
-            return s.Resources();
+            s.Add(ServerState.Cash, cash);
+            return new List<Resource> { new Resource(ServerState.Coins, gold), new Resource(ServerState.Cash, cash) };
         }
 
         private static object Track(ServerState s, ResourceType type, int amount)

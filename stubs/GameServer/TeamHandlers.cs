@@ -195,19 +195,24 @@ namespace Prilaza.Server
         }
 
         /// <summary>
-        /// A learnt ability goes one level up, spending its points.
+        /// A learnt ability goes one level up, spending its level's points and upgrade costs (as the client counts them).
         /// </summary>
         private static object FaehigkeitAufwerten(ServerState s, FaehigkeitAufwertenRequest request)
         {
             Fussballspieler spieler = s.Spieler(request.FussballspielerId);
             FaehigkeitsSlot slot = spieler == null ? null : spieler.FaehigkeitsSlots.FirstOrDefault(x => x.Faehigkeit == request.FaehigkeitId);
-            if (slot == null || slot.Faehigkeitspunkte <= 0)
+            Spielerfaehigkeit faehigkeit = s.DataPackage.Spielerfaehigkeit.FirstOrDefault(x => x.Id == request.FaehigkeitId);
+            FaehigkeitsLevel level = null;
+            if (slot == null || faehigkeit == null || !faehigkeit.EffektstaerkeProFaehigkeitslevel.TryGetValue(slot.Faehigkeitslevel, out level)
+                || !faehigkeit.EffektstaerkeProFaehigkeitslevel.ContainsKey(slot.Faehigkeitslevel + 1) || slot.Faehigkeitspunkte < level.UpgradePunkte
+                || !s.Pay(new Resource(ServerState.Cash, level.UpgradeKosten)))
             {
                 return false;
             }
 
             slot.Faehigkeitslevel++;
-            slot.Faehigkeitspunkte = 0;
+            slot.Faehigkeitspunkte -= level.UpgradePunkte;
+            s.Club.FamePunkte += level.BelohungClublevelPunkte;
             return true;
         }
     }

@@ -144,7 +144,7 @@ namespace UnityEngine
             }
             if (type.IsDefined(typeof(RequireComponent), true) || typeof(EventSystems.UIBehaviour).IsAssignableFrom(type))
             {
-                AddRequired(type);
+                AddRequired(type, fillDepth);
             }
             var c = (Component)Activator.CreateInstance(type);
             c.go = this;
@@ -160,7 +160,8 @@ namespace UnityEngine
             return c;
         }
 
-        private void AddRequired(Type type)
+        // a placeholder's required components are placeholders too (a prefab's button has its image)
+        private void AddRequired(Type type, int fillDepth)
         {
             if (typeof(EventSystems.UIBehaviour).IsAssignableFrom(type) && !(transformComponent is RectTransform))
             {
@@ -172,7 +173,7 @@ namespace UnityEngine
                 {
                     if (required != null && !required.IsAbstract && FindComponent(required) == null)
                     {
-                        AddComponent(required);
+                        AddComponent(required, fillDepth);
                     }
                 }
             }
