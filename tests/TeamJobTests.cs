@@ -102,23 +102,23 @@ namespace Prilaza.Tests
         }
 
         [Fact]
-        public void J18_TheSquadScreenShowsTheSquad_ASwapAndAFormationAreKeptAfterARestart()
+        public void J18_TheSquadScreenShowsTheSquad_ASubstituteAndAFormationAreKeptAfterARestart()
         {
             Start("click UiMainView.ShowMyTeamUi", "wait 2");
             Assert.Equal(12, Screen().Split('\n').Count(x => x.Contains("FussballspielerCardPrefab(Clone)")));
 
-            // a card dropped on a position (the pitch's DropController raises this), then the 4-3-3 (its item card)
-            var aufstellung = IoC.Get<IFussballspielerDefaultAufstellungRepository>().Get();
-            var ls = aufstellung[Fussballspielerposition.LS];
-            var rs = aufstellung[Fussballspielerposition.RS];
-            IoC.Get<IEventSystem>().Notify(new MyTeamUiAufstellungEventPayload(MyTeamUiAufstellungEvents.SpielerWechseln, ls, Fussballspielerposition.RS));
-            Play("wait 1");
-            Assert.Equal(ls.Id, server.State.Club.DefaultMatchplan.Aufstellung[Fussballspielerposition.RS]);
-            Assert.Equal(rs.Id, server.State.Club.DefaultMatchplan.Aufstellung[Fussballspielerposition.LS]);
+            // the lineup tab (its header shows the tab's content, prefab content: shown here), the substitute striker dragged
+            // onto the right striker's place, then the 4-3-3's item card
+            Play("click MyTeamUiView.SelectAufstellungTab");
+            ((MyTeamUiController)UnityEngine.Object.FindObjectOfType(typeof(MyTeamUiController))).AufstellungController.transform.parent.gameObject.SetActive(true);
+            Play("click MyTeamUiAufstellungView.OnSpielerWechseln", "click TabPrefab(Clone)#4", "wait 1", "drag EntryPrefab(Clone) DropController#11", "wait 1");
+            Fussballspieler winter = server.State.Club.Team.Single(x => x.Nachname == "Winter");
+            Assert.Equal(winter.Id, server.State.Club.DefaultMatchplan.Aufstellung[Fussballspielerposition.RS]);
+            Assert.Equal(winter.Id, IoC.Get<IFussballspielerDefaultAufstellungRepository>().Get()[Fussballspielerposition.RS].Id);
 
+            Play("click MyTeamUiAufstellungView.OnBackToOverview", "click MyTeamUiAufstellungView.OnSpielsystemAendern", "wait 1",
+                "click MyTeamUiSpielsystemItemCard.OnSpielsystemSelected#2", "wait 1");
             var spielsystem = server.State.DataPackage.Spielsystem.First(x => x.Name == "4-3-3");
-            IoC.Get<IEventSystem>().Notify(new MyTeamUiAufstellungEventPayload(MyTeamUiAufstellungEvents.SpielsystemSelected, spielsystem));
-            Play("wait 1");
             Assert.Equal(spielsystem.Id, server.State.Club.DefaultMatchplan.SpielsystemId);
             var gespeichert = server.State.Club.DefaultMatchplan.Aufstellung.Where(x => x.Value != Guid.Empty).ToList();
 

@@ -1,4 +1,4 @@
-// The stand-in player for Unity's part: one typed line, one command (screen, click, type, tap, wait, quit), its result on the output.
+// The stand-in player for Unity's part: one typed line, one command (screen, click, type, tap, drag, wait, quit), its result on the output.
 namespace Prilaza.Player
 {
     using System;
@@ -14,7 +14,7 @@ namespace Prilaza.Player
 
     public class Commands
     {
-        public const string Usage = "usage: screen | click NAME[#N] | click Component.Method | type NAME TEXT | tap [NAME] | wait SECONDS | pause | resume | server stop|start|update|slow SECONDS | quit";
+        public const string Usage = "usage: screen | click NAME[#N] | click Component.Method[#N] | type NAME TEXT | tap [NAME] | drag NAME[#N] TARGET[#N] | wait SECONDS | pause | resume | server stop|start|update|slow SECONDS | quit";
 
         private readonly TextWriter output;
 
@@ -54,6 +54,11 @@ namespace Prilaza.Player
             {
                 string name = Take(rest, out rest);
                 TypeInto(name, rest);
+            }
+            else if (command == "drag" && rest.Length > 0)
+            {
+                string name = Take(rest, out rest);
+                Drag(name, Unquote(rest));
             }
             else if (command == "tap")
             {
@@ -147,8 +152,8 @@ namespace Prilaza.Player
                 return;
             }
 
-            int dot = name.LastIndexOf('.');
-            if (dot > 0 && CallMethod(name.Substring(0, dot), name.Substring(dot + 1)))
+            int dot = buttonName.LastIndexOf('.');
+            if (dot > 0 && CallMethod(buttonName.Substring(0, dot), buttonName.Substring(dot + 1), Math.Max(nth, 1)))
             {
                 return;
             }
@@ -156,8 +161,9 @@ namespace Prilaza.Player
             output.WriteLine("error: no active button or toggle named " + name + (dot > 0 ? ", nor an active component with that public method" : ""));
         }
 
-        // The prefab's wiring, which isn't written: a public method with no parameters of an active component, by its type's name.
-        private bool CallMethod(string typeName, string methodName)
+        // The prefab's wiring, which isn't written: a public method with no parameters of an active component, by its type's name
+        // (#N: of the Nth such component in the screen's order, as a list's cards repeat it).
+        private bool CallMethod(string typeName, string methodName, int nth)
         {
             foreach (var go in SceneObjects.Active())
             {
@@ -170,7 +176,7 @@ namespace Prilaza.Player
                     }
 
                     var method = c.GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public, null, Type.EmptyTypes, null);
-                    if (method != null)
+                    if (method != null && --nth == 0)
                     {
                         string path = SceneObjects.Path(go);
                         Result("called " + typeName + "." + methodName + " on " + path, Frames.Guarded(() => method.Invoke(c, null)));
@@ -221,6 +227,37 @@ namespace Prilaza.Player
 
             string tapped = "tapped " + (go == null ? "the screen" : SceneObjects.Path(go));
             Result(tapped, Frames.Guarded(() => Touches.Tap(go)));
+        }
+
+        // NAME and TARGET as an object's name or path end, #N for the Nth of that name in the screen's order; a TARGET is
+        // first a place to drop on of that name (the screen names it [DropController]).
+        private void Drag(string name, string targetName)
+        {
+            var go = Find(name, false);
+            var target = Find(targetName, true);
+            if (go == null || target == null)
+            {
+                output.WriteLine("error: no active object named " + (go == null ? name : targetName));
+                return;
+            }
+
+            string dragged = "dragged " + SceneObjects.Path(go) + " to " + SceneObjects.Path(target);
+            Result(dragged, Frames.Guarded(() => Touches.Drag(go, target)));
+        }
+
+        private static GameObject Find(string name, bool dropPlace)
+        {
+            int nth;
+            int hash = name.LastIndexOf('#');
+            if (hash <= 0 || !int.TryParse(name.Substring(hash + 1), out nth) || nth < 1)
+            {
+                nth = 1;
+                hash = name.Length;
+            }
+
+            var found = SceneObjects.Active().Where(o => SceneObjects.Matches(o, name.Substring(0, hash))).ToList();
+            var places = found.Where(o => o.GetComponents<Evmefen.Framework.Presentation.DropController>().Length > 0).ToList();
+            return (dropPlace && places.Count > 0 ? places : found).Skip(nth - 1).FirstOrDefault();
         }
 
         // What the game threw while handling the input is logged (standard error), and named on the output.

@@ -94,12 +94,13 @@ namespace Prilaza.Player
                 }
             }
 
-            // an object that shows nothing else but is one of the game's views (a building on the grounds) is named by it
+            // an object that shows nothing else but is one of the game's views (a building on the grounds) or a place to drop a
+            // dragged object on is named by it
             if (values.Count == 0)
             {
                 foreach (var c in go.GetComponents<MonoBehaviour>())
                 {
-                    if (c.enabled && c.GetType().Name.EndsWith("View") && c.GetType().Assembly != typeof(MonoBehaviour).Assembly)
+                    if (c.enabled && (c.GetType().Name.EndsWith("View") || c is Evmefen.Framework.Presentation.DropController) && c.GetType().Assembly != typeof(MonoBehaviour).Assembly)
                     {
                         values.Add("[" + c.GetType().Name + "]");
                     }

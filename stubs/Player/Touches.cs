@@ -9,6 +9,9 @@ namespace Prilaza.Player
 
     public static class Touches
     {
+        // A finger held this long before it moves: longer than a press and hold waits (PressAndHoldDragController: 1 s).
+        private const float HoldSeconds = 1.5f;
+
         // While the touch is delivered, the mouse is down on the object's screen point and a raycast hits the object:
         // pointer down and OnMouseDown, the TouchKit recognizers (which find the object by raycast), then pointer up and click, OnMouseUp(AsButton).
         public static void Tap(GameObject go)
@@ -39,6 +42,34 @@ namespace Prilaza.Player
             {
                 Physics.TouchedObject = null;
                 Input.SetMouse(position, false);
+            }
+        }
+
+        // As Unity's input module delivers a drag: pointer down on the object, held (as long as a press and hold waits), begin
+        // drag, drag over the target (a UI raycast hits it meanwhile), then pointer up and end drag there.
+        public static void Drag(GameObject go, GameObject target)
+        {
+            var data = new PointerEventData(EventSystem.current) { position = ScreenPoint(go) };
+            Input.SetMouse(data.position, true);
+            try
+            {
+                Send<IPointerDownHandler>(go, h => h.OnPointerDown(data));
+                Frames.RunFor(HoldSeconds);
+                data.dragging = true;
+                Send<IBeginDragHandler>(go, h => h.OnBeginDrag(data));
+                EventSystem.HoveredObject = target;
+                data.position = ScreenPoint(target);
+                Input.SetMouse(data.position, true);
+                Send<IDragHandler>(go, h => h.OnDrag(data));
+                Frames.RunFor(Frames.Step);
+                Input.SetMouse(data.position, false);
+                Send<IPointerUpHandler>(go, h => h.OnPointerUp(data));
+                Send<IEndDragHandler>(go, h => h.OnEndDrag(data));
+            }
+            finally
+            {
+                EventSystem.HoveredObject = null;
+                Input.SetMouse(data.position, false);
             }
         }
 

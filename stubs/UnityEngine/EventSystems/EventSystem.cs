@@ -1,4 +1,5 @@
-// Stand-in for Unity's EventSystem: the current one (made on first ask, as every UI scene has one); its raycasts hit nothing.
+// Stand-in for Unity's EventSystem: the current one (made on first ask, as every UI scene has one); its raycasts hit nothing,
+// except the object that a drag is over while the player delivers it (HoveredObject, stand-in only).
 using System.Collections.Generic;
 
 namespace UnityEngine.EventSystems
@@ -14,9 +15,16 @@ namespace UnityEngine.EventSystems
             }
         }
 
+        // Stand-in only: while the player delivers a drag over this object, a UI raycast hits it.
+        public static GameObject HoveredObject { get; set; }
+
         public void RaycastAll(PointerEventData eventData, List<RaycastResult> raycastResults)
         {
             raycastResults.Clear();
+            if (HoveredObject != null && HoveredObject.activeInHierarchy)
+            {
+                raycastResults.Add(new RaycastResult { gameObject = HoveredObject });
+            }
         }
     }
 }

@@ -10,6 +10,8 @@ namespace Evmefen.Prilaza.Presentation.Generic.HorizontalItemSelect
     public Action OnListInitialized;
     public IEnumerator Init(int entryCount, Action<int, GameObject> initEntryCallback)
     {
+      // the entries come a frame later: the list's owner sets its current tab after starting it
+      yield return null;
       for (int index = 0; index < entryCount; ++index)
       {
         GameObject go = UnityEngine.Object.Instantiate<GameObject>(this.EntryPrefab);
