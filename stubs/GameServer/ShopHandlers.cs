@@ -179,9 +179,6 @@ namespace Prilaza.Server
         }
 
         /// <summary>
-        /// Buys the missing cash with coins at the GoldCashFormula's rate.
-        /// </summary>
-        /// <summary>
         /// The client sends the cost of the action that it lacks cash for; the club pays gold for the missing cash.
         /// The answer: the gold paid and the cash got (empty if there is nothing to buy or the gold is short).
         /// </summary>
