@@ -12,7 +12,7 @@ namespace Prilaza.Player
 
     public class Commands
     {
-        public const string Usage = "usage: screen | click NAME | click Component.Method | type NAME TEXT | tap [NAME] | wait SECONDS | quit";
+        public const string Usage = "usage: screen | click NAME | click Component.Method | type NAME TEXT | tap [NAME] | drag NAME ONTO | wait SECONDS | quit";
 
         private readonly TextWriter output;
 
@@ -49,6 +49,11 @@ namespace Prilaza.Player
             {
                 string name = Take(rest, out rest);
                 TypeInto(name, rest);
+            }
+            else if (command == "drag" && rest.Length > 0)
+            {
+                string name = Take(rest, out rest);
+                Drag(name, Unquote(rest));
             }
             else if (command == "tap")
             {
@@ -164,6 +169,20 @@ namespace Prilaza.Player
 
             string tapped = "tapped " + (go == null ? "the screen" : SceneObjects.Path(go));
             Result(tapped, Frames.Guarded(() => Touches.Tap(go)));
+        }
+
+        // NAME#N: the N-th active object of that name (cards and slots made from one prefab share their name).
+        private void Drag(string name, string onto)
+        {
+            var go = SceneObjects.Find(name);
+            var target = SceneObjects.Find(onto);
+            if (go == null || target == null)
+            {
+                output.WriteLine("error: no active object named " + (go == null ? name : onto));
+                return;
+            }
+
+            Result("dragged " + SceneObjects.Path(go) + " onto " + SceneObjects.Path(target), Frames.Guarded(() => Touches.Drag(go, target)));
         }
 
         // What the game threw while handling the input is logged (standard error), and named on the output.

@@ -2,6 +2,7 @@
 namespace Prilaza.Player
 {
     using System.Collections.Generic;
+    using System.Linq;
     using UnityEngine;
 
     public static class SceneObjects
@@ -47,6 +48,21 @@ namespace Prilaza.Player
             }
 
             return true;
+        }
+
+        // NAME, or NAME#N for the N-th (from 1) active object that matches NAME.
+        public static GameObject Find(string name)
+        {
+            int hash = name.LastIndexOf('#');
+            int n;
+            if (hash < 0 || !int.TryParse(name.Substring(hash + 1), out n) || n < 1)
+            {
+                hash = name.Length;
+                n = 1;
+            }
+
+            string plain = name.Substring(0, hash);
+            return Active().Where(o => Matches(o, plain)).Skip(n - 1).FirstOrDefault();
         }
 
         public static string Path(GameObject go)

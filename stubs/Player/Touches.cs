@@ -42,6 +42,25 @@ namespace Prilaza.Player
             }
         }
 
+        // A drag of one object onto another, as Unity's event system delivers it: begin drag, drag over the target
+        // (a UI raycast at the pointer hits the target), end drag there.
+        public static void Drag(GameObject go, GameObject onto)
+        {
+            var data = new PointerEventData(EventSystem.current) { position = ScreenPoint(go), dragging = true };
+            Send<IBeginDragHandler>(go, h => h.OnBeginDrag(data));
+            EventSystem.PointedObject = onto;
+            try
+            {
+                data.position = ScreenPoint(onto);
+                Send<IDragHandler>(go, h => h.OnDrag(data));
+                Send<IEndDragHandler>(go, h => h.OnEndDrag(data));
+            }
+            finally
+            {
+                EventSystem.PointedObject = null;
+            }
+        }
+
         // The object's point on the screen, or the screen's middle when it is off the screen (or for a tap on no object).
         private static Vector2 ScreenPoint(GameObject go)
         {

@@ -13,6 +13,7 @@ namespace UnityEngine
         internal SceneData sceneData;
         internal bool placeholder;
         internal bool selfActive = true;
+        internal bool wasActive;
 
         public GameObject() : this("New Game Object")
         {
@@ -98,6 +99,7 @@ namespace UnityEngine
 
         internal void ActivationChanged(bool active)
         {
+            wasActive |= active && activeInHierarchy;
             foreach (var c in components.ToArray())
             {
                 if (active && !activeInHierarchy)
@@ -148,11 +150,11 @@ namespace UnityEngine
             }
             var c = (Component)Activator.CreateInstance(type);
             c.go = this;
+            components.Add(c);
             if (fillDepth >= 0)
             {
                 Placeholders.Fill(c, fillDepth);
             }
-            components.Add(c);
             if (InScene && activeInHierarchy)
             {
                 c.HierarchyActivated();
@@ -200,7 +202,15 @@ namespace UnityEngine
             {
                 return AddComponent(type);
             }
-            return AddComponent(type, 0);
+            var made = AddComponent(type, 0);
+            var behaviour = made as Behaviour;
+            // a component of the prefab or scene woke when its object was first active (as at Instantiate), even if it is inactive now
+            if (behaviour != null && !behaviour.awoken && wasActive && InScene)
+            {
+                behaviour.awoken = true;
+                behaviour.Lifecycle(LifecycleStep.Awake);
+            }
+            return made;
         }
 
         public T GetComponent<T>()

@@ -87,6 +87,17 @@ namespace UnityEngine
                         }
                     }
                 }
+                // a component that the scene hands in through an interface's property (a receiver of a made card) gets its placeholder too
+                foreach (var i in c.GetType().GetInterfaces())
+                {
+                    foreach (var property in i.GetProperties())
+                    {
+                        if (typeof(Component).IsAssignableFrom(property.PropertyType) && property.CanRead && property.CanWrite && property.GetValue(c) == null)
+                        {
+                            property.SetValue(c, Make(property.PropertyType, property.Name, c, depth + 1));
+                        }
+                    }
+                }
             }
             c.PlaceholderMade();
         }
@@ -108,7 +119,7 @@ namespace UnityEngine
                     var ancestor = owner.go.GetComponentsInParent<Component>(true);
                     foreach (var a in ancestor)
                     {
-                        if (type.IsInstanceOfType(a))
+                        if (type.IsInstanceOfType(a) && a != owner)
                         {
                             return a;
                         }

@@ -1,4 +1,4 @@
-// Stand-in for Unity's EventSystem: the current one (made on first ask, as every UI scene has one); its raycasts hit nothing.
+// Stand-in for Unity's EventSystem: the current one (made on first ask, as every UI scene has one); its raycasts hit nothing, except the object that a drag points at while the player delivers it (PointedObject, stand-in only).
 using System.Collections.Generic;
 
 namespace UnityEngine.EventSystems
@@ -14,9 +14,16 @@ namespace UnityEngine.EventSystems
             }
         }
 
+        // Stand-in only: while the player delivers a drag onto this object, a UI raycast hits it.
+        public static GameObject PointedObject { get; set; }
+
         public void RaycastAll(PointerEventData eventData, List<RaycastResult> raycastResults)
         {
             raycastResults.Clear();
+            if (PointedObject != null && PointedObject.activeInHierarchy)
+            {
+                raycastResults.Add(new RaycastResult { gameObject = PointedObject });
+            }
         }
     }
 }

@@ -54,6 +54,8 @@ namespace Evmefen.Prilaza.Presentation.Features.TrainingStarten
 
                 var card = Instantiate(PlayerCardPrefab, PlayerSelectContent).GetComponent<FussballspielerCardView>();
                 card.Init(candidate);
+                card.GetComponent<FussballspielerCandidateProviderConfig>().Init(candidate);
+                card.GetComponent<DragController>().OnDropFail = Spielfeld.RemoveHovers;
                 selectCards.Add(card);
             }
 
