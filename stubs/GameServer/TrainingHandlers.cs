@@ -125,7 +125,14 @@ namespace Prilaza.Server
 
             gebaeude.RunningTrainings[slotIndex] = null;
             LootboxHandlers.IncreaseOeffnungsBedingungen(s, LootboxBedingung.Training, 1);
-            return new TrainingReward { IsValid = true, Content = new List<LootboxContent>() };
+            var reward = new TrainingReward { IsValid = true, Content = new List<LootboxContent>() };
+            if (item != null && item.Zufallseffekt != null && item.Zufallseffekt.Count > 0)
+            {
+                // the item's gift: its first random effect's lootbox, given to the club
+                reward.Content.Add(s.Give(LootboxHandlers.OpenRef(s, item.Zufallseffekt[0])));
+            }
+
+            return reward;
         }
 
         private static void Wirkung(ServerState s, Fussballspieler spieler, TrainingsItem item)
@@ -134,6 +141,9 @@ namespace Prilaza.Server
             {
                 case TrainingsitemTyp.Erholung:
                     spieler.AddFrische(item.Standardeffekt);
+                    break;
+                case TrainingsitemTyp.Konditionstraining:
+                    spieler.MaximaleFrische += item.Standardeffekt;
                     break;
                 case TrainingsitemTyp.Faehigkeitstraining:
                     long faehigkeit = item.Spielerfaehigkeit.Select(x => s.DataPackage.GetItem(x)).Where(x => x != null).Select(x => x.Id).FirstOrDefault();

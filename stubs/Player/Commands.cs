@@ -12,7 +12,7 @@ namespace Prilaza.Player
 
     public class Commands
     {
-        public const string Usage = "usage: screen | click NAME | click Component.Method | type NAME TEXT | tap [NAME] | drag NAME ONTO | wait SECONDS | quit";
+        public const string Usage = "usage: screen | click NAME | click [OBJECT/]Component.Method | type NAME TEXT | tap [NAME] | drag NAME ONTO | wait SECONDS | quit";
 
         private readonly TextWriter output;
 
@@ -74,7 +74,7 @@ namespace Prilaza.Player
 
         private void Click(string name)
         {
-            foreach (var go in SceneObjects.Active().Where(o => SceneObjects.Matches(o, name)))
+            foreach (var go in SceneObjects.Named(name))
             {
                 var selectable = go.GetComponents<Selectable>().FirstOrDefault(s => s is Button || s is Toggle);
                 if (selectable == null)
@@ -105,9 +105,13 @@ namespace Prilaza.Player
         }
 
         // The prefab's wiring, which isn't written: a public method with no parameters of an active component, by its type's name.
+        // OBJECT/Component.Method: on that object only (OBJECT as NAME, with #N).
         private bool CallMethod(string typeName, string methodName)
         {
-            foreach (var go in SceneObjects.Active())
+            int slash = typeName.LastIndexOf('/');
+            var objects = slash < 0 ? SceneObjects.Active() : SceneObjects.Named(typeName.Substring(0, slash));
+            typeName = typeName.Substring(slash + 1);
+            foreach (var go in objects)
             {
                 foreach (var c in go.GetComponents<Component>())
                 {
@@ -159,7 +163,7 @@ namespace Prilaza.Player
             GameObject go = null;
             if (name.Length > 0)
             {
-                go = SceneObjects.Active().FirstOrDefault(o => SceneObjects.Matches(o, name));
+                go = SceneObjects.Named(name).FirstOrDefault();
                 if (go == null)
                 {
                     output.WriteLine("error: no active object named " + name);
@@ -171,11 +175,10 @@ namespace Prilaza.Player
             Result(tapped, Frames.Guarded(() => Touches.Tap(go)));
         }
 
-        // NAME#N: the N-th active object of that name (cards and slots made from one prefab share their name).
         private void Drag(string name, string onto)
         {
-            var go = SceneObjects.Find(name);
-            var target = SceneObjects.Find(onto);
+            var go = SceneObjects.Named(name).FirstOrDefault();
+            var target = SceneObjects.Named(onto).FirstOrDefault();
             if (go == null || target == null)
             {
                 output.WriteLine("error: no active object named " + (go == null ? name : onto));

@@ -50,19 +50,18 @@ namespace Prilaza.Player
             return true;
         }
 
-        // NAME, or NAME#N for the N-th (from 1) active object that matches NAME.
-        public static GameObject Find(string name)
+        // The active objects that NAME names; NAME#N: only the N-th (from 1) of them (cards and slots made from one prefab share their name).
+        public static List<GameObject> Named(string name)
         {
             int hash = name.LastIndexOf('#');
             int n;
             if (hash < 0 || !int.TryParse(name.Substring(hash + 1), out n) || n < 1)
             {
-                hash = name.Length;
-                n = 1;
+                return Active().Where(o => Matches(o, name)).ToList();
             }
 
             string plain = name.Substring(0, hash);
-            return Active().Where(o => Matches(o, plain)).Skip(n - 1).FirstOrDefault();
+            return Active().Where(o => Matches(o, plain)).Skip(n - 1).Take(1).ToList();
         }
 
         public static string Path(GameObject go)

@@ -1,4 +1,5 @@
 using Evmefen.Prilaza.Domain.Entities;
+using Evmefen.Prilaza.Domain.Entities.FussballspielerDisabled;
 using Evmefen.Prilaza.Presentation.Generic.FussballspielerCard;
 using Evmefen.Framework.Presentation;
 using Evmefen.Shared.Enums;
@@ -21,10 +22,12 @@ namespace Evmefen.Prilaza.Presentation.Features.TrainingStarten
 
         private Dictionary<Mannschaftsteil, List<FussballspielerCandidate>> fussballspieler;
         private readonly List<FussballspielerCardView> selectCards = new List<FussballspielerCardView>();
+        private FussballspielerDisabledTrainingStarten disabledEntity;
 
         public void Init(TrainingsitemWrapper trainingsitemWrapper, Dictionary<Mannschaftsteil, List<FussballspielerCandidate>> fussballspieler)
         {
             this.fussballspieler = fussballspieler;
+            disabledEntity = new FussballspielerDisabledTrainingStarten(trainingsitemWrapper);
             ItemName.text = Loca.Get(trainingsitemWrapper.Entity.Name);
 
             Spielfeld.Init(trainingsitemWrapper, UpdateStartButton);
@@ -53,9 +56,11 @@ namespace Evmefen.Prilaza.Presentation.Features.TrainingStarten
                     continue;
 
                 var card = Instantiate(PlayerCardPrefab, PlayerSelectContent).GetComponent<FussballspielerCardView>();
-                card.Init(candidate);
+                card.Init(candidate, disabledEntity);
                 card.GetComponent<FussballspielerCandidateProviderConfig>().Init(candidate);
-                card.GetComponent<DragController>().OnDropFail = Spielfeld.RemoveHovers;
+                var dragController = card.GetComponent<DragController>();
+                dragController.IsDisabled = disabledEntity.IsDisabled(candidate);
+                dragController.OnDropFail = Spielfeld.RemoveHovers;
                 selectCards.Add(card);
             }
 

@@ -10,6 +10,7 @@ namespace Evmefen.Prilaza.Presentation.Generic.HorizontalItemSelect
     public Action OnListInitialized;
     public IEnumerator Init(int entryCount, Action<int, GameObject> initEntryCallback)
     {
+      yield return null;
       for (int index = 0; index < entryCount; ++index)
       {
         GameObject go = UnityEngine.Object.Instantiate<GameObject>(this.EntryPrefab);

@@ -8,7 +8,7 @@ namespace Evmefen.Prilaza.Platform.Loca.Vars
 
         protected override string GetValueInternal()
         {
-            return string.Format("{0}{1}", this.value2 ? "+" : "-", this.value);
+            return string.Format("{0}{1}", this.value2 ? "+" : "-", System.Math.Abs(this.value));
         }
     }
 }
