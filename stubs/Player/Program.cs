@@ -11,6 +11,9 @@ namespace Prilaza.Player
         public static int Main(string[] args)
         {
             var server = new GameServer();
+            // The server's time runs with the frames' time, as a wait lets the game's time pass.
+            DateTime started = DateTime.UtcNow;
+            server.State.Clock = () => started + TimeSpan.FromSeconds(Time.realtimeSinceStartup);
             try
             {
                 server.Start();

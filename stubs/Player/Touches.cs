@@ -10,7 +10,7 @@ namespace Prilaza.Player
     public static class Touches
     {
         // While the touch is delivered, the mouse is down on the object's screen point and a raycast hits the object:
-        // pointer down and OnMouseDown, the TouchKit recognizers (which find the object by raycast), then pointer up and click, OnMouseUp(AsButton).
+        // pointer enter (a touch enters where it lands), pointer down and OnMouseDown, the TouchKit recognizers (which find the object by raycast), then pointer up, click and exit, OnMouseUp(AsButton).
         public static void Tap(GameObject go)
         {
             var position = ScreenPoint(go);
@@ -21,6 +21,7 @@ namespace Prilaza.Player
             {
                 if (go != null)
                 {
+                    Send<IPointerEnterHandler>(go, h => h.OnPointerEnter(data));
                     Send<IPointerDownHandler>(go, h => h.OnPointerDown(data));
                     Message(go, "OnMouseDown");
                 }
@@ -31,6 +32,7 @@ namespace Prilaza.Player
                 {
                     Send<IPointerUpHandler>(go, h => h.OnPointerUp(data));
                     Send<IPointerClickHandler>(go, h => h.OnPointerClick(data));
+                    Send<IPointerExitHandler>(go, h => h.OnPointerExit(data));
                     Message(go, "OnMouseUp");
                     Message(go, "OnMouseUpAsButton");
                 }
