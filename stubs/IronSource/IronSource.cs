@@ -1,7 +1,11 @@
-// Stand-in for the IronSource SDK's IronSource, a plain stand-in: there is no ad network here, no ad is ever available.
+// Stand-in for the IronSource SDK's IronSource, a plain stand-in: there is no ad network here, no ad is available unless a test (or the player's
+// start) says one is; then a shown video plays to its end and rewards.
 public class IronSource
 {
     private static IronSource agent;
+
+    // Stand-in only: whether a rewarded video is available.
+    public static bool RewardedVideoAvailable { get; set; }
 
     public static IronSource Agent
     {
@@ -30,7 +34,7 @@ public class IronSource
 
     public bool isRewardedVideoAvailable()
     {
-        return false;
+        return RewardedVideoAvailable;
     }
 
     public void showRewardedVideo()
@@ -40,6 +44,14 @@ public class IronSource
 
     public void showRewardedVideo(string placementName)
     {
-        IronSourceEvents.RaiseRewardedVideoAdShowFailed(new IronSourceError("No rewarded video available"));
+        if (RewardedVideoAvailable)
+        {
+            // as the SDK's callbacks, on a later frame
+            new UnityEngine.GameObject("IronSourceEvents").AddComponent<IronSourceVideo>().Placement = new IronSourcePlacement(placementName);
+        }
+        else
+        {
+            IronSourceEvents.RaiseRewardedVideoAdShowFailed(new IronSourceError("No rewarded video available"));
+        }
     }
 }

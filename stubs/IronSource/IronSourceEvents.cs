@@ -1,4 +1,4 @@
-// Stand-in for the IronSource SDK's IronSourceEvents, a plain stand-in: with no ad network, only a failed show is ever raised.
+// Stand-in for the IronSource SDK's IronSourceEvents, a plain stand-in: a failed show, or an available video played from its opening to its closing.
 using System;
 
 public static class IronSourceEvents
@@ -23,6 +23,27 @@ public static class IronSourceEvents
         if (handler != null)
         {
             handler(error);
+        }
+    }
+
+    internal static void RaiseRewardedVideoPlayed(IronSourcePlacement placement)
+    {
+        Raise(onRewardedVideoAdOpenedEvent);
+        Raise(onRewardedVideoAdStartedEvent);
+        Raise(onRewardedVideoAdEndedEvent);
+        var rewarded = onRewardedVideoAdRewardedEvent;
+        if (rewarded != null)
+        {
+            rewarded(placement);
+        }
+        Raise(onRewardedVideoAdClosedEvent);
+    }
+
+    private static void Raise(Action handler)
+    {
+        if (handler != null)
+        {
+            handler();
         }
     }
 }

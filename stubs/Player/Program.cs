@@ -24,6 +24,9 @@ namespace Prilaza.Player
                 server = null;
             }
 
+            // The ad network has a rewarded video only when the player is started with PRILAZA_AD_AVAILABLE=1.
+            IronSource.RewardedVideoAvailable = Environment.GetEnvironmentVariable("PRILAZA_AD_AVAILABLE") == "1";
+
             // The first scene holds the Bootstrap object; the engine makes a scene's component on first ask.
             Frames.Guarded(() => EngineLoop.CreatePlaceholder("Bootstrap").GetComponent<Bootstrap>());
             Frames.Settle();

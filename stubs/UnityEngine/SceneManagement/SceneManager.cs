@@ -107,6 +107,10 @@ namespace UnityEngine.SceneManagement
             {
                 active = scenes.FirstOrDefault(s => s != dontDestroyOnLoad);
             }
+            if (lastLoaded == scene)
+            {
+                lastLoaded = scenes.LastOrDefault(s => s != dontDestroyOnLoad);
+            }
         }
 
         internal static void MoveToDontDestroyOnLoad(GameObject root)
