@@ -63,10 +63,12 @@ namespace Evmefen.Prilaza.Application
         #region Protected Methods
         protected override void ControllerLoaded(System.Action isFinishedCallback)
         {
+            long gebaeudeId = GebaeudeRepository.GetGebaeudeIdByGebaeudeInstanceId(gebaeudeInstanceId);
             bool isSlotFree = TrainingsRepository.IsAnySlotFreeInBuilding(gebaeudeInstanceId);
-            bool canBeUsed = itemWrapper.Amount > 0 && TrainingsRepository.GetAllowedTrainings(gebaeudeInstanceId).Contains(itemWrapper.Entity.Typ);
+            // nur im Trainingsgebäude (dort kann gewechselt werden) lässt sich das Item einsetzen
+            bool canBeUsed = canSwitch && itemWrapper.Amount > 0 && TrainingsRepository.GetAllowedTrainings(gebaeudeId).Contains(itemWrapper.Entity.Typ);
 
-            Controller.Init(itemWrapper, GebaeudeRepository.GetTrainingsGebaeudeName(gebaeudeInstanceId), canSwitch, isSlotFree, canBeUsed);
+            Controller.Init(itemWrapper, GebaeudeRepository.GetTrainingsGebaeudeName(gebaeudeId), canSwitch, isSlotFree, canBeUsed);
 
             base.ControllerLoaded(isFinishedCallback);
         }
