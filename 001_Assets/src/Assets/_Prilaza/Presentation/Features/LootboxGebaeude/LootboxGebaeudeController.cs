@@ -26,7 +26,14 @@ namespace Evmefen.Prilaza.Presentation.Features.LootboxGebaeude
 			view.SetTitles(model, gebaeudeWrapper);
 			view.UpdateSlots(model);
 			view.SetTooltip(model, gebaeudeWrapper);
-			view.SetRemainingTime(model);
+			if (model.GetTimeToNextAufladung().TotalSeconds > 0)
+			{
+				view.SetRemainingTime(model);
+			}
+			else
+			{
+				view.SetTimerOver(model);
+			}
 			view.OnViewUpdated(gebaeudeWrapper);
 		}
 

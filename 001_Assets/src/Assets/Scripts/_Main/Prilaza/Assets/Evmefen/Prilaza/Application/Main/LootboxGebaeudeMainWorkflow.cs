@@ -37,7 +37,7 @@ namespace Evmefen.Prilaza.Application.Main
         {
             switch (eventPayload.Event)
             {
-                case VereinsgelaendeEvents.SceneChangeStarted:
+                case VereinsgelaendeEvents.Interacted:
                 {
                     if (eventPayload.GebaeudeTyp == GebaeudeTyp.Lootbox)
                     {
