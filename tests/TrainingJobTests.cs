@@ -52,19 +52,25 @@ namespace Prilaza.Tests
         }
 
         [Fact]
-        public void J10_TrainingValidity_APlayerAtHisLimitIsAskedAboutAndABusyPlayerIsRefused()
+        public void J10_TrainingValidity_PlayersAtTheirLimitOrCareerEndAreAskedAboutAndABusyPlayerIsRefused()
         {
             Running(0, 1, TimeSpan.FromMinutes(1), Roth);
+            Fussballspieler letztesJahr = server.State.Spieler(Spieler(11));
+            letztesJahr.KarriereendeMit = letztesJahr.Alter + 1;
+            letztesJahr.NextGeburtstag = server.State.Now.AddSeconds(30);
             Start();
             string screen = Play("tap Trainingsplatz(Clone)",
                 "drag EntryPrefab(Clone) TrainingsgebaeudeSlotPrefab(Clone)/DropController/DropController#2", "click PlayerSlotPrefab(Clone)",
                 "drag PlayerCardPrefab(Clone)#6 PlayerSlotPrefab(Clone)/DropController/DropController#1", "screen", "click LeftButton",
-                "drag PlayerCardPrefab(Clone)#1 PlayerSlotPrefab(Clone)/DropController/DropController#1", "screen");
+                "drag PlayerCardPrefab(Clone)#12 PlayerSlotPrefab(Clone)/DropController/DropController#1", "screen", "click RightButton",
+                "drag PlayerCardPrefab(Clone)#1 PlayerSlotPrefab(Clone)/DropController/DropController#2", "screen");
 
-            // the player at his training point limit: the workflow's prompt; "no" takes him out of the slot again
+            // the player at his training point limit and the one whose career ends during the training: the workflow's
+            // prompts; "no" takes the first out of the slot, "yes" keeps the second; the busy player stays out
             Assert.Contains("Title  \"_INTERFACE_TRAINING_SPIELER_MAX_EXP_TITLE_\"", screen);
+            Assert.Contains("Title  \"_SPIELERALTERUNG_KARRIERE_ENDE_FINAL_HEAD_\"", screen);
             string after = screen.Substring(screen.LastIndexOf("TrainingStarten", StringComparison.Ordinal));
-            Assert.DoesNotContain("FussballspielerCardView  [FussballspielerCardView]", after);
+            Assert.Single(after.Split('\n'), x => x.Contains("FussballspielerCardView  [FussballspielerCardView]"));
             Assert.Contains("StartButton  [button, not interactable]", after);
             Assert.False(server.State.Club.Trainingsstate.TrainingGebaeude[Trainingsplatz].RunningTrainings.ContainsKey(1));
         }
