@@ -4,6 +4,7 @@ namespace Prilaza.Tests
     using System.IO;
     using System.Linq;
     using Evmefen.Prilaza.Domain.Repositories.Contracts;
+    using Evmefen.Framework.Application;
     using Evmefen.Prilaza.Presentation;
     using Evmefen.Shared.Entities;
     using Evmefen.Shared.Enums;
@@ -27,10 +28,12 @@ namespace Prilaza.Tests
 
         private readonly GameServer server = new GameServer();
 
+        // The game's running workflows are kept in a static list: a test leaves none behind for the next one's start.
         public void Dispose()
         {
             IronSource.RewardedVideoAvailable = false;
             server.Stop();
+            RunningWorkflows.Clear();
         }
 
         [Fact]
@@ -204,6 +207,7 @@ namespace Prilaza.Tests
         // As the player program starts: the server stand-in, then the Bootstrap object; the club is named already.
         private void Start()
         {
+            RunningWorkflows.Clear();
             EngineLoop.Reset();
             IoC.Clear();
             server.State.Club.TeamName = "FC Test";
@@ -211,6 +215,14 @@ namespace Prilaza.Tests
             Frames.Guarded(() => EngineLoop.CreatePlaceholder("Bootstrap").GetComponent<Bootstrap>());
             Frames.Settle();
             Frames.RunFor(3f);
+        }
+
+        private abstract class RunningWorkflows : BaseWorkflow
+        {
+            public static void Clear()
+            {
+                AllRunningWorkflows.Clear();
+            }
         }
 
         // The player's lines, each followed by the frames until the game is idle and a second (a screen's scene loads); what "screen" printed.
