@@ -29,6 +29,10 @@ namespace Prilaza.Tests
         {
             TestGame.Reset();
             server.Start();
+            // the seed's Torwand goes: the grounds' jobs build one (a club has one)
+            server.State.Club.GebaeudeInstances.Remove(7);
+            server.State.Club.Vereinsgelaende.MapEntries.RemoveAll(x => x.InstanceId == 7);
+            server.State.Club.LootboxStates.States.Remove(7);
             if (seed != null)
             {
                 seed(server.State);

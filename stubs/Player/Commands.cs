@@ -14,7 +14,7 @@ namespace Prilaza.Player
 
     public class Commands
     {
-        public const string Usage = "usage: screen | click NAME[#N] | click Component.Method[#N] | type NAME TEXT | tap [NAME] | press NAME [X Z] | drag NAME X Z | drag NAME[#N] TARGET[#N] | wait SECONDS | pause | resume | server stop|start|update|slow SECONDS | quit";
+        public const string Usage = "usage: screen | click NAME[#N] | click [OBJECT/]Component.Method[#N] | type NAME TEXT | tap [NAME[#N]] | press NAME [X Z] | drag NAME X Z | drag NAME[#N] TARGET[#N] | wait SECONDS | pause | resume | server stop|start|update|slow SECONDS | quit";
 
         private readonly TextWriter output;
 
@@ -174,7 +174,11 @@ namespace Prilaza.Player
         // animation or FSM sends it (SendMessage, which reaches a private method too).
         private bool CallMethod(string typeName, string methodName, int nth)
         {
-            foreach (var go in SceneObjects.Active())
+            // OBJECT/Component.Method: on that object only (OBJECT as NAME, with #N)
+            int slash = typeName.LastIndexOf('/');
+            var objects = slash < 0 ? SceneObjects.Active() : SceneObjects.Named(typeName.Substring(0, slash));
+            typeName = typeName.Substring(slash + 1);
+            foreach (var go in objects)
             {
                 foreach (var c in go.GetComponents<Component>())
                 {
@@ -226,7 +230,7 @@ namespace Prilaza.Player
             GameObject go = null;
             if (name.Length > 0)
             {
-                go = SceneObjects.Active().FirstOrDefault(o => SceneObjects.Matches(o, name));
+                go = SceneObjects.Named(name).FirstOrDefault();
                 if (go == null)
                 {
                     output.WriteLine("error: no active object named " + name);

@@ -11,6 +11,9 @@ namespace Prilaza.Player
         public static int Main(string[] args)
         {
             var server = new GameServer();
+            // The server's time runs with the frames' time, as a wait lets the game's time pass.
+            DateTime started = DateTime.UtcNow;
+            server.State.Clock = () => started + TimeSpan.FromSeconds(Time.realtimeSinceStartup);
             try
             {
                 server.Start();
@@ -20,6 +23,9 @@ namespace Prilaza.Player
                 Console.Error.WriteLine("The game server stand-in did not start on port " + server.Port + ": " + e.Message);
                 server = null;
             }
+
+            // The ad network has a rewarded video only when the player is started with PRILAZA_AD_AVAILABLE=1.
+            IronSource.RewardedVideoAvailable = Environment.GetEnvironmentVariable("PRILAZA_AD_AVAILABLE") == "1";
 
             // The first scene holds the Bootstrap object; the engine makes a scene's component on first ask.
             Frames.Guarded(() => EngineLoop.CreatePlaceholder("Bootstrap").GetComponent<Bootstrap>());

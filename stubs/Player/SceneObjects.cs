@@ -2,6 +2,7 @@
 namespace Prilaza.Player
 {
     using System.Collections.Generic;
+    using System.Linq;
     using UnityEngine;
 
     public static class SceneObjects
@@ -75,6 +76,20 @@ namespace Prilaza.Player
             }
 
             return false;
+        }
+
+        // The active objects that NAME names; NAME#N: only the N-th (from 1) of them (cards and slots made from one prefab share their name).
+        public static List<GameObject> Named(string name)
+        {
+            int hash = name.LastIndexOf('#');
+            int n;
+            if (hash < 0 || !int.TryParse(name.Substring(hash + 1), out n) || n < 1)
+            {
+                return Active().Where(o => Matches(o, name)).ToList();
+            }
+
+            string plain = name.Substring(0, hash);
+            return Active().Where(o => Matches(o, plain)).Skip(n - 1).Take(1).ToList();
         }
 
         public static string Path(GameObject go)

@@ -13,7 +13,7 @@ namespace Prilaza.Player
         private const float HoldSeconds = 1.5f;
 
         // While the touch is delivered, the mouse is down on the object's screen point and a raycast hits the object:
-        // pointer down and OnMouseDown, the TouchKit recognizers (which find the object by raycast), then pointer up and click, OnMouseUp(AsButton).
+        // pointer enter (a touch enters where it lands), pointer down and OnMouseDown, the TouchKit recognizers (which find the object by raycast), then pointer up, click and exit, OnMouseUp(AsButton).
         public static void Tap(GameObject go)
         {
             Touch(go, null, TouchKit.Tap, true);
@@ -41,6 +41,7 @@ namespace Prilaza.Player
             {
                 if (go != null)
                 {
+                    Send<IPointerEnterHandler>(go, h => h.OnPointerEnter(data));
                     Send<IPointerDownHandler>(go, h => h.OnPointerDown(data));
                     Message(go, "OnMouseDown");
                 }
@@ -56,6 +57,7 @@ namespace Prilaza.Player
                         Send<IPointerClickHandler>(go, h => h.OnPointerClick(data));
                     }
 
+                    Send<IPointerExitHandler>(go, h => h.OnPointerExit(data));
                     Message(go, "OnMouseUp");
                     if (click)
                     {
