@@ -158,6 +158,46 @@ namespace Prilaza.Tests
         }
 
         [Fact]
+        public void J31_ANewClubAtLevel2_TheCoachAndTheForcedStepLeadThroughTheChapter_ItsEndIsSavedAtTheServer()
+        {
+            server.State.Club.FamePunkte = 100;
+            Start();
+            string screen = Play("wait 1");
+            Assert.Contains("HeaderText  \"_TUTORIAL_WELTPOKAL_HEADER_\"", screen);
+            Assert.Contains("BuildButton  [button, not interactable]", screen);
+
+            screen = Play("tap");
+            Assert.DoesNotContain("TutorialInfo", screen);
+            Assert.Equal(2, IoC.Get<ITutorialRepository>().GetCurrentTutorialAbschnitt().Id);
+
+            screen = Play("click WeltpokalButton", "click SpielStartenButton", "click SpielStartenView.StartMatch");
+            Assert.Contains("NotificationRequestPopup", screen);
+            Assert.False(Called("/Tutorial/SetTutorialKaitelToFinish"));
+
+            Play("click NotificationRequestPopupView.ButtonCancelPressed");
+            Assert.True(Called("/Tutorial/SetTutorialKaitelToFinish"));
+            Assert.Empty(server.State.Club.TutorialProgress.Steps);
+            Assert.False(IoC.Get<IPritatorPlayerPrefs>().IsNotificationSendingEnabled());
+        }
+
+        [Fact]
+        public void J31_BelowItsClubLevelTheChapterWaits_AClubThatFinishedItNeverSeesIt()
+        {
+            Start();
+            Assert.True(IoC.Get<ITutorialRepository>().HasUnfinishedTutorials());
+            Assert.Null(IoC.Get<ITutorialRepository>().GetCurrentTutorialAbschnitt());
+            Assert.DoesNotContain("TutorialInfo", Play("wait 1"));
+
+            TestGame.Reset();
+            server.State.Club.FamePunkte = 100;
+            server.State.Club.TutorialProgress.Steps.Clear();
+            EngineLoop.CreatePlaceholder("Bootstrap").GetComponent<Bootstrap>();
+            EngineLoop.RunFor(5f, 1f / 30f);
+            Assert.False(IoC.Get<ITutorialRepository>().HasUnfinishedTutorials());
+            Assert.DoesNotContain("TutorialInfo", Play("wait 1"));
+        }
+
+        [Fact]
         public void J30_TheSettingsToggleMusicSoundAndNotifications_KeepThem_AndOpenTheSupportAddress()
         {
             Start();

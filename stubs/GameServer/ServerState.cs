@@ -8,6 +8,7 @@ namespace Prilaza.Server
     using Evmefen.Shared.Authorization;
     using Evmefen.Shared.Entities;
     using Evmefen.Shared.Entities.Spieleralterung;
+    using Evmefen.Shared.Entities.Tutorial;
     using Evmefen.Shared.Enums;
     using Evmefen.Shared.RestEntity;
     using Evmefen.Shared.UIEntities;
@@ -105,10 +106,16 @@ namespace Prilaza.Server
         }
 
         /// <summary>
-        /// A new club's dates start now: birthdays one ageing interval ahead, the first transfer offers.
+        /// A new club's dates start now: birthdays one ageing interval ahead, the first transfer offers; a new club's
+        /// tutorial progress (each chapter at its first section) is made from the tutorial configuration.
         /// </summary>
         private void Prepare()
         {
+            if (Club.TutorialProgress == null)
+            {
+                Club.TutorialProgress = DataPackage.TutorialKonfiguration.CreateTutorialProgess() ?? new TutorialProgress();
+            }
+
             TimeSpan alterung = DataPackage.SpieleralterungKonfiguration.AlterungsIntervall.ToTimeSpan();
             foreach (Fussballspieler spieler in Club.Team.Concat(TransfermarktPool).Where(x => x.NextGeburtstag == default(DateTime)))
             {

@@ -192,7 +192,8 @@ namespace UnityEngine
 
         internal Component MakeIfPlaceholder(Type type)
         {
-            if (!placeholder || !Placeholders.CanMake(type))
+            type = Placeholders.Implementing(type);
+            if (!placeholder || type == null || !Placeholders.CanMake(type))
             {
                 return null;
             }

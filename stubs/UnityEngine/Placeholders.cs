@@ -2,6 +2,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using UnityEngine.Events;
 using UnityEngine.SceneManagement;
@@ -15,6 +16,19 @@ namespace UnityEngine
         internal static bool CanMake(Type type)
         {
             return typeof(Component).IsAssignableFrom(type) && !type.IsAbstract && !type.ContainsGenericParameters && type != typeof(Transform);
+        }
+
+        // A prefab asked for an interface holds the component that implements it: the one fullest component class
+        // that implements it (no other implementing class derives from it); null where there is none or several.
+        internal static Type Implementing(Type type)
+        {
+            if (!type.IsInterface)
+            {
+                return type;
+            }
+            var found = type.Assembly.GetTypes().Where(t => type.IsAssignableFrom(t) && CanMake(t)).ToList();
+            found.RemoveAll(t => found.Any(other => other != t && t.IsAssignableFrom(other)));
+            return found.Count == 1 ? found[0] : null;
         }
 
         internal static Object MakeInLoadedScene(Type type)
