@@ -158,9 +158,11 @@ namespace Prilaza.Tests
         }
 
         [Fact]
-        public void J31_ANewClubAtLevel2_TheCoachAndTheForcedStepLeadThroughTheChapter_ItsEndIsSavedAtTheServer()
+        public void J31_J33_ANewClubAtLevel2_TheCoachAndTheForcedStepLeadToTheNotificationRequest_AllowedItSchedulesTheReminder()
         {
             server.State.Club.FamePunkte = 100;
+            server.State.Club.GebaeudeInstances[5] = new GebaeudeInstance { UniqueId = "Lootbox_1", GebaeudeStufe = 1 };
+            server.State.Club.LootboxStates.States[5] = new LootboxState { CooldownStarted = server.State.Now }; // the free lootbox recharges
             Start();
             string screen = Play("wait 1");
             Assert.Contains("HeaderText  \"_TUTORIAL_WELTPOKAL_HEADER_\"", screen);
@@ -174,10 +176,11 @@ namespace Prilaza.Tests
             Assert.Contains("NotificationRequestPopup", screen);
             Assert.False(Called("/Tutorial/SetTutorialKaitelToFinish"));
 
-            Play("click NotificationRequestPopupView.ButtonCancelPressed");
+            Play("click NotificationRequestPopupView.ButtonOkPressed");
             Assert.True(Called("/Tutorial/SetTutorialKaitelToFinish"));
             Assert.Empty(server.State.Club.TutorialProgress.Steps);
-            Assert.False(IoC.Get<IPritatorPlayerPrefs>().IsNotificationSendingEnabled());
+            Assert.True(IoC.Get<IPritatorPlayerPrefs>().IsNotificationSendingEnabled());
+            Assert.Contains("NotificationMainActivity.SendNotification(1, 71", log.ToString()); // in two charges' time, less the seconds played
         }
 
         [Fact]
