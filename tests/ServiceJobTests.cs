@@ -13,6 +13,7 @@ namespace Prilaza.Tests
     using Evmefen.Shared.Enums;
     using Evmefen.Shared.InversionOfControl;
     using Facebook.Unity;
+    using GooglePlayGames;
     using Prilaza.Player;
     using Prilaza.Server;
     using UnityEngine;
@@ -38,6 +39,7 @@ namespace Prilaza.Tests
         {
             TestGame.Reset();
             FB.LogOut();
+            PlayGamesPlatform.Instance.SignOut();
             Console.SetError(new StreamWriter(Console.OpenStandardError()) { AutoFlush = true });
             server.Stop();
         }
@@ -198,6 +200,21 @@ namespace Prilaza.Tests
             EngineLoop.RunFor(5f, 1f / 30f);
             Assert.False(IoC.Get<ITutorialRepository>().HasUnfinishedTutorials());
             Assert.DoesNotContain("TutorialInfo", Play("wait 1"));
+        }
+
+        [Fact]
+        public void J32_ClubLevel2UnlocksItsAchievement_TheSettingsShowIt_NotSignedInTheyCannot()
+        {
+            Start();
+            Play("click UiMainView.ShowSettings", "click SettingsView.ShowAchievements");
+            Assert.DoesNotContain("Google Play Games: the achievements screen", log.ToString());
+
+            PlayGamesPlatform.TestOnlySignIn("player-1", "token-1");
+            server.State.Club.FamePunkte = 100;
+            IoC.Get<IClublevelRepository>().AddFame(100);
+            Play("click SettingsView.ShowAchievements");
+            Assert.True(PlayGamesPlatform.Instance.GetAchievement("ACHIEVEMENT_ID_1").IsUnlocked);
+            Assert.Contains("Google Play Games: the achievements screen, unlocked: ACHIEVEMENT_ID_1", log.ToString());
         }
 
         [Fact]

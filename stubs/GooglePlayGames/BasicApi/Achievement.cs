@@ -3,6 +3,11 @@ namespace GooglePlayGames.BasicApi
 {
     public class Achievement
     {
+        public Achievement(bool isUnlocked)
+        {
+            IsUnlocked = isUnlocked;
+        }
+
         public bool IsUnlocked { get; private set; }
     }
 }

@@ -152,6 +152,11 @@ namespace Evmefen.Prilaza.Presentation.Features.Settings
             EventSystem.Notify(SettingsEvents.ShowAgb);
         }
 
+        public void ShowAchievements()
+        {
+            EventSystem.Notify(SettingsEvents.ShowAchievements);
+        }
+
         #endregion
 
         public void UpdateButtons()
