@@ -168,14 +168,14 @@ namespace Prilaza.Tests
             server.State.Club.LootboxStates.States[5] = new LootboxState { CooldownStarted = server.State.Now }; // the free lootbox recharges
             Start();
             string screen = Play("wait 1");
-            Assert.Contains("HeaderText  \"_TUTORIAL_WELTPOKAL_HEADER_\"", screen);
+            Assert.Contains("HeaderText  \"_TUTORIAL_BAUEN_HEADER_\"", screen);
             Assert.Contains("BuildButton  [button, not interactable]", screen);
 
             screen = Play("tap");
             Assert.DoesNotContain("TutorialInfo", screen);
             Assert.Equal(2, IoC.Get<ITutorialRepository>().GetCurrentTutorialAbschnitt().Id);
 
-            screen = Play("click WeltpokalButton", "click SpielStartenButton", "click SpielStartenView.StartMatch");
+            screen = Play("click UiMainView.ShowBuildMenue", "click TabPrefab(Clone)[1]", "drag EntryPrefab(Clone)[1] 50 50", "click HoverBuildMenuView.OnBuild", "wait 2");
             Assert.Contains("NotificationRequestPopup", screen);
             Assert.False(Called("/Tutorial/SetTutorialKaitelToFinish"));
 
