@@ -13,6 +13,7 @@ namespace Prilaza.Tests
     using Evmefen.Shared.Enums;
     using Evmefen.Shared.InversionOfControl;
     using Facebook.Unity;
+    using GooglePlayGames;
     using Prilaza.Player;
     using Prilaza.Server;
     using UnityEngine;
@@ -38,6 +39,7 @@ namespace Prilaza.Tests
         {
             TestGame.Reset();
             FB.LogOut();
+            PlayGamesPlatform.Instance.SignOut();
             Console.SetError(new StreamWriter(Console.OpenStandardError()) { AutoFlush = true });
             server.Stop();
         }
@@ -156,6 +158,64 @@ namespace Prilaza.Tests
             Play("wait 2");
             Assert.True(Called("/SpecialOffer/OnSpecialOfferExpired"));
             Assert.Null(IoC.Get<ISpecialOfferRepository>().GetCurrentOffer());
+        }
+
+        [Fact]
+        public void J31_J33_ANewClubAtLevel2_TheCoachAndTheForcedStepLeadToTheNotificationRequest_AllowedItSchedulesTheReminder()
+        {
+            server.State.Club.FamePunkte = 100;
+            server.State.Club.GebaeudeInstances[5] = new GebaeudeInstance { UniqueId = "Lootbox_1", GebaeudeStufe = 1 };
+            server.State.Club.LootboxStates.States[5] = new LootboxState { CooldownStarted = server.State.Now }; // the free lootbox recharges
+            Start();
+            string screen = Play("wait 1");
+            Assert.Contains("HeaderText  \"_TUTORIAL_BAUEN_HEADER_\"", screen);
+            Assert.Contains("BuildButton  [button, not interactable]", screen);
+
+            screen = Play("tap");
+            Assert.DoesNotContain("TutorialInfo", screen);
+            Assert.Equal(2, IoC.Get<ITutorialRepository>().GetCurrentTutorialAbschnitt().Id);
+
+            screen = Play("click UiMainView.ShowBuildMenue", "click TabPrefab(Clone)[1]", "drag EntryPrefab(Clone)[1] 50 50", "click HoverBuildMenuView.OnBuild", "wait 2");
+            Assert.Contains("NotificationRequestPopup", screen);
+            Assert.False(Called("/Tutorial/SetTutorialKaitelToFinish"));
+
+            Play("click NotificationRequestPopupView.ButtonOkPressed");
+            Assert.True(Called("/Tutorial/SetTutorialKaitelToFinish"));
+            Assert.Empty(server.State.Club.TutorialProgress.Steps);
+            Assert.True(IoC.Get<IPritatorPlayerPrefs>().IsNotificationSendingEnabled());
+            Assert.Contains("NotificationMainActivity.SendNotification(1, 71", log.ToString()); // in two charges' time, less the seconds played
+        }
+
+        [Fact]
+        public void J31_BelowItsClubLevelTheChapterWaits_AClubThatFinishedItNeverSeesIt()
+        {
+            Start();
+            Assert.True(IoC.Get<ITutorialRepository>().HasUnfinishedTutorials());
+            Assert.Null(IoC.Get<ITutorialRepository>().GetCurrentTutorialAbschnitt());
+            Assert.DoesNotContain("TutorialInfo", Play("wait 1"));
+
+            TestGame.Reset();
+            server.State.Club.FamePunkte = 100;
+            server.State.Club.TutorialProgress.Steps.Clear();
+            EngineLoop.CreatePlaceholder("Bootstrap").GetComponent<Bootstrap>();
+            EngineLoop.RunFor(5f, 1f / 30f);
+            Assert.False(IoC.Get<ITutorialRepository>().HasUnfinishedTutorials());
+            Assert.DoesNotContain("TutorialInfo", Play("wait 1"));
+        }
+
+        [Fact]
+        public void J32_ClubLevel2UnlocksItsAchievement_TheSettingsShowIt_NotSignedInTheyCannot()
+        {
+            Start();
+            Play("click UiMainView.ShowSettings", "click SettingsView.ShowAchievements");
+            Assert.DoesNotContain("Google Play Games: the achievements screen", log.ToString());
+
+            PlayGamesPlatform.TestOnlySignIn("player-1", "token-1");
+            server.State.Club.FamePunkte = 100;
+            IoC.Get<IClublevelRepository>().AddFame(100);
+            Play("click SettingsView.ShowAchievements");
+            Assert.True(PlayGamesPlatform.Instance.GetAchievement("ACHIEVEMENT_ID_1").IsUnlocked);
+            Assert.Contains("Google Play Games: the achievements screen, unlocked: ACHIEVEMENT_ID_1", log.ToString());
         }
 
         [Fact]
