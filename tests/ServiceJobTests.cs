@@ -164,8 +164,7 @@ namespace Prilaza.Tests
         public void J31_J33_ANewClubAtLevel2_TheCoachAndTheForcedStepLeadToTheNotificationRequest_AllowedItSchedulesTheReminder()
         {
             server.State.Club.FamePunkte = 100;
-            server.State.Club.GebaeudeInstances[5] = new GebaeudeInstance { UniqueId = "Lootbox_1", GebaeudeStufe = 1 };
-            server.State.Club.LootboxStates.States[5] = new LootboxState { CooldownStarted = server.State.Now }; // the free lootbox recharges
+            server.State.Club.LootboxStates.States[7] = new LootboxState { CooldownStarted = server.State.Now }; // the seed's Torwand recharges
             Start();
             string screen = Play("wait 1");
             Assert.Contains("HeaderText  \"_TUTORIAL_BAUEN_HEADER_\"", screen);
