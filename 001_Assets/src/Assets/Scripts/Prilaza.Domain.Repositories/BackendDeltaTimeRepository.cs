@@ -15,11 +15,11 @@ namespace Evmefen.Prilaza.Domain.Repositories
         }
 
         /// <summary>
-        /// Rechnet eine Zeit des Backends in die Zeit des Clients um.
+        /// Rechnet eine Zeit des Backends in die Zeit des Clients um; eine nicht gesetzte Zeit (DateTime.MinValue) bleibt es.
         /// </summary>
         public DateTime Normalize(DateTime backendTime)
         {
-            return backendTime - Delta.Data;
+            return backendTime == DateTime.MinValue ? backendTime : backendTime - Delta.Data;
         }
     }
 }
