@@ -172,6 +172,29 @@ namespace Prilaza.Tests
         }
 
         [Fact]
+        public void J09_Upgrade_TheScreenListsItsCosts_AMissingItemIsBought_TheNewStageShows()
+        {
+            Start(s =>
+            {
+                s.Club.FamePunkte = 100; // club level 2, its tutorial finished
+                s.Club.TutorialProgress.Steps.Clear();
+                s.Club.GebaeudeInstances[4].GebaeudeStufe = 1;
+            });
+            string screen = Play("type ClubnameInput FC Test", "click SetClubnameButton", "tap Taktikschule(Clone)", "wait 1", "click AufwertenView.OnAufwerten", "screen");
+            Assert.Contains("Amount  \"1 / 1\"", screen);
+            Assert.Contains("Amount  \"<color=#ff0000ff>0</color> / 1\"", screen);
+            Assert.Contains("FlyUpText  \"_INTERFACE_BUTTON_GEBAEUDE_FLYOUT_\"", screen);
+            Assert.Equal(0, Count("/Gebaeude/AufwertenGebaeude"));
+
+            screen = Play("click AufwertenCostSlot.OnClick#3", "click AufwertenView.OnAufwerten", "wait 3", "screen");
+            Assert.DoesNotContain("[AufwertenView]", screen);
+            Assert.Equal(1, Count("/IngameShop/BuyZwischenItem"));
+            Assert.Equal(new[] { 2, 45 }, new[] { server.State.Club.GebaeudeInstances[4].GebaeudeStufe, server.State.Club.Coins });
+            Assert.Equal(2, IoC.Get<IGebaeudeRepository>().GetGebaeudeWrapper(4).CurrentGebaeudeLevel);
+            Assert.Contains("Exit this:  GebaeudeStufenWorkflow", log.ToString());
+        }
+
+        [Fact]
         public void J27_Renovate_WithTooLittleCash_TheConversionPopupBuysItAndTheRenovationGoesOn()
         {
             Start(s => s.Club.Cash = 1750);
