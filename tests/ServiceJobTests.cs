@@ -156,7 +156,7 @@ namespace Prilaza.Tests
 
             Thread.Sleep(2500); // the offer's end is wall-clock time
             Play("wait 2");
-            Assert.True(Called("/SpecialOffer/OnSpecialOfferExpired"));
+            Assert.Single(paths, p => p.StartsWith("/SpecialOffer/OnSpecialOfferExpired ", StringComparison.Ordinal)); // once: not restarted
             Assert.Null(IoC.Get<ISpecialOfferRepository>().GetCurrentOffer());
         }
 

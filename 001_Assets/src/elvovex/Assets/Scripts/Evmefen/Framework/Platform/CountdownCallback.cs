@@ -24,6 +24,7 @@ namespace Evmefen.Framework.Platform
 		public void Start(double waitTimeInSeconds, Action callbackWhenFinished)
 		{
 			this.Start((float)waitTimeInSeconds, callbackWhenFinished, null);
+			this.StartDauer = waitTimeInSeconds;
 		}
 
 		public void Start(float waitTimeInSeconds, Action callbackWhenFinished, GameObject requiredGo)
@@ -80,6 +81,11 @@ namespace Evmefen.Framework.Platform
 		{
 			bool required = requiredGo != null;
 			yield return new WaitForSeconds(waitTimeInSeconds);
+			// the callers' end times are on the clock (StartTime + StartDauer): the frames' time may reach the end before it
+			while (DateTime.UtcNow < this.StartTime.AddSeconds(this.StartDauer))
+			{
+				yield return null;
+			}
 
 			this.countdown = null;
 			if (!IsGone(requiredGo, required))
