@@ -58,6 +58,14 @@ namespace Prilaza.Tests
         }
 
         [Fact]
+        public void J19_TheMatchScreensTacticSlot_IsFreeByTheTaktikschule_AndATapShowsTheClubsTacticCard()
+        {
+            Start("click WeltpokalButton", "wait 2", "click SpielStartenButton", "wait 3", "click SlotPrefab(Clone)/TaktikSlotView.Tapped", "wait 1");
+
+            Assert.Contains("Name  \"Konterspiel\"", Screen()); // a locked slot opens its popup instead
+        }
+
+        [Fact]
         public void J23_League_FromTheHud_ShowsMyMatchesScheduleAndTable_AndStartsTheOpenHomeMatch()
         {
             server.State.Club.CurrentLigaBelohnung = BelohnungsTyp.None;
