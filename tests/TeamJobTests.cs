@@ -242,33 +242,17 @@ namespace Prilaza.Tests
         /// </summary>
         private void Start(params string[] lines)
         {
-            TestGame.Reset();
-            EngineLoop.CreatePlaceholder("Bootstrap").GetComponent<Bootstrap>();
-            EngineLoop.RunFor(5f, 1f / 30f);
-            Frames.Settle();
-            if (string.IsNullOrEmpty(server.State.Club.TeamName))
-            {
-                Play("type ClubnameInput FC Test", "click SetClubnameButton", "wait 2");
-            }
-
-            Play(lines);
+            TestGame.Start(server, output, lines);
         }
 
         private void Play(params string[] lines)
         {
-            var commands = new Commands(output);
-            foreach (string line in lines)
-            {
-                commands.Run(line);
-                Frames.Settle();
-            }
+            TestGame.Play(output, lines);
         }
 
-        private string Screen()
+        private static string Screen()
         {
-            var screen = new StringWriter();
-            ScreenPrinter.Print(screen);
-            return screen.ToString();
+            return TestGame.Screen();
         }
     }
 }
