@@ -61,6 +61,12 @@ namespace Evmefen.Prilaza.Application
                 case IngameShopEvents.ContainerSelected:
                     IngameShopRepository.SetSelectedContainer(eventPayload.Container);
                     return true;
+                case IngameShopEvents.ContainerBought:
+                    if (eventPayload.Container.LootboxContentWrapper != null)
+                    {
+                        new ClaimLootboxWorkflow(eventPayload.Container.LootboxContentWrapper, true).Init();
+                    }
+                    return true;
             }
 
             return false;

@@ -81,7 +81,7 @@ namespace Evmefen.Prilaza.Application
             int index = items.FindIndex(x => x.Entity.Id == itemWrapper.Entity.Id);
 
             itemWrapper = items[(index + direction + items.Count) % items.Count];
-            Controller.UpdateView(itemWrapper, GebaeudeRepository.GetTrainingsGebaeudeName(gebaeudeInstanceId));
+            Controller.UpdateView(itemWrapper, GebaeudeRepository.GetTrainingsGebaeudeName(GebaeudeRepository.GetGebaeudeIdByGebaeudeInstanceId(gebaeudeInstanceId)));
         }
         #endregion
     }

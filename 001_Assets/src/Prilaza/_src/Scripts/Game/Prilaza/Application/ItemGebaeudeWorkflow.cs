@@ -1,5 +1,6 @@
 using Evmefen.Prilaza.Domain.Repositories.Contracts;
 using Evmefen.Prilaza.Presentation.Features.ItemGebaeude;
+using Evmefen.Prilaza.Presentation.Features.Trainingsgebaeude;
 using Evmefen.Framework.Application;
 using Evmefen.Framework.Platform.EventSystem;
 using Evmefen.Shared.Entities;
@@ -9,7 +10,8 @@ namespace Evmefen.Prilaza.Application
 {
     public class ItemGebaeudeWorkflow :
         ControllerWorkflow<ItemGebaeudeController>,
-        IListenerEventPayload<ItemGebaeudePayload>
+        IListenerEventPayload<ItemGebaeudePayload>,
+        IListenerEventPayload<TrainingsgebaeudePayload>
     {
         private readonly long gebaeudeInstanceId;
 
@@ -45,6 +47,18 @@ namespace Evmefen.Prilaza.Application
                 case ItemGebaeudeEvents.ItemClaimed:
                     new ItemGiftWorkflow(ItemFreischaltungRepository.GetLootBoxContentWrapper(eventPayload.UniqueId)).Init();
                     UpdateView();
+                    return true;
+            }
+
+            return false;
+        }
+
+        public bool IsHandled(TrainingsgebaeudePayload eventPayload)
+        {
+            switch (eventPayload.Event)
+            {
+                case TrainingsgebaeudeEvent.TrainingsItemDetailButtonInteracted:
+                    new ItemDetailsWorkflow(eventPayload.TrainingsItemWrapper, true, gebaeudeInstanceId).Init();
                     return true;
             }
 
