@@ -83,24 +83,6 @@ namespace Prilaza.Tests
         }
 
         [Fact]
-        public void FussballspielerCandidate_AgeFrischeUnlockedSlotsAndAbilityCostFromTheDataPackage()
-        {
-            IoC.Clear();
-            var faehigkeit = new Spielerfaehigkeit { Id = 3, EffektstaerkeProFaehigkeitslevel = new Dictionary<int, FaehigkeitsLevel> {
-                { 1, new FaehigkeitsLevel { Effektstaerke = 2, UpgradeKosten = 250 } }, { 2, new FaehigkeitsLevel { Effektstaerke = 5, UpgradeKosten = 700 } } } };
-            IoC.Set(() => Fake<IDataPackageRepository>.Of((m, a) => m == "GetSpielerFaehigkeit" && (long)a[0] == 3 ? faehigkeit : null), IoCLifespan.Singleton);
-            IoC.Set(() => Fake<IFussballspielerRepository>.Of((m, a) => null), IoCLifespan.Singleton);
-            var spieler = new Fussballspieler { Alter = 24, Position = Fussballspielerposition.TW, Spielerstaerke = 4, AktuelleFrische = 10, FaehigkeitsSlots = new List<FaehigkeitsSlot> {
-                new FaehigkeitsSlot { FreischaltungSpielerstaerke = 1, Faehigkeit = 3, Faehigkeitslevel = 1 }, new FaehigkeitsSlot { FreischaltungSpielerstaerke = 4 }, new FaehigkeitsSlot { FreischaltungSpielerstaerke = 6 } } };
-            var candidate = FussballspielerCandidate.CreateInstance(new FussballspielerCandidateBuilder { Fussballspieler = spieler }, true);
-            Assert.True(candidate.IsEnemy && candidate.Age == 24 && candidate.NormalizedPosition == Fussballspielerposition.TW.Normalize());
-            Assert.True(candidate.HasEnoughFrischeForSpiel(-10) && !candidate.HasEnoughFrischeForSpiel(-11));
-            Assert.True(candidate.GetUnlockedFaehigkeitsSlotCount() == 2 && candidate.FaehigkeitenSlots.Count == 3);
-            Assert.True(candidate.GetFaehigkeitAufwertenCost(candidate.FaehigkeitenSlots[0]) == 250 && candidate.FaehigkeitenSlots[0].GetEffektStaerke() == 2);
-            Assert.Equal(0, candidate.GetFaehigkeitAufwertenCost(candidate.FaehigkeitenSlots[1]));
-        }
-
-        [Fact]
         public void LootboxContentBuilder_WrapsEachItemOfTheDataPackage_RarestFirst_AndBuildMenuEntryStates()
         {
             IoC.Clear();

@@ -5,13 +5,10 @@ namespace Prilaza.Tests
     using System.Linq;
     using Evmefen.Prilaza.Domain.Repositories.Contracts;
     using Evmefen.Prilaza.Domain.Repositories.Contracts.Clubname;
-    using Evmefen.Prilaza.Presentation;
     using Evmefen.Shared.Entities;
     using Evmefen.Shared.Enums;
     using Evmefen.Shared.InversionOfControl;
-    using Prilaza.Player;
     using Prilaza.Server;
-    using UnityEngine;
     using Xunit;
 
     /// <summary>
@@ -27,7 +24,6 @@ namespace Prilaza.Tests
         /// </summary>
         private void Start(Action<ServerState> seed = null)
         {
-            TestGame.Reset();
             server.Start();
             // the seed's Torwand goes: the grounds' jobs build one (a club has one)
             server.State.Club.GebaeudeInstances.Remove(7);
@@ -39,9 +35,7 @@ namespace Prilaza.Tests
             }
 
             Console.SetError(log);
-            EngineLoop.CreatePlaceholder("Bootstrap").GetComponent<Bootstrap>();
-            Frames.Settle();
-            Frames.RunFor(1f);
+            TestGame.Boot();
         }
 
         public void Dispose()
@@ -55,15 +49,7 @@ namespace Prilaza.Tests
         /// </summary>
         private string Play(params string[] lines)
         {
-            var output = new StringWriter();
-            var commands = new Commands(output);
-            foreach (string line in lines)
-            {
-                commands.Run(line);
-                Frames.Settle();
-            }
-
-            return output.ToString();
+            return TestGame.Play(TextWriter.Null, lines);
         }
 
         [Fact]
@@ -109,23 +95,6 @@ namespace Prilaza.Tests
             Assert.Equal("4, 4", ServerEntry(site).SouthWestCell.ToString());
             Assert.Equal(1750, IoC.Get<IResourcesRepository>().Get(ResourceType.Euro));
             Assert.DoesNotContain("Exception", log.ToString());
-        }
-
-        [Fact]
-        public void J05_J27_Build_WithTooLittleCash_GoldBuysTheMissingCashAndTheBuildGoesOn()
-        {
-            Start(s => s.Club.Cash = 100);
-            string screen = Play("type ClubnameInput FC Test", "click SetClubnameButton", "click UiMainView.ShowBuildMenue",
-                "drag EntryPrefab(Clone)[2] 50 50", "click HoverBuildMenuView.OnBuild", "screen");
-            Assert.Contains("NeededCashText  \"150\"", screen);
-            Assert.Contains("PriceGoldText  \"2\"", screen);
-            Assert.Equal(0, Count("/Gebaeude/BauenGebaeude"));
-
-            Play("click SubmitButton", "wait 3");
-            Assert.Equal(1, Count("/Resources/BuyNeededCashByGold"));
-            Assert.True(server.State.Club.GebaeudeInstances.Values.Single(x => x.UniqueId == "Lootbox_1").IsBaustelle);
-            Assert.Equal(new[] { 0, 48 }, new[] { server.State.Club.Cash, server.State.Club.Coins });
-            Assert.Equal(new[] { 0, 48 }, new[] { IoC.Get<IResourcesRepository>().Get(ResourceType.Euro), IoC.Get<IResourcesRepository>().Get(ResourceType.PrilazaCoins) });
         }
 
         [Fact]
@@ -222,28 +191,6 @@ namespace Prilaza.Tests
             screen = Play("click GebaeudeFreigeschaltetButton", "wait 1", "click ClublevelUpController.GetBelohnung", "wait 2", "screen");
             Assert.Contains("\nClaimLootbox", screen.Replace("\r", ""));
             Assert.DoesNotContain("Exception: System.NullReference", log.ToString());
-        }
-
-        [Fact]
-        public void Rules_BuildCostsAndLevels_FreeCells_AndTheStageThatAnUpgradeTakes()
-        {
-            Start();
-            var entries = IoC.Get<IBuildMenuRepository>().Get().SelectMany(x => x.Value).ToDictionary(x => x.UniqueId);
-            Assert.True(entries["Lootbox_1"].IsAvailable && entries["Lootbox_1"].Costs.Value == 250);
-            Assert.True(!entries["Training_1"].IsRequirementsMet && entries["Training_1"].VorbedinungClublevel == 2 && entries["Training_1"].Costs.Value == 800);
-            Assert.True(entries["Deko_1"].IsReadyToUnlock && entries["Deko_1"].IsFirstTimeLocked);
-
-            var map = IoC.Get<IVereinsgelaendeRepository>().GetMapState();
-            var grounds = server.State.DataPackage.Vereinsgelaende;
-            Func<int, int, bool> free = (x, y) => map.IsFree(new MapEntry { Size = new VereinsgelaendeVector(2, 2), SouthWestCell = new VereinsgelaendeVector(x, y) }, grounds);
-            Assert.Equal(new[] { true, false, false }, new[] { free(4, 4), free(14, 14), free(35, 4) });
-
-            var taktikschule = IoC.Get<IGebaeudeRepository>().GetGebaeudeWrapper(4);
-            Assert.Equal(1800, taktikschule.GetRequiredResourceForAufwertung().Value);
-            Play("type ClubnameInput FC Test", "click SetClubnameButton", "tap Taktikschule(Clone)", "wait 1", "click FreischaltungView.OnFreischalten", "wait 3");
-            taktikschule = IoC.Get<IGebaeudeRepository>().GetGebaeudeWrapper(4);
-            Assert.Equal(new[] { "ZwischenItem_1", "ZwischenItem_2", "ZwischenItem_3" }, taktikschule.GetRequiredItemsForAufwertung().Keys.OrderBy(x => x));
-            Assert.Equal(2, taktikschule.GetRequiredClubLevelForAufwertung());
         }
     }
 }

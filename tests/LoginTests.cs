@@ -5,12 +5,9 @@ namespace Prilaza.Tests
     using System.Linq;
     using Evmefen.Prilaza.Domain.Repositories.Contracts;
     using Evmefen.Prilaza.Domain.Repositories.Contracts.Clubname;
-    using Evmefen.Prilaza.Presentation;
     using Evmefen.Shared.Enums;
     using Evmefen.Shared.InversionOfControl;
-    using Prilaza.Player;
     using Prilaza.Server;
-    using UnityEngine;
     using Xunit;
 
     /// <summary>
@@ -23,17 +20,14 @@ namespace Prilaza.Tests
         [Fact]
         public void Start_LogsInAndFillsTheRepositoriesFromTheLoginContext()
         {
-            TestGame.Reset();
             var server = new GameServer();
             server.Start();
             try
             {
                 var log = new StringWriter();
                 Console.SetError(log);
-                EngineLoop.CreatePlaceholder("Bootstrap").GetComponent<Bootstrap>();
-                EngineLoop.RunFor(5f, 1f / 30f);
-                var screen = new StringWriter();
-                ScreenPrinter.Print(screen);
+                TestGame.Boot();
+                string screen = TestGame.Screen();
 
                 var club = server.State.Club;
                 Assert.Equal(club.Cash, IoC.Get<IResourcesRepository>().Get(ResourceType.Euro));
@@ -42,10 +36,10 @@ namespace Prilaza.Tests
                 Assert.True(IoC.Get<IClubnameRepository>().CanSet());
 
                 // loading finished: the grounds' HUD shows the club's values, and no frame caught an exception
-                Assert.DoesNotContain("LoadScreen", screen.ToString());
-                Assert.Contains("CashText  \"" + club.Cash + "\"", screen.ToString());
-                Assert.Contains("CoinsText  \"" + club.Coins + "\"", screen.ToString());
-                Assert.Contains("ClublevelText  \"1\"", screen.ToString());
+                Assert.DoesNotContain("LoadScreen", screen);
+                Assert.Contains("CashText  \"" + club.Cash + "\"", screen);
+                Assert.Contains("CoinsText  \"" + club.Coins + "\"", screen);
+                Assert.Contains("ClublevelText  \"1\"", screen);
                 Assert.DoesNotContain("Exception", log.ToString());
             }
             finally

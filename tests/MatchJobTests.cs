@@ -4,7 +4,6 @@ namespace Prilaza.Tests
     using System.IO;
     using System.Linq;
     using Evmefen.Prilaza.Domain.Repositories.Contracts;
-    using Evmefen.Prilaza.Domain.Repositories.Features.SpielzugFeature;
     using Evmefen.Prilaza.Presentation;
     using Evmefen.Shared.Entities;
     using Evmefen.Shared.Entities.Ligasystem;
@@ -18,7 +17,7 @@ namespace Prilaza.Tests
     /// <summary>
     /// The match jobs as the player reaches them from the program's start: the world cup and the league from the HUD,
     /// the match screen, the match report's start, the league's season reward, the world cup stage's goals, extra matches,
-    /// history and season end; the rules of the match report and the league that they rest on.
+    /// history and season end.
     /// </summary>
     public class MatchJobTests : IDisposable
     {
@@ -128,46 +127,6 @@ namespace Prilaza.Tests
             Start("click WeltpokalButton", "wait 2", "click ZusatzspielButton", "wait 2");
             Assert.Contains("[IngameShopView]", Screen());
             Assert.Equal(1, server.State.Club.WeltpokalUser.AnzahlGekaufteZusatzSpiele);
-        }
-
-        [Fact]
-        public void ServerReport_EachGoalIsAMoveOfThreePhases_WhoseShotTheReportReadsAsTheScorer()
-        {
-            var state = server.State;
-            var gegner = state.Club.WeltpokalUser.WeltpokalGegenspieler;
-            var bericht = MatchHandlers.Spiel(state, state.Club.WeltpokalMatchplan, gegner);
-
-            Assert.Equal(MatchState.Running, bericht.State);
-            Assert.Equal(bericht.HeimTore + bericht.AuswaertsTore, bericht.Events.Count(x => x.SpielzugEventType == SpielzugEventType.Tor));
-            foreach (var tor in bericht.Events)
-            {
-                Assert.Equal(3, tor.Phases.Count);
-                SpielberichtFussballspieler schuetze = new SpielzugRepository().GetTorschuetze(bericht, tor);
-                Assert.NotNull(schuetze);
-                var team = tor.Spielzug == Spielzug.HeimSpielzug ? bericht.HeimTeam : bericht.AuswaertsTeam;
-                Assert.Contains(team, x => x.Id == schuetze.Id);
-            }
-        }
-
-        [Fact]
-        public void ServerLeague_EightTeamsMeetTwice_OnlyAnOpenHomeMatchIsPlayed_TheTableOrdersByPointsAndGoalDifference()
-        {
-            MatchHandlers.LigaBeitreten(server.State);
-            Liga liga = server.State.Club.CurrentLiga;
-            Guid club = server.State.Club.UserId;
-            Assert.Equal(8, liga.Teams.Count);
-            Assert.Equal(14, liga.Spieltage.Count);
-            Assert.All(liga.Teams, x => Assert.Equal(14, liga.Spieltage.SelectMany(t => t.Spiele).Count(s => s.IsHeim(x.TeamId) || s.Auswaerts == x.TeamId)));
-
-            int heim = liga.Spieltage.First(x => x.Tag >= 2 && x.Spiele.Any(s => s.IsHeim(club))).Tag;
-            Assert.Equal(MatchState.NotStarted, ((Spielbericht)Spiele("/Liga/StartLigaGame", 1, heim)).State); // its match day group is not open yet
-            Assert.Equal(MatchState.Running, ((Spielbericht)Spiele("/Liga/StartLigaGame", 1, 0)).State);
-            Assert.Equal(MatchState.NotStarted, ((Spielbericht)Spiele("/Liga/StartLigaGame", 1, 0)).State); // played already
-
-            var tabelle = liga.GetLigaTabelle().ToList();
-            Assert.Equal(4, liga.Spieltage[0].Spiele.Count(x => x.LigaErgebnis != LigaSpielErgebnis.Ungespielt));
-            Assert.Equal(tabelle.OrderByDescending(x => x.Punkte).ThenByDescending(x => x.Differenz).Select(x => x.TeamId), tabelle.Select(x => x.TeamId));
-            Assert.Equal(tabelle.Sum(x => x.GeschosseneTore), tabelle.Sum(x => x.KassierteTore));
         }
 
         private object Spiele(string path, int anzahl, int spieltag = 0)

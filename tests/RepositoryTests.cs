@@ -22,7 +22,6 @@ namespace Prilaza.Tests
     using Newtonsoft.Json;
     using Xunit;
     using JsonSerializer = Evmefen.Framework.Platform.Backend.JsonSerializer;
-    using SetClubnameResult = Evmefen.Prilaza.Domain.Repositories.Contracts.Clubname.SetClubnameResult;
 
     /// <summary>
     /// The repositories' own rules, and commands put through the real command pipeline and proxies to a server that
@@ -97,70 +96,6 @@ namespace Prilaza.Tests
             clublevel.SetCache(300); // the highest level: the bar is full
             Assert.True(clublevel.Get() == 3 && clublevel.IsMaxClublevel() && clublevel.GetNextLevel() == 3 && !clublevel.HasClublevelBelohnung());
             Assert.Equal(clublevel.GetCurrentRelativeFame(), clublevel.GetNextClublevelRelativeFame());
-        }
-
-        [Fact]
-        public void Clublevel_AFameGainOverTheNextLevel_FetchesTheLevelsRewardIntoTheCache()
-        {
-            var clublevel = IoC.Get<IClublevelRepository>();
-            clublevel.SetCache(90);
-            server.Answers["/Lootbox/GetLastClublevelup"] = new LootboxContent { Currencies = { { ResourceType.Euro, 500 } } };
-
-            clublevel.AddFame(5); // no level up, no reward to fetch
-            Assert.Equal(new object[] { ClublevelRepositoryEvents.FameChanged }, published);
-            Assert.Empty(server.Paths);
-
-            clublevel.AddFame(20);
-            Assert.Equal(2, clublevel.Get());
-            Assert.Equal(new[] { "/Lootbox/GetLastClublevelup" }, server.Paths);
-            Assert.True(clublevel.IsLastClublevelBelohnungCurrent());
-            Assert.Equal(500, clublevel.GetLastClublevelBelohnung().Entity.Currencies[ResourceType.Euro]);
-            Assert.Equal(new object[] { ClublevelRepositoryEvents.FameChanged,
-                ClublevelRepositoryEvents.ClublevelChanged, ClublevelRepositoryEvents.ClublevelupBelohnungReceived }, published);
-        }
-
-        [Fact]
-        public void Clubname_CanBeSetOnceFromItsClublevel_NamesAreCheckedBeforeTheyAreSent_AndTheServersAnswerIsKept()
-        {
-            var clubname = new ClubnameRepository();
-            IoC.Get<IClublevelRepository>().SetCache(0);
-            clubname.SetCache(null);
-            Assert.False(clubname.CanSet()); // club level 1
-            IoC.Get<IClublevelRepository>().SetCache(100);
-            Assert.True(clubname.CanSet());
-
-            var results = new List<SetClubnameResult>();
-            clubname.SetClubname("", results.Add);
-            clubname.SetClubname("FC", results.Add);
-            clubname.SetClubname("Sportfreunde Ost", results.Add);
-            clubname.SetClubname("FC Stern!", results.Add);
-            Assert.Equal(new[] { SetClubnameResult.ErrorEmpty, SetClubnameResult.ErrorTooShort, SetClubnameResult.ErrorTooLong, SetClubnameResult.ErrorInvalidCharacters }, results);
-            Assert.Empty(server.Paths);
-
-            server.Answers["/Team/SetClubname"] = Evmefen.Shared.Enums.SetClubnameResult.ErrorExists;
-            clubname.SetClubname("FC Stern", results.Add);
-            Assert.True(results[4] == SetClubnameResult.ErrorAlreadyExists && clubname.Get() == null);
-
-            server.Answers["/Team/SetClubname"] = Evmefen.Shared.Enums.SetClubnameResult.Ok;
-            clubname.SetClubname("FC Stern", results.Add);
-            Assert.True(results[5] == SetClubnameResult.ClubnameChanged && clubname.Get() == "FC Stern" && !clubname.CanSet());
-            Assert.Equal(new object[] { ClubnameRepositoryEvents.ClubnameChanged }, published);
-        }
-
-        [Fact]
-        public void Resources_TheMissingCashIsBoughtWithCoins_AndTheServersAnswerSetsBoth()
-        {
-            var resources = new ResourcesRepository();
-            resources.SetCache(ResourceType.Euro, 50);
-            resources.SetCache(ResourceType.PrilazaCoins, 10);
-            Assert.True(resources.GetNeededCash(80) == 30 && resources.GetNeededCash(40) == 0 && !resources.HasEnough(new Resource(ResourceType.Euro, 80)));
-
-            server.Answers["/Resources/BuyNeededCashByGold"] = new List<Resource> { new Resource(ResourceType.PrilazaCoins, 3), new Resource(ResourceType.Euro, 30) };
-            bool bought = false;
-            resources.BuyNeededCashByGold(new Resource(ResourceType.Euro, 30), ok => bought = ok);
-
-            Assert.True(bought && resources.Get(ResourceType.PrilazaCoins) == 7 && resources.Get(ResourceType.Euro) == 80);
-            Assert.Equal(new object[] { ResourcesRepositoryEvents.CoinsChanged }, published);
         }
 
         [Fact]

@@ -3,20 +3,15 @@ namespace Prilaza.Tests
     using System;
     using System.Collections.Generic;
     using System.IO;
-    using System.Reflection;
     using System.Threading;
-    using Evmefen.Framework.Application;
     using Evmefen.Prilaza.Domain.Repositories.Contracts;
     using Evmefen.Prilaza.Platform;
-    using Evmefen.Prilaza.Presentation;
     using Evmefen.Shared.Entities;
     using Evmefen.Shared.Enums;
     using Evmefen.Shared.InversionOfControl;
     using Facebook.Unity;
     using GooglePlayGames;
-    using Prilaza.Player;
     using Prilaza.Server;
-    using UnityEngine;
     using Xunit;
 
     /// <summary>
@@ -48,8 +43,7 @@ namespace Prilaza.Tests
         {
             server.Start();
             Console.SetError(log);
-            EngineLoop.CreatePlaceholder("Bootstrap").GetComponent<Bootstrap>();
-            EngineLoop.RunFor(5f, 1f / 30f);
+            TestGame.Start(server, TextWriter.Null);
         }
 
         /// <summary>
@@ -57,16 +51,7 @@ namespace Prilaza.Tests
         /// </summary>
         private string Play(params string[] lines)
         {
-            var output = new StringWriter();
-            var commands = new Commands(output);
-            foreach (string line in lines)
-            {
-                commands.Run(line);
-                commands.Run("wait 1");
-            }
-
-            ScreenPrinter.Print(output);
-            return output.ToString();
+            return TestGame.Play(TextWriter.Null, lines) + TestGame.Screen();
         }
 
         private bool Called(string path)
@@ -103,13 +88,20 @@ namespace Prilaza.Tests
         }
 
         [Fact]
-        public void J26_TheShopSellsPackagesForCoins_TheirContentArrives()
+        public void J26_TheShopSellsPackagesForCoins_TheirContentArrives_ABoxOpensItsLootbox()
         {
             Start();
-            Play("click UiMainView.ShowShop", "click Cash-Paket", "click IngameShopView.Buy", "click Torserie-Box", "click IngameShopView.Buy", "wait 2");
+            Assert.DoesNotContain("ClaimLootbox", Play("click UiMainView.ShowShop", "click Cash-Paket", "click IngameShopView.Buy"));
+
+            // a box with a lootbox opens it over the shop; closed, the shop shows the content credited once
+            string screen = Play("click Torserie-Box", "click IngameShopView.Buy");
+            Assert.Contains("LootboxName  \"Torserie\"", screen.Substring(screen.IndexOf("ClaimLootbox", StringComparison.Ordinal)));
+            screen = Play("click ClaimLootboxView.Close");
+            Assert.DoesNotContain("[ClaimLootboxView]", screen);
             Assert.Equal(50 - 10 - 15, server.State.Club.Coins);
             Assert.True(server.State.Club.Cash > 2000 + 1000);
             Assert.Equal(server.State.Club.Cash, IoC.Get<IResourcesRepository>().Get(ResourceType.Euro));
+            Assert.Contains("CashText  \"" + server.State.Club.Cash + "\"", screen.Substring(screen.IndexOf("IngameShop", StringComparison.Ordinal)));
             Assert.True(Called("/IngameShop/BuyContainer") && Called("/IngameShop/BuyContainerLootbox"));
         }
 
@@ -193,11 +185,9 @@ namespace Prilaza.Tests
             Assert.Null(IoC.Get<ITutorialRepository>().GetCurrentTutorialAbschnitt());
             Assert.DoesNotContain("TutorialInfo", Play("wait 1"));
 
-            TestGame.Reset();
             server.State.Club.FamePunkte = 100;
             server.State.Club.TutorialProgress.Steps.Clear();
-            EngineLoop.CreatePlaceholder("Bootstrap").GetComponent<Bootstrap>();
-            EngineLoop.RunFor(5f, 1f / 30f);
+            TestGame.Boot();
             Assert.False(IoC.Get<ITutorialRepository>().HasUnfinishedTutorials());
             Assert.DoesNotContain("TutorialInfo", Play("wait 1"));
         }

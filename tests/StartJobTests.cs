@@ -5,7 +5,6 @@ namespace Prilaza.Tests
     using System.Threading;
     using Evmefen.Prilaza.Domain.Entities;
     using Evmefen.Prilaza.Domain.Repositories.Contracts;
-    using Evmefen.Prilaza.Presentation;
     using Evmefen.Shared.Entities;
     using Evmefen.Shared.InversionOfControl;
     using Prilaza.Player;
@@ -20,16 +19,11 @@ namespace Prilaza.Tests
     public class StartJobTests : IDisposable
     {
         private readonly GameServer server = new GameServer();
-        private readonly StringWriter output = new StringWriter();
-        private readonly Commands commands;
 
         public StartJobTests()
         {
-            TestGame.Reset();
             server.Start();
-            commands = new Commands(output) { Server = server };
-            EngineLoop.CreatePlaceholder("Bootstrap").GetComponent<Bootstrap>();
-            Frames.RunFor(5f);
+            TestGame.Boot();
         }
 
         public void Dispose()
@@ -40,13 +34,7 @@ namespace Prilaza.Tests
 
         private string Play(params string[] lines)
         {
-            output.GetStringBuilder().Clear();
-            foreach (var line in lines)
-            {
-                commands.Run(line);
-                Frames.Settle();
-            }
-            return output.ToString();
+            return TestGame.Play(server, TextWriter.Null, lines);
         }
 
         [Fact]

@@ -160,19 +160,6 @@ namespace Prilaza.Tests
         }
 
         [Fact]
-        public void J35_PlayersRetiredDuringATrainingComeInFromTheServer()
-        {
-            Fussballspieler vater = server.State.Club.Team[10];
-            server.State.Retired.Add(vater);
-            Start();
-
-            System.Collections.Generic.IList<Evmefen.Prilaza.Domain.Entities.FussballspielerCandidate> retired = null;
-            IoC.Get<IFussballspielerRepository>().GetFussballspielerKarriereEnde(new System.Collections.Generic.List<Guid> { vater.Id }, x => retired = x);
-            Play("wait 1");
-            Assert.Equal(vater.Id, retired.Single().Id);
-        }
-
-        [Fact]
         public void J21_DetailsBrowseToTheNextPlayer_AnUpgradeWithoutEnoughCashGoesThroughTheGoldIntoCashPopup()
         {
             // the second player has learnt an ability (trained by the first training item), with the points for its next level

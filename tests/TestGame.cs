@@ -26,14 +26,22 @@ namespace Prilaza.Tests
         }
 
         /// <summary>
-        /// The game from its start, as the player program starts it, the club named (a new club is asked first), then the lines.
+        /// The program's start as the player program makes it: the Bootstrap object of a new game, and its loading.
         /// </summary>
-        public static void Start(GameServer server, TextWriter output, params string[] lines)
+        public static void Boot()
         {
             Reset();
             EngineLoop.CreatePlaceholder("Bootstrap").GetComponent<Bootstrap>();
             EngineLoop.RunFor(5f, 1f / 30f);
             Frames.Settle();
+        }
+
+        /// <summary>
+        /// The game from its start, as the player program starts it, the club named (a new club is asked first), then the lines.
+        /// </summary>
+        public static void Start(GameServer server, TextWriter output, params string[] lines)
+        {
+            Boot();
             if (string.IsNullOrEmpty(server.State.Club.TeamName))
             {
                 Play(output, "type ClubnameInput FC Test", "click SetClubnameButton", "wait 2");
@@ -43,16 +51,30 @@ namespace Prilaza.Tests
         }
 
         /// <summary>
-        /// The player's lines, each followed by the frames until the game is idle.
+        /// The player's lines, each followed by the frames until the game is idle and a second (a screen's transition); what
+        /// they printed.
         /// </summary>
-        public static void Play(TextWriter output, params string[] lines)
+        public static string Play(TextWriter output, params string[] lines)
         {
-            var commands = new Commands(output);
+            return Play(null, output, lines);
+        }
+
+        /// <summary>
+        /// The lines with the player's server commands (`server stop`, `server slow 1`...) on the given server.
+        /// </summary>
+        public static string Play(GameServer server, TextWriter output, params string[] lines)
+        {
+            var printed = new StringWriter();
+            var commands = new Commands(printed) { Server = server };
             foreach (string line in lines)
             {
                 commands.Run(line);
                 Frames.Settle();
+                Frames.RunFor(1f);
             }
+
+            output.Write(printed);
+            return printed.ToString();
         }
 
         public static string Screen()

@@ -4,14 +4,10 @@ namespace Prilaza.Tests
     using System.IO;
     using System.Linq;
     using Evmefen.Prilaza.Domain.Repositories.Contracts;
-    using Evmefen.Framework.Application;
-    using Evmefen.Prilaza.Presentation;
     using Evmefen.Shared.Entities;
     using Evmefen.Shared.Enums;
     using Evmefen.Shared.InversionOfControl;
-    using Prilaza.Player;
     using Prilaza.Server;
-    using UnityEngine;
     using Xunit;
 
     /// <summary>
@@ -129,18 +125,25 @@ namespace Prilaza.Tests
         }
 
         [Fact]
-        public void J13_ItemDetails_OpenFromATrainingCardAndFromTheUpgradeScreen()
+        public void J13_ItemDetails_OpenFromATrainingCardAnItemBuildingCardAndTheUpgradeScreen()
         {
             Start();
             string fromCard = Play("tap Trainingsplatz(Clone)", "tap EntryPrefab(Clone)/DetailsButtonEvents/DetailsButtonEvents", "screen");
             Assert.Contains("ItemName  \"Techniktraining\"", fromCard.Substring(fromCard.IndexOf("ItemDetails", StringComparison.Ordinal)));
             Assert.Contains("UseButton  [button]", fromCard);
 
-            string fromUpgrade = Play("click ItemDetailsView.Close", "click TrainingsgebaeudeView.Close",
-                "tap Itemlabor(Clone)", "click AufwertenButton", "click ItemPreviewPrefab(Clone)", "screen");
-            string details = fromUpgrade.Substring(fromUpgrade.IndexOf("ItemDetails", StringComparison.Ordinal));
-            Assert.Contains("ItemName  \"Techniktraining\"", details);
-            Assert.DoesNotContain("UseButton", details);
+            // an item building's card: its details, and the next item's, name the same building
+            string fromItemCard = Play("click ItemDetailsView.Close", "click TrainingsgebaeudeView.Close", "tap Itemlabor(Clone)",
+                "tap ItemCardPrefab(Clone)/DetailsButtonEvents/DetailsButtonEvents#2", "screen", "click NextButton", "screen");
+            string[] details = fromItemCard.Split(new[] { "\nItemDetails" }, StringSplitOptions.None);
+            string building = System.Text.RegularExpressions.Regex.Match(details[1], "BuildingName  \"[^\"]+\"").Value;
+            Assert.NotEmpty(building);
+            Assert.Contains(building, details[2]);
+
+            string fromUpgrade = Play("click ItemDetailsView.Close", "click AufwertenButton", "click ItemPreviewPrefab(Clone)", "screen");
+            string upgradeDetails = fromUpgrade.Substring(fromUpgrade.IndexOf("ItemDetails", StringComparison.Ordinal));
+            Assert.Contains("ItemName  \"Techniktraining\"", upgradeDetails);
+            Assert.DoesNotContain("UseButton", upgradeDetails);
         }
 
         [Fact]
@@ -205,27 +208,15 @@ namespace Prilaza.Tests
         // As the player program starts: the server stand-in, then the Bootstrap object; the club is named already.
         private void Start()
         {
-            TestGame.Reset();
             server.State.Club.TeamName = "FC Test";
             server.Start();
-            Frames.Guarded(() => EngineLoop.CreatePlaceholder("Bootstrap").GetComponent<Bootstrap>());
-            Frames.Settle();
-            Frames.RunFor(3f);
+            TestGame.Start(server, TextWriter.Null);
         }
 
-        // The player's lines, each followed by the frames until the game is idle and a second (a screen's scene loads); what "screen" printed.
+        // The player's lines, each followed by the frames until the game is idle; what "screen" printed.
         private static string Play(params string[] lines)
         {
-            var output = new StringWriter();
-            var player = new Commands(output);
-            foreach (string line in lines)
-            {
-                player.Run(line);
-                Frames.Settle();
-                Frames.RunFor(1f);
-            }
-
-            return output.ToString();
+            return TestGame.Play(TextWriter.Null, lines);
         }
     }
 }
