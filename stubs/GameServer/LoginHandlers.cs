@@ -89,18 +89,11 @@ namespace Prilaza.Server
         }
 
         /// <summary>
-        /// The stand-in serves every client version: the package's minimum client version is the asking client's
-        /// Major.Minor (a lower one makes the client redirect to LoginServerSecondaryUrl, a higher one asks for an update).
+        /// The data package as the seed has it: the client compares its version with the package's minimum client version
+        /// (an older client asks for an update, a newer Major.Minor redirects to LoginServerSecondaryUrl).
         /// </summary>
         private static object GetServerInfo(ServerState s, ServerInfoRequest request)
         {
-            ClientMetadataKonfiguration metadata = s.DataPackage.ClientMetadataKonfiguration;
-            if (request != null && request.ClientVersion != null && request.ClientVersion.IsSet())
-            {
-                metadata.MinClientVersion = new EvmefenVersion(request.ClientVersion.Major, request.ClientVersion.Minor, 0);
-                metadata.ClientVersion = request.ClientVersion.ToString();
-            }
-
             return new ServerInfoResponse { DataPackage = s.DataPackage, MaintenanceInfo = s.Maintenance };
         }
     }
