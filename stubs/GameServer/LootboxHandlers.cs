@@ -13,11 +13,7 @@ namespace Prilaza.Server
         public static void Register(Routes routes)
         {
             routes.Add<long>("/Lootbox/Claim", Claim);
-            routes.Add("/Lootbox/GetLastClublevelup", s =>
-            {
-                FameConfigurationEntry entry = s.DataPackage.FameKonfiguration.GetFameConfigurationEntry(s.Club.FamePunkte);
-                return Open(s, s.DataPackage.GetLootboxByLootboxRef(entry == null ? null : entry.LootboxRef));
-            });
+            routes.Add("/Lootbox/GetLastClublevelup", GetLastClublevelup);
         }
 
         /// <summary>
@@ -43,6 +39,21 @@ namespace Prilaza.Server
 
             s.Club.LootboxStates.Claim(instanceId, lootbox, s.Now);
             return s.Give(Open(s, lootbox));
+        }
+
+        /// <summary>
+        /// The lootbox of the club level reached, given to the club once per level-up; asked again, what it held.
+        /// </summary>
+        private static object GetLastClublevelup(ServerState s)
+        {
+            if (s.Clublevel > s.ClublevelupClublevel)
+            {
+                FameConfigurationEntry entry = s.DataPackage.FameKonfiguration.GetFameConfigurationEntry(s.Club.FamePunkte);
+                s.ClublevelupContent = s.Give(Open(s, s.DataPackage.GetLootboxByLootboxRef(entry == null ? null : entry.LootboxRef)));
+                s.ClublevelupClublevel = s.Clublevel;
+            }
+
+            return s.ClublevelupContent ?? new LootboxContent();
         }
 
         /// <summary>

@@ -87,6 +87,13 @@ namespace Prilaza.Server
         public List<string> AccountsOfOtherClubs { get; set; } = new List<string>();
 
         /// <summary>
+        /// The club level whose level-up lootbox the club was given (at first the seed's level), and what it held.
+        /// </summary>
+        public int ClublevelupClublevel { get; set; }
+
+        public LootboxContent ClublevelupContent { get; set; }
+
+        /// <summary>
         /// Counts the draws of lootboxes and transfer offers, so that each draw takes the next entry.
         /// </summary>
         public int Draws { get; set; }
@@ -135,6 +142,7 @@ namespace Prilaza.Server
             }
 
             LastTick = Now;
+            ClublevelupClublevel = Clublevel;
             if (Club.TransfermarktAngebote.Angebote.Count == 0)
             {
                 TransfermarktHandlers.NeueAngebote(this);
