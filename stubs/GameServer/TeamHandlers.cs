@@ -92,7 +92,8 @@ namespace Prilaza.Server
         #endregion
 
         /// <summary>
-        /// A new club names itself once, as the data package's ClubnameKonfiguration allows.
+        /// A new club names itself once, as the data package's ClubnameKonfiguration allows; its entry in the league it
+        /// joined at login takes the name.
         /// </summary>
         private static object SetClubname(ServerState s, string clubname)
         {
@@ -114,6 +115,12 @@ namespace Prilaza.Server
                 return SetClubnameResult.ErrorExists;
 
             s.Club.TeamName = name;
+            var ligaTeam = s.Club.CurrentLiga == null ? null : s.Club.CurrentLiga.Teams.FirstOrDefault(x => x.TeamId == s.Club.UserId);
+            if (ligaTeam != null)
+            {
+                ligaTeam.TeamName = name;
+            }
+
             return SetClubnameResult.Ok;
         }
 
