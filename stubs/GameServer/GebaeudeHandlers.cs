@@ -1,4 +1,4 @@
-// The game server's stand-in: /Gebaeude (the grounds: build, finish, claim, move, upgrade, sectors, item unlocks).
+// The game server's stand-in: /Gebaeude (the grounds: build, finish, claim, move, upgrade, item unlocks).
 namespace Prilaza.Server
 {
     using System;
@@ -18,7 +18,6 @@ namespace Prilaza.Server
             routes.Add<long>("/Gebaeude/AufwertenGebaeude", Aufwerten);
             routes.Add<VerschiebenGebauedeRequest>("/Gebaeude/VerschiebeGebaeude", (s, r) =>
                 s.Club.Vereinsgelaende.Verschieben(r.GebaeudeInstanceId, r.NewPosition, s.DataPackage.Vereinsgelaende));
-            routes.Add<long>("/Gebaeude/BuySektor", BuySektor);
             routes.Add<ClaimItemFreischaltungRequest>("/Gebaeude/ClaimItemFreischaltung", ClaimItemFreischaltung);
         }
 
@@ -208,18 +207,6 @@ namespace Prilaza.Server
             {
                 s.Club.ItemFreischaltung.AddFreischaltung(itemGebaeude, stufe, s.DataPackage);
             }
-        }
-
-        private static object BuySektor(ServerState s, long sektorId)
-        {
-            VereinsgelaendeSektor sektor = s.DataPackage.Vereinsgelaende.Sektoren.FirstOrDefault(x => x.Id == sektorId);
-            if (sektor == null || s.Club.Vereinsgelaende.AvailableSektoren.Contains(sektorId) || !s.Pay(sektor.Cost))
-            {
-                return false;
-            }
-
-            s.Club.Vereinsgelaende.AvailableSektoren.Add(sektorId);
-            return true;
         }
 
         /// <summary>

@@ -14,8 +14,6 @@ namespace Prilaza.Server
         public static void Register(Routes routes)
         {
             routes.Add<LoginInfo>("/Login/Login", Login);
-            routes.Add<string>("/Login/LoginDeviceId", (s, deviceId) => Context(s));
-            routes.Add<AdminLogin>("/Login/LoginAdministrator", (s, login) => false); // the stand-in has no administrators
             routes.Add<string>("/Profile/ConnectFacebook", ConnectFacebook);
             routes.Add<SocialAuth>("/Profile/ConnectSocial", ConnectSocial);
             routes.Add<ServerInfoRequest>("/ServerInfo/GetServerInfo", GetServerInfo);
@@ -84,7 +82,6 @@ namespace Prilaza.Server
                 return SocialConnectResult.AlreadyConnected;
             }
 
-            s.SocialAuth = auth;
             return SocialConnectResult.Connected;
         }
 

@@ -24,21 +24,17 @@ namespace Prilaza.Server
             routes.Add<GetLigaspieltageRequest>("/Liga/GetLigaSpieltage", (s, r) =>
                 new[] { s.Club.CurrentLiga, s.Club.PreviousLiga }.Where(x => x != null && x.Id == r.LigaId).SelectMany(x => x.Spieltage).Where(x => x.Tag >= r.Spieltag).ToList());
             routes.Add<int>("/Liga/GetLigaGegenspieler", LigaGegner);
-            routes.Add<int>("/Liga/GetLigaMatchplan", (s, spieltag) => LigaMatchplan(s, spieltag));
             routes.Add<ChangeFussballspielerLigaAufstellungRequest>("/Liga/SetLigaAufstellung", (s, r) =>
                 TeamHandlers.SetAufstellung(s, LigaMatchplan(s, r.Spieltag), r.Fussballspieler, r.Position));
             routes.Add<ChangeLigaTaktikItemRequest>("/Liga/SetLigaTaktikItem", (s, r) =>
                 TeamHandlers.SetTaktikItem(s, LigaMatchplan(s, r.Spieltag), r.IsOffensiv, r.SlotIndex, r.TaktikItem));
             routes.Add<ChangeLigaSpielsystemRequest>("/Liga/SetLigaSpielsystem", (s, r) => TeamHandlers.SetSpielsystem(s, LigaMatchplan(s, r.Spieltag), r.SpielsystemId));
             routes.Add<int>("/Liga/StartLigaGame", StartLigaGame);
-            routes.Add("/Liga/GetCurrentLiga", s => s.Club.CurrentLiga ?? new Liga());
-            routes.Add("/Liga/GetPreviousLiga", s => s.Club.PreviousLiga ?? new Liga());
             routes.Add("/Liga/ClaimLigaBelohnung", ClaimLigaBelohnung);
 
             routes.Add("/Weltpokal/GetWeltpokalGegenspieler", s => s.Club.WeltpokalUser.WeltpokalGegenspieler);
             routes.Add("/Weltpokal/StartWeltpokalSpiel", StartWeltpokalSpiel);
             routes.Add("/Weltpokal/BuyZusatzSpiel", BuyZusatzSpiel);
-            routes.Add("/Weltpokal/GetWeltpokalRangliste", s => new WeltpokalRangliste());
             routes.Add<ClaimWeltpokalZielRequest>("/Weltpokal/ClaimWeltpokalZielBelohnung", ClaimWeltpokalZiel);
             routes.Add("/Weltpokal/WeltpokalSaisonAbschliessen", s =>
             {
@@ -54,8 +50,6 @@ namespace Prilaza.Server
             routes.Add("/Weltpokal/GetWeltpokalMatchplan", s => s.Club.WeltpokalMatchplan);
             routes.Add<ChangeFussballspielerAufstellungRequest>("/Weltpokal/SetWeltpokalAufstellung", (s, r) =>
                 new SetAufstellungResult { IsSuccessful = TeamHandlers.SetAufstellung(s, s.Club.WeltpokalMatchplan, r.Fussballspieler, r.Position) });
-            routes.Add<ChangeTaktikItemRequest>("/Weltpokal/SetWeltpokalTaktikItem", (s, r) =>
-                TeamHandlers.SetTaktikItem(s, s.Club.WeltpokalMatchplan, r.IsOffensiv, r.SlotIndex, r.TaktikItem));
             routes.Add<ChangeSpielsystemRequest>("/Weltpokal/SetWeltpokalSpielsystem", (s, r) => TeamHandlers.SetSpielsystem(s, s.Club.WeltpokalMatchplan, r.SpielsystemId));
         }
 

@@ -5,7 +5,6 @@ namespace Prilaza.Server
     using System.Collections.Generic;
     using System.IO;
     using System.Linq;
-    using Evmefen.Shared.Authorization;
     using Evmefen.Shared.Entities;
     using Evmefen.Shared.Entities.Spieleralterung;
     using Evmefen.Shared.Entities.Tutorial;
@@ -27,7 +26,6 @@ namespace Prilaza.Server
             TransfermarktPool = new List<Fussballspieler>();
             Spielberichte = new Dictionary<Guid, Spielbericht>();
             Retired = new List<Fussballspieler>();
-            Spezialaktionen = new Dictionary<Fussballspielerposition, long>();
             LigaTeamnamen = new List<string>();
             LigaGegenspieler = new Dictionary<Guid, Gegenspieler>();
         }
@@ -65,8 +63,6 @@ namespace Prilaza.Server
         /// </summary>
         public List<Fussballspieler> Retired { get; set; }
 
-        public Dictionary<Fussballspielerposition, long> Spezialaktionen { get; set; }
-
         /// <summary>
         /// The league's opponents by their team id.
         /// </summary>
@@ -78,8 +74,6 @@ namespace Prilaza.Server
         public MaintenanceStatus Maintenance { get; set; }
 
         public string FacebookToken { get; set; }
-
-        public SocialAuth SocialAuth { get; set; }
 
         /// <summary>
         /// Facebook tokens and social player ids that other clubs are connected to: connecting one of them answers AlreadyConnected.

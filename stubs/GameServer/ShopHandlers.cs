@@ -18,10 +18,8 @@ namespace Prilaza.Server
         public static void Register(Routes routes)
         {
             routes.Add("/IngameShop/Get", s => s.Club.IngameShop);
-            routes.Add<int>("/IngameShop/CanBuyKategorie", (s, id) => CanBuyKategorie(s, id));
             routes.Add<int>("/IngameShop/BuyKategorie", BuyKategorie);
             // IngameShopContainerFreischaltung is empty in the shared code; the client sends KategorieId and ContainerId.
-            routes.Add<JObject>("/IngameShop/CanBuyContainer", (s, f) => CanBuyContainer(s, f));
             routes.Add<JObject>("/IngameShop/BuyContainer", (s, f) => BuyContainer(s, f) != null);
             routes.Add<JObject>("/IngameShop/BuyContainerLootbox", BuyContainerLootbox);
             // No store: a purchase with real money is never paid.
@@ -30,25 +28,16 @@ namespace Prilaza.Server
             routes.Add<long>("/IngameShop/BuyZwischenItem", BuyZwischenItem);
 
             routes.Add("/Resources/GetResources", s => s.Resources());
-            routes.Add<ResourceType>("/Resources/GetResource", (s, type) => s.Get(type));
             routes.Add<Resource>("/Resources/BuyNeededCashByGold", BuyNeededCashByGold);
             routes.Add("/Inventar/GetInventar", s => s.Club.Inventar);
 
             routes.Add<TrackingRequest>("/Tracking/RaiseSpendResources", (s, r) => Track(s, r.ResourceType, r.Amount));
-            routes.Add<TrackingRequest>("/Tracking/ReduceSpendResources", (s, r) => Track(s, r.ResourceType, -r.Amount));
-            routes.Add<ResourceType>("/Tracking/GetTrackingResource", (s, type) =>
-                new TrackingRequest { ResourceType = type, Amount = type == ServerState.Coins ? s.Club.Tracking.CoinsSpend : s.Club.Tracking.CashSpend });
 
             routes.Add("/SpecialOffer/GetSpecialOffersState", GetSpecialOffersState);
             routes.Add("/SpecialOffer/GetLastSpecialOfferPurchase", s => s.Club.SpecialOffers.LastPurchase ?? new SpecialOfferPurchase());
             routes.Add<string>("/SpecialOffer/OnSpecialOfferExpired", (s, storeId) =>
             {
                 SpecialOfferHelper.ExpireSpecialOffer(s.Club.SpecialOffers.SpecialOffers, storeId);
-                return true;
-            });
-            routes.Add<string>("/SpecialOffer/ConsumeSpecialOffer", (s, teamnameOrSupportId) =>
-            {
-                s.Club.SpecialOffers.LastPurchase = null;
                 return true;
             });
         }

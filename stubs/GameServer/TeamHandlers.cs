@@ -17,10 +17,7 @@ namespace Prilaza.Server
         public static void Register(Routes routes)
         {
             routes.Add("/Team/Get", s => s.Club.Team);
-            routes.Add("/Team/GetAufstellung", s => s.Club.DefaultMatchplan.Aufstellung);
             routes.Add("/Team/GetSpielsystem", s => s.Club.DefaultMatchplan.SpielsystemId);
-            routes.Add("/Team/GetSpezialaktionen", s => s.Spezialaktionen);
-            routes.Add<Fussballspielerposition>("/Team/GetSpezialaktion", (s, position) => s.Spezialaktionen.ContainsKey(position) ? s.Spezialaktionen[position] : 0L);
             routes.Add<ChangeSpielsystemRequest>("/Team/SetSpielsystem", (s, r) => SetSpielsystem(s, s.Club.DefaultMatchplan, r.SpielsystemId));
             routes.Add<ChangeTaktikItemRequest>("/Team/SetTaktikItem", (s, r) => SetTaktikItem(s, s.Club.DefaultMatchplan, r.IsOffensiv, r.SlotIndex, r.TaktikItem));
             routes.Add<ChangeFussballspielerAufstellungRequest>("/Team/SetAufstellung", (s, r) =>
