@@ -3,7 +3,6 @@ namespace Prilaza.Server
 {
     using System;
     using Evmefen.Shared.Authorization;
-    using Evmefen.Shared.Entities;
     using Evmefen.Shared.Enums;
     using Evmefen.Shared.RestEntity;
     using Evmefen.Shared.UIEntities;
