@@ -167,7 +167,7 @@ namespace Prilaza.Tests
             Play("click FreischaltungView.OnFreischalten", "wait 3");
             Assert.Equal(1, server.State.Club.GebaeudeInstances[4].GebaeudeStufe);
             Assert.Equal(1, IoC.Get<IGebaeudeRepository>().GetGebaeudeWrapper(4).CurrentGebaeudeLevel);
-            Assert.Equal(200, server.State.Club.Cash);
+            Assert.Equal(200 + 60, server.State.Club.Cash); // the renovation's fame reaches club level 2, whose lootbox holds 60 cash
             Assert.Equal(120, IoC.Get<IClublevelRepository>().GetFame());
         }
 
@@ -204,7 +204,7 @@ namespace Prilaza.Tests
             Assert.Contains("PriceGoldText  \"1\"", screen);
 
             Play("click SubmitButton", "wait 3");
-            Assert.Equal(new[] { 0, 49 }, new[] { server.State.Club.Cash, server.State.Club.Coins });
+            Assert.Equal(new[] { 0 + 60, 49 }, new[] { server.State.Club.Cash, server.State.Club.Coins }); // and club level 2's lootbox
             Assert.Equal(1, server.State.Club.GebaeudeInstances[4].GebaeudeStufe);
         }
 
