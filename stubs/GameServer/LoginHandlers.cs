@@ -3,7 +3,6 @@ namespace Prilaza.Server
 {
     using System;
     using Evmefen.Shared.Authorization;
-    using Evmefen.Shared.Entities;
     using Evmefen.Shared.Enums;
     using Evmefen.Shared.RestEntity;
     using Evmefen.Shared.UIEntities;
@@ -14,8 +13,6 @@ namespace Prilaza.Server
         public static void Register(Routes routes)
         {
             routes.Add<LoginInfo>("/Login/Login", Login);
-            routes.Add<string>("/Login/LoginDeviceId", (s, deviceId) => Context(s));
-            routes.Add<AdminLogin>("/Login/LoginAdministrator", (s, login) => false); // the stand-in has no administrators
             routes.Add<string>("/Profile/ConnectFacebook", ConnectFacebook);
             routes.Add<SocialAuth>("/Profile/ConnectSocial", ConnectSocial);
             routes.Add<ServerInfoRequest>("/ServerInfo/GetServerInfo", GetServerInfo);
@@ -84,23 +81,15 @@ namespace Prilaza.Server
                 return SocialConnectResult.AlreadyConnected;
             }
 
-            s.SocialAuth = auth;
             return SocialConnectResult.Connected;
         }
 
         /// <summary>
-        /// The stand-in serves every client version: the package's minimum client version is the asking client's
-        /// Major.Minor (a lower one makes the client redirect to LoginServerSecondaryUrl, a higher one asks for an update).
+        /// The data package as the seed has it: the client compares its version with the package's minimum client version
+        /// (an older client asks for an update, a newer Major.Minor redirects to LoginServerSecondaryUrl).
         /// </summary>
         private static object GetServerInfo(ServerState s, ServerInfoRequest request)
         {
-            ClientMetadataKonfiguration metadata = s.DataPackage.ClientMetadataKonfiguration;
-            if (request != null && request.ClientVersion != null && request.ClientVersion.IsSet())
-            {
-                metadata.MinClientVersion = new EvmefenVersion(request.ClientVersion.Major, request.ClientVersion.Minor, 0);
-                metadata.ClientVersion = request.ClientVersion.ToString();
-            }
-
             return new ServerInfoResponse { DataPackage = s.DataPackage, MaintenanceInfo = s.Maintenance };
         }
     }

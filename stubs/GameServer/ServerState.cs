@@ -5,7 +5,6 @@ namespace Prilaza.Server
     using System.Collections.Generic;
     using System.IO;
     using System.Linq;
-    using Evmefen.Shared.Authorization;
     using Evmefen.Shared.Entities;
     using Evmefen.Shared.Entities.Spieleralterung;
     using Evmefen.Shared.Entities.Tutorial;
@@ -27,7 +26,6 @@ namespace Prilaza.Server
             TransfermarktPool = new List<Fussballspieler>();
             Spielberichte = new Dictionary<Guid, Spielbericht>();
             Retired = new List<Fussballspieler>();
-            Spezialaktionen = new Dictionary<Fussballspielerposition, long>();
             LigaTeamnamen = new List<string>();
             LigaGegenspieler = new Dictionary<Guid, Gegenspieler>();
         }
@@ -65,8 +63,6 @@ namespace Prilaza.Server
         /// </summary>
         public List<Fussballspieler> Retired { get; set; }
 
-        public Dictionary<Fussballspielerposition, long> Spezialaktionen { get; set; }
-
         /// <summary>
         /// The league's opponents by their team id.
         /// </summary>
@@ -79,12 +75,17 @@ namespace Prilaza.Server
 
         public string FacebookToken { get; set; }
 
-        public SocialAuth SocialAuth { get; set; }
-
         /// <summary>
         /// Facebook tokens and social player ids that other clubs are connected to: connecting one of them answers AlreadyConnected.
         /// </summary>
         public List<string> AccountsOfOtherClubs { get; set; } = new List<string>();
+
+        /// <summary>
+        /// The club level whose level-up lootbox the club was given (at first the seed's level), and what it held.
+        /// </summary>
+        public int ClublevelupClublevel { get; set; }
+
+        public LootboxContent ClublevelupContent { get; set; }
 
         /// <summary>
         /// Counts the draws of lootboxes and transfer offers, so that each draw takes the next entry.
@@ -135,6 +136,7 @@ namespace Prilaza.Server
             }
 
             LastTick = Now;
+            ClublevelupClublevel = Clublevel;
             if (Club.TransfermarktAngebote.Angebote.Count == 0)
             {
                 TransfermarktHandlers.NeueAngebote(this);

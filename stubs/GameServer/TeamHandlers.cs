@@ -17,10 +17,7 @@ namespace Prilaza.Server
         public static void Register(Routes routes)
         {
             routes.Add("/Team/Get", s => s.Club.Team);
-            routes.Add("/Team/GetAufstellung", s => s.Club.DefaultMatchplan.Aufstellung);
             routes.Add("/Team/GetSpielsystem", s => s.Club.DefaultMatchplan.SpielsystemId);
-            routes.Add("/Team/GetSpezialaktionen", s => s.Spezialaktionen);
-            routes.Add<Fussballspielerposition>("/Team/GetSpezialaktion", (s, position) => s.Spezialaktionen.ContainsKey(position) ? s.Spezialaktionen[position] : 0L);
             routes.Add<ChangeSpielsystemRequest>("/Team/SetSpielsystem", (s, r) => SetSpielsystem(s, s.Club.DefaultMatchplan, r.SpielsystemId));
             routes.Add<ChangeTaktikItemRequest>("/Team/SetTaktikItem", (s, r) => SetTaktikItem(s, s.Club.DefaultMatchplan, r.IsOffensiv, r.SlotIndex, r.TaktikItem));
             routes.Add<ChangeFussballspielerAufstellungRequest>("/Team/SetAufstellung", (s, r) =>
@@ -92,7 +89,8 @@ namespace Prilaza.Server
         #endregion
 
         /// <summary>
-        /// A new club names itself once, as the data package's ClubnameKonfiguration allows.
+        /// A new club names itself once, as the data package's ClubnameKonfiguration allows; its entry in the league it
+        /// joined at login takes the name.
         /// </summary>
         private static object SetClubname(ServerState s, string clubname)
         {
@@ -114,6 +112,12 @@ namespace Prilaza.Server
                 return SetClubnameResult.ErrorExists;
 
             s.Club.TeamName = name;
+            var ligaTeam = s.Club.CurrentLiga == null ? null : s.Club.CurrentLiga.Teams.FirstOrDefault(x => x.TeamId == s.Club.UserId);
+            if (ligaTeam != null)
+            {
+                ligaTeam.TeamName = name;
+            }
+
             return SetClubnameResult.Ok;
         }
 
