@@ -49,7 +49,7 @@ namespace Prilaza.Tests
         /// </summary>
         private string Play(params string[] lines)
         {
-            return TestGame.Play(TextWriter.Null, lines);
+            return TestGame.Play(lines);
         }
 
         [Fact]

@@ -1,7 +1,6 @@
 namespace Prilaza.Tests
 {
     using System;
-    using System.IO;
     using System.Linq;
     using Evmefen.Prilaza.Domain.Repositories.Contracts;
     using Evmefen.Prilaza.Presentation;
@@ -29,7 +28,6 @@ namespace Prilaza.Tests
         };
 
         private readonly GameServer server = new GameServer();
-        private readonly StringWriter output = new StringWriter();
 
         public MatchJobTests()
         {
@@ -144,12 +142,12 @@ namespace Prilaza.Tests
 
         private void Start(params string[] lines)
         {
-            TestGame.Start(server, output, lines);
+            TestGame.Start(server, lines);
         }
 
         private void Play(params string[] lines)
         {
-            TestGame.Play(output, lines);
+            TestGame.Play(lines);
         }
 
         private static string Screen()

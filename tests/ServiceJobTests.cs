@@ -43,7 +43,7 @@ namespace Prilaza.Tests
         {
             server.Start();
             Console.SetError(log);
-            TestGame.Start(server, TextWriter.Null);
+            TestGame.Start(server);
         }
 
         /// <summary>
@@ -51,7 +51,7 @@ namespace Prilaza.Tests
         /// </summary>
         private string Play(params string[] lines)
         {
-            return TestGame.Play(TextWriter.Null, lines) + TestGame.Screen();
+            return TestGame.Play(lines) + TestGame.Screen();
         }
 
         private bool Called(string path)

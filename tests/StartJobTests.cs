@@ -1,7 +1,6 @@
 namespace Prilaza.Tests
 {
     using System;
-    using System.IO;
     using System.Threading;
     using Evmefen.Prilaza.Domain.Entities;
     using Evmefen.Prilaza.Domain.Repositories.Contracts;
@@ -34,7 +33,7 @@ namespace Prilaza.Tests
 
         private string Play(params string[] lines)
         {
-            return TestGame.Play(server, TextWriter.Null, lines);
+            return TestGame.Play(server, lines);
         }
 
         [Fact]

@@ -1,7 +1,6 @@
 namespace Prilaza.Tests
 {
     using System;
-    using System.IO;
     using System.Linq;
     using Evmefen.Prilaza.Domain.Repositories.Contracts;
     using Evmefen.Prilaza.Presentation;
@@ -26,7 +25,6 @@ namespace Prilaza.Tests
     public class TeamJobTests : IDisposable
     {
         private readonly GameServer server = new GameServer();
-        private readonly StringWriter output = new StringWriter();
 
         public TeamJobTests()
         {
@@ -229,12 +227,12 @@ namespace Prilaza.Tests
         /// </summary>
         private void Start(params string[] lines)
         {
-            TestGame.Start(server, output, lines);
+            TestGame.Start(server, lines);
         }
 
         private void Play(params string[] lines)
         {
-            TestGame.Play(output, lines);
+            TestGame.Play(lines);
         }
 
         private static string Screen()

@@ -39,30 +39,30 @@ namespace Prilaza.Tests
         /// <summary>
         /// The game from its start, as the player program starts it, the club named (a new club is asked first), then the lines.
         /// </summary>
-        public static void Start(GameServer server, TextWriter output, params string[] lines)
+        public static void Start(GameServer server, params string[] lines)
         {
             Boot();
             if (string.IsNullOrEmpty(server.State.Club.TeamName))
             {
-                Play(output, "type ClubnameInput FC Test", "click SetClubnameButton", "wait 2");
+                Play("type ClubnameInput FC Test", "click SetClubnameButton", "wait 2");
             }
 
-            Play(output, lines);
+            Play(lines);
         }
 
         /// <summary>
         /// The player's lines, each followed by the frames until the game is idle and a second (a screen's transition); what
         /// they printed.
         /// </summary>
-        public static string Play(TextWriter output, params string[] lines)
+        public static string Play(params string[] lines)
         {
-            return Play(null, output, lines);
+            return Play(null, lines);
         }
 
         /// <summary>
         /// The lines with the player's server commands (`server stop`, `server slow 1`...) on the given server.
         /// </summary>
-        public static string Play(GameServer server, TextWriter output, params string[] lines)
+        public static string Play(GameServer server, params string[] lines)
         {
             var printed = new StringWriter();
             var commands = new Commands(printed) { Server = server };
@@ -73,7 +73,6 @@ namespace Prilaza.Tests
                 Frames.RunFor(1f);
             }
 
-            output.Write(printed);
             return printed.ToString();
         }
 

@@ -1,7 +1,6 @@
 namespace Prilaza.Tests
 {
     using System;
-    using System.IO;
     using System.Linq;
     using Evmefen.Prilaza.Domain.Repositories.Contracts;
     using Evmefen.Shared.Entities;
@@ -210,13 +209,13 @@ namespace Prilaza.Tests
         {
             server.State.Club.TeamName = "FC Test";
             server.Start();
-            TestGame.Start(server, TextWriter.Null);
+            TestGame.Start(server);
         }
 
         // The player's lines, each followed by the frames until the game is idle; what "screen" printed.
         private static string Play(params string[] lines)
         {
-            return TestGame.Play(TextWriter.Null, lines);
+            return TestGame.Play(lines);
         }
     }
 }
