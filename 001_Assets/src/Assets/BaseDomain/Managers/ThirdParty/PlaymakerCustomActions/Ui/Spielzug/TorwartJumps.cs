@@ -23,6 +23,8 @@ namespace PlayMaker.CustomActions.Transform
         {
             base.OnEnter();
 
+            isJumping = false;
+
             if (BallGameObject.Value == null)
             {
                 return;
