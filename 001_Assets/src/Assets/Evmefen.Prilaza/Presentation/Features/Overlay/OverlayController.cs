@@ -36,12 +36,15 @@ namespace Evmefen.Prilaza.Presentation.Features.Overlay
         {
             tapRecognizer = tapRecognizer ?? new TKTapRecognizer();
             tapRecognizer.reset();
-            tapRecognizer.gestureRecognizedEvent += r =>
-            {
-                EventSystem.Notify(OverlayEvents.Interacted);
-            };
+            tapRecognizer.gestureRecognizedEvent -= OnTapRecognized;
+            tapRecognizer.gestureRecognizedEvent += OnTapRecognized;
 
             TouchKit.addGestureRecognizer(tapRecognizer);
+        }
+
+        private void OnTapRecognized(TKTapRecognizer r)
+        {
+            EventSystem.Notify(OverlayEvents.Interacted);
         }
     }
 }
