@@ -119,8 +119,8 @@ namespace Evmefen.Prilaza.Presentation.Features.Settings
                 return;
             }
 
-            NotificationBellOn.SetActive(wasOn);
-            NotificationBellOff.SetActive(!wasOn);
+            NotificationBellOn.SetActive(!wasOn);
+            NotificationBellOff.SetActive(wasOn);
 
             EventSystem.Notify(!wasOn ? SettingsEvents.ToggleNotificationOn : SettingsEvents.ToggleNotificationOff);
         }
