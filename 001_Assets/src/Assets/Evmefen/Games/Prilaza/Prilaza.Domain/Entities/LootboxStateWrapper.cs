@@ -39,7 +39,7 @@ namespace Evmefen.Prilaza.Domain.Entities
 		{
 			get
 			{
-				return this.GetOeffnungsBedingungMissing() > 0;
+				return this.GetOeffnungsBedingungMissing() <= 0;
 			}
 		}
 
