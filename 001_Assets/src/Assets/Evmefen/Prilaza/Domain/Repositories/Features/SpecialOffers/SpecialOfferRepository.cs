@@ -56,6 +56,7 @@ namespace Evmefen.Prilaza.Domain.Repositories.Features {
 				new GetSpecialOffersStateCommand(offer => {
 					if (!HasNewSpecialOffers(offer)) {
 						offerCallback(null);
+						return;
 					}
 
 					OnSpecialOfferReceived(offer);
