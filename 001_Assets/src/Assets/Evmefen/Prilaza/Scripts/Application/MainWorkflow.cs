@@ -88,7 +88,7 @@ namespace Evmefen.Prilaza.Application
             if(eventPayload.Event == VereinsgelaendeEvents.AllGebaeudeInitialized)
             {
                 this.isVereinsgelaendeLoaded = true;
-                ControllerLoadedAction();
+                OnControllerLoadedAction();
             }
 
             return isHandled;
