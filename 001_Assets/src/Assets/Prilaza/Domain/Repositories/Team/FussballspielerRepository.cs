@@ -452,6 +452,8 @@ namespace Evmefen.Prilaza.Domain.Repositories.Team
 				SingletonMonoBehaviour<FussballspielerBuilder>.Instance.StartCoroutine (SingletonMonoBehaviour<FussballspielerBuilder>.Instance.CacheFussballspieler (nachwuchsFussballspieler, false, delegate {
 					if (nachwuchsFussballspieler == null) {
 						IoC.Get<IEventSystem>().Notify(CommunicationErrorEvent.HttpError);
+						callback.Invoke (new List<FamilyContainer> ());
+						return;
 					} else if (nachwuchsFussballspieler.Any ()) {
 						Cache.Data.AddRange (nachwuchsFussballspieler);
 					}
