@@ -97,6 +97,7 @@ namespace Evmefen.Prilaza.Presentation.Features.FusssballspielerDetails
                 if (this.FaehigkeitDetailButton != null)
                 {
                     this.FaehigkeitDetailButton.interactable = !isMax;
+                    this.FaehigkeitDetailButton.onClick.RemoveAllListeners();
                     this.FaehigkeitDetailButton.onClick.AddListener(() => IoC.Get<IEventSystem>()
                         .Notify(new FussballspielerDetailsEventPayload(FussballspielerDetailsEvent.ShowFaehigkeitDetail, faehigkeitsSlot)));
                 }
