@@ -83,7 +83,7 @@ namespace Evmefen.Prilaza.Presentation.Features.TrainingAbholen
             {
                 rowsAdded = i / 2;
                 var go = UnityEngine.Object.Instantiate(PlayerSlotPrefab);
-                go.transform.SetParent(parents[currentSlot + rowsAdded], false);
+                go.transform.SetParent(parents[Mathf.Min(currentSlot + rowsAdded, parents.Length - 1)], false);
                 var controller = go.GetComponent<TrainingAbholenPlayerSlot>();
                 allSlots.Add(controller);
                 var fusibaCandidate = candidates[0];
@@ -94,7 +94,7 @@ namespace Evmefen.Prilaza.Presentation.Features.TrainingAbholen
 
             for (int i = 0; i <= rowsAdded; i++)
             {
-                parents[currentSlot + i].gameObject.SetActive(true);
+                parents[Mathf.Min(currentSlot + i, parents.Length - 1)].gameObject.SetActive(true);
             }
             return rowsAdded + 1;
         }
