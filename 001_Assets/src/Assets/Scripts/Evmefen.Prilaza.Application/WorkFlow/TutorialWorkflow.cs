@@ -468,7 +468,7 @@ namespace Evmefen.Prilaza.Application
                 return;
             }
 
-            if (eventEvent.EventPayloadType == typeof(BuildMenuEvents))
+            if (eventEvent.EventPayloadType == typeof(BuildMenuEventPayload))
             {
                 HandleBuildMenuEvent((BuildMenuEventPayload) eventEvent.EventPayload);
                 return;
