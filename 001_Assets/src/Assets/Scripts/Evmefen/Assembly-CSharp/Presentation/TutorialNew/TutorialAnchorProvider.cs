@@ -46,6 +46,7 @@ namespace Evmefen.Prilaza.Presentation
 			if(request == null)
 			{
 				Debug.LogError("TutorialAnchor could not be found: " + tutorialAnchorName);
+				CurrentArrowsInLoadProcessList.Remove(tutorialAnchorName);
 				callback(null);
 				yield break;
 			}
