@@ -42,7 +42,7 @@ namespace Evmefen.Prilaza.Presentation.Features.Spielbericht.Aufstellung
                 "path", path,
                 "delay", this.Delay.Value,
                 "time", this.Time.Value,
-                "oncomplete", "SetFinished",
+                "oncomplete", new System.Action<object>(value => this.SetFinished()),
                 "easetype", iTween.EaseType.linear)
             );
         }
