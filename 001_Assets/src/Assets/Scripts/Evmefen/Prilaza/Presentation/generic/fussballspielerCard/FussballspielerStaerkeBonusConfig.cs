@@ -20,6 +20,7 @@ namespace Evmefen.Prilaza.Presentation.Generic.FussballspielerCard
             }
             else
             {
+                Background.gameObject.SetActive(true);
                 Background.sprite = fussballspieler.StaerkeBonus > 0 ? BackgroundPositive : BackgroundNegative;
                 Bonus.text = fussballspieler.StaerkeBonus.ToSignWithNumberLocaVar().GetValue();
             }
