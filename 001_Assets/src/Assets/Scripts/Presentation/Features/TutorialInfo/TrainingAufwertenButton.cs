@@ -14,6 +14,7 @@ namespace Evmefen.Prilaza.Presentation.Features.TutorialInfo
             var schritt = schritte.Find(m => m.FocusOnUiElement == this.ButtonType);
             if (schritt == null)
             {
+                this.ResetComponent();
                 return;
             }
 
