@@ -45,6 +45,13 @@ namespace Evmefen.Prilaza.Presentation
                 yield break;
             }
             Texture2D assetTexture = request.GetAsset<Texture2D> ();
+            if(assetTexture == null)
+            {
+                Debug.LogError("SpriteProvider could not be found: " + spriteName);
+                CurrentArrowsInLoadProcessList.Remove(spriteName);
+                callback(null);
+                yield break;
+            }
             Sprite sprite = Sprite.Create(assetTexture, new Rect(0.0f, 0.0f, assetTexture.width, assetTexture.height), new Vector2(0.5f, 0.5f), 100f);
             Cache.Add(spriteName, sprite);
             CurrentArrowsInLoadProcessList.Remove(spriteName);
