@@ -37,8 +37,11 @@ namespace Evmefen.Prilaza.Domain.Repositories.Team
                 }
                 else
                 {
-                    var oldItemId = ItemHelper.BuildUniqueId(this.GetEntityType(), this.cache.Data[slotId]);
-                    IoC.Get<IInventarRepository>().Add(oldItemId, 1);   
+                    if (this.cache.Data[slotId] != 0)
+                    {
+                        var oldItemId = ItemHelper.BuildUniqueId(this.GetEntityType(), this.cache.Data[slotId]);
+                        IoC.Get<IInventarRepository>().Add(oldItemId, 1);   
+                    }
                     
                     this.cache.Data[slotId] = taktikItemId;
                 }
