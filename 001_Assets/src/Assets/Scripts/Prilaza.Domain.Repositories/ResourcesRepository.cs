@@ -159,6 +159,7 @@ namespace Evmefen.Prilaza.Domain.Repositories
 
                 Reduce(goldCost.Type, goldCost.Value);
                 Cache.Data[obtainedResource.Type] = Cache.Data[obtainedResource.Type] + obtainedResource.Value;
+                this.RaiseEvent(obtainedResource.Type);
 
                 successCallback(true);
             }));
