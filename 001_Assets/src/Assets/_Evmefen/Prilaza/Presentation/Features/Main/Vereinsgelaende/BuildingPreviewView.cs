@@ -31,7 +31,7 @@ namespace Evmefen.Prilaza.Presentation.Features.Main.Vereinsgelaende
             {
                 var localPosition = transform.position;
                 return new VereinsgelaendeVector(Mathf.FloorToInt(localPosition.x / gridElementSize),
-                    Mathf.FloorToInt(transform.position.y / gridElementSize));
+                    Mathf.FloorToInt(localPosition.z / gridElementSize));
             }
         }
 
