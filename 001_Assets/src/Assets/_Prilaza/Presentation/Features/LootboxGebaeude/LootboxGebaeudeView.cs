@@ -158,7 +158,7 @@ namespace Evmefen.Prilaza.Presentation.Features.LootboxGebaeude
 		{
 			if (TorSlots.Count < model.GetOeffnungsBedingungRequired())
 			{
-				for (int i = 0; i < model.GetOeffnungsBedingungRequired(); i++)
+				for (int i = TorSlots.Count; i < model.GetOeffnungsBedingungRequired(); i++)
 				{
 					GameObject torSlotsGameObject;
 
