@@ -40,11 +40,11 @@ namespace Evmefen.Prilaza.Platform.Logging.TrackingProperties
             properties.Add("Anzahl Chancen Heimteam", spielbericht.Events.Count(x => x.Spielzug == Shared.Enums.Spielzug.HeimSpielzug));
             properties.Add("Anzahl Chancen Gastteam", spielbericht.Events.Count(x => x.Spielzug == Shared.Enums.Spielzug.AuswaertsSpielzug));
 
-            properties.Add("Gelbe Karten Heimteam", spielbericht.Events.SelectMany(x => x.Phases.Where(y => y.Karte == Shared.Enums.KartenTyp.AngreiferGelbeKarte)).Count());
-            properties.Add("Rote Karten Heimteam", spielbericht.Events.SelectMany(x => x.Phases.Where(y => y.Karte == Shared.Enums.KartenTyp.AngreiferRoteKarte)).Count());
+            properties.Add("Gelbe Karten Heimteam", spielbericht.Events.SelectMany(x => x.Phases.Where(y => (x.Spielzug == Shared.Enums.Spielzug.HeimSpielzug && y.Karte == Shared.Enums.KartenTyp.AngreiferGelbeKarte) || (x.Spielzug == Shared.Enums.Spielzug.AuswaertsSpielzug && y.Karte == Shared.Enums.KartenTyp.VerteidigerGelbeKarte))).Count());
+            properties.Add("Rote Karten Heimteam", spielbericht.Events.SelectMany(x => x.Phases.Where(y => (x.Spielzug == Shared.Enums.Spielzug.HeimSpielzug && y.Karte == Shared.Enums.KartenTyp.AngreiferRoteKarte) || (x.Spielzug == Shared.Enums.Spielzug.AuswaertsSpielzug && y.Karte == Shared.Enums.KartenTyp.VerteidigerRoteKarte))).Count());
 
-            properties.Add("Gelbe Karten Gastteam", spielbericht.Events.SelectMany(x => x.Phases.Where(y => y.Karte == Shared.Enums.KartenTyp.VerteidigerGelbeKarte)).Count());
-            properties.Add("Rote Karten Gastteam", spielbericht.Events.SelectMany(x => x.Phases.Where(y => y.Karte == Shared.Enums.KartenTyp.VerteidigerRoteKarte)).Count());
+            properties.Add("Gelbe Karten Gastteam", spielbericht.Events.SelectMany(x => x.Phases.Where(y => (x.Spielzug == Shared.Enums.Spielzug.AuswaertsSpielzug && y.Karte == Shared.Enums.KartenTyp.AngreiferGelbeKarte) || (x.Spielzug == Shared.Enums.Spielzug.HeimSpielzug && y.Karte == Shared.Enums.KartenTyp.VerteidigerGelbeKarte))).Count());
+            properties.Add("Rote Karten Gastteam", spielbericht.Events.SelectMany(x => x.Phases.Where(y => (x.Spielzug == Shared.Enums.Spielzug.AuswaertsSpielzug && y.Karte == Shared.Enums.KartenTyp.AngreiferRoteKarte) || (x.Spielzug == Shared.Enums.Spielzug.HeimSpielzug && y.Karte == Shared.Enums.KartenTyp.VerteidigerRoteKarte))).Count());
 
             properties.Add("Teamname Heim", spielbericht.HeimTeamName);
             properties.Add("Teamname Gast", spielbericht.AuswaertsTeamName);
