@@ -30,6 +30,9 @@ namespace Evmefen.Prilaza.Platform.Logging
                     euroExchangeRate = rate.Value;
                 }
 
+                if (euroExchangeRate < 0)
+                    return euroExchangeRate;
+
                 return decimal.Round(localicedPrice / euroExchangeRate, 2);
             }
             catch (Exception exc)
