@@ -68,7 +68,7 @@ namespace Evmefen.Framework.Platform.IronSourcePlattform
 			else
 			{
 				Debug.Log("IronSource: Video still running.");
-				FailAction.Invoke();
+				failAction(new IronSourceEventData());
 				return VideoAdDeliveryStartStatus.VideoStillRunning;
 			}
 		}
@@ -94,7 +94,7 @@ namespace Evmefen.Framework.Platform.IronSourcePlattform
 			else
 			{
 				Debug.Log("IronSource: Video still running. placement: " + placement);
-				FailAction.Invoke();
+				failAction(new IronSourceEventData());
 				return VideoAdDeliveryStartStatus.VideoStillRunning;
 			}
 		}
