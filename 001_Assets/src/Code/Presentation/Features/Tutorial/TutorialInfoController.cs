@@ -178,7 +178,11 @@ namespace Evmefen.Prilaza.Presentation.Features.TutorialInfo
 
         private void RegisterTap(System.Action onTabAction)
         {
-            this.tapRecognizer = this.tapRecognizer ?? new TKTapRecognizer();
+            if (this.tapRecognizer != null)
+            {
+                TouchKit.removeGestureRecognizer(this.tapRecognizer);
+            }
+            this.tapRecognizer = new TKTapRecognizer();
             tapRecognizer.reset();
             tapRecognizer.gestureRecognizedEvent += (r) => {
                 onTabAction?.Invoke();
