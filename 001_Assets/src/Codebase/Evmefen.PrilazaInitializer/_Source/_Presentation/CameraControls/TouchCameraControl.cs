@@ -317,6 +317,7 @@ public class TouchCameraControl : MonoBehaviour {
         // Hilfsvariablen für pinchZoom berechnen
         if (!isPinching) {
             firstDistance = GetDistanceBetweenTrackedTouches();
+            previousDistance = firstDistance;
             
             if (Mathf.Abs(GetDistanceBetweenTrackedTouches() - firstDistance) >= MinimumScaleDistanceToRecognize) {
                 pinchDeltaScale = 0;
