@@ -41,6 +41,7 @@ namespace Evmefen.Prilaza.Domain.Repositories.Features.Transfermarkt
         {
             transfermarktAngebote = angebote;
             IsAngebotValid = angebote.ValidUntil >= IoC.Get<Assets.Evmefen.Framework.Platform.ITime>().GetNow();
+            if (callback != null) callback();
         }
 
         public TransfermarktAngeboteWrapper GetAngeboteWrapper()
@@ -120,6 +121,7 @@ namespace Evmefen.Prilaza.Domain.Repositories.Features.Transfermarkt
                 if (!response.KaufeSuccessful)
                 {
                     IoC.Get<IEventSystem>().Notify<CommunicationErrorEvent>(CommunicationErrorEvent.HttpError);
+                    return;
                 }
                 
                 IoC.Get<IFussballspielerRepository>().AddFussballspieler(response.Fussballspieler,
