@@ -188,8 +188,11 @@ namespace Evmefen.Prilaza.Presentation.Features.Main.Ui
                     Headline.text = loca.Get("_INTERFACE_BUTTON_MAINUI_STARTET_IN_");
                     SetUpTimer(UpdateTimeToLigaStart);
                 }
+                else
+                {
+                    OnSaisonCompleted(loca);
+                }
                 TodoBadge.SetActive(false);
-                OnSaisonCompleted(loca);
             }
             else
             {
