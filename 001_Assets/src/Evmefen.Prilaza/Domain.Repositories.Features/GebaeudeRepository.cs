@@ -497,9 +497,9 @@ namespace Evmefen.Prilaza.Domain.Repositories.Features
     {
       foreach (var instance in Cache.Data)
       {
-        if (instance.Value.IsBaustelle)
+        if (instance.Value.IsBaustelle && GetGebaeudeWrapper(instance.Key).IsGebaeudeUnderConstruction)
         {
-          return !GetGebaeudeWrapper(instance.Key).IsGebaeudeUnderConstruction;
+          return true;
         }
       }
       return false;
@@ -522,9 +522,9 @@ namespace Evmefen.Prilaza.Domain.Repositories.Features
     {
       foreach (var instance in Cache.Data)
       {
-        if (instance.Value.IsBaustelle)
+        if (instance.Value.IsBaustelle && GetGebaeudeWrapper(instance.Key).IsBuildedButNotClaimed)
         {
-          return GetGebaeudeWrapper(instance.Key).IsBuildedButNotClaimed;
+          return true;
         }
       }
       return false;
