@@ -55,6 +55,11 @@ namespace UnityEngine
         {
         }
 
+        public bool IsInTransition(int layerIndex)
+        {
+            return false;
+        }
+
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
         {
             return new AnimatorStateInfo(state);
@@ -68,6 +73,12 @@ namespace UnityEngine
         internal AnimatorStateInfo(string name)
         {
             this.name = name;
+        }
+
+        // nothing is animated: a state has played to its end at once
+        public float normalizedTime
+        {
+            get { return 1f; }
         }
 
         public bool IsName(string name)

@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using Evmefen.Prilaza.Domain.Entities;
 using UnityEngine;
 
@@ -21,6 +22,16 @@ namespace Evmefen.Prilaza.Presentation.Features.Main.Vereinsgelaende.ExecutiveIn
         public void Play(Action onAnimationEnded)
         {
             this.Animator.SetTrigger("Play");
+            this.StartCoroutine(this.WaitForAnimationEnd(onAnimationEnded));
+        }
+
+        private IEnumerator WaitForAnimationEnd(Action onAnimationEnded)
+        {
+            yield return null;
+            while (this.Animator.IsInTransition(0) || this.Animator.GetCurrentAnimatorStateInfo(0).normalizedTime < 1f)
+            {
+                yield return null;
+            }
             onAnimationEnded();
         }
 
