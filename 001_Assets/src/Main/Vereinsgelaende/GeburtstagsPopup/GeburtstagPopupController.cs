@@ -237,6 +237,7 @@ namespace Evmefen.Prilaza.Presentation.Features.GeburtstagsPopup
             SubmitLabel.gameObject.SetActive(true);
             SubmitButton.gameObject.SetActive(true);
             
+            SubmitButton.onClick.RemoveAllListeners();
             SubmitButton.onClick.AddListener(() =>
             {
                 SubmitButton.interactable = false;
