@@ -301,7 +301,7 @@ namespace Evmefen.Prilaza.Presentation.MyTeamUi
                         fs.MinimalCard.UpdateStaerke(c);
                         fs.FussballspielerCardView.UpdateStaerke(c);
                     }
-                    else
+                    else if (!model.SpielerstaerkeData.Any(x => x.CurrentCandidate.Entity.Id == fs.CurrentCandidate.Entity.Id))
                     {
                         fs.MinimalCard.SetEnabledColor();
                     }
