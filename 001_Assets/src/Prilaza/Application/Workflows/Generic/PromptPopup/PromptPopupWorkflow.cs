@@ -59,7 +59,10 @@ namespace Evmefen.Prilaza.Application
             switch (eventPayload)
             {
                 case PresentationEvents.Closed:
-                    RegisterOnExit(() => EventSystem.Notify<TEvent>(Model.NoEvent));
+                    if (Model.NoEvent != null)
+                    {
+                        RegisterOnExit(() => EventSystem.Notify<TEvent>(Model.NoEvent));
+                    }
                     break;
             }
 
