@@ -28,7 +28,7 @@ namespace Evmefen.Prilaza.Domain.Builder
             if (Fussballspieler != null)
             {
                 instance.FussballspielerCalculatedStaerke = instance.Fussballspieler.CalculateStaerke(Position, MalusFussballspielerPositionen);
-                instance.IsFussballspielerFalschePosition = instance.Fussballspieler.Position != Fussballspieler.Position;
+                instance.IsFussballspielerFalschePosition = instance.Fussballspieler.Position != Position;
 
                 var builder = new FussballspielerCandidateBuilder();
 
