@@ -107,9 +107,9 @@ namespace Evmefen.Prilaza.Application.LigaSystem
         public override void Exit()
         {
             pubsub.Unsubscribe<LigaRepositoryEvents>(GetType().Name);
-            LigaSpielPlanWorkflow.Exit();
-            MeineLigaSpieleWorkflow.Exit();
-            LigaTabelleWorkflow.Exit();
+            if (LigaSpielPlanWorkflow != null) LigaSpielPlanWorkflow.Exit();
+            if (MeineLigaSpieleWorkflow != null) MeineLigaSpieleWorkflow.Exit();
+            if (LigaTabelleWorkflow != null) LigaTabelleWorkflow.Exit();
             base.Exit();
         }
         
