@@ -82,6 +82,18 @@ namespace Prilaza.Tests
         }
 
         [Fact]
+        public void J23_AMatchTheServerNoLongerStarts_EndsThePleaseWait()
+        {
+            server.State.Club.CurrentLigaBelohnung = BelohnungsTyp.None;
+            Start("click LigaButton", "wait 2", "click SpielButton", "wait 3");
+
+            // the match day's time ran out meanwhile: the server answers a match that is not running
+            server.State.Club.CurrentLiga.LigaStart = server.State.Club.CurrentLiga.LigaStart.AddDays(-100);
+            Play("click SpielStartenView.StartMatch", "wait 3");
+            Assert.DoesNotContain("HintText", Screen());
+        }
+
+        [Fact]
         public void J24_TheSeasonsLeagueReward_OpensAsALootbox_AndTheLeagueButtonShowsTheLeague()
         {
             int cash = server.State.Club.Cash;

@@ -481,6 +481,7 @@ namespace Evmefen.Prilaza.Application.MyTeam
                 else
                 {
                     Debug.Log("No Spielsystem set");
+                    IoC.Get<IBusyNotifier>().SetToDone(this);
                 }
             });
         }
