@@ -32,7 +32,7 @@ namespace Evmefen.Prilaza.Presentation.Features.Main.Ui
 
         public void UpdateFame(int currentFame)
         {
-            iTween.ValueTo(gameObject, iTween.Hash("from", currentFameClublevel, "to", currentFame, "time", 0.5f, "onupdate", "OnUpdateFame", "oncomplete", "OnCompleteFame"));
+            iTween.ValueTo(gameObject, iTween.Hash("from", currentFameClublevel, "to", currentFame, "time", 0.5f, "onupdate", "OnUpdateFameValue", "oncomplete", "OnCompleteFame"));
             currentFameClublevel = currentFame;
         }
 
@@ -66,6 +66,11 @@ namespace Evmefen.Prilaza.Presentation.Features.Main.Ui
             Animator.SetTrigger("ScalingAndGlow");
             yield return new WaitForSeconds(0.5f);
             EventSystem.Notify(ClublevelupEvents.ClublevelScalingAndGlowCompleted);
+        }
+
+        private void OnUpdateFameValue(float value)
+        {
+            OnUpdateFame(Mathf.RoundToInt(value));
         }
 
         private void OnUpdateFame(int currentFame)
