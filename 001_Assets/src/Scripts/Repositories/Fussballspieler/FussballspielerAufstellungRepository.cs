@@ -117,7 +117,7 @@ namespace Evmefen.Prilaza.Domain.Repositories.Team
 
 	    public bool IsTorwartInAufstellung()
 	    {
-			return Cache.Data.Any(x => x.Key == Fussballspielerposition.TW);
+			return Cache.Data.Any(x => x.Key == Fussballspielerposition.TW && x.Value != Guid.Empty);
 	    }
 
 	    public MyTeamUiSpielerstaerkeModel GetSpielerStaerkeModel(ITaktikSlotRepository taktikSlotRepo)
