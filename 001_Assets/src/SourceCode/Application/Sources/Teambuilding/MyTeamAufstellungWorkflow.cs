@@ -309,8 +309,8 @@ namespace Evmefen.Prilaza.Application.MyTeam
             Fussballspielerposition targetPosition,
             FussballspielerCandidate sourceCandidate)
         {
-            if (aufstellung.ContainsKey(targetPosition) && aufstellung.FirstOrDefault(x =>
-                    x.Value.Id == sourceCandidate.Id).Value != null)
+            if (aufstellung.ContainsKey(targetPosition) && aufstellung[targetPosition] != null && aufstellung.FirstOrDefault(x =>
+                    x.Value != null && x.Value.Id == sourceCandidate.Id).Value != null)
                 return false;
 
             aufstellungRepository.Set(sourceCandidate.Entity.Id, targetPosition, resultA =>
