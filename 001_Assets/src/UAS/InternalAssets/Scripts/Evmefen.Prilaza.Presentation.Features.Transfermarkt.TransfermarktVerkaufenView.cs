@@ -109,7 +109,7 @@ namespace Evmefen.Prilaza.Presentation.Features.Transfermarkt
         /// <param name="candidate">the candidate that was changed</param>
         public void UpdateView(FussballspielerCandidate candidate)
         {
-            if (!this.currentHighlightedView.Candidate.Equals(candidate))
+            if (this.currentHighlightedView == null || !this.currentHighlightedView.Candidate.Equals(candidate))
             {
                 this.UpdateView();
                 return;
