@@ -94,6 +94,11 @@ namespace Prilaza.Tests
             Assert.True(server.State.Club.GebaeudeInstances[site].IsBaustelle);
             Assert.Equal("4, 4", ServerEntry(site).SouthWestCell.ToString());
             Assert.Equal(1750, IoC.Get<IResourcesRepository>().Get(ResourceType.Euro));
+
+            // the unlocked tree has no build time: it stands at once with its state view, and the build mode ends
+            screen = Play("click TabPrefab(Clone)[2]", "drag EntryPrefab(Clone) 80 20", "click HoverBuildMenuView.OnBuild", "wait 3", "screen");
+            Assert.Contains("Baum(Clone)  [BuildingStateView]", screen);
+            Assert.DoesNotContain("BuildingPreviewPrefab(Clone)", screen);
             Assert.DoesNotContain("Exception", log.ToString());
         }
 

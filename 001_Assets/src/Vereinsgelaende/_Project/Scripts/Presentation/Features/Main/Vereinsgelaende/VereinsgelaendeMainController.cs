@@ -264,6 +264,8 @@ namespace Evmefen.Prilaza.Presentation.Features.Main.Vereinsgelaende
             if (wrapper.Entity.Bauzeit.ToTimeSpan().TotalSeconds <= 0)
             {
                 buildingPreview.GebaeudeInstance.transform.SetParent(BuildingParent);
+                AfterGebaeudeAdded(wrapper.Entity.UniqueId, buildingPreview.GebaeudeInstance, result, wrapper);
+                MoveGebaeudeToGround();
             }
             else
             {
