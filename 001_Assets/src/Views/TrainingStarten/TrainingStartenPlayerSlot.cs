@@ -244,7 +244,10 @@ namespace Evmefen.Prilaza.Presentation.Features.TrainingStarten
             DropHoverHandler.UpdateView(isHover);
 
             if (currentCandidate != candidate)
+            {
                 FussballspielerCardView.Init(candidate, new Domain.Entities.FussballspielerDisabled.FussballspielerDisabledTrainingStarten(currentSelectedTraining));
+                currentCandidate = candidate;
+            }
 
             ToogleKickerCardViewVisibility(true);
         }
