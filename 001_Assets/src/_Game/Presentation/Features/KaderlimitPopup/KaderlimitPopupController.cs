@@ -19,6 +19,7 @@ namespace Evmefen.Prilaza.Presentation.Features.KaderlimitPopup
 
         public void Init(KaderlimitPopupModel model)
         {
+            Model = model;
             base.Init();
 
             SetupData();
