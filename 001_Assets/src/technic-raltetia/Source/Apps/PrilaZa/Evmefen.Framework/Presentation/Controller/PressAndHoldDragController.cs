@@ -47,7 +47,10 @@ namespace Evmefen.Framework.Presentation
             if (!isDragged)
             {
                 IsSelected = true;
-                scrollRect.OnDrag(eventData);
+                if (scrollRect != null)
+                {
+                    scrollRect.OnDrag(eventData);
+                }
                 return;
             }
 
