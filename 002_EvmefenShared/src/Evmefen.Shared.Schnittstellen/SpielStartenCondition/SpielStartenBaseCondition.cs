@@ -52,6 +52,9 @@ namespace Evmefen.Shared.Entities.SpielStartenCondition
             //Ist der aufgestellte Spieler gesperrt? Oder reichen unsere Kondition?
             foreach (var fussballspielerId in matchplan.Aufstellung.Values)
             {
+                if (fussballspielerId == System.Guid.Empty)
+                    continue;
+
                 //sind alle ausgewählten spieler nicht in der block-liste? wenn nein spiel kann nicht gestartet werden
                 if (blockedFussballspieler.Contains(fussballspielerId))
                     return false;
