@@ -76,7 +76,7 @@ namespace Evmefen.Shared.Entities.Spieleralterung
         /// <returns></returns>
         public static DateTime ChangeBirthday(List<Fussballspieler> fussballspielers, TimeSpan span)
         {
-            var result = long.MaxValue;
+            var result = DateTime.MaxValue.Ticks;
             for (int i = 0; i < fussballspielers.Count; i++)
             {
                 Fussballspieler fussballSpieler = fussballspielers[i];
