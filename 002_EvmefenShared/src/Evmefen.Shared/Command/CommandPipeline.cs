@@ -13,6 +13,7 @@ namespace Evmefen.Shared.Command {
         private readonly Queue<ICommand> commands = new Queue<ICommand>();
         private ICommand currentCommand;
         private bool isBusy;
+        private int clearedRunningCommands;
 
         public event Action<ICommand> CommandAdded;
         public event Action<ICommand> CommandIsDone;
@@ -41,6 +42,9 @@ namespace Evmefen.Shared.Command {
         /// </summary>
         public void Clear() {
             commands.Clear();
+            if (currentCommand != null) {
+                clearedRunningCommands++;
+            }
             currentCommand = null;
             UpdateBusy();
         }
@@ -49,6 +53,11 @@ namespace Evmefen.Shared.Command {
         /// Called by the running command when it has finished; starts the next command.
         /// </summary>
         public void CommandDone() {
+            if (clearedRunningCommands > 0) {
+                clearedRunningCommands--;
+                return;
+            }
+
             var command = currentCommand;
             currentCommand = null;
 
