@@ -598,6 +598,9 @@ namespace Evmefen.Shared.Entities
             if (!string.IsNullOrEmpty(error))
                 return error;
 
+            if (HoverIconKonfiguration == null)
+                return "HoverIconKonfiguration is null!";
+
             error = HoverIconKonfiguration.HasError(this);
             if (!string.IsNullOrEmpty(error))
                 return error;
