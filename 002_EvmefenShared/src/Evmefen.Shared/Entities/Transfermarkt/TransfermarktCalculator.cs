@@ -204,7 +204,7 @@ namespace Evmefen.Shared.Entities.Transfermarkt
 
                 val += aufstiegsEntry.Aufsteigskosten;
             }
-            int endwert = val * (1000 / dataPackage.TransfermarktPreisKonfiguration.AufwertungsModifikator);
+            int endwert = (int)(val * (1000d / dataPackage.TransfermarktPreisKonfiguration.AufwertungsModifikator));
             return endwert;
         }
 
