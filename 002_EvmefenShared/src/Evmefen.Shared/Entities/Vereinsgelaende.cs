@@ -26,8 +26,8 @@ namespace Evmefen.Shared.Entities
             VereinsgelaendeVector size = new VereinsgelaendeVector();
             foreach (var sektor in this.Sektoren)
             {
-                if (size.X < sektor.NorthEastCell.X) size.X = sektor.NorthEastCell.X + 1;
-                if (size.Y < sektor.NorthEastCell.Y) size.Y = sektor.NorthEastCell.Y + 1;
+                if (size.X < sektor.NorthEastCell.X + 1) size.X = sektor.NorthEastCell.X + 1;
+                if (size.Y < sektor.NorthEastCell.Y + 1) size.Y = sektor.NorthEastCell.Y + 1;
             }
 
             return size;
