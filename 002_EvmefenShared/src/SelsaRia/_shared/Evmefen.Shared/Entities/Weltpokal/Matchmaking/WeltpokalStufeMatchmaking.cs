@@ -72,7 +72,7 @@ namespace Evmefen.Shared.Entities.Weltpokal.Matchmaking
             {
                 return "Please define at least one Matchmaking Entry";
             }
-            if (MatchmakingTypeSequentiell?.Count == 0 && MatchmakingTypeRandom?.Count == 0)
+            if ((MatchmakingTypeSequentiell?.Count ?? 0) == 0 && (MatchmakingTypeRandom?.Count ?? 0) == 0)
             {
                 return "Please define at least one Matchmaking Entry";
             }
