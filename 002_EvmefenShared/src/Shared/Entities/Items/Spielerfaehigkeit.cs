@@ -40,7 +40,7 @@ namespace Evmefen.Shared.Entities.Items
 
         public override string HasError(DatapackageErrorHandling datapackageErrorHandling)
         {
-            int maxFaehigkeitsLevel = EffektstaerkeProFaehigkeitslevel.Max(x => x.Key);
+            int maxFaehigkeitsLevel = EffektstaerkeProFaehigkeitslevel.Keys.DefaultIfEmpty(1).Max();
             for (int i = 1; i <= maxFaehigkeitsLevel; i++)
             {
                 if (!EffektstaerkeProFaehigkeitslevel.ContainsKey(i))
