@@ -45,7 +45,7 @@ namespace Evmefen.Shared.Entities.Ligasystem
 
         private LigaPaarung[] EnsurePaarungen(List<int> teamsIndices)
         {
-            int paarungsCount = teamsIndices.Count - 1;
+            int paarungsCount = teamsIndices.Count % 2 == 0 ? teamsIndices.Count - 1 : teamsIndices.Count;
             var paarungen = new LigaPaarung[paarungsCount];
 
             for (var i = 0; i < paarungsCount; i++)
@@ -58,7 +58,7 @@ namespace Evmefen.Shared.Entities.Ligasystem
                 paarung.PaarungB = teamsIndicesReversed;
 
                 paarungen[i] = paarung;
-                ShiftLeftFrom(teamsIndices);
+                ShiftLeftFrom(teamsIndices, teamsIndices.Count % 2 == 0 ? 1 : 0);
             }
 
             return paarungen;
@@ -98,7 +98,7 @@ namespace Evmefen.Shared.Entities.Ligasystem
 
                         spieltag.Spiele.Add(liga);
                     }
-                    else
+                    else if (i < 2 * matchsPerDay)
                     {
                         int idx = paarung.MatchesCount - 1 - (i - matchsPerDay);
                         int heimIndex = paarung.PaarungA[idx];
