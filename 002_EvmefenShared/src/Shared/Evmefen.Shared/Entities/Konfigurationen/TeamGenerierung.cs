@@ -92,13 +92,13 @@ namespace Evmefen.Shared.Entities
                                 foreach (var t in talente)
                                 {
                                     talentRequiredMinCount += t.Anzahl.Min;
+                                }
 
-                                    foreach (var position in AnzahlSpieler)
+                                foreach (var position in AnzahlSpieler)
+                                {
+                                    if (position.Value.MinTalent == talent)
                                     {
-                                        if (position.Value.MinTalent == t.Talent)
-                                        {
-                                            playerRequiredMinCountForTalent++;
-                                        }
+                                        playerRequiredMinCountForTalent++;
                                     }
                                 }
                                 if (playerRequiredMinCountForTalent > talentRequiredMinCount)
