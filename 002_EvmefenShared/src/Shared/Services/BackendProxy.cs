@@ -102,7 +102,7 @@ namespace Evmefen.Shared.Services
 			this.PubSub.Publish((IResponse)result);
 			this.PubSub.Publish(result);
 
-			callback(response);
+			callback(result);
 		}
 	}
 }
