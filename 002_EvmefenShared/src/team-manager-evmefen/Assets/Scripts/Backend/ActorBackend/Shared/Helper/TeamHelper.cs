@@ -19,7 +19,7 @@ namespace Evmefen.Shared
             foreach (var pos in spielsystem.Gewichtung)
             {
                 if (pos.Gewichtung <= 0) continue;
-                availableSpieler[pos.Position] = new List<Fussballspieler>();
+                availableSpieler[pos.Position.Normalize()] = new List<Fussballspieler>();
             }
 
             foreach (var spieler in team)
