@@ -39,8 +39,11 @@ namespace Evmefen.Prilaza.Domain.Repositories.Team
                 }
                 else
                 {
-                    var uniqueId = ItemHelper.BuildUniqueId(GetEntityType(), cache.Data[slotId]);
-                    IoC.Get<IInventarRepository>().Add(uniqueId, 1);
+                    if (cache.Data[slotId] != 0)
+                    {
+                        var uniqueId = ItemHelper.BuildUniqueId(GetEntityType(), cache.Data[slotId]);
+                        IoC.Get<IInventarRepository>().Add(uniqueId, 1);
+                    }
                     cache.Data[slotId] = taktikItemId;
                 }
                 IoC.Get<IInventarRepository>().Remove(GetEntityType(), taktikItemId);
