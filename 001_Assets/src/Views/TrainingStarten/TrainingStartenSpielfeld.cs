@@ -138,7 +138,7 @@ namespace Evmefen.Prilaza.Presentation.Features.TrainingStarten
             {
                 sortingOrder = i / 2;
                 var slotGo = GameObject.Instantiate(PlayerSlotPrefab);
-                slotGo.transform.SetParent(parents[currentSlot + sortingOrder], false);
+                slotGo.transform.SetParent(parents[Mathf.Min(currentSlot + sortingOrder, parents.Length - 1)], false);
                 var trainingStartenPlayerSlot = slotGo.GetComponent<TrainingStartenPlayerSlot>();
                 allSlots.Add(trainingStartenPlayerSlot);
                 trainingStartenPlayerSlot.Init(config, View, currentSelectedTrainingsIten, (TrainingStartenPlayerSlot playerSlot) =>
@@ -154,7 +154,7 @@ namespace Evmefen.Prilaza.Presentation.Features.TrainingStarten
 
             for (var i = 0; i <= sortingOrder; i++)
             {
-                parents[currentSlot + i].gameObject.SetActive(true);
+                parents[Mathf.Min(currentSlot + i, parents.Length - 1)].gameObject.SetActive(true);
             }
 
             return sortingOrder + 1;
