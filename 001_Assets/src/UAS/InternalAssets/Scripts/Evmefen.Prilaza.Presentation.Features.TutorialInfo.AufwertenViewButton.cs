@@ -14,6 +14,7 @@ namespace Evmefen.Prilaza.Presentation.Features.TutorialInfo
 
             if (currentSchritt == null)
             {
+                this.ResetComponent();
                 return;
             }
 
