@@ -135,8 +135,13 @@ namespace Evmefen.Prilaza.Presentation.Features.Main.Ui
                 "from", oldCash,
                 "to", newCash,
                 "time", 2f,
-                "onupdate", "OnCountDown"));
+                "onupdate", "OnCountDownValue"));
             yield return null;
+        }
+
+        private void OnCountDownValue(float value)
+        {
+            OnCountDown(Mathf.RoundToInt(value));
         }
 
         private void OnCountDown(int value)
@@ -151,8 +156,13 @@ namespace Evmefen.Prilaza.Presentation.Features.Main.Ui
                 "from", oldCash,
                 "to", newCash,
                 "time", 2f,
-                "onupdate", "OnCoinsCountDown"));
+                "onupdate", "OnCoinsCountDownValue"));
             yield return null;
+        }
+
+        private void OnCoinsCountDownValue(float value)
+        {
+            OnCoinsCountDown(Mathf.RoundToInt(value));
         }
 
         private void OnCoinsCountDown(int value)
