@@ -97,11 +97,11 @@ namespace Evmefen.Prilaza.Presentation.Features.IngameShop {
         }
 
         public void CashChanged(int cash) {
-            iTween.ValueTo(this.gameObject, iTween.Hash("from", currentCash, "to", cash,"time", 2f, "onupdate", "OnCountDown"));
+            iTween.ValueTo(this.gameObject, iTween.Hash("from", currentCash, "to", cash,"time", 2f, "onupdate", "OnCountDownValue"));
         }
 
         public void CoinsChanged(int coins) {
-            iTween.ValueTo(this.gameObject, iTween.Hash("from", currentCoins, "to", coins, "time", 2f, "onupdate", "OnCoinsCountDown"));
+            iTween.ValueTo(this.gameObject, iTween.Hash("from", currentCoins, "to", coins, "time", 2f, "onupdate", "OnCoinsCountDownValue"));
         }
 
         internal void SetCoins(int value) {
@@ -114,9 +114,17 @@ namespace Evmefen.Prilaza.Presentation.Features.IngameShop {
             CashText.text = value.ToCashLocaVar().GetValue();
         }
 
+        private void OnCountDownValue(float value) {
+            OnCountDown(Mathf.RoundToInt(value));
+        }
+
         private void OnCountDown(int value) {
             currentCash = value;
             CashText.text = value.ToCashLocaVar().GetValue();
+        }
+
+        private void OnCoinsCountDownValue(float value) {
+            OnCoinsCountDown(Mathf.RoundToInt(value));
         }
 
         private void OnCoinsCountDown(int value) {
