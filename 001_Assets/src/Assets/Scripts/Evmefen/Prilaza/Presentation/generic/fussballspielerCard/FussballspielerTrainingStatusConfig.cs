@@ -125,7 +125,7 @@ namespace Evmefen.Prilaza.Presentation.Generic.FussballspielerCard
                 {
                     var targetTime = runningTraining.RestdauerForClient.TotalSeconds;
                     var from = currentDisplayedTime.Value;
-                    iTween.ValueTo(gameObject, iTween.Hash("from", from, "to", targetTime, "time", 1f, "easetype", iTween.EaseType.linear, "onupdate", "OnAnimateTime"));
+                    iTween.ValueTo(gameObject, iTween.Hash("from", from, "to", targetTime, "time", 1f, "easetype", iTween.EaseType.linear, "onupdate", "OnAnimateTimeValue"));
                 }
                 else
                 {
@@ -138,6 +138,11 @@ namespace Evmefen.Prilaza.Presentation.Generic.FussballspielerCard
             {
                 currentDisplayedTime = null;
             }
+        }
+
+        void OnAnimateTimeValue(float value)
+        {
+            OnAnimateTime(value);
         }
 
         void OnAnimateTime(double value)
