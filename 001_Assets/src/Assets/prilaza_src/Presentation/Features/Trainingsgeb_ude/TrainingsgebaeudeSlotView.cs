@@ -173,7 +173,7 @@ namespace Evmefen.Prilaza.Presentation.Features.Trainingsgebaeude
 
             if (currentDisplayedTime != null)
             {
-                iTween.ValueTo(this.gameObject, iTween.Hash("from", currentDisplayedTime.Value, "to", trainingsablauf.Entity.RestdauerForClient.TotalSeconds, "time", 1.0f, "easetype", iTween.EaseType.linear, "onupdate", "OnAnimateTime"));
+                iTween.ValueTo(this.gameObject, iTween.Hash("from", currentDisplayedTime.Value, "to", trainingsablauf.Entity.RestdauerForClient.TotalSeconds, "time", 1.0f, "easetype", iTween.EaseType.linear, "onupdate", "OnAnimateTimeValue"));
             }
             else
             {
@@ -226,6 +226,11 @@ namespace Evmefen.Prilaza.Presentation.Features.Trainingsgebaeude
         public void FinishTraining()
         {
             IoC.Get<IEventSystem>().Notify(new TrainingsgebaeudePayload(TrainingsgebaeudeEvent.FinishTraining, SlotId));
+        }
+
+        private void OnAnimateTimeValue(float value)
+        {
+            OnAnimateTime(value);
         }
 
         private void OnAnimateTime(double value)
