@@ -13,7 +13,7 @@ namespace Prilaza.Server
         public const int DefaultPort = 5177;
 
         private const string SettingsFile = "Resources/Settings/global_settings.json";
-        private const string SettingsInTree = "001_Assets/" + SettingsFile;
+        private const string SettingsInTree = "Assets/" + SettingsFile;
 
         public static int ReadPort()
         {

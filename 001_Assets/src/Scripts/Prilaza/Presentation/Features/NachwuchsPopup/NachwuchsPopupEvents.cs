@@ -1,9 +1,0 @@
-namespace Evmefen.Prilaza.Presentation.Features.NachwuchsPopup
-{
-	public enum NachwuchsPopupEvents
-	{
-		ShowFussballspielerPromotionCard,
-		NachwuchsspielerClaimed,
-		NachwuchsspielerClaimCompleted
-	}
-}
