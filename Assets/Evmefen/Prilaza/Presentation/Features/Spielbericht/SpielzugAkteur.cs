@@ -72,7 +72,7 @@ namespace Evmefen.Prilaza.Presentation.Features.Spielbericht
             var angleRad = Mathf.Atan2(direction.y, direction.x);
             var angleDeg = angleRad * Mathf.Rad2Deg;
 
-            var rotation = Quaternion.AngleAxis(angleDeg - 90, Vector3.forward); //-90 wegen PTA-49448
+            var rotation = Quaternion.AngleAxis(angleDeg - 90, Vector3.forward);
             BallAnchorTransform.rotation = Quaternion.Slerp(BallAnchorTransform.rotation, rotation, Time.deltaTime * RotationSpeed);
         }
     }
