@@ -12,7 +12,7 @@ namespace Prilaza.Tests
     using Xunit;
 
     /// <summary>
-    /// The club grounds' jobs (J04-J09, J27, J29) from the program's start, played as the player plays them.
+    /// The club grounds' jobs (the club's name, building, claiming, moving, renovating and upgrading, the club level-up) from the program's start, played as the player plays them.
     /// </summary>
     public class GroundsJobTests : IDisposable
     {
@@ -53,7 +53,7 @@ namespace Prilaza.Tests
         }
 
         [Fact]
-        public void J04_Clubname_MistakesShowTheErrorThenTheNameIsSet()
+        public void Clubname_MistakesShowTheErrorThenTheNameIsSet()
         {
             Start();
             string screen = Play("click SetClubnameButton", "type ClubnameInput FC", "click SetClubnameButton", "screen",
@@ -80,7 +80,7 @@ namespace Prilaza.Tests
         }
 
         [Fact]
-        public void J05_Build_UnlockAnEntry_PlaceAndConfirm_AConstructionSiteStandsAndTheCashFalls()
+        public void Build_UnlockAnEntry_PlaceAndConfirm_AConstructionSiteStandsAndTheCashFalls()
         {
             Start();
             Play("type ClubnameInput FC Test", "click SetClubnameButton", "click UiMainView.ShowBuildMenue",
@@ -103,7 +103,7 @@ namespace Prilaza.Tests
         }
 
         [Fact]
-        public void J06_ClaimAFinishedConstructionSite_TheBuildingStandsAndTheClubEarnsItsFame()
+        public void ClaimAFinishedConstructionSite_TheBuildingStandsAndTheClubEarnsItsFame()
         {
             Start(s =>
             {
@@ -118,7 +118,7 @@ namespace Prilaza.Tests
         }
 
         [Fact]
-        public void J07_Move_ALongPressedBuildingStandsAtItsNewCell_CancelPutsItBack()
+        public void Move_ALongPressedBuildingStandsAtItsNewCell_CancelPutsItBack()
         {
             Start();
             Play("type ClubnameInput FC Test", "click SetClubnameButton", "press Trainingsplatz(Clone) 60 250", "wait 1",
@@ -132,7 +132,7 @@ namespace Prilaza.Tests
         }
 
         [Fact]
-        public void J08_Renovate_ALevel0BuildingIsRenovatedForItsCash()
+        public void Renovate_ALevel0BuildingIsRenovatedForItsCash()
         {
             Start();
             string screen = Play("type ClubnameInput FC Test", "click SetClubnameButton", "tap Taktikschule(Clone)", "wait 1", "screen");
@@ -146,7 +146,7 @@ namespace Prilaza.Tests
         }
 
         [Fact]
-        public void J09_Upgrade_TheScreenListsItsCosts_AMissingItemIsBought_TheNewStageShows()
+        public void Upgrade_TheScreenListsItsCosts_AMissingItemIsBought_TheNewStageShows()
         {
             Start(s =>
             {
@@ -169,7 +169,7 @@ namespace Prilaza.Tests
         }
 
         [Fact]
-        public void J27_Renovate_WithTooLittleCash_TheConversionPopupBuysItAndTheRenovationGoesOn()
+        public void Renovate_WithTooLittleCash_TheConversionPopupBuysItAndTheRenovationGoesOn()
         {
             Start(s => s.Club.Cash = 1750);
             string screen = Play("type ClubnameInput FC Test", "click SetClubnameButton", "tap Taktikschule(Clone)", "wait 1",
@@ -183,7 +183,7 @@ namespace Prilaza.Tests
         }
 
         [Fact]
-        public void J29_ClublevelUp_ShowsTheNextBuildings_AndTheRewardOpensAsALootbox()
+        public void ClublevelUp_ShowsTheNextBuildings_AndTheRewardOpensAsALootbox()
         {
             Start();
             string screen = Play("type ClubnameInput FC Test", "click SetClubnameButton", "tap Taktikschule(Clone)", "wait 1",

@@ -11,7 +11,7 @@ namespace Prilaza.Tests
     using Xunit;
 
     /// <summary>
-    /// J01 as the player program starts it: the Bootstrap object registers the game's services and starts the bootstrap
+    /// The start as the player program makes it: the Bootstrap object registers the game's services and starts the bootstrap
     /// workflow, whose start commands fetch the server info and log in at the game server's stand-in over HTTP; the
     /// LoginContext it answers fills the repositories.
     /// </summary>

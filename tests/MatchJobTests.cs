@@ -40,7 +40,7 @@ namespace Prilaza.Tests
         }
 
         [Fact]
-        public void J19_J20_WorldCupMatch_FromTheHud_ShowsTheMatchScreen_StartsAtTheServer_AndTheReportKicksOff()
+        public void WorldCupMatch_FromTheHud_ShowsTheMatchScreen_StartsAtTheServer_AndTheReportKicksOff()
         {
             Start("click WeltpokalButton", "wait 2", "click SpielStartenButton", "wait 3");
             string matchScreen = Screen();
@@ -55,7 +55,7 @@ namespace Prilaza.Tests
         }
 
         [Fact]
-        public void J19_TheMatchScreensTacticSlot_IsFreeByTheTaktikschule_AndATapShowsTheClubsTacticCard()
+        public void TheMatchScreensTacticSlot_IsFreeByTheTaktikschule_AndATapShowsTheClubsTacticCard()
         {
             Start("click WeltpokalButton", "wait 2", "click SpielStartenButton", "wait 3", "click SlotPrefab(Clone)/TaktikSlotView.Tapped", "wait 1");
 
@@ -63,7 +63,7 @@ namespace Prilaza.Tests
         }
 
         [Fact]
-        public void J23_League_FromTheHud_ShowsMyMatchesScheduleAndTable_AndStartsTheOpenHomeMatch()
+        public void League_FromTheHud_ShowsMyMatchesScheduleAndTable_AndStartsTheOpenHomeMatch()
         {
             server.State.Club.CurrentLigaBelohnung = BelohnungsTyp.None;
             Start("click LigaButton", "wait 2");
@@ -82,7 +82,7 @@ namespace Prilaza.Tests
         }
 
         [Fact]
-        public void J23_AMatchTheServerNoLongerStarts_EndsThePleaseWait()
+        public void AMatchTheServerNoLongerStarts_EndsThePleaseWait()
         {
             server.State.Club.CurrentLigaBelohnung = BelohnungsTyp.None;
             Start("click LigaButton", "wait 2", "click SpielButton", "wait 3");
@@ -94,7 +94,7 @@ namespace Prilaza.Tests
         }
 
         [Fact]
-        public void J24_TheSeasonsLeagueReward_OpensAsALootbox_AndTheLeagueButtonShowsTheLeague()
+        public void TheSeasonsLeagueReward_OpensAsALootbox_AndTheLeagueButtonShowsTheLeague()
         {
             int cash = server.State.Club.Cash;
             Start("click LigaButton", "wait 2", "click BelohnungButton", "wait 3");
@@ -107,7 +107,7 @@ namespace Prilaza.Tests
         }
 
         [Fact]
-        public void J25_AfterTheStagesMatches_TheGoalsRewardIsClaimed_AndTheSeasonEnds()
+        public void AfterTheStagesMatches_TheGoalsRewardIsClaimed_AndTheSeasonEnds()
         {
             Spiele("/Weltpokal/StartWeltpokalSpiel", 5);
             Start(new[] { "click WeltpokalButton", "wait 2", "click LootboxButton" }.Concat(LootboxOeffnen).ToArray());
@@ -121,7 +121,7 @@ namespace Prilaza.Tests
         }
 
         [Fact]
-        public void J25_AnExtraMatchIsBoughtForItsPrice_AHistoryMatchIsReplayed_TooFewCoinsOpenTheShop()
+        public void AnExtraMatchIsBoughtForItsPrice_AHistoryMatchIsReplayed_TooFewCoinsOpenTheShop()
         {
             Spiele("/Weltpokal/StartWeltpokalSpiel", 5);
             Start("click WeltpokalButton", "wait 2", "click ZusatzspielButton", "wait 2");

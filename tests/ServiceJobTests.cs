@@ -15,7 +15,7 @@ namespace Prilaza.Tests
     using Xunit;
 
     /// <summary>
-    /// The account, shop and service jobs (J02, J26, J28, J30-J33), each from the program's start as the player plays it.
+    /// The account, shop and service jobs (Facebook, the shop, the special offer, the settings, the tutorial, achievements), each from the program's start as the player plays it.
     /// </summary>
     public class ServiceJobTests : IDisposable
     {
@@ -63,7 +63,7 @@ namespace Prilaza.Tests
         }
 
         [Fact]
-        public void J02_ConnectFacebookFromTheSettings_NotSignedInFails_SignedInConnectsAndReboots()
+        public void ConnectFacebookFromTheSettings_NotSignedInFails_SignedInConnectsAndReboots()
         {
             Start();
             string screen = Play("click UiMainView.ShowSettings", "click FacebookButton");
@@ -77,7 +77,7 @@ namespace Prilaza.Tests
         }
 
         [Fact]
-        public void J02_AFacebookAccountOfAnotherClub_AsksWhichClubToKeep()
+        public void AFacebookAccountOfAnotherClub_AsksWhichClubToKeep()
         {
             server.State.AccountsOfOtherClubs.Add("token-2");
             FB.TestOnlySignIn(new AccessToken("token-2", "fb-user-2", DateTime.Now.AddDays(1), null, null));
@@ -88,7 +88,7 @@ namespace Prilaza.Tests
         }
 
         [Fact]
-        public void J26_TheShopSellsPackagesForCoins_TheirContentArrives_ABoxOpensItsLootbox()
+        public void TheShopSellsPackagesForCoins_TheirContentArrives_ABoxOpensItsLootbox()
         {
             Start();
             Assert.DoesNotContain("ClaimLootbox", Play("click UiMainView.ShowShop", "click Cash-Paket", "click IngameShopView.Buy"));
@@ -106,7 +106,7 @@ namespace Prilaza.Tests
         }
 
         [Fact]
-        public void J26_ALockedCategoryIsBoughtFirst_TooFewCoinsBuyNothing()
+        public void ALockedCategoryIsBoughtFirst_TooFewCoinsBuyNothing()
         {
             server.State.Club.Coins = 25;
             Start();
@@ -120,7 +120,7 @@ namespace Prilaza.Tests
         }
 
         [Fact]
-        public void J26_ARealMoneyPackGoesToTheStore_UnpaidItGivesNothing()
+        public void ARealMoneyPackGoesToTheStore_UnpaidItGivesNothing()
         {
             Start();
             Play("click UiMainView.ShowShop", "click Coins-Paket", "click IngameShopView.Buy");
@@ -131,7 +131,7 @@ namespace Prilaza.Tests
         }
 
         [Fact]
-        public void J28_ClubLevel2OpensTheSpecialOffer_UnpaidNothingIsGiven_ExpiredItGoesAway()
+        public void ClubLevel2OpensTheSpecialOffer_UnpaidNothingIsGiven_ExpiredItGoesAway()
         {
             server.State.DataPackage.SpecialOfferKonfiguration.SpecialOffers[0].Duration = new EntityTimeSpan { Second = 2 };
             Start();
@@ -153,7 +153,7 @@ namespace Prilaza.Tests
         }
 
         [Fact]
-        public void J31_J33_ANewClubAtLevel2_TheCoachAndTheForcedStepLeadToTheNotificationRequest_AllowedItSchedulesTheReminder()
+        public void ANewClubAtLevel2_TheCoachAndTheForcedStepLeadToTheNotificationRequest_AllowedItSchedulesTheReminder()
         {
             server.State.Club.FamePunkte = 100;
             server.State.Club.LootboxStates.States[7] = new LootboxState { CooldownStarted = server.State.Now }; // the seed's Torwand recharges
@@ -178,7 +178,7 @@ namespace Prilaza.Tests
         }
 
         [Fact]
-        public void J31_BelowItsClubLevelTheChapterWaits_AClubThatFinishedItNeverSeesIt()
+        public void BelowItsClubLevelTheChapterWaits_AClubThatFinishedItNeverSeesIt()
         {
             Start();
             Assert.True(IoC.Get<ITutorialRepository>().HasUnfinishedTutorials());
@@ -193,7 +193,7 @@ namespace Prilaza.Tests
         }
 
         [Fact]
-        public void J32_ClubLevel2UnlocksItsAchievement_TheSettingsShowIt_NotSignedInTheyCannot()
+        public void ClubLevel2UnlocksItsAchievement_TheSettingsShowIt_NotSignedInTheyCannot()
         {
             Start();
             Play("click UiMainView.ShowSettings", "click SettingsView.ShowAchievements");
@@ -208,7 +208,7 @@ namespace Prilaza.Tests
         }
 
         [Fact]
-        public void J30_TheSettingsToggleMusicSoundAndNotifications_KeepThem_AndOpenTheSupportAddress()
+        public void TheSettingsToggleMusicSoundAndNotifications_KeepThem_AndOpenTheSupportAddress()
         {
             Start();
             string screen = Play("click UiMainView.ShowSettings", "click SettingsView.ToggleMusic", "click SettingsView.ToggleSound",

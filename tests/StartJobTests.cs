@@ -12,8 +12,8 @@ namespace Prilaza.Tests
     using Xunit;
 
     /// <summary>
-    /// The start's own jobs from the program's start, as the player plays them: J37 a newer data package at the server,
-    /// J38 the 'please wait' screen while a blocking command waits, J39 a failed request and the reboot to the grounds.
+    /// The start's own jobs from the program's start, as the player plays them: a newer data package at the server,
+    /// the 'please wait' screen while a blocking command waits, a failed request and the reboot to the grounds.
     /// </summary>
     public class StartJobTests : IDisposable
     {
@@ -37,7 +37,7 @@ namespace Prilaza.Tests
         }
 
         [Fact]
-        public void J37_ANewerDataPackage_AsksToUpdate_AndTheRebootCachesIt()
+        public void ANewerDataPackage_AsksToUpdate_AndTheRebootCachesIt()
         {
             Play("server update");
             Assert.Contains("_INTERFACE_UI_UPDATE_POPUP_HEADER_", Play("wait 61", "screen"));
@@ -49,7 +49,7 @@ namespace Prilaza.Tests
         }
 
         [Fact]
-        public void J38_ABlockingCommandWaitingForTheServer_ShowsPleaseWaitWithAHint_UntilTheAnswerComes()
+        public void ABlockingCommandWaitingForTheServer_ShowsPleaseWaitWithAHint_UntilTheAnswerComes()
         {
             var gegenspieler = IoC.Get<IGegenspielerRepository>();
             gegenspieler.SetCache(null);
@@ -69,7 +69,7 @@ namespace Prilaza.Tests
         }
 
         [Fact]
-        public void J39_AFailedRequest_ShowsTheConnectionPopup_AndItsButtonRebootsToTheGrounds()
+        public void AFailedRequest_ShowsTheConnectionPopup_AndItsButtonRebootsToTheGrounds()
         {
             Play("server stop", "type ClubnameInput FC Prilaza", "click SetClubnameButton");
             Assert.Contains("_INTERFACE_TITLE_VERBINDUNGSFEHLER_", Play("wait 2", "screen"));

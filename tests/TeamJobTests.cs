@@ -19,8 +19,8 @@ namespace Prilaza.Tests
     using Xunit;
 
     /// <summary>
-    /// The team's jobs from the program's start, as the player plays them: the transfer market (J16, J17), the squad's
-    /// lineup and formation (J18), birthdays, career end and the youth player (J34-J36).
+    /// The team's jobs from the program's start, as the player plays them: the transfer market, the squad's
+    /// lineup and formation, birthdays, career end and the youth player.
     /// </summary>
     public class TeamJobTests : IDisposable
     {
@@ -37,7 +37,7 @@ namespace Prilaza.Tests
         }
 
         [Fact]
-        public void J16_BuyingAnOfferSignsHimForHisPrice_AFullSquadOpensTheSquadLimitPopup()
+        public void BuyingAnOfferSignsHimForHisPrice_AFullSquadOpensTheSquadLimitPopup()
         {
             int cash = server.State.Club.Cash;
             Start("tap Transfermarkt(Clone)", "wait 2", "click SellBuyButton#1",
@@ -59,7 +59,7 @@ namespace Prilaza.Tests
         }
 
         [Fact]
-        public void J16_WithoutEnoughCashTheNotEnoughResourcesPopupOpens_AndFreshOffersComeForFree()
+        public void WithoutEnoughCashTheNotEnoughResourcesPopupOpens_AndFreshOffersComeForFree()
         {
             server.State.Club.Cash = 10;
             server.State.Club.TransfermarktAngebote.CanGetNewAngeboteForFree = true;
@@ -76,7 +76,7 @@ namespace Prilaza.Tests
         }
 
         [Fact]
-        public void J17_SellingAPlayerRaisesTheCash_TheLastGoalkeeperCannotBeSold()
+        public void SellingAPlayerRaisesTheCash_TheLastGoalkeeperCannotBeSold()
         {
             Start("tap Transfermarkt(Clone)", "wait 2", "click TabButton(Clone)/Button/Button#2", "wait 1");
             var repository = IoC.Get<IFussballspielerRepository>();
@@ -100,7 +100,7 @@ namespace Prilaza.Tests
         }
 
         [Fact]
-        public void J18_TheSquadScreenShowsTheSquad_ASubstituteAndAFormationAreKeptAfterARestart()
+        public void TheSquadScreenShowsTheSquad_ASubstituteAndAFormationAreKeptAfterARestart()
         {
             Start("click UiMainView.ShowMyTeamUi", "wait 2");
             Assert.Equal(12, Screen().Split('\n').Count(x => x.Contains("FussballspielerCardPrefab(Clone)")));
@@ -127,7 +127,7 @@ namespace Prilaza.Tests
         }
 
         [Fact]
-        public void J34_J36_ABirthdayPopupOpensByItself_ClaimingAgesThePlayer_ARetiredFathersSonJoins()
+        public void ABirthdayPopupOpensByItself_ClaimingAgesThePlayer_ARetiredFathersSonJoins()
         {
             Fussballspieler jung = server.State.Club.Team[11];
             Fussballspieler vater = server.State.Club.Team[10];
@@ -158,7 +158,7 @@ namespace Prilaza.Tests
         }
 
         [Fact]
-        public void J21_DetailsBrowseToTheNextPlayer_AnUpgradeWithoutEnoughCashGoesThroughTheGoldIntoCashPopup()
+        public void DetailsBrowseToTheNextPlayer_AnUpgradeWithoutEnoughCashGoesThroughTheGoldIntoCashPopup()
         {
             // the second player has learnt an ability (trained by the first training item), with the points for its next level
             var faehigkeit = new Spielerfaehigkeit { Id = 1, Name = "Ausdauer", EffektstaerkeProFaehigkeitslevel = new System.Collections.Generic.Dictionary<int, FaehigkeitsLevel> {
@@ -192,7 +192,7 @@ namespace Prilaza.Tests
         }
 
         [Fact]
-        public void J22_APlayerWithFullPointsIsPromotedAfterThePromotionAnimation()
+        public void APlayerWithFullPointsIsPromotedAfterThePromotionAnimation()
         {
             Fussballspieler roth = server.State.Club.Team[0];
             roth.Erfahrungspunkte = 150;

@@ -10,7 +10,7 @@ namespace Prilaza.Tests
     using Xunit;
 
     /// <summary>
-    /// J10-J15 from the program's start, played as the player plays them: the training building (start, collect, finish
+    /// The training jobs from the program's start, played as the player plays them: the training building (start, collect, finish
     /// now, speed up with a video), the item building and item details, the lootbox building and the won lootbox.
     /// </summary>
     public class TrainingJobTests : IDisposable
@@ -30,7 +30,7 @@ namespace Prilaza.Tests
         }
 
         [Fact]
-        public void J10_StartTraining_PutsTheItemAndTheDraggedPlayersIntoTheSlot()
+        public void StartTraining_PutsTheItemAndTheDraggedPlayersIntoTheSlot()
         {
             Start();
             string screen = Play("tap Trainingsplatz(Clone)",
@@ -48,7 +48,7 @@ namespace Prilaza.Tests
         }
 
         [Fact]
-        public void J10_TrainingValidity_PlayersAtTheirLimitOrCareerEndAreAskedAboutAndABusyPlayerIsRefused()
+        public void TrainingValidity_PlayersAtTheirLimitOrCareerEndAreAskedAboutAndABusyPlayerIsRefused()
         {
             Running(0, 1, TimeSpan.FromMinutes(1), Roth);
             Fussballspieler letztesJahr = server.State.Spieler(Spieler(11));
@@ -72,7 +72,7 @@ namespace Prilaza.Tests
         }
 
         [Fact]
-        public void J11_CollectAndFinishNow_GiveTheTrainingsEffectUpToTheLimitTheGiftAndTakeTheCoins()
+        public void CollectAndFinishNow_GiveTheTrainingsEffectUpToTheLimitTheGiftAndTakeTheCoins()
         {
             Running(0, 3, TimeSpan.Zero, Roth, AmLimit);
             Running(1, 1, TimeSpan.FromMinutes(1), Wolf);
@@ -96,7 +96,7 @@ namespace Prilaza.Tests
         }
 
         [Fact]
-        public void J12_Boost_WithoutAVideoFliesUpNoAdAndWithOneSpeedsTheBuildingUp()
+        public void Boost_WithoutAVideoFliesUpNoAdAndWithOneSpeedsTheBuildingUp()
         {
             Start();
             string none = Play("tap Trainingsplatz(Clone)", "click TrainingsgebaeudeSpeedupView.VideoClick", "screen");
@@ -111,7 +111,7 @@ namespace Prilaza.Tests
         }
 
         [Fact]
-        public void J13_ItemBuilding_ClaimsTheUnlockedItemAndShowsTheGift()
+        public void ItemBuilding_ClaimsTheUnlockedItemAndShowsTheGift()
         {
             Start();
             string screen = Play("tap Itemlabor(Clone)", "click ItemCardPrefab(Clone)/ButtonComponent/ButtonComponent",
@@ -124,7 +124,7 @@ namespace Prilaza.Tests
         }
 
         [Fact]
-        public void J13_ItemDetails_OpenFromATrainingCardAnItemBuildingCardAndTheUpgradeScreen()
+        public void ItemDetails_OpenFromATrainingCardAnItemBuildingCardAndTheUpgradeScreen()
         {
             Start();
             string fromCard = Play("tap Trainingsplatz(Clone)", "tap EntryPrefab(Clone)/DetailsButtonEvents/DetailsButtonEvents", "screen");
@@ -146,7 +146,7 @@ namespace Prilaza.Tests
         }
 
         [Fact]
-        public void J14_LootboxBuilding_ClaimsWhileItHasChargesAndOpensTheWonLootbox()
+        public void LootboxBuilding_ClaimsWhileItHasChargesAndOpensTheWonLootbox()
         {
             int cash = server.State.Club.Cash;
             Start();
@@ -167,7 +167,7 @@ namespace Prilaza.Tests
         }
 
         [Fact]
-        public void J15_WonLootbox_RevealsItsCashAndThenItsCardOneByOne()
+        public void WonLootbox_RevealsItsCashAndThenItsCardOneByOne()
         {
             server.State.Draws = 1;
             Start();
