@@ -138,8 +138,7 @@ namespace UnityEngine
             {
                 if (!IsEngineType(type))
                 {
-                    var ancestor = owner.go.GetComponentsInParent<Component>(true);
-                    foreach (var a in ancestor)
+                    foreach (var a in owner.go.GetComponentsInParent<Component>(true))
                     {
                         if (type.IsInstanceOfType(a) && a != owner)
                         {
