@@ -32,7 +32,7 @@ namespace Prilaza.Tests
         {
             Reset();
             EngineLoop.CreatePlaceholder("Bootstrap").GetComponent<Bootstrap>();
-            EngineLoop.RunFor(5f, 1f / 30f);
+            EngineLoop.RunFor(5f, Frames.Step);
             Frames.Settle();
         }
 
