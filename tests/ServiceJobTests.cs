@@ -20,13 +20,13 @@ namespace Prilaza.Tests
     public class ServiceJobTests : IDisposable
     {
         private readonly GameServer server = new GameServer();
-        private readonly List<string> paths = new List<string>();
+        private readonly List<string> calls = new List<string>();
         private readonly StringWriter log = new StringWriter();
 
         public ServiceJobTests()
         {
             TestGame.Reset();
-            server.Log = line => { lock (paths) { paths.Add(line); } };
+            server.Log = line => { lock (calls) { calls.Add(line); } };
             server.State.Club.TeamName = "FC Test";
         }
 
@@ -56,9 +56,9 @@ namespace Prilaza.Tests
 
         private bool Called(string path)
         {
-            lock (paths)
+            lock (calls)
             {
-                return paths.Exists(p => p.StartsWith(path + " ", StringComparison.Ordinal));
+                return calls.Exists(call => call.StartsWith(path + " ", StringComparison.Ordinal));
             }
         }
 
@@ -73,7 +73,7 @@ namespace Prilaza.Tests
             FB.TestOnlySignIn(new AccessToken("token-1", "fb-user-1", DateTime.Now.AddDays(1), null, null));
             Play("click CenterButton", "click FacebookButton", "wait 4");
             Assert.Equal("token-1", server.State.FacebookToken);
-            Assert.True(paths.FindLast(p => p.StartsWith("/Login/Login ")).Contains("\"AccessToken\":\"token-1\""));
+            Assert.True(calls.FindLast(call => call.StartsWith("/Login/Login ")).Contains("\"AccessToken\":\"token-1\""));
         }
 
         [Fact]
@@ -148,7 +148,7 @@ namespace Prilaza.Tests
 
             Thread.Sleep(2500); // the offer's end is wall-clock time
             Play("wait 2");
-            Assert.Single(paths, p => p.StartsWith("/SpecialOffer/OnSpecialOfferExpired ", StringComparison.Ordinal)); // once: not restarted
+            Assert.Single(calls, call => call.StartsWith("/SpecialOffer/OnSpecialOfferExpired ", StringComparison.Ordinal)); // once: not restarted
             Assert.Null(IoC.Get<ISpecialOfferRepository>().GetCurrentOffer());
         }
 
