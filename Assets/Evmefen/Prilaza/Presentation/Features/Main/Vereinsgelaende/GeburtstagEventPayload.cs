@@ -16,15 +16,15 @@ namespace Evmefen.Prilaza.Presentation.Features.Main.Vereinsgelaende
         private readonly List<Guid> fussballSpielerGuids;
         private readonly IList<FamilyContainer> nachwuchsFamilies;
 
-        public GeburtstagEventPayload(List<Guid> fussballspielerId, GeburtstagEventType eventType)
+        public GeburtstagEventPayload(List<Guid> fussballspielerIds, GeburtstagEventType eventType)
         {
-            fussballSpielerGuids = fussballspielerId;
+            fussballSpielerGuids = fussballspielerIds;
             Event = eventType;
         }
 
-        public GeburtstagEventPayload(List<Guid> fussballspielerId, IList<FamilyContainer> nachwuchsFamilies, GeburtstagEventType eventType)
+        public GeburtstagEventPayload(List<Guid> fussballspielerIds, IList<FamilyContainer> nachwuchsFamilies, GeburtstagEventType eventType)
         {
-            fussballSpielerGuids = fussballspielerId;
+            fussballSpielerGuids = fussballspielerIds;
             this.nachwuchsFamilies = nachwuchsFamilies;
             Event = eventType;
         }
