@@ -21,13 +21,13 @@ namespace Evmefen.Prilaza.Presentation.Features.LigaSystem
 
 		private LigaWrapper model;
 		private LigaSpiel spiel;
-		private int tag;
+		private int spieltag;
 
-		public void Init(LigaWrapper model, LigaSpiel spiel, int tag, bool isEven)
+		public void Init(LigaWrapper model, LigaSpiel spiel, int spieltag, bool isEven)
 		{
 			this.model = model;
 			this.spiel = spiel;
-			this.tag = tag;
+			this.spieltag = spieltag;
 
 			Background.color = isEven ? EvenColor : OddColor;
 			HeimTeam.text = model.GetTeamName(spiel.Heim);
@@ -47,13 +47,13 @@ namespace Evmefen.Prilaza.Presentation.Features.LigaSystem
 
 			// ein eigenes Spiel: gespielt zum Ansehen, ein offenes Heimspiel zum Starten
 			bool isGespielt = spiel.LigaErgebnis != LigaSpielErgebnis.Ungespielt;
-			SpielButton.gameObject.SetActive(model.IsOwnSpiel(spiel) && (isGespielt || model.IsHeimSpiel(spiel) && model.IsSpielVerfuegbar(tag)));
+			SpielButton.gameObject.SetActive(model.IsOwnSpiel(spiel) && (isGespielt || model.IsHeimSpiel(spiel) && model.IsSpielVerfuegbar(spieltag)));
 		}
 
 		private void OnSpielButton()
 		{
 			LigaEvents ev = spiel.LigaErgebnis != LigaSpielErgebnis.Ungespielt ? LigaEvents.ShowMatch : LigaEvents.ShowSpielStarten;
-			IoC.Get<IEventSystem>().Notify(new LigaEventsPayload(ev, tag));
+			IoC.Get<IEventSystem>().Notify(new LigaEventsPayload(ev, spieltag));
 		}
 	}
 }

@@ -10,15 +10,15 @@ namespace Evmefen.Prilaza.Presentation.Features.LigaSystem
 		public GameObject Selected;
 		public Button SelectButton;
 
-		private int tag;
+		private int spieltag;
 
-		public void Init(int tag)
+		public void Init(int spieltag)
 		{
-			this.tag = tag;
-			SpieltagLabel.text = (tag + 1).ToIntLocaVar().GetValue();
+			this.spieltag = spieltag;
+			SpieltagLabel.text = (spieltag + 1).ToIntLocaVar().GetValue();
 
 			SelectButton.onClick.RemoveAllListeners();
-			SelectButton.onClick.AddListener(() => GetComponentInParent<LigaSpielPlanController>().ShowSpieltag(this.tag));
+			SelectButton.onClick.AddListener(() => GetComponentInParent<LigaSpielPlanController>().ShowSpieltag(this.spieltag));
 		}
 
 		public void UpdateState(int spieltag)
@@ -28,7 +28,7 @@ namespace Evmefen.Prilaza.Presentation.Features.LigaSystem
 
 		public bool IsCurrentSpielTag(int spieltag)
 		{
-			return tag == spieltag;
+			return this.spieltag == spieltag;
 		}
 	}
 }
