@@ -27,14 +27,14 @@ namespace Evmefen.Prilaza.Platform.Logging.TrackingProperties
 
         protected override IDictionary<string, object> CreateProperties()
         {
-            var dict = new Dictionary<string, object>();
-            dict.Add("Reason", reason);
-            dict.Add("List Entries", list == null || list.EntryParent == null ? 0 : list.EntryParent.childCount);
-            dict.Add("Item Id", id);
-            dict.Add("Tab Id", tabId);
-            dict.Add("Tab Count", tabs == null ? 0 : tabs.Count);
-            dict.Add("Item Tab Count", items == null ? 0 : items.Count);
-            return dict;
+            var properties = new Dictionary<string, object>();
+            properties.Add("Reason", reason);
+            properties.Add("List Entries", list == null || list.EntryParent == null ? 0 : list.EntryParent.childCount);
+            properties.Add("Item Id", id);
+            properties.Add("Tab Id", tabId);
+            properties.Add("Tab Count", tabs == null ? 0 : tabs.Count);
+            properties.Add("Item Tab Count", items == null ? 0 : items.Count);
+            return properties;
         }
     }
 }
