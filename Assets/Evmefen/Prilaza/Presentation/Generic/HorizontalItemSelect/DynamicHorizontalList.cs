@@ -25,7 +25,7 @@ namespace Evmefen.Prilaza.Presentation.Generic.HorizontalItemSelect
     public void Clear()
     {
       for (int index = 0; index < this.EntryParent.childCount; ++index)
-        UnityEngine.Object.Destroy((UnityEngine.Object) this.EntryParent.GetChild(index).gameObject);
+        UnityEngine.Object.Destroy(this.EntryParent.GetChild(index).gameObject);
     }
   }
 }
