@@ -11,8 +11,7 @@ namespace Evmefen.Prilaza.Presentation.Features.ItemGift
 
         public void Init(LootboxContentWrapper lootboxContent)
         {
-            var entry = lootboxContent.GetLootBoxItem(0);
-            ItemName.text = Loca.Get(entry.Item.Name);
+            ItemName.text = Loca.Get(lootboxContent.GetLootBoxItem(0).Item.Name);
             ItemCount.text = lootboxContent.AllItemCount.ToString();
         }
 
