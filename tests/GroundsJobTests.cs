@@ -40,6 +40,7 @@ namespace Prilaza.Tests
 
         public void Dispose()
         {
+            TestGame.Reset();
             Console.SetError(new StreamWriter(Console.OpenStandardError()) { AutoFlush = true });
             server.Stop();
         }

@@ -44,6 +44,7 @@ namespace Prilaza.Tests
             }
             finally
             {
+                TestGame.Reset();
                 Console.SetError(new StreamWriter(Console.OpenStandardError()) { AutoFlush = true });
                 server.Stop();
             }

@@ -36,6 +36,7 @@ namespace Prilaza.Tests
 
         public void Dispose()
         {
+            TestGame.Reset();
             server.Stop();
         }
 

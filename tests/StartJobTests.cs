@@ -27,6 +27,7 @@ namespace Prilaza.Tests
 
         public void Dispose()
         {
+            TestGame.Reset();
             EngineLoop.WaitForRequests = true;
             server.Stop();
         }

@@ -33,6 +33,7 @@ namespace Prilaza.Tests
 
         public void Dispose()
         {
+            TestGame.Reset();
             server.Stop();
         }
 

@@ -25,6 +25,7 @@ namespace Prilaza.Tests
 
         public void Dispose()
         {
+            TestGame.Reset();
             IronSource.RewardedVideoAvailable = false;
             server.Stop();
         }
