@@ -12,7 +12,8 @@ namespace Prilaza.Tests
     using Xunit;
 
     /// <summary>
-    /// The club grounds' jobs (the club's name, building, claiming, moving, renovating and upgrading, the club level-up) from the program's start, played as the player plays them.
+    /// The club grounds' jobs (the club's name, building, claiming, moving, renovating and upgrading, the club level-up)
+    /// from the program's start, played as the player plays them.
     /// </summary>
     public class GroundsJobTests : IDisposable
     {

@@ -15,7 +15,8 @@ namespace Prilaza.Tests
     using Xunit;
 
     /// <summary>
-    /// The account, shop and service jobs (Facebook, the shop, the special offer, the settings, the tutorial, achievements), each from the program's start as the player plays it.
+    /// The account, shop and service jobs (Facebook, the shop, the special offer, the settings, the tutorial, achievements),
+    /// each from the program's start as the player plays it.
     /// </summary>
     public class ServiceJobTests : IDisposable
     {
