@@ -1,6 +1,7 @@
 namespace Prilaza.Tests
 {
     using System;
+    using System.IO;
     using System.Linq;
     using Evmefen.Prilaza.Domain.Repositories.Contracts;
     using Evmefen.Prilaza.Presentation;
@@ -69,7 +70,10 @@ namespace Prilaza.Tests
             server.State.Club.CurrentLigaBelohnung = BelohnungsTyp.None;
             Start("click LigaButton", "wait 2");
             string liga = Screen();
+            var log = new StringWriter();
+            Console.SetError(log);
             Play("click SpielButton", "wait 3", "click SpielStartenView.StartMatch", "wait 3");
+            Console.SetError(new StreamWriter(Console.OpenStandardError()) { AutoFlush = true });
 
             Liga current = server.State.Club.CurrentLiga;
             LigaSpiel spiel = current.Spieltage[0].Spiele.Single(x => x.Heim == server.State.Club.UserId);
@@ -80,6 +84,7 @@ namespace Prilaza.Tests
             Assert.NotEqual(LigaSpielErgebnis.Ungespielt, spiel.LigaErgebnis);
             Assert.Equal(spiel.ToreAuswaerts.Count, server.State.Spielberichte[spiel.Id].AuswaertsTore);
             Assert.Contains("AuswaertsLabel  \"" + gegner + "\"", Screen());
+            Assert.Matches("event MatchStarted {Spieltyp: : Liga, .*Spielbericht ID: " + server.State.Spielberichte[spiel.Id].Id, log.ToString()); // this match's report
         }
 
         [Fact]

@@ -51,9 +51,9 @@ namespace Evmefen.Prilaza.Domain.Repositories.Features
                         IPublishSubscribe publishSubscribe = IoC.Get<IPublishSubscribe>();
                         publishSubscribe.Publish(SpielberichtRepositoryEvents.MatchStarted);
                         publishSubscribe.Publish(LigaRepositoryEvents.SpieltageUpdated);
-                        publishSubscribe.Publish(
-                            new AmplitudeEvent(TrackingEvents.MatchStarted, new MatchStartedTrackingProperties(latestSpielberichtWrapper, true).Init()));
                         latestSpielberichtWrapper = WrapSpielbericht.Wrap(spielbericht);
+                        publishSubscribe.Publish<ITrackingEvent>(
+                            new AmplitudeEvent(TrackingEvents.MatchStarted, new MatchStartedTrackingProperties(latestSpielberichtWrapper, true).Init()));
                         callback(latestSpielberichtWrapper);
                     }));
         }

@@ -38,7 +38,7 @@ namespace Evmefen.Shared.Entities.Weltpokal.Matchmaking
 
         public bool HasEnoughStaerke(int teamstaerke)
         {
-            return teamstaerke >= Teamstaerke.Min && teamstaerke <= Teamstaerke.Max;
+            return Teamstaerke.IsInRange(teamstaerke);
         }
     }
 }
